@@ -1,0 +1,15 @@
+using UnityEngine;
+using TypeWriter.Compression;
+using TypeWriter.Serialization;
+using Converter;
+using Serializer;
+using FeatureServer;
+using UIButtonColor = MultipleImgUIButton;
+
+public class ActplayPilotDef
+{
+	/// <summary>
+	/// Pilot ids start with 801, while pilot skill ids start with 901.
+	/// </summary>
+	public const int AMURO_RAY = 8010101;
+}

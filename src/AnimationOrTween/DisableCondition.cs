@@ -1,0 +1,13 @@
+namespace AnimationOrTween
+{
+	public enum DisableCondition
+	{
+		/// <summary>
+		/// These values match Direction: -1 acts after a reverse play and +1 after a forward one,
+		/// so a Direction can be compared with them directly.
+		/// </summary>
+		DisableAfterReverse = -1,
+		DoNotDisable = 0,
+		DisableAfterForward = 1,
+	}
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// Static table of ranked stage scenes. Each entry gives a stage number, a scene name, a base scene
+/// name and a model id.
+/// </summary>
+public class CActRankSceneData
+{
+    /// <summary>
+    /// Each scene name is its base scene name plus one letter: M, E or N. The suffix order varies
+    /// between groups, with stage 3 listing M, N, E, so do not rely on that order. Entries with
+    /// stage number 3 include the ActStg04 scenes, and only those use model 0x9d; every other entry
+    /// uses 0x9c. Because this is a public array, callers can overwrite elements at runtime.
+    /// </summary>
+    public static ActRankSceneData[] s_ActRankSceneData = new ActRankSceneData[] { new ActRankSceneData(1, "ActStg01_M_01M", "ActStg01_M_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(1, "ActStg01_M_01E", "ActStg01_M_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(1, "ActStg01_M_01N", "ActStg01_M_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(1, "ActStg01_M_02M", "ActStg01_M_02", (ACT_MDL_ID)0x9c), new ActRankSceneData(1, "ActStg01_M_02E", "ActStg01_M_02", (ACT_MDL_ID)0x9c), new ActRankSceneData(1, "ActStg01_M_02N", "ActStg01_M_02", (ACT_MDL_ID)0x9c), new ActRankSceneData(1, "ActStg01_S_01M", "ActStg01_S_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(1, "ActStg01_S_01E", "ActStg01_S_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(1, "ActStg01_S_01N", "ActStg01_S_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(2, "ActStg02_M_01M", "ActStg02_M_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(2, "ActStg02_M_02M", "ActStg02_M_02", (ACT_MDL_ID)0x9c), new ActRankSceneData(2, "ActStg02_S_01M", "ActStg02_S_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg03_M_01M", "ActStg03_M_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg03_M_01N", "ActStg03_M_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg03_M_01E", "ActStg03_M_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg03_M_02M", "ActStg03_M_02", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg03_M_02N", "ActStg03_M_02", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg03_M_02E", "ActStg03_M_02", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg03_S_01M", "ActStg03_S_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg03_S_01N", "ActStg03_S_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg03_S_01E", "ActStg03_S_01", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg03_S_02M", "ActStg03_S_02", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg03_S_02N", "ActStg03_S_02", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg03_S_02E", "ActStg03_S_02", (ACT_MDL_ID)0x9c), new ActRankSceneData(3, "ActStg04_M_01M", "ActStg04_M_01", (ACT_MDL_ID)0x9d), new ActRankSceneData(3, "ActStg04_M_02M", "ActStg04_M_02", (ACT_MDL_ID)0x9d), new ActRankSceneData(3, "ActStg04_S_01M", "ActStg04_S_01", (ACT_MDL_ID)0x9d) };
+}

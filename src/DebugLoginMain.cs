@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Debug ログイン シーン.
+/// </summary>
+public class DebugLoginMain : SingletonBase<DebugLoginMain>
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty MonoBehaviour that can only be attached to objects.
+/// </summary>
+public class DebugSceneSelectMain : MonoBehaviour {
+	
+
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using TypeWriter.Compression;
+using TypeWriter.Serialization;
+using Converter;
+using Serializer;
+using FeatureServer;
+using UIButtonColor = MultipleImgUIButton;
+
+public class FOXDef
+{
+	/// <summary>
+	/// These two tag values are distinct, and the declaration order runs opposite to their numeric
+	/// order.
+	/// </summary>
+	public const int LTVTAG_TUTORIAL_FINISH = 1351;
+	public const int LTVTAG_IN_APP_PURCHASE = 1350;
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Ends a projectile that leaves this trigger, unless its attack data turns off wall collision.
+/// </summary>
+public class FlyObjectCollisionOut : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+
+	// Message
+	void OnTriggerExit( Collider other )
+	{
+		// 飛び道具Idx情報を取得
+		FlyObjectIdx fly = other.GetComponent<FlyObjectIdx>();
+		if( fly != null ) {
+			// Unlike the enter handler, m_fly_data itself is not checked for null here.
+			if( fly.fly_idx != -1 &&
+				CActFlyManager.m_fly_data[fly.fly_idx] != null &&
+				CActFlyManager.m_fly_data[fly.fly_idx].flag == ACT_FLY_FLAG.PLAY )
+			{
+					// 終了させる
+				ActAttackFlyData fly_data = CActFlyManager.GetActAttackFlyData( CActFlyManager.m_fly_data[fly.fly_idx].owner_type, CActFlyManager.m_fly_data[fly.fly_idx].fly_id );
+				if( fly_data.no_kabe_coli == 0 ) { // 壁判定ありの場合には終了
+					CActFlyManager.SetHitCount( fly.fly_idx, 1 );
+				}
+			}
+		}
+	}
+}

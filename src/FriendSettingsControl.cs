@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// フレンド設定のコンポーネント
+/// </summary>
+public class FriendSettingsControl : MonoBehaviour
+{
+
+}

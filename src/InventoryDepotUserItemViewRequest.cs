@@ -1,0 +1,50 @@
+using System;
+
+/// <summary>
+/// Request for one page of consumable items in the depot.
+/// </summary>
+public class InventoryDepotUserItemViewRequest : ServerWebRequestFunctions {
+	//フィールド
+	public Int32 page;
+	public Int32 filter;
+	//コンストラクタ
+	private InventoryDepotUserItemViewRequest(Int32 page, Int32 filter) : base() {
+		// The base class builds the request and response through these delegates.
+		this.ReqFactoryDelegate = new ServerWebRequestFunctions.ServerWebRequestFactoryDelegate(this.RequestFactory);
+		this.RespFactoryDelegate = new ServerWebRequestFunctions.ServerResponseFactoryDelegate(ResponseFactory);
+		this.page = page;
+		this.filter = filter;
+	}
+	//生成メソッド
+	public static InventoryDepotUserItemViewRequest Create(Int32 page, Int32 filter) {
+		return new InventoryDepotUserItemViewRequest(page, filter);
+	}
+	//リクエストを生成
+	public ServerWebRequest RequestFactory_Common(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs, string stBaseURL) {
+		//ベースURLを生成
+		string URI = stBaseURL + "InventoryDepotUserItemView.do";
+
+		//POSTパラメータを生成
+		UnityEngine.WWWForm _WWWForm = new UnityEngine.WWWForm();
+		// Keys are sent as strings under the names the server reads.
+		_WWWForm.AddField("page", page.ToString());
+		_WWWForm.AddField("filter", filter.ToString());
+
+
+// The name must match this response's __type.
+ServerWebRequest req = new ServerWebRequest(URI, _WWWForm, rspDelegate, rspErrDelegate, errmsgHandler, errmsgHandlerFatal, "InventoryDepotUserItemView", funcs);
+		// Needs an existing session.
+		req.sessionExist = true;
+		req.ServerType = SERVER_TYPE.SIM;
+		return req;
+	}
+	//リクエストを生成
+	public ServerWebRequest RequestFactory(ServerResponseDelegate rspDelegate, ServerResponseDelegate rspErrDelegate, ServerWebAccessManager.ErrorMessageHandler errmsgHandler, ServerWebAccessManager.ErrorMessageHandler errmsgHandlerFatal, ServerWebRequestFunctions funcs) {
+		// RequestFactory_Common takes the base URL as a parameter so a different host can be used.
+		return this.RequestFactory_Common(rspDelegate, rspErrDelegate, errmsgHandler, errmsgHandlerFatal, funcs, NetworkContext.baseURL);
+	}
+	//レスポンスを生成
+	public static ServerWebResponse ResponseFactory() {
+		return new InventoryDepotUserItemViewResponse();
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using ServerDataDefine;
+
+public class MonsterUnitClearResponse : ServerWebResponse
+{
+	// SSvMobileSuit[]
+	public SSvMobileSuit[] monster_list;
+
+	// SSvPilot[]
+	public SSvPilot[] pilot_list;
+
+	// SSvUnit[]
+	public SSvUnit[] unit_list;
+
+	// SSvSupporter[]
+	public SSvSupporter[] supporter_list;
+
+	public MonsterUnitClearResponse() 
+	{
+		// The lists stay null unless the reply supplies them.
+		monster_list = null;
+		pilot_list = null;
+		unit_list = null;
+		supporter_list = null;
+		__type = "MonsterUnitClear";
+	}
+
+	public override IEnumerator ParseResponse(Dictionary<string,object> dictionary)
+	{
+		IEnumerator enumerator = ServerResponseParseHelper.ParseClass_MonsterUnitClearResponse(dictionary,this);
+		
+		while(true)
+		{
+			try
+			{
+				if(false == enumerator.MoveNext())
+				{
+					break;
+				}
+			}
+			catch(Exception e)
+			{
+				SetException(e);
+				break;
+			}
+			yield return enumerator;
+		}
+	}
+}

@@ -1,0 +1,117 @@
+using UnityEngine;
+
+/// <summary>
+/// Option Graphics
+/// 特殊処理するような操作が必要になったらここに作る
+/// 基本的にシーンをまたがないのであれば独自の場所にコントラクを作ること
+/// </summary>
+public class OptionGraphicsMain : SingletonBase<OptionGraphicsMain>
+{
+	/// <summary>
+	/// Drives the scene as a step function: Update runs whatever Func currently holds, starting
+	/// with Init and then Wait.
+	/// </summary>
+	private Procedure		m_Proc		= new Procedure();
+
+	/// <summary>
+	/// 初期化（本来のAwakeみたいなのの処理。同期処理のシーンとか使わない場合はそのまま削ってOK）
+	/// </summary>
+	private void Start()
+	{
+		// Init is deferred to the first Update so other Start methods on the scene have run before
+		// the UI is built.
+		m_Proc.Func		= this.Init;
+	}
+
+	private void Update()
+	{
+		m_Proc.Execute();
+	}
+
+	/// <summary>
+	/// SingletonAwake
+	/// SingletonDestroyでやることはOnDestoryに書くこと
+	/// シングルトンの分まで干渉しないように。
+	/// </summary>
+	protected override void OnSingletonAwake()
+	{
+	}
+
+	/// <summary>
+	/// 後始末
+	/// 破棄時に行う処理は実装ごとにここで作ってください
+	/// ※呼ばれない場合もあるので処理は最小限にする。基本的に管轄のUIObject群はUIManager.ClearGroupさせること
+	/// </summary>
+	protected override void OnSingletonDestroy()
+	{
+		// Releases every UI object created between BeginGroup and EndGroup under the same group
+		// name in Init; the names must match.
+		UIManager.ClearGroup("option_graphics");
+	}
+	
+
+	//--------------------------------------------------------
+	// パブリック
+	//--------------------------------------------------------
+	
+	
+	//--------------------------------------------------------
+	// プライベート
+	//--------------------------------------------------------
+
+	/// <summary>
+	/// フェードイン完了
+	/// </summary>
+	private void SendCompleteFadein(){}	// Unused
+
+	/// <summary>
+	/// 通信完了
+	/// </summary>
+	private void SendCompleteConnect(){}	// Unused
+
+	/// <summary>
+	/// アセットバンドル読み込み完了
+	/// </summary>
+	private void SendCompleteAssetBundle(){}	// Unused
+
+	/// <summary>
+	/// フェードアウト完了
+	/// </summary>
+	private void SendCompleteFadeout(){}	// Unused
+
+	/// <summary>
+	/// メッセージから戻るイベントを受け取る
+	/// </summary>
+	private void SendMessageBack()
+	{
+		// Message-driven back navigation pops this scene like the on-screen Back button does.
+		SceneManager.BackScene();
+	}
+
+	/// <summary>
+	/// 管理している機能の初期化
+	/// </summary>
+	private void Init()
+	{
+		// Everything created until EndGroup belongs to "option_graphics", which OnSingletonDestroy
+		// clears as a whole.
+		UIManager.BeginGroup("option_graphics");
+
+		BgCommon.Create(BgCommon.ButtonNumDef.ONE);
+		BgCommon.title.text = Localization.instance.Get("OPTION_GRAPHIC_SETTING");
+
+		// The prefab path must match the asset location; the instance is released with the group.
+		UIManager.Instantiate("Assets/Resources/Prefabs/Option/ui_option_graphics.prefab", "ui");	// autorelease
+		UIManager.EndGroup();
+
+		// 派生コンポーネントのInstantiate処理が終わったらWait
+		m_Proc.Func		= this.Wait;
+	}
+
+	/// <summary>
+	/// 受け付け待ち
+	/// </summary>
+	private void Wait()
+	{
+	}
+}

@@ -1,0 +1,94 @@
+/** 兵器参照情報 */
+public class SSvBattleShipRef
+{
+	/** 兵器UniqID */
+	public long uniq_id;
+	/** プレイヤー兵器コマンダーID */
+	public int commander_id;
+}
+/** 士官能力情報 */
+public class SSvPilotAbility
+{
+	/** 士官兵装能力ID */
+	public int id;
+	/** レベル */
+	public int lv;
+	/** 現レベルMAX */
+	public int lv_max;
+	/** 現レベルの経験値 */
+	public int exp;
+	/** 現レベルの最大経験値 */
+	public int exp_max;
+	/** ﾄｰﾀﾙの経験値 */
+	public int exp_total;
+}
+/** 士官情報 */
+public class SSvPilot
+{
+	/** 士官UniqID */
+	public long uid;
+	/** 士官ID */
+	public int pid;
+	/** レベル */
+	public int lv;
+	/** 現レベルの経験値 */
+	public int exp;
+	/** 現レベルの最大経験値 */
+	public int exp_max;
+	/** 覚醒用獲得経験値 */
+	public int awk_exp;
+	/** ﾊﾟｲﾛｯﾄ現在HP */
+	public int cur_hp;
+	/** ﾊﾟｲﾛｯﾄ最大HP */
+	public int max_hp;
+	/** 状態 */
+	public int state;
+	/** 表示状態 */
+	public int view_state;
+	/** 表示設定順番 */
+	public int view_uidx;
+	/** 売却可否フラグ */
+	public int can_auc;
+	/** 称号 */
+	public int star;
+	/** 削除可否フラグ */
+	public int can_del;
+	/** 鍵フラグ */
+	public int is_lock;
+	/** 搭乗機体ID */
+	public int ride_mid;
+	/** 再配属可能時間 */
+	public long recovery_time;
+	/** 攻撃力_兵器別 */
+	public int atkn_e3;
+	/** 攻撃力_相性別 */
+	public int atkf_e3;
+	/** 防御力_兵器別 */
+	public int def_e3;
+	/** 機動力_兵器別 */
+	public int ini_e3;
+	/** 回避型_兵器別 */
+	public int agi_e3;
+	/** 命中率_兵器別 */
+	public int dod_e3;
+	/** 必殺率_兵器別 */
+	public int cri_e3;
+	/** 攻撃力_兵器別_ボーナス */
+	public int atkn_b_e3;
+	/** 攻撃力_相性別_ボーナス */
+	public int atkf_b_e3;
+	/** 防御力_兵器別_ボーナス */
+	public int def_b_e3;
+	/** 機動力_兵器別_ボーナス */
+	public int ini_b_e3;
+	/** 回避型_兵器別_ボーナス */
+	public int agi_b_e3;
+	/** 命中率_兵器別_ボーナス */
+	public int dod_b_e3;
+	/** 必殺率_兵器別_ボーナス */
+	public int cri_b_e3;
+	/** 士官兵装能力情報 */
+	public SSvPilotAbility abi;
+	/** 覚醒済み能力情報フラグ 0:未覚醒 1:覚醒済み(能力EXTRA情報に情報設定) */
+	public sbyte is_esp_abi;
+}

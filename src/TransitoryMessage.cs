@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty MonoBehaviour that can only be attached to objects.
+/// </summary>
+public class TransitoryMessage : MonoBehaviour {
+
+}
