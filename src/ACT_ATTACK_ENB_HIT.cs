@@ -289,4 +289,9 @@ public enum ACT_ATTACK_ENB_HIT
 	/// size tables indexed by this enum and must stay the last entry.
 	/// </summary>
 	MAX = 251,
+	/// <summary>
+	/// The range names CActCharaBase.GetActAttackEnbHitData checks: the first row and the count.
+	/// </summary>
+	COENB_TENMA_A1_A = NONE,
+	HIT_MAX = MAX,
 }

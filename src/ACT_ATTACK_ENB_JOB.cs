@@ -274,4 +274,9 @@ public enum ACT_ATTACK_ENB_JOB
 	/// entries before it (249), so it can size arrays indexed by this enum and must stay last.
 	/// </summary>
 	MAX = 249,
+	/// <summary>
+	/// The range names CActCharaBase.GetActAttackEnbJobData checks: the first row and the count.
+	/// </summary>
+	COPL_TENMA_A1_J1 = NONE,
+	JOB_MAX = MAX,
 }

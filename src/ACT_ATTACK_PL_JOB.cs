@@ -341,5 +341,10 @@ public enum ACT_ATTACK_PL_JOB
 	/// <summary>
 	/// MAX equals the member count only while it stays last; it serves as a size or bound.
 	/// </summary>
-	MAX
+	MAX,
+	/// <summary>
+	/// The range names CActCharaBase.GetActAttackPlJobData checks: the first row and the count.
+	/// </summary>
+	PLCC_MIKI_120_A1_J1 = NONE,
+	JOB_MAX = MAX
 }

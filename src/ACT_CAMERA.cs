@@ -66,5 +66,6 @@ public enum ACT_CAMERA
 	/// <summary>
 	/// MAX must stay last to remain the total count.
 	/// </summary>
-	MAX
+	MAX,
+	NUM = MAX
 }

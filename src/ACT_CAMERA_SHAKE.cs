@@ -9,5 +9,7 @@ public enum ACT_CAMERA_SHAKE
 	SHAKE_3,
 	SHAKE_4,
 	SHAKE_5,
-	MAX
+	MAX,
+	NONE = SHAKE_NONE,
+	NUM = MAX
 }

@@ -175,5 +175,10 @@ public enum ACT_MDL_ID : short
 	SHADOW = 156,
 	SHADOW_BLACK = 157,
 	SKILLRING = 158,
-	MAX = 159
+	MAX = 159,
+	/// <summary>
+	/// Second names of the rows of CActModelName.s_act_model_name_tbl (DebugSphere 108, NavTgt 155).
+	/// </summary>
+	DEBUG_SPHERE = DEBUGSPHERE,
+	NAV = NAVTGT
 }

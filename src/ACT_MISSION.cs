@@ -5,6 +5,7 @@ public enum ACT_MISSION
 {
 	NONE = -1,
 	RANK00_MISSION01 = 0,
+	STG01_MISSION_00 = RANK00_MISSION01,	// the first row, the lower bound of CActStage.GetActMissionData
 	/// <summary>
 	/// From here on values are implicit, each one more than the previous, so inserting or
 	/// reordering any member renumbers every later mission including MAX.

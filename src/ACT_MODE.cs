@@ -30,5 +30,10 @@ public enum ACT_MODE
 	RELEASE,
 	END_SCENE_CHANGE,
 	END,
-	ERROR
+	ERROR,
+	/// <summary>
+	/// The last mode that still waits for the load of every player (the enemies and bosses
+	/// included); ActMainCore runs the load drop-out timer up to it.
+	/// </summary>
+	ENEMY_BOSS_WAIT = SYNC_START
 }

@@ -63,5 +63,9 @@ public enum ACT_MOTION_EN
 	CATCH_IDLE,
 	CATCH_MOVE,
 	CATCH_DEAD,
-	MAX
+	MAX,
+	/// <summary>
+	/// The first row, the lower bound that the GetActMotionEn* lookups check and fall back to.
+	/// </summary>
+	EN_HOLD = IDLE
 }

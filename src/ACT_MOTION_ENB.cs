@@ -157,5 +157,9 @@ public enum ACT_MOTION_ENB
 	VERNIER_START,
 	VERNIER_LOOP,
 	VERNIER_END,
-	MAX
+	MAX,
+	/// <summary>
+	/// The first row, the lower bound that the GetActMotionEnb* lookups check and fall back to.
+	/// </summary>
+	ENB_HOLD = IDLE01
 }

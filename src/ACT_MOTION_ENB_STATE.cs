@@ -149,5 +149,29 @@ public enum ACT_MOTION_ENB_STATE
 	VERNIER_START,
 	VERNIER_LOOP,
 	VERNIER_END,
-	MAX
+	MAX,
+	/// <summary>
+	/// The first state, the lower bound that the GetActMotionEnb*_state lookups check and fall back to.
+	/// </summary>
+	SF = IDLE01,
+	/// <summary>
+	/// Boss-specific attack states the boss classes compare with m_motion_state. The source gives no
+	/// number for them, so they follow MAX and match no state of the motion data.
+	/// </summary>
+	MOVE00,
+	RSS01,
+	RSS02,
+	RSS03,
+	BSKL01,
+	BSKL02,
+	BSKL03,
+	BSKR01,
+	BSKR02,
+	BSKR03,
+	BSKAIR,
+	BSKAIR02,
+	BSK03,
+	GIGA04,
+	GIGA05,
+	RPAEG
 }

@@ -26,7 +26,7 @@ public class ActAiLockData : ActBinaryData
 	/// <summary>
 	/// Field order is think_time, tgt_id, action, kakuritu. Keep it identical to TextRead.
 	/// </summary>
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		tw.WriteInt16( think_time );		// 思考時間
 		tw.WriteSByte( (sbyte)tgt_id );	// 対象キャラ
@@ -37,7 +37,7 @@ public class ActAiLockData : ActBinaryData
 	/// Reads in the exact order TextWrite wrote. Moving or resizing one field shifts every later
 	/// field in the stream.
 	/// </summary>
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		think_time = tr.ReadInt16();				// 思考時間
 		tgt_id = (ACT_AI_TGT_TYPE)tr.ReadSByte();	// 対象キャラ
@@ -58,7 +58,7 @@ public class ActAiKyoriLockData	: ActBinaryData
 		kyori = _kyori;
 		action_data = _action_data;
 	}
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		tw.WriteFloat( kyori );
 		tw.WriteByte( (byte)action_data.Length );
@@ -67,7 +67,7 @@ public class ActAiKyoriLockData	: ActBinaryData
 			action_data[i].TextWrite( tw );
 		}
 	}
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		int i = 0;
 		kyori = tr.ReadFloat();
@@ -94,7 +94,7 @@ public class ActAiKyoriLockSetData : ActBinaryData
 	{
 		kyori_data = _kyori_data;
 	}
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		// The count is stored in one byte, so kyori_data must hold at most 255 groups.
 		tw.WriteByte( (byte)kyori_data.Length );
@@ -103,7 +103,7 @@ public class ActAiKyoriLockSetData : ActBinaryData
 			kyori_data[i].TextWrite( tw );
 		}
 	}
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		int i = 0;
 		// Each group is built fresh and reads its own nested entries, so the stream must match the
@@ -150,7 +150,7 @@ public class ActAiExData : ActBinaryData
 	{
 		action_data = _action_data;
 	}
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		// The count is cast to short, so action_data must hold at most 32767 entries. The read
 		// side uses ReadInt16 to match.
@@ -165,7 +165,7 @@ public class ActAiExData : ActBinaryData
 			tw.WriteInt16( action_data[i].tunagi_frame );
 		}
 	}
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		int i = 0;
 		// A negative count read here would make the array allocation throw, so the stored count
@@ -198,12 +198,12 @@ public class ActAiEnYarareActData : ActBinaryData
 		action = _action;
 		kakuritu = _kakuritu;
 	}
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		tw.WriteInt16( action );						// 対象行動
 		tw.WriteSByte( kakuritu );						// 確率
 	}
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		action = tr.ReadInt16();						// 対象行動
 		kakuritu = tr.ReadSByte();						// 確率
@@ -223,7 +223,7 @@ public class ActAiEnYarareData : ActBinaryData
 	{
 		act_data = _act_data;
 	}
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		tw.WriteByte( (byte)act_data.Length );
 		for( int i = 0; i < act_data.Length; i++ )
@@ -231,7 +231,7 @@ public class ActAiEnYarareData : ActBinaryData
 			act_data[i].TextWrite( tw );
 		}
 	}
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		int i = tr.ReadByte();
 		act_data = new ActAiEnYarareActData[i];
@@ -326,7 +326,7 @@ public class ActAiEnData : ActBinaryData
 	/// Field order here defines the file layout. Any change must be mirrored in TextRead, and
 	/// existing data must be rebuilt.
 	/// </summary>
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		tw.WriteInt16( job_id );						// 敵職業
 		tw.WriteByte( level );							// 敵レベル
@@ -396,7 +396,7 @@ public class ActAiEnData : ActBinaryData
 	/// Reads in the same order TextWrite wrote. Every array is replaced with a new instance sized
 	/// from the stream, and an empty list loads as a zero-length array.
 	/// </summary>
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		int i = 0;
 		job_id = tr.ReadInt16();									// 敵職業
@@ -484,14 +484,14 @@ public class ActAiEnbChanceData : ActBinaryData
 		yarare_mot_state = _yarare_mot_state;
 		loop_count = _loop_count;
 	}
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		tw.WriteSByte( (sbyte)chance_id );
 		tw.WriteInt16( val );
 		tw.WriteInt16( (short)yarare_mot_state );
 		tw.WriteByte( loop_count );
 	}
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		chance_id = (ACT_CHANCE_BOSS_ID)tr.ReadSByte();
 		val = tr.ReadInt16();
@@ -556,7 +556,7 @@ public class ActAiEnbData : ActBinaryData
 	/// Field order defines the stream layout and must stay in step with TextRead. Every array must
 	/// be non-null and hold at most 255 items.
 	/// </summary>
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		tw.WriteInt16( job_id );						// 敵職業
 		tw.WriteInt16( point );							// 敵獲得ポイント
@@ -623,7 +623,7 @@ public class ActAiEnbData : ActBinaryData
 	/// Mirrors TextWrite field for field. st_recover and st_time come right after st_durability and
 	/// before chance.
 	/// </summary>
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		int i = 0;
 		job_id = tr.ReadInt16();							// 敵職業
@@ -718,7 +718,7 @@ public class ActEnemyBossAtkData : ActBinaryData
 	/// The count is a 16-bit value, so data must hold at most 32767 entries. Each entry writes
 	/// at_mot_state as 32 bits, then kakuritu as 16 bits.
 	/// </summary>
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		tw.WriteInt16( (short)data.Length );
 		for( int i = 0; i < data.Length; i++ )
@@ -727,7 +727,7 @@ public class ActEnemyBossAtkData : ActBinaryData
 			tw.WriteInt16( data[i].kakuritu );
 		}
 	}
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		int i = 0;
 		i = tr.ReadInt16();
@@ -757,7 +757,7 @@ public class ActPlayerLvData : ActBinaryData
 		add_attri_val = _add_attri_val;
 		st_durability = _st_durability;
 	}
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		tw.WriteByte( (byte)param.Length );
 		for( int i = 0; i < param.Length; i++ )
@@ -782,7 +782,7 @@ public class ActPlayerLvData : ActBinaryData
 			}
 		}
 	}
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		int i = tr.ReadByte();
 		param = new ActParamData[i];
@@ -892,13 +892,13 @@ public class ActPlDefenseTgtPos : ActBinaryData
 		x = _x;
 		z = _z;
 	}
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		tw.WriteFloat( x );
 		tw.WriteFloat( z );
 
 	}
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		x = tr.ReadFloat();
 		z = tr.ReadFloat();
@@ -955,7 +955,7 @@ public class ActPlDefenseData : ActBinaryData
 		tgt_count = _tgt_count;
 		tgt_pos = _tgt_pos;
 	}
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		// job_id and def_type are narrowed to short, while tgt_move_type is written as a 32-bit
 		// int. The reader uses the same widths.
@@ -998,7 +998,7 @@ public class ActPlDefenseData : ActBinaryData
 	/// Reads in write order. The three tgt ints come before the two tgt shorts, then the
 	/// byte-counted tgt_pos list.
 	/// </summary>
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		int i = 0;
 		job_id = (ACT_PL_JOB)tr.ReadInt16();								// 敵職業
@@ -1045,8 +1045,8 @@ public class ActPlDefenseData : ActBinaryData
 [System.Serializable]
 public abstract class ActBinaryData
 {
-	public abstract void TextWrite( System.IO.TextWriter tw );
-	public abstract void TextRead( System.IO.TextReader tr );
+	public abstract void TextWrite( TextWriter tw );
+	public abstract void TextRead( TextReader tr );
 	public ActBinaryData() {}
 }
 
@@ -1089,14 +1089,14 @@ public class ActHealStoneData : ActBinaryData
 		y = _y;
 		z = _z;
 	}
-	public override void TextWrite( System.IO.TextWriter tw )
+	public override void TextWrite( TextWriter tw )
 	{
 		tw.WriteByte( flag );
 		tw.WriteFloat( x );
 		tw.WriteFloat( y );
 		tw.WriteFloat( z );
 	}
-	public override void TextRead( System.IO.TextReader tr )
+	public override void TextRead( TextReader tr )
 	{
 		flag = tr.ReadByte();
 		x = tr.ReadFloat();

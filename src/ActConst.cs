@@ -235,6 +235,10 @@ public enum ACT_UI_KETA
 public enum ACT_TIME_STATE
 {
 	NONE,
+	/// <summary>
+	/// The state before the first notice, the default of ActMainCore.m_time_state.
+	/// </summary>
+	NOTICE_START = NONE,
 	NOKORI_10_MIN,
 	NOKORI_5_MIN,
 	NOKORI_1_MIN,
@@ -309,6 +313,15 @@ public enum ACT_ST_SPECIAL : sbyte
 	//!< 武器解除
 	WEAPON_FLAG_CLEAR,
 	MAX,
+	/// <summary>
+	/// Second names CActEnemy uses for the ailment timers. KURAI (being hit) and ROUND (rolling) are
+	/// the hit timers in slots 2 and 3, the slots CActFlyManager.GetOwnerSlowRate reads and
+	/// ACT_PL_MOT_IDX.HIT_FORCE and HIT_ROLL use for a player.
+	/// </summary>
+	PARALYSIS = ENC_PARALYSIS,
+	FROZEN = ENC_FREEZE,
+	KURAI = 2,
+	ROUND = 3,
 };
 //!< ステータス異常系
 public enum ACT_ST_PARAM
@@ -327,6 +340,8 @@ public enum ACT_ST_PARAM
 	MAX
 };
 
+// Repeats ACT_CHARA_TYPE of ACT_CHARA_TYPE.cs, whose members the code uses; the build uses that one.
+#if ACT_DUPLICATE_DEFINITIONS
 /// <summary>
 /// sbyte-backed. NONE comes last, at 3, so a zero-initialised field means PL rather than none.
 /// </summary>
@@ -337,6 +352,7 @@ public enum ACT_CHARA_TYPE : sbyte
 	TW,
 	NONE
 }
+#endif
 
 public enum ACT_STOCK_CHARGE_TYPE
 {
@@ -358,15 +374,17 @@ public enum ACT_TELOP_TYPE
 // AI広域タイプ
 public enum ACT_AI_KYORI_TYPE
 {
-	ACT_AI_KYORI_NEAR,
-	ACT_AI_KYORI_FAR,
-	ACT_AI_KYORI_BOTH,
-	ACT_AI_KYORI_MAX
+	CLOSE,
+	MIDDLE,
+	LONG,
+	MAX
 };
 
 //--------------------------------------------
 // 行動系
 
+// Repeats ACT_EVENT_HANYOU_TYPE of Define_0002_ACT.phet.cs, the byte subtype of the HANYOU event; the build uses that one.
+#if ACT_DUPLICATE_DEFINITIONS
 public enum ACT_EVENT_HANYOU_TYPE
 {
 	TIMER,
@@ -505,6 +523,7 @@ public enum ACT_EVENT_HANYOU_TYPE
 	DUMMY,
 	MAX
 };
+#endif
 
 /// <summary>
 /// Separate index space from ACT_EVENT_HANYOU_TYPE. Same-named members such as N_LASER have
@@ -682,6 +701,10 @@ public enum ACT_SK_ICN_TYPE
 public enum ACT_STATUS_CHANGE
 {
 	NONE = 0,
+	/// <summary>
+	/// The first row, the lower bound that GetActStatusChangePassiveData checks and falls back to.
+	/// </summary>
+	EN_DMG_POISUN = NONE,
 	STATUS_CLEAR,
 	FIRE_DOT,
 	DOKU_DOT,
@@ -739,7 +762,7 @@ public enum ACT_STATUS_CHANGE
 
 	//--------------------------------------------
 	//!< PILOTバフ
-	PILOT_HP_LV1,
+	PASSIVE_CHANGE_HP_MAX_LV1,
 	PILOT_HP_LV2,
 	PILOT_HP_LV3,
 	PILOT_HP_LV4,
@@ -749,7 +772,7 @@ public enum ACT_STATUS_CHANGE
 	PILOT_HP_LV8,
 	PILOT_HP_LV9,
 	PILOT_HP_LV10,
-	PILOT_ATK_LV1,
+	PASSIVE_CHANGE_ATTACK_LV1,
 	PILOT_ATK_LV2,
 	PILOT_ATK_LV3,
 	PILOT_ATK_LV4,
@@ -759,7 +782,7 @@ public enum ACT_STATUS_CHANGE
 	PILOT_ATK_LV8,
 	PILOT_ATK_LV9,
 	PILOT_ATK_LV10,
-	PILOT_DEF_LV1,
+	PASSIVE_CHANGE_DEFENSE_LV1,
 	PILOT_DEF_LV2,
 	PILOT_DEF_LV3,
 	PILOT_DEF_LV4,
@@ -779,7 +802,7 @@ public enum ACT_STATUS_CHANGE
 	PILOT_SPD_LV8,
 	PILOT_SPD_LV9,
 	PILOT_SPD_LV10,
-	PILOT_EN_LV1,
+	PASSIVE_CHANGE_EN_MAX_LV1,
 	PILOT_EN_LV2,
 	PILOT_EN_LV3,
 	PILOT_EN_LV4,
@@ -942,9 +965,18 @@ public enum ACT_SYNC_ATTACK_STATE : sbyte
 	ACT_END,//!<プレイヤーが敵演出完了
 	END_WAIT,//!<敵が演出完了通知待ち中
 	END,//!<敵演出完了
-	TGT_CHANGE_LOCK
+	TGT_CHANGE_LOCK,
+	/// <summary>
+	/// Second names the bosses use: NO_DATA and CLIENT are NONE (no request yet, so the boss picks an
+	/// attack); SERVER is READY (the request is ready to be sent as an event).
+	/// </summary>
+	NO_DATA = NONE,
+	CLIENT = NONE,
+	SERVER = READY
 };
 
+// Repeats ACT_IKARI_TGT of Define_0002_ACT.phet.cs, whose TEKI and TEKI_ALL the code uses; the build uses that one.
+#if ACT_DUPLICATE_DEFINITIONS
 public enum ACT_IKARI_TGT
 {
 	/// <summary>
@@ -954,6 +986,7 @@ public enum ACT_IKARI_TGT
 	PL,
 	MAX
 };
+#endif
 
 public enum ACT_ACT_WJ_T_ID
 {
@@ -987,6 +1020,7 @@ public enum ACT_ACT_WJ_T_ID
 public enum ACT_TUTORIAL_MODE
 {
 	NONE = 0,
+	OFF = NONE,
 	ON,
 	MAX
 };

@@ -1,11 +1,6 @@
 using UnityEngine;
 using System;
-using YsmData;
-using CoreUtil;
 
-using SmartPath;
-using ActParameters;
-using AlSDK;
 
 
 /// <summary>

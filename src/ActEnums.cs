@@ -12,6 +12,8 @@ public enum ACT_BUKI_CATEGORY {
 	MSL,
 }
 
+// Repeats ACT_EVENT of Define_0002_ACT.phet.cs, whose order matches CActEventMgr.s_act_event_size_tbl; the build uses that one.
+#if ACT_DUPLICATE_DEFINITIONS
 /// <summary>
 /// Event ids carried in ActEventBase.id. The numeric value follows declaration order, so adding a
 /// member anywhere but just before MAX shifts every later id and breaks agreement between peers
@@ -126,3 +128,4 @@ public enum ACT_EVENT{
 	/// </summary>
 	MAX
 };
+#endif

@@ -5,6 +5,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Threading;
 
+// Repeats ACT_LOAD_DATA of ACT_LOAD_DATA.cs, which has every member the code uses; the build uses that one.
+#if ACT_DUPLICATE_DEFINITIONS
 /// <summary>
 /// The order sets the stream index and the file name: the loader opens "act_" + the lower-case name
 /// + ".txt" for each value.
@@ -76,6 +78,7 @@ public enum ACT_LOAD_DATA
 	/// </summary>
 	MAX,
 };
+#endif
 
 public class ActLoadData : MonoBehaviour
 {

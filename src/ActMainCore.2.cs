@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System.Runtime.InteropServices;
 
-using INPUT = ActionTable.INPUT_KEY;
 
 public partial class ActMainCore : MonoBehaviour
 {
@@ -382,7 +381,7 @@ public partial class ActMainCore : MonoBehaviour
 		ActFloorData      act_floor    = CActStage.GetActFloorData_kaisou( act_floorset, m_stage_set, m_stage_set.m_kaisou );
 		
 		//終了コメント後に脱出ダイアログ表示するため、ここで行う
-		if( act_floor.enshutu == ACT_ENSHUTU.ON_GOAL1 ){
+		if( act_floor.enshutu == ACT_ENSHUTU_CAMERA.ON_GOAL1 ){
 			m_ui.DisplayAllUI();
 		}	
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using XUI.CommonUI;
 
 public partial class ActMainCore : MonoBehaviour
 {
@@ -476,9 +475,9 @@ public partial class ActMainCore : MonoBehaviour
 		if (DBGPRM != null && DBGPRM.SOUND_BGM_OFF)
 		{
 		}
-		else if (ActMainCore.m_bgm_index != floor_data.bgm || ActMainCore.m_bgm_index == BgmManager.BGM_INDEX.BGM_NONE)
+		else if (ActMainCore.m_bgm_index != floor_data.bgm || ActMainCore.m_bgm_index == BgmManager.BGM_INDEX.None)
 		{
-			if (ActMainCore.m_bgm_index != BgmManager.BGM_INDEX.BGM_NONE)
+			if (ActMainCore.m_bgm_index != BgmManager.BGM_INDEX.None)
 			{
 				BgmManager.Unload(ActMainCore.m_bgm_index);
 			}

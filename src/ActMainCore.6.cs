@@ -2,8 +2,6 @@ using System;
 
 using UnityEngine;
 
-using ProgNetwork;
-using SERVER_INFO;
 using System.Runtime.InteropServices;
 
 public partial class ActMainCore : MonoBehaviour

@@ -276,7 +276,7 @@ public partial class ActMainCore : MonoBehaviour
     public static void Event_HANYOU(ActEventBase ev_base, ActEvent_HANYOU data)
     {
         // Only HAIDO events are passed on, and only to the first boss slot.
-        if (data.type == ACT_HANYOU.HAIDO && m_boss[0] != null)
+        if (data.type == ACT_EVENT_HANYOU_TYPE.HAIDO && m_boss[0] != null)
         {
             m_boss[0].Event_HANYOU(ev_base, data);
         }

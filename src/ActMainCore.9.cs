@@ -64,8 +64,8 @@ public partial class ActMainCore : MonoBehaviour
 									if (now_frame >= atk_hit.start_f + DBGPRM.HIT_ADD_START_FRAME &&
 										now_frame <= atk_hit.end_f + DBGPRM.HIT_ADD_END_FRAME)
 									{
-										if (atk_hit.katati == ACT_ATTACK_KATATI.SPHERE ||
-											atk_hit.katati == ACT_ATTACK_KATATI.CAPSULE)
+										if (atk_hit.katati == ACT_ATTACK_COLI_TYPE.SPHERE ||
+											atk_hit.katati == ACT_ATTACK_COLI_TYPE.CAPSULE)
 										{
 											// Diameter is divided by the model scale. For example,
 											// radius 0.5 at scale 2 gives 0.5 * 2 / 2 = 0.5.
@@ -99,7 +99,7 @@ public partial class ActMainCore : MonoBehaviour
 											// Hits aimed at the camera target are drawn at that
 											// player's waist. If the target is not a live player,
 											// they fall back to this player's waist.
-											if (atk_hit.hit_target == ACT_ATTACK_HIT_TARGET.TO_TARGET_MASTER)
+											if (atk_hit.hit_target == ACT_HIT_TGT.TO_TARGET_MASTER)
 											{
 												bool is_pos_update = false;
 												if (ActMainCore.m_camera.m_target_chara != null && ActMainCore.m_camera.m_target_chara.IsCalc() == true)
@@ -117,12 +117,12 @@ public partial class ActMainCore : MonoBehaviour
 													p_pos = ActMainCore.m_player[i].m_model.m_kosi_pos;
 												}
 											}
-											if (atk_hit.hit_target == ACT_ATTACK_HIT_TARGET.SELF)
+											if (atk_hit.hit_target == ACT_HIT_TGT.MYSELF)
 											{
 												p_pos = ActMainCore.m_player[i].m_model.m_kosi_pos;
 											}
 
-											if (atk_hit.katati == ACT_ATTACK_KATATI.SPHERE)
+											if (atk_hit.katati == ACT_ATTACK_COLI_TYPE.SPHERE)
 											{
 												ActMainCore.m_player[i].m_debug_sphere[sphere_idx].renderer.enabled = true;
 												ActMainCore.m_player[i].m_debug_sphere[sphere_idx].transform.position = p_pos;
@@ -194,8 +194,8 @@ public partial class ActMainCore : MonoBehaviour
 									if (now_frame >= atk_hit.start_f + DBGPRM.HIT_ADD_START_FRAME &&
 										now_frame <= atk_hit.end_f + DBGPRM.HIT_ADD_END_FRAME)
 									{
-										if (atk_hit.katati == ACT_ATTACK_KATATI.SPHERE ||
-											atk_hit.katati == ACT_ATTACK_KATATI.CAPSULE)
+										if (atk_hit.katati == ACT_ATTACK_COLI_TYPE.SPHERE ||
+											atk_hit.katati == ACT_ATTACK_COLI_TYPE.CAPSULE)
 										{
 											float rad = (atk_hit.radius + DBGPRM.HIT_ADD_RADIUS) * 2.0f / en_data.scale;
 											Vector3 n_pos = ActMainCore.m_enemy[i].GetNodePos(atk_hit.node);
@@ -220,7 +220,7 @@ public partial class ActMainCore : MonoBehaviour
 											Matrix4x4 mulM = nodeM * offsetM;
 
 											Vector3 p_pos = mulM.GetColumn(3);
-											if (atk_hit.katati == ACT_ATTACK_KATATI.SPHERE)
+											if (atk_hit.katati == ACT_ATTACK_COLI_TYPE.SPHERE)
 											{
 												ActMainCore.m_enemy[i].m_debug_sphere[sphere_idx].renderer.enabled = true;
 												ActMainCore.m_enemy[i].m_debug_sphere[sphere_idx].transform.position = p_pos;
@@ -286,8 +286,8 @@ public partial class ActMainCore : MonoBehaviour
 									if (now_frame >= atk_hit.start_f + DBGPRM.HIT_ADD_START_FRAME &&
 										now_frame <= atk_hit.end_f + DBGPRM.HIT_ADD_END_FRAME)
 									{
-										if (atk_hit.katati == ACT_ATTACK_KATATI.SPHERE ||
-											atk_hit.katati == ACT_ATTACK_KATATI.CAPSULE)
+										if (atk_hit.katati == ACT_ATTACK_COLI_TYPE.SPHERE ||
+											atk_hit.katati == ACT_ATTACK_COLI_TYPE.CAPSULE)
 										{
 											float rad = (atk_hit.radius + DBGPRM.HIT_ADD_RADIUS) * 2.0f / en_data.scale;
 											Vector3 n_pos = ActMainCore.m_boss[i].GetNodePos(atk_hit.node);
@@ -313,7 +313,7 @@ public partial class ActMainCore : MonoBehaviour
 
 											Vector4 p_pos = mulM.GetColumn(3);
 
-											if (atk_hit.katati == ACT_ATTACK_KATATI.SPHERE)
+											if (atk_hit.katati == ACT_ATTACK_COLI_TYPE.SPHERE)
 											{
 												ActMainCore.m_boss[i].m_debug_sphere[sphere_idx].renderer.enabled = true;
 												ActMainCore.m_boss[i].m_debug_sphere[sphere_idx].transform.position = p_pos;
@@ -388,8 +388,8 @@ public partial class ActMainCore : MonoBehaviour
 								if (now_frame >= atk_hit.start_f + DBGPRM.HIT_ADD_START_FRAME &&
 									now_frame <= atk_hit.end_f + DBGPRM.HIT_ADD_END_FRAME)
 								{
-									if (atk_hit.katati == ACT_ATTACK_KATATI.SPHERE ||
-										atk_hit.katati == ACT_ATTACK_KATATI.CAPSULE)
+									if (atk_hit.katati == ACT_ATTACK_COLI_TYPE.SPHERE ||
+										atk_hit.katati == ACT_ATTACK_COLI_TYPE.CAPSULE)
 									{
 										Vector3 n_pos = CActFlyManager.m_fly_data[i].pos;
 										Vector3 l_pos = Vector3.zero;
@@ -414,7 +414,7 @@ public partial class ActMainCore : MonoBehaviour
 										Matrix4x4 mulM = nodeM * offsetM;
 
 										Vector4 p_pos = mulM.GetColumn(3);
-										if (atk_hit.katati == ACT_ATTACK_KATATI.SPHERE)
+										if (atk_hit.katati == ACT_ATTACK_COLI_TYPE.SPHERE)
 										{
 											CActFlyManager.m_fly_data[i].m_debug_sphere[sphere_idx].renderer.enabled = true;
 											CActFlyManager.m_fly_data[i].m_debug_sphere[sphere_idx].transform.position = p_pos;

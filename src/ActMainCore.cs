@@ -897,7 +897,7 @@ public partial class ActMainCore : MonoBehaviour{
 			}
 
 			// ボスINならUIは見えない状態に.
-			if( floor_data.enshutu == 2 ){
+			if( (int)floor_data.enshutu == 2 ){
 				m_ui.HideAllUI();
 			}
 		}
@@ -911,7 +911,7 @@ public partial class ActMainCore : MonoBehaviour{
 			ActMissionData mis_data = CActStage.GetActMissionData( m_stage_set.m_mission_id );
 			ActFloorSetData floor_set_data = CActStage.GetActFloorSetData_kaisou( mis_data, m_stage_set, m_stage_set.m_kaisou );
 			ActFloorData floor_data = CActStage.GetActFloorData_kaisou( floor_set_data, m_stage_set, m_stage_set.m_kaisou );
-			if( floor_data.enshutu == 2 ){
+			if( (int)floor_data.enshutu == 2 ){
 				ChangeMode( ACT_MODE.BOSS_IN );
 			}else{
 				ChangeMode( ACT_MODE.STAGE_START );
@@ -937,7 +937,7 @@ public partial class ActMainCore : MonoBehaviour{
 		ActFloorSetData floor_set_data = CActStage.GetActFloorSetData_kaisou( mis_data, m_stage_set, m_stage_set.m_kaisou );
 		ActFloorData floor_data = CActStage.GetActFloorData_kaisou( floor_set_data, m_stage_set, m_stage_set.m_kaisou );
 		// Counterpart of the hide in Init_FADE_IN for boss-entrance floors.
-		if( floor_data.enshutu == 2 ){
+		if( (int)floor_data.enshutu == 2 ){
 			m_ui.DisplayAllUI();
 		}
 		

@@ -33,6 +33,8 @@ public class ActionDataModel : ActionConnect {
     /// <summary>
     /// コンストラクタ
     /// </summary>
+    public ActionDataModel() {
+    }
     public ActionDataModel(ActplayRoomSelectResponse response) {
         update(response);
     }

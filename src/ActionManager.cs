@@ -91,13 +91,13 @@ public class ActionManager : SingletonBase<ActionManager>
     /// </summary>
     public static bool IsNeedToFinalize()
     {
-        var nextScene = Framework.SceneManager.NextScene;
-        if (Framework.SceneManager.CurrentScene == null || nextScene == null)
+        var nextScene = SceneManager.NextScene;
+        if (SceneManager.CurrentScene == null || nextScene == null)
         {
             return false;
         }
 
-        var currentSceneName = Framework.SceneManager.CurrentScene.name;
+        var currentSceneName = SceneManager.CurrentScene.name;
         var isCurrentActionScene = currentSceneName.StartsWith("action") || currentSceneName.StartsWith("ActStg");
 
         var nextSceneName = nextScene.name;
@@ -361,7 +361,7 @@ public class ActionManager : SingletonBase<ActionManager>
     private IEnumerator executeFinalize()
     {
         yield return StartCoroutine(executeTerm());
-        Framework.SceneManager.RemoveScene("action_manager");
+        SceneManager.RemoveScene("action_manager");
         yield break;
     }
 

@@ -194,7 +194,7 @@ public class ActionRouletteSelector : MonoBehaviour
 	}
 
 	// MSルーレットを生成する.
-	protected void CreateMsRoulette(SSvActMsData[] msList, GameObject object3d, System.Action<SSvActMsData> selectedAction, System.Action updatePostAction)
+	protected void CreateMsRoulette(SSvActMsData[] msList, GameObject object3d, System.Action<SSvActMsData> selectedAction, System.Action updatePostAction = null)
 	{
 		// ステータスを初期化.
 		m_MsDataArray = msList;

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Collections;
-using ServerLogicDataTable;
 /// <summary>
 /// Builds the request for a mission's reward list; use Create, as the constructor is private and
 /// must wire both factory delegates.

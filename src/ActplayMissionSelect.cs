@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Collections;
-using ServerLogicDataTable;
 /// <summary>
 /// Requests the mission selection screen data; is_access_from_lobby is sent as an int, not a bool.
 /// </summary>

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Collections;
-using ServerLogicDataTable;
 /// <summary>
 /// Sends a change of the player's mobile suit to the given ms_id; the reply carries no fields of
 /// its own.

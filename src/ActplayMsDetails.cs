@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Collections;
-using ServerLogicDataTable;
 /// <summary>
 /// Fetches mobile suit details for the current session; it takes no arguments and posts an empty
 /// form.

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CountryCodeData;
 
 /// <summary>
 /// Request for the ActplayMsPurchaseExec endpoint; the constructor wires both factory delegates so

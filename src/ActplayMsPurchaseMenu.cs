@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CountryCodeData;
 
 /// <summary>
 /// Menu request takes no parameters, so the posted form stays empty and the session alone

@@ -1,10 +1,4 @@
 using UnityEngine;
-using TypeWriter.Compression;
-using TypeWriter.Serialization;
-using Converter;
-using Serializer;
-using FeatureServer;
-using UIButtonColor = MultipleImgUIButton;
 
 /// <summary>
 /// Every constant here equals the seven-digit number in its name; the two-digit suffix is never

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CountryCodeData;
 
 /// <summary>
 /// Spends use_point of action points on the unit ms_id; both go as decimal strings, and this code

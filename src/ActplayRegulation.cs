@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CountryCodeData;
 
 /// <summary>
 /// Fetches the stage rules for the current mission; no fields are sent, so the server picks the

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CountryCodeData;
 
 /// <summary>
 /// Sends the play result with an empty form; the server reads everything it needs from the session

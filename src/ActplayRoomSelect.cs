@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CountryCodeData;
 
 /// <summary>
 /// is_access_from_lobby is an int flag rather than a bool, so it posts as a decimal string like

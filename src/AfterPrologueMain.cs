@@ -1,5 +1,4 @@
 using UnityEngine;
-using ValraLix;
 
 /// <summary>
 /// Shows the animation after the prologue and starts the tutorial once it ends.

@@ -230,7 +230,7 @@ public class AllianceDonation : SingletonBase<AllianceDonation>
 		//寄付ボタン演出中だった場合に限り上記条件を付けることで、対象が非表示のため
 		//そもそも表示に関わる演出・計算関連の処理を行わないようにできる。
 		//(Alphaを変更するタイミングがウィンドウ起動までの演出後であるため、AllianceTop側はすでにAlphaを変更済み)
-		if( OptionContext.shaderQuality == OptionDef.ShaderQuality.High )
+		if( OptionContext.shaderQuality == OptionContext.SHADER_QUALITY.HIGH )
 		{
 			// Zeroing the donation button alpha before hiding AllianceTop is required; the comment
 			// above explains why.

@@ -1,10 +1,16 @@
 using System;
 using System.Linq;
-using Architecture.Storage.Managers;
 using UnityEngine;
 
 public class AuctionDef
 {
+    // 出品カードの種類 (AuctionItem.Type), as GUIAuction.CARD_TYPE and GameDef.CARD_TYPE_*
+    public enum Type
+    {
+        MobileSuit = GameDef.CARD_TYPE_MONSTER,
+        Pilot = GameDef.CARD_TYPE_PILOT,
+    }
+
     /// <summary>
     /// Snapshot of the player's auction standing: a currency balance, the bid and sell limits, and
     /// the IDs of auctions the player is bidding on or selling. Both arrays are never null, so the

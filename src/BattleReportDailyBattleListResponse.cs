@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using mcomm;
 
 /// <summary>
 /// Response for the daily battle list. No request class in this file builds it, so the caller must

@@ -201,7 +201,7 @@ public class BattleSceneActorMobileSuit : MonoBehaviour
 
         if (m_Animation != null)
         {
-            if (m_Desc.MoveType == BattleSceneScript.MoveType.Flying)
+            if (m_Desc.MoveType == GameDef.CARD_MOVE_TYPE_FLIGHT)
             {
                 m_Animation.Play("attack_sht_l_101");
             }
@@ -252,7 +252,7 @@ public class BattleSceneActorMobileSuit : MonoBehaviour
             case BattleSceneScript.AttackType.LongEnergyBullet:
                 // Random.Range with ints excludes the upper bound, so only variants 1 and 2 play,
                 // such as "attack_lng_l_001" or "_002". Flying units use the 10x set.
-                if (m_Desc.MoveType == BattleSceneScript.MoveType.Flying)
+                if (m_Desc.MoveType == GameDef.CARD_MOVE_TYPE_FLIGHT)
                 {
                     m_Animation.Play(string.Format("attack_lng_l_10{0}", Random.Range(1, 3)));
                 }
@@ -444,7 +444,7 @@ public class BattleSceneActorMobileSuit : MonoBehaviour
 
         if (m_Animation != null)
         {
-            if (m_Desc.MoveType == BattleSceneScript.MoveType.Flying)
+            if (m_Desc.MoveType == GameDef.CARD_MOVE_TYPE_FLIGHT)
             {
                 m_Animation.Play(string.Format("idle_l_10{0}", Random.Range(1, 3)));
             }
@@ -481,7 +481,7 @@ public class BattleSceneActorMobileSuit : MonoBehaviour
 
         if (m_Animation != null)
         {
-            if (m_Desc.MoveType == BattleSceneScript.MoveType.Flying)
+            if (m_Desc.MoveType == GameDef.CARD_MOVE_TYPE_FLIGHT)
             {
                 m_Animation.Play(string.Format("walk_l_10{0}", Random.Range(1, 3)));
             }

@@ -99,7 +99,7 @@ public class BattleSceneComponent : MonoBehaviour
 		
 		// For Call reports the attacker is tinted on the left; for other reports the defender is
 		// on the left. A nation id of 0 keeps the existing colour.
-		if (dataModel.CurReportType == BattleSceneScript.ReportType.Call)
+		if (dataModel.CurReportType == GameDef.REPORT_TYPE_ATTACK)
 		{
 			if (dataModel.CurReportAtkNationId != 0)
 			{

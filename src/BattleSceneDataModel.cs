@@ -98,9 +98,9 @@ public class BattleSceneDataModel : ConnectBase
 	{
 		get
 		{
-			// A report of type 1 puts the player on the left; any other type puts them on the
-			// right.
-			return m_Response.cur_report.type == 1 ? BattleSceneScript.TeamSide.Left : BattleSceneScript.TeamSide.Right;
+			// A report of type 1 puts the player on the attacking side (shown on the left); any
+			// other type puts them on the defending side.
+			return m_Response.cur_report.type == 1 ? BattleSceneScript.TeamSide.Attack : BattleSceneScript.TeamSide.Defense;
 		}
 	}
 
@@ -171,12 +171,12 @@ public class BattleSceneDataModel : ConnectBase
 	}
 
 	/// <summary>
-	/// Maps a screen side to a data index under the same rule: with type 1, left is 0 and right is
-	/// 1; otherwise the order is swapped.
+	/// Maps a side to a data index under the same rule: with type 1, the attacker is 0 and the
+	/// defender 1; otherwise the order is swapped.
 	/// </summary>
 	public int GetSideIndex(BattleSceneScript.TeamSide teamSide)
 	{
-		return m_Response.cur_report.type == 1 ? (teamSide == BattleSceneScript.TeamSide.Left ? 0 : 1) : (teamSide == BattleSceneScript.TeamSide.Left ? 1 : 0);
+		return m_Response.cur_report.type == 1 ? (teamSide == BattleSceneScript.TeamSide.Attack ? 0 : 1) : (teamSide == BattleSceneScript.TeamSide.Attack ? 1 : 0);
 	}
 
 	/// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using mcomm;
 
 /// <summary>
 /// Searches attacked positions around tx, ty within dist, paged. word and word_type apply when

@@ -89,15 +89,15 @@ public class BenchmarkMain : SingletonBase<BenchmarkMain>
 	private void Exit()
 	{
 		OptionContext.SHADER_QUALITY next_quality;
-		// FPS of 25 or more selects FAST shaders and turns model outlines on; below 25 gives
-		// STANDARD with no outlines.
+		// FPS of 25 or more selects HIGH shader quality and turns model outlines on; below 25 gives
+		// LOW with no outlines.
 		if (m_Fps >= m_FpsThreshold)
 		{
-			next_quality	= OptionContext.SHADER_QUALITY.FAST;
+			next_quality	= OptionContext.SHADER_QUALITY.HIGH;
 		}
 		else
 		{
-			next_quality	= OptionContext.SHADER_QUALITY.STANDARD;
+			next_quality	= OptionContext.SHADER_QUALITY.LOW;
 		}
 		OptionContext.shaderQuality		= next_quality;
 		OptionContext.modelOutline		= (m_Fps >= m_FpsThreshold);

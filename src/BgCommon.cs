@@ -141,7 +141,7 @@ public class BgCommon : SingletonBase<BgCommon>
 		return BgCommon.Create("Assets/Resources/Prefabs/Common/bg_common.prefab", num, title, true);
 	}
 
-	public static GameObject Create(string path, ButtonNumDef num, string title, bool buttonOption = true)
+	public static GameObject Create(string path, ButtonNumDef num, string title = null, bool buttonOption = true)
 	{
 		GameObject gameObject;
 		// The m_ObjHiden loop reads Instance, so it depends on the singleton being set up as the

@@ -1,4 +1,3 @@
-using SWSWebTextJSONStructs;
 using System;
 using UnityEngine;
 

@@ -42,6 +42,7 @@ public abstract class CActCharaBase
     public static int ACT_EFFECT_PLAY_ENB_COUNT_MAX = 12;
 
     public static int ACT_CHARA_FLY_COUNT_MAX = 5;
+    public const int ACT_CHARA_PLAY_COUNT_MAX_6 = ActDef.ACT_PLAYER_MAX;  // one slot per player (6)
 
     //状態異常最大数
     public static int ACT_STATUS_COUNT_MAX = 30;
@@ -1228,7 +1229,7 @@ public abstract class CActCharaBase
         bool hit = false;
         out_huki_kyori_rate = 1f;
         if (teki_frame >= hit_data.start_f + ActMainCore.DBGPRM.HIT_ADD_START_FRAME && teki_frame <= hit_data.end_f + ActMainCore.DBGPRM.HIT_ADD_END_FRAME) {
-            if ((sbyte)hit_data.katati == (sbyte)ACT_KATATI.SPHERE) {
+            if ((sbyte)hit_data.katati == (sbyte)ACT_ATTACK_COLI_TYPE.SPHERE) {
                 // The sphere is tested as a circle in XZ, so height difference never prevents a
                 // hit.
                 float hit_radius = (hit_data.radius + ActMainCore.DBGPRM.HIT_ADD_RADIUS) * at_radius_rate;
@@ -1243,7 +1244,7 @@ public abstract class CActCharaBase
                     out_huki_kyori_rate = ActDef.ActSqrt(length2) / ActDef.ActSqrt(radius2);
                     hit = true;
                 } 
-            } else if ((sbyte)hit_data.katati == (sbyte)ACT_KATATI.CAPSULE) {
+            } else if ((sbyte)hit_data.katati == (sbyte)ACT_ATTACK_COLI_TYPE.CAPSULE) {
                 UnityEngine.Matrix4x4 mat = UnityEngine.Matrix4x4.identity;
                 mat.SetTRS(UnityEngine.Vector3.zero, rot_attack_coli, UnityEngine.Vector3.one);
                 // The capsule axis is the attack rotation applied to forward. The target is
@@ -2534,7 +2535,7 @@ public abstract class CActCharaBase
     /// after DEBUG_BREAK, and callers must handle that. STAGE uses the enemy table, and the MY_
     /// types use this character's own table.
     /// </summary>
-    public int SetEffectPlay(int _eff_play, ACT_CHARA_TYPE chara_type, int mot_state, UnityEngine.Vector3 g_pos, ACT_NODE force_node, float _hit_rot_y) {
+    public int SetEffectPlay(int _eff_play, ACT_CHARA_TYPE chara_type, int mot_state, UnityEngine.Vector3 g_pos = default(UnityEngine.Vector3), ACT_NODE force_node = ACT_NODE.NONE, float _hit_rot_y = 0f) {
         int idx = -1;
         for (int i = 0; i < ACT_EFF_PLAY_CHARA_MAX; i++) {
             //定義されていないハンドルを取得する

@@ -210,6 +210,18 @@ public class ActDef : MonoBehaviour
 	public const	int			ACT_ENEMY_NO_MIMIC_MAX	= 40;				// ミミックを除外したエネミー数	※ VIIIではミミック廃止
 	public const	int			ACT_ENEMY_MAX			= 40;				// エネミーの最大数(ミミック含んでいない)
 	public const	int			ACT_ENEMY_BOSS_MAX		= 5;				// BOSSの最大数
+	/// <summary>
+	/// Second names ActMainCore and the characters use: the player, attacker (4) and defender (2)
+	/// counts, the enemy and boss counts, an index meaning none, and 100 for percentages.
+	/// </summary>
+	public const	int			PLAYER_MAX				= ACT_PLAYER_MAX;
+	public const	int			ACT_PL_MAX				= ACT_PLAYER_MAX;
+	public const	int			ACT_PL_DEF_MAX			= ACT_PLAYER_DEF_NUM;
+	public const	int			ACT_PL_ATK_MAX			= ACT_PLAYER_MAX - ACT_PLAYER_DEF_NUM;
+	public const	int			ENEMY_MAX				= ACT_ENEMY_MAX;
+	public const	int			BOSS_MAX				= ACT_ENEMY_BOSS_MAX;
+	public const	int			ARRAY_IDX_DEFAULT		= -1;
+	public const	int			ACT_HUNDRED				= 100;
 
 	//必要以上に武器を持たせない様に
 	public const	int			ACT_BUKI_MAX			= 10;				// 装備人型の武器最大数

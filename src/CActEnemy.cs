@@ -154,14 +154,14 @@ public class CActEnemy : CActCharaBase
 		ActEnemyData en_data = GetActEnemyData((ACT_EN_JOB)m_job);
 		
 		for(int i=0;i<CActCharaBase.ACT_FLY_CNT_EN_MAX;i++){	//モデルごとに出現する飛び道具
-			if(en_data.fly[i].id != (int)ACT_ATTACK_FLY_EN.NONE){
+			if(en_data.fly[i].id != (int)ACT_ATTACK_EN_FLY.NONE){
 				for(int j=0;j<en_data.fly[i].count;j++){
 					CActFlyManager.Load(ACT_CHARA_TYPE.ENEMY, m_index, en_data.fly[i].id , m_model.m_mdl.transform);
 					
 					ActAttackFlyData fly_data = CActFlyManager.GetActAttackFlyData(ACT_CHARA_TYPE.ENEMY , en_data.fly[i].id);	//爆発判定のための飛び道具出現
 					ActAttackData bom_atk_data = GetActAttackEnemyData((ACT_ATTACK_EN)fly_data.bom_at_id);
 					for(int k=0;k<CActCharaBase.ACT_CHARA_FLY_COUNT_MAX;k++){
-						if(bom_atk_data.fly[k] != (int)ACT_ATTACK_FLY_PL.NONE){
+						if(bom_atk_data.fly[k] != (int)ACT_ATTACK_PL_FLY.NONE){
 							CActFlyManager.Load(ACT_CHARA_TYPE.ENEMY, m_index, bom_atk_data.fly[k] , ActMainCore.m_game_obj.transform);
 						}
 					}
@@ -174,14 +174,14 @@ public class CActEnemy : CActCharaBase
 	public void ReleaseEnemyFly(){
 		ActEnemyData en_data = GetActEnemyData((ACT_EN_JOB)m_job);
 		for(int i=0;i<CActCharaBase.ACT_FLY_CNT_EN_MAX;i++){	//モデルごとに出現する飛び道具
-			if(en_data.fly[i].id != (int)ACT_ATTACK_FLY_EN.NONE){
+			if(en_data.fly[i].id != (int)ACT_ATTACK_EN_FLY.NONE){
 				for(int j=0;j<en_data.fly[i].count;j++){
 					CActFlyManager.Release(ACT_CHARA_TYPE.ENEMY, m_index, (int)en_data.fly[i].id);
 					
 					ActAttackFlyData fly_data = CActFlyManager.GetActAttackFlyData(ACT_CHARA_TYPE.ENEMY , en_data.fly[i].id);	//爆発判定のための飛び道具出現
 					ActAttackData bom_atk_data = GetActAttackEnemyData((ACT_ATTACK_EN)fly_data.bom_at_id);
 					for(int k=0;k<CActCharaBase.ACT_CHARA_FLY_COUNT_MAX;k++){
-						if(bom_atk_data.fly[k] != (int)ACT_ATTACK_FLY_PL.NONE){
+						if(bom_atk_data.fly[k] != (int)ACT_ATTACK_PL_FLY.NONE){
 							CActFlyManager.Release(ACT_CHARA_TYPE.ENEMY, m_index, (int)bom_atk_data.fly[k]);
 						}
 					}
@@ -1909,7 +1909,7 @@ public class CActEnemy : CActCharaBase
 						
 						ActAttackFlyData fly_data = CActFlyManager.GetActAttackFlyData(ACT_CHARA_TYPE.ENEMY , state_data2.fly[i]);
 						
-						if(fly_data.fly_type == ACT_ATTACK_FLY_FLOOR_TYPE.DAMA){
+						if(fly_data.fly_type == ACT_FLY_TYPE.DAMA){
 							ACT_CHARA_TYPE tgt_chara_type = ACT_CHARA_TYPE.NONE;
 							int tgt_chara_idx = -1;
 							GetAttackTargetMult(ref tgt_chara_type , ref tgt_chara_idx , 360f , 100 , ref use_effect , ref effect_counter);
@@ -2397,7 +2397,7 @@ public class CActEnemy : CActCharaBase
 					s_armor_tmp = false;
 				}
 				
-				if(mot_state_data.armor_type[m_job] == 1){
+				if((int)mot_state_data.armor_type[m_job] == 1){
 					s_armor_tmp = true;
 				}
 				
@@ -2446,7 +2446,7 @@ public class CActEnemy : CActCharaBase
 						float speed_y = tmp_takasa;
 						float speed_z = tmp_tate*speed_z_r - tmp_yoko*speed_x_r;
 						
-						if(hit_data.huki_rot_type == ACT_HUKI_ROT_TYPE.ALL){	//全方位ふきとびの場合は吹き飛び距離の倍率を参照する
+						if(hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.ALL){	//全方位ふきとびの場合は吹き飛び距離の倍率を参照する
 							speed_x *= ev_data.hit_kyori_rate;
 							speed_z *= ev_data.hit_kyori_rate;
 						}
@@ -2463,7 +2463,7 @@ public class CActEnemy : CActCharaBase
 					}
 					
 					//ふっとびモーション
-					if(ev_data.fb_type == FB_TYPE.FRONT){
+					if(ev_data.fb_type == ACT_FB_TYPE.FRONT){
 						//地上モーション
 						if(m_air == 1){
 							//空中にいたらとばない

@@ -65,7 +65,7 @@ public class CActEnemyBossBygZam : CActEnemyBoss {
 				ExecComAiMove(ref m_mani_move);
 				if( m_sync_attack_state == ACT_SYNC_ATTACK_STATE.NO_DATA ){
 					ActMotionEnemyBossState st = GetActMotionEnemyBossState((ACT_MOTION_ENB_STATE)m_motion_state);
-					if( st.prio <= ACT_MOTION_ENB_PRIO.LEVEL_3 ){
+					if( st.prio <= ACT_PRIO_EN.LEVEL_3 ){
 						if( m_mani_attack_req.type == -1 ){
 							ExecComAiAttackMove(ref m_mani_attack_req);
 						}

@@ -74,12 +74,12 @@ public class CActEnemyBossQub : CActEnemyBoss
 			ExecComAiMove( ref m_mani_move );
 
 			// 攻撃指令
-			if( m_sync_attack_state == ActMotionParamEnemyBoss.SYNC_ATTACK.CLIENT )
+			if( m_sync_attack_state == ACT_SYNC_ATTACK_STATE.CLIENT )
 			{
 				// A new attack is only chosen while the current motion has priority 2 or lower and
 				// no attack request is pending (type -1).
 				ActMotionEnemyBossState state = CActCharaBase.GetActMotionEnemyBossState((ACT_MOTION_ENB_STATE)m_motion_state);
-				if (state.prio <= 2)
+				if ((int)state.prio <= 2)
 				{
 					if (m_mani_attack_req.type == -1)
 					{
@@ -91,7 +91,7 @@ public class CActEnemyBossQub : CActEnemyBoss
 			// EventMove
 			ExecEventMove( m_mani_move );
 			// Only the server side sends the pending attack request as an event.
-			if( m_sync_attack_state == ActMotionParamEnemyBoss.SYNC_ATTACK.SERVER )
+			if( m_sync_attack_state == ACT_SYNC_ATTACK_STATE.SERVER )
 			{
 				ExecEventAttack( m_mani_attack_req );
 			}

@@ -595,7 +595,7 @@ public class CActFlyManager
 	/// is idle. The shot starts in WAIT; Exec launches it once wait_time reaches 0.
 	/// </summary>
 	public static int SetFlyData(ACT_CHARA_TYPE owner_type, int owner_idx, ACT_CHARA_TYPE tgt_chara_type, int tgt_idx, int fly_id, UnityEngine.Vector3 _pos, float _rot_y, 
-								int attack_id, int at_uniq, int mot_state, int item_stock_idx, ACT_PL_SKILL skill_id, UnityEngine.Vector3 _skill_tgt_pos)
+								int attack_id, int at_uniq, int mot_state, int item_stock_idx = -1, ACT_PL_SKILL skill_id = ACT_PL_SKILL.NONE, UnityEngine.Vector3 _skill_tgt_pos = default(UnityEngine.Vector3))
 	{
 		for (int i = 0; i < ACT_FLY_COUNT_MAX; i++) {
 			if (m_fly_data[i].fly_id == fly_id && m_fly_data[i].flag == ACT_FLY_FLAG.NONE && m_fly_data[i].owner_type == owner_type && m_fly_data[i].owner_idx == owner_idx) {

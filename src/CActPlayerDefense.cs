@@ -79,7 +79,7 @@ public class CActPlayerDefense : CActPlayer
 		// Bodies whose current state ranks below the forced-state priority get their movement
 		// locked during the hit branches below.
 		FORCE_LOCK move_lock = FORCE_LOCK.OFF;
-		if( motion_state.prio < (int)ACT_MOTION_PL_STATE_PRIO.STATE_FORCE ){
+		if( (int)motion_state.prio < (int)ACT_MOTION_PL_STATE_PRIO.STATE_FORCE ){
 			move_lock = FORCE_LOCK.ON;
 		}
 		//ステータス変更

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BattleServerModel;
-using ModelMessage;
 
 public class CardBrowserDataModel : SortDataModel
 {

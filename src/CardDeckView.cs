@@ -92,7 +92,7 @@ public class CardDeckView : MonoBehaviour
 				if (!(cardView == null))
 				{
 					cardView.transform.localPosition = new Vector3(vector.x + (size.x + padding) * (float)j, vector.y - (size.y + padding) * (float)i, 0f);
-					cardView.SetStatus(true);
+					cardView.SetStatus(true, false);
 				}
 			}
 		}

@@ -10,7 +10,11 @@ public class ChatPrivateRoomItemView : MonoBehaviour
 	{
 		Purple = 0,
 		Blue = 1,
-		Green = 2
+		Green = 2,
+		// The room list's names: a room still to be created, and a room to enter. The source
+		// names no colour for them, so they take the two skins other than the own-channel purple.
+		Yellow = Green,
+		Standard = Blue,
 	}
 
 	[SerializeField]

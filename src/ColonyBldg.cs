@@ -25,6 +25,11 @@ public class ColonyBldg : MonoBehaviour
 		Reload,				// リロード.
 		TutorialBuild,		//チュートリアル　建設中に変更
 		TutorialBuildComplete,	//チュートリアル　完了に変更
+
+		// 資源施設の種別 (SSvTownTileBaseData.type)
+		Coin = 10000,		// 資金
+		Oil = 10100,		// 燃料
+		Iron = 10200,		// 鉄
 	}
 
 	#region 変数

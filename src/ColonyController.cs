@@ -597,7 +597,7 @@ public class ColonyController : SingletonBase<ColonyController>
 	public void BuildupBldg(short rebuild_id, bool is_cp)
 	{
 		this.m_ReferenseBldgTile = this.m_SelectBldgTile;
-		this.Connector.RequestLevelUp(this.m_ReferenseBldgTile.uniq_id, this.m_ReferenseBldgTile.x, this.m_ReferenseBldgTile.y, (int)rebuild_id, is_cp, new Action<bool>(this.CallbackBuildup));
+		this.Connector.RequestLevelUp(this.m_ReferenseBldgTile.uniq_id, this.m_ReferenseBldgTile.x, this.m_ReferenseBldgTile.y, rebuild_id, is_cp, new Action<bool>(this.CallbackBuildup));
 	}
 
 	public void InitBldgPosition(sbyte level)
@@ -2847,7 +2847,7 @@ public class ColonyController : SingletonBase<ColonyController>
 		{
 			return;
 		}
-		this.Connector.RequestLevelUp(this.m_ReferenseBldgTile.uniq_id, this.m_ReferenseBldgTile.x, this.m_ReferenseBldgTile.y, (int)colonyRebuild.rebuild_tile_id, lvup_cp, new Action<bool>(this.CallbackExpansion));
+		this.Connector.RequestLevelUp(this.m_ReferenseBldgTile.uniq_id, this.m_ReferenseBldgTile.x, this.m_ReferenseBldgTile.y, colonyRebuild.rebuild_tile_id, lvup_cp, new Action<bool>(this.CallbackExpansion));
 	}
 
 	private void ConstructBattleship(int commander_id)

@@ -31,6 +31,22 @@ public class ColonyDef
 		Max
 	}
 
+	// 効果値の単位 (the *_m1000 values are in thousandths)
+	public const int kColonyEffectMillUnit = 1000;
+
+	/// <summary>
+	/// 施設の種別. OBSTACLE and BUILDING are initial-placement types (SSvTownTileInfo.init_type, as
+	/// GameDef.TOWN_TILE_INIT_*); SIM is the building type (SSvTownTileBaseData.type) of the main
+	/// building whose level gives the sim rank and whose name the resource status shows (1000).
+	/// BUILDING has no number in the source and takes the next one after OBSTACLE.
+	/// </summary>
+	public enum eColonyType
+	{
+		OBSTACLE = GameDef.TOWN_TILE_INIT_OBSTACLE,
+		BUILDING = GameDef.TOWN_TILE_INIT_OBSTACLE + 1,
+		SIM = 1000,
+	}
+
 	// 資源種類
 	public enum ResourceType
 	{

@@ -648,7 +648,7 @@ public class ColonyHarvestController : MonoBehaviour
 
 			// データをクリアしてチュートリアルを進める
 			Clear();
-			SingletonBase<ColonyTutorialSequencer>.Instance.Execute((int)ColonyDef.TutorialSequence.TAPBUILD_03);
+			SingletonBase<ColonyTutorialSequencer>.Instance.Execute(ColonyTutorialSequencer.HARVEST_SEQ_COLLECT_WAIT);
 
 		});
 	}
@@ -665,7 +665,7 @@ public class ColonyHarvestController : MonoBehaviour
 		}
 
 		// 建物のタイプを確保
-		SSvTownTileBaseData tileBase   = DataContext.GetColonyBldgData ((int)tile.cur_tile_id);
+		SSvTownTileBaseData tileBase   = DataContext.GetColonyBldgData (tile.cur_tile_id);
 		// Only buildings of these three types produce resources.
 		if (tileBase.type != 10000 && tileBase.type != 10200 && tileBase.type != 10100) {
 			return;

@@ -112,7 +112,7 @@ public class ColosseumExamItemView : MonoBehaviour {
 			return;
 		}
 		
-		if( m_Controller.View.TabType == ColosseumReportController.TabType.Exam  ){
+		if( m_Controller.View.TabType == ColosseumExamSelectController.ExamType.Exam  ){
 			// A nonzero chara_id shows that character in the dialog; zero falls back to the
 			// nation's battle guide character.
 			if( practiceInfo.chara_id != 0 ){

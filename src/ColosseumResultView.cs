@@ -339,7 +339,7 @@ public class ColosseumResultView : MonoBehaviour
     #region Public Functions
     public void LoadNationIcon(int nationId)
     {
-        string path = TextureUtil.Path.NATION_ICON;
+        TextureUtil.Path path = TextureUtil.Path.NATION_ICON;
         // The id is appended straight after a fixed prefix with no padding. Nation 3 gives
         // em_ic_900003.png, and a two-digit id lengthens the name.
         string file = string.Format("em_ic_90000{0}.png", nationId);

@@ -6,6 +6,17 @@ public class CommonDef
 
 	public const int ACT_TIPS_MAX = 12;
 
+	// クエストのタブ (SSvQuest.quest_tree_tab), as GameDef.QUEST_TREE_TAB_* and the IsQuestTab*
+	// checks below
+	public enum QUEST_CATEGORY
+	{
+		FARMING = GameDef.QUEST_TREE_TAB_SIM,
+		STRATEGY = GameDef.QUEST_TREE_TAB_BATTLE,
+		ACTION = GameDef.QUEST_TREE_TAB_ACTION,
+		DAILY = GameDef.QUEST_TREE_TAB_EVENT,
+		MAIN = GameDef.QUEST_TREE_TAB_MAIN,
+	}
+
 	public static bool IsQuestTypeQuestMap(int tab)
 	{
 		return tab != 0;

@@ -1,8 +1,6 @@
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using ServerDataDefine;
-using SM;
 using UnityEngine;
 
 /// <summary>

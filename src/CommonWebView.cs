@@ -8,7 +8,7 @@ public class CommonWebView : ActionWebView
 {
 	[SerializeField] private UILabel m_LabelTitle;
 
-	public static void Create(string url, string title, string layer, System.Action close_dlgt)
+	public static void Create(string url, string title, string layer, System.Action close_dlgt = null)
 	{
 		Create(url, title, layer, true, close_dlgt);
 	}

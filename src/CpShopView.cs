@@ -1,8 +1,6 @@
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using ServerDataDefine;
-using SM;
 using UnityEngine;
 
 /// <summary>
@@ -59,7 +57,7 @@ public class CpShopViewRequest : ServerWebRequestFunctions
 public class CpShopViewResponse : ServerWebResponse
 {
 
-	public ServerDataDefine.SSvShopCampaignInfo campain_info;
+	public SSvShopCampaignInfo campain_info;
 
 
 
@@ -69,7 +67,7 @@ public class CpShopViewResponse : ServerWebResponse
 	/// </summary>
 	public CpShopViewResponse()
 	{
-		this.campain_info = new ServerDataDefine.SSvShopCampaignInfo();
+		this.campain_info = new SSvShopCampaignInfo();
 
 
 

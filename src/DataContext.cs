@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using KyoukaRpc;
 
 //! データコンテクスト
 // マスタデータを参照システム.
@@ -589,7 +588,7 @@ public class DataContext
 	public static int GetSupporterNeedExpData(int lv)
 	{
 		if (SupporterExpBaseData != null) {
-			SSvSupporterExpBase exp = System.Array.Find<KyoukaRpc.SSvSupporterExpBase>(SupporterExpBaseData, delegate(KyoukaRpc.SSvSupporterExpBase t) { return t.lv == lv; });
+			SSvSupporterExpBase exp = System.Array.Find<SSvSupporterExpBase>(SupporterExpBaseData, delegate(SSvSupporterExpBase t) { return t.lv == lv; });
 			return (exp != null ? exp.need_exp : -1);
 			
 		}
@@ -599,7 +598,7 @@ public class DataContext
 	public static int GetSupporterNowExpData(int lv)
 	{
 		if (SupporterExpBaseData != null) {
-			SSvSupporterExpBase exp = System.Array.Find<KyoukaRpc.SSvSupporterExpBase>(SupporterExpBaseData, delegate(KyoukaRpc.SSvSupporterExpBase t) { return t.lv == lv; });
+			SSvSupporterExpBase exp = System.Array.Find<SSvSupporterExpBase>(SupporterExpBaseData, delegate(SSvSupporterExpBase t) { return t.lv == lv; });
 			return (exp != null ? exp.now_exp : -1);
 			
 		}

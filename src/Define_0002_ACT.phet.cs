@@ -9,6 +9,7 @@ public enum ACT_EN_AI_EX { NONE = -1,													//!< なし
 	/// therefore reads as ZAKU_RED_EX_1, not NONE, so "no behaviour" has to be set explicitly.
 	/// </summary>
 	ZAKU_RED_EX_1,													//!< ザクレロ脳天起こし
+	FU_001_001_KAKU_1 = ZAKU_RED_EX_1,												//!< the first row, the lower bound of GetActEnAiExData
 	ZAKU_RED_EX_2,													//!< ザクレロ近距離攻撃
 
 
@@ -143,6 +144,7 @@ public enum ACT_EN_FAMILY { PLAYER = -1,
 */
 public enum ACT_EN_JOB { NONE = -1				// !<なし
 				, ZAKU_1						// !<ザクレロ
+				, COCO_ORK_001 = ZAKU_1			// !<the first row, the lower bound of GetActEnemyData
 				, ZAKU_2						// !<グフorザク
 				, ZAKU_3						// !<マゼランアタック
 				, MAGELLA_ATTACK_1				// !<マゼランアタック
@@ -347,12 +349,13 @@ public enum ACT_EVENT_FLAG : byte {
 */
 public enum ACT_EVENT_HANYOU_TYPE : byte {
     /// <summary>
-    /// This is the only subtype so far, with value 0.
+    /// The first subtype, with value 0.
     /// </summary>
     BOSS_TITAN_LR,                      ///<AIがボス戦その1(プレイヤー)
+    HAIDO,                              ///<ActMainCore passes it on to the first boss
     
     /// <summary>
-    /// This is the subtype count, 1 at present.
+    /// This is the subtype count, 2 at present.
     /// </summary>
     MAX
 };	// ACT_EVENT_HANYOU_TYPE
@@ -377,6 +380,12 @@ public enum ACT_EXIST : sbyte { NONE = 0,									//!<何もなし
 				/// </summary>
 				END,									//!<ネットワークでプレイヤーが抜けたとき
 				END_UNSUMMON,							//!<仲間を辞めたとき
+				/// <summary>
+				/// States CActStage names: STAND waiting on the stage to appear, DRAW shown. They follow
+				/// END_UNSUMMON, so the values above keep their numbers.
+				/// </summary>
+				STAND,
+				DRAW,
 };	// END ACT_EXIST
 /*
 	ACT_EX_PLAY_STATE列挙
@@ -399,6 +408,7 @@ public enum ACT_FB_TYPE : sbyte { FRONT = 0				// !<前
 */
 public enum ACT_FLOOR { NONE = -1
 					, STG01_S_ALL_01
+					, STG01_S_ALL_00 = STG01_S_ALL_01	// !<the first row, the lower bound of GetActFloorData
 					, STG01_S_ALL_01PSY
 					, STG01_S_ALL_02
 					, STG01_S_ALL_03
@@ -604,6 +614,7 @@ public enum ACT_FLOOR { NONE = -1
 */
 public enum ACT_FLOOR_SET { NONE = -1		// !<なし
 					, RNK00_MSN01_STG01_S_ALL_01		//0
+					, STG01_FS_ALL_01 = RNK00_MSN01_STG01_S_ALL_01	// !<the first row, the lower bound of GetActFloorSetData
 					, RNK00_MSN01_STG01_S_ALL_01PSY
 					, RNK01_MSN01_STG01_S_ALL_01		//1
 					, RNK01_MSN01_STG01_S_ALL_02
@@ -826,6 +837,18 @@ public enum ACT_FLY_TYPE : sbyte {
 					, TARGET_ROT_X			// !<ターゲットからみた角度変更
 					, TARGET_OWNER			// !<ターゲットの所有者
 					, TARGET_MULT			// !<ターゲット複数
+					/// <summary>
+					/// The free-direction flights and the ball (DAMA) that CActFlyManager and CActEnemy
+					/// name; they follow TARGET_MULT, so the values above keep their numbers.
+					/// </summary>
+					, FREE_VEC
+					, FREE_VEC_AUTO
+					, FREE_VEC_ANG
+					, FREE_VEC_HOUBUTU
+					, FREE_VEC_HOUBUTU_Y
+					, FREE_VEC_SKILL_TGT_POS
+					, FREE_VEC_TGT
+					, DAMA
 };	// ACT_FLY_TYPE
 /*
 	ACT_FORCE_KEY_ROT列挙
@@ -848,6 +871,7 @@ public enum ACT_GOAL_TYPE { ALL = 0	// !<全部へ向け
 					, DEFENSE_GOAL	// !<防衛ゴール
 					, CATCH_GOAL	// !<キャッチゴール
 					, MAX		// !<最大数
+					, NONE = -1	// !<no goal: the stage shows the share of enemies beaten
 };	// ACT_GOAL_TYPE
 /*
 	ガード中フラグ列挙用>>ACT_GUARD_FLAG
@@ -873,6 +897,7 @@ public enum ACT_GUARD_MUKOU : sbyte {
                     OFF = 0		//ガードは無効化されない
                     , ON		//ガードは無効化される
                     , FORCE_ON	//強制で無効化される
+                    , NONE = OFF	//the name CActEnemy uses for OFF
 };	// END ACT_GUARD_MUKOU
 /*
 	ヒットミニズレステータスフラグ用>>ACT_HIT_SHIFT
@@ -896,6 +921,7 @@ public enum ACT_HIT_TGT : sbyte {
                 , TGT_MIKATA_MYSELF	// !<ターゲット用味方
                 , TGT_TEKI			// !<ターゲット用敵
                 , MYSELF			// !<自分で飛んでいく
+                , TO_TARGET_MASTER	// !<the camera target player (debug hit display)
 };	// ACT_HIT_TGT
 /*
 	ACT_HOSEI_ROT_TYPE
@@ -920,6 +946,7 @@ public enum ACT_HUKI_MUKI_TYPE : sbyte	{		//吹っ飛び方列挙
                     CHARA_ROT = 0				// !<キャラ回転方向
                     , CIRCLE					// !<吹っ飛ぶ物を囲んだ円形
                     , CIRCLE_KYORI				// !<吹っ飛ぶ物を囲んだ円形 相手の位置が吹っ飛ぶ方向
+                    , ALL						// !<all directions (CActEnemy reads the blow-off distance rate)
 };	// END ACT_HUKI_MUKI_TYPE
 /*
 	ACT_IKARI_DOWN_TYPE列挙
@@ -958,4 +985,5 @@ public enum ACT_LEAVE_MOVE_TYPE {
 		/// </summary>
 		POS = 0						// !<座標か
 		, CHARA						// !<キャラか
+		, XZ = POS					// !<the name CActEnemy uses: the X and Z of the base position
 };	// ACT_LEAVE_MOVE_TYPE

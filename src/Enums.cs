@@ -8,6 +8,10 @@ public enum ACT_PLACE_PL_COUNT_TYPE : int
     /// </summary>
     AND_OVER,
     AND_UNDER,
+    /// <summary>
+    /// The name CActStage.IsPlayerCountCheck uses for AND_OVER, the default 0.
+    /// </summary>
+    NONE = AND_OVER,
 }
 
 /// <summary>
@@ -36,6 +40,7 @@ public enum ACT_PL_DEF : int
     NONE = -1,
 
     DEF_RANK02_MSN03_FLR01 = 0,
+    HOLD = DEF_RANK02_MSN03_FLR01,      // the first row, the lower bound of GetActPlDefenseData
     DEF_RANK02_MSN03_FLR02,
     DEF_RANK02_MSN03_FLR03,
 
@@ -136,6 +141,7 @@ public enum ACT_PL_JOB : int
     NONE = -1,
 
     GUNDAM,
+    PLCC_MIKI_120 = GUNDAM,             // the first row, the lower bound of GetActPlayerData
     GUNCANNON,
     GUNTANK,
     BUSTER,
@@ -192,6 +198,7 @@ public enum ACT_PL_LV : int
     /// LV0 carries no star, so each LVn has the value n, equal to its star count. MAX is 11.
     /// </summary>
     LV0,
+    LV_1 = LV0,                         // the first row, the lower bound of GetActPlayerLvData
     LV1,                // ★1
     LV2,                // ★2
     LV3,                // ★3
@@ -216,6 +223,7 @@ public enum ACT_PL_SKILL : int
     /// NONE.
     /// </summary>
     NO_SET,
+    AR_001_001_TA_ACTIVE = NO_SET,      // the first row, the lower bound of GetActPlayerSkillData
 
     GUNDAM_ATTACK01,
     GUNDAM_ATTACK02,
@@ -503,6 +511,7 @@ public enum ACT_PRIO_EN : sbyte
     NONE = 0,
     IDLE,
     MOVE,                   //（射撃なしで）移動中
+    LEVEL_3 = MOVE,         // the third level (2): the bosses pick an attack at or below it
     ATTACK,                 //射撃中（射撃レールを移動している）
     GUARD,                  //盾装備
     DAMAGE,                 //ダメージ

@@ -691,17 +691,17 @@ public class ExchangeCardItemView : MonoBehaviour
 		{
 			case (int)ExchangeCardView.CardType.MS:
 				{
-					CardUtils.ShowMSSimpleDetail(cardItem.monster);
+					CardUtils.ShowMSSimpleDetail(cardItem.monster, false);
 				}
 				break;
 			case (int)ExchangeCardView.CardType.PILOT:
 				{
-					CardUtils.ShowPilotSimpleDetail(cardItem.pilot);
+					CardUtils.ShowPilotSimpleDetail(cardItem.pilot, false);
 				}
 				break;
 			case (int)ExchangeCardView.CardType.SUPPORTER:
 				{
-					CardUtils.ShowSupportSimpleDetail(cardItem.supporter);
+					CardUtils.ShowSupportSimpleDetail(cardItem.supporter, false);
 				}
 				break;
 			default:

@@ -173,9 +173,9 @@ public class ExchangeOtherItemView : MonoBehaviour {
 			// アイテムの種類（通常、レア）
 			ExchangeConfirmDialog.Means itemKind;
 			if (item.common.need_coin_id == (int)ExchangeController.BadgeType.NORMAL) {
-				itemKind = ExchangeConfirmDialog.Means.NORMAL_BADGE;
+				itemKind = ExchangeConfirmDialog.Means.Badge;
 			} else {
-				itemKind = ExchangeConfirmDialog.Means.RARE_BADGE;
+				itemKind = ExchangeConfirmDialog.Means.BadgeRare;
 			}
 
 			// 交換確定ダイアログの表示

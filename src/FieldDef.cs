@@ -175,6 +175,32 @@ public class FieldDef
         public string customName;           // カスタムネーム
         public bool dummy;                  // ダミー領域を作る場合に使う
 
+        /// <summary>
+        /// フィールドタイルのビジュアルタイプ (type), an int. 4 is the player's base (craftbase), 5 the
+        /// time holding facility, 6 to 9 the towers, in the order FIELD_DETAIL_TYPE_TOWER_S, _M, _L,
+        /// _IMP (see FieldmapCommData's tile scan). A negative type is unresolved (isValid).
+        /// </summary>
+        public static class TYPE
+        {
+            public const int OUT_OF_RANGE = -1;
+            public const int ALLIANCE = 4;
+            public const int CASTLE = 5;
+            public const int OUTPOST = 6;
+            public const int OUTPOST_WITH_HP = 7;
+            public const int OUTPOST_WITH_HP_END = 8;
+            public const int OUTPOST_IMPORTANT = 9;
+        }
+
+        /// <summary>
+        /// フィールド詳細の状態 (state), an int. A castle in state 3 is the player's base while it
+        /// recovers; a fleet stands on a tile in state 2.
+        /// </summary>
+        public static class STATE
+        {
+            public const int FLEET = 2;
+            public const int RECOVERY = 3;
+        }
+
 
         public Mapchip()
         {
@@ -301,6 +327,63 @@ public class FieldDef
     }
 
     /// <summary>
+    /// Mapchip.type as an enum (see Mapchip.TYPE): DOYA is the player's base, the four camps are
+    /// the towers 6 to 9.
+    /// </summary>
+    public enum MapchipType
+    {
+        DOYA = Mapchip.TYPE.ALLIANCE,
+        GOVERNOR = Mapchip.TYPE.OUTPOST,
+        DEFENSE = Mapchip.TYPE.OUTPOST_WITH_HP,
+        WATER_JAIL = Mapchip.TYPE.OUTPOST_WITH_HP_END,
+        HATCH = Mapchip.TYPE.OUTPOST_IMPORTANT,
+    }
+
+    /// <summary>
+    /// Mapchip.state as an enum (see Mapchip.STATE): TIMER_IN_DETAIL is the recovering base; the
+    /// other states have no number in the source and take the free ones in order.
+    /// </summary>
+    public enum MapchipState
+    {
+        ORIGIN = 0,
+        ALLIANCE = 1,
+        TIMER_IN_DETAIL = Mapchip.STATE.RECOVERY,
+        NPC = 4,
+    }
+
+    /// <summary>
+    /// 資源
+    /// </summary>
+    public class Material
+    {
+        // 資源の種類 (FieldmapResources.SpriteName_Material: 0 coin, 1 oil, 2 metal, else none)
+        public enum TYPE
+        {
+            NONE = -1,
+            COIN = 0,
+            OIL = 1,
+            METAL = 2,
+        }
+    }
+
+    /// <summary>
+    /// 陣地コアの破壊状態 (Mapchip.destroyState): 1 is destroyed.
+    /// </summary>
+    public enum CampCore
+    {
+        DESTROYED = 1,
+    }
+
+    /// <summary>
+    /// コンテナの種類 (DiscoveryInfo.containerType), as GameDef.CONTAINER_TYPE_*.
+    /// </summary>
+    public enum CONTAINER_TYPE
+    {
+        SILVER = GameDef.CONTAINER_TYPE_SILVER,
+        GOLD = GameDef.CONTAINER_TYPE_GOLD,
+    }
+
+    /// <summary>
     /// 開拓地情報
     /// </summary>
     [System.Serializable]
@@ -329,6 +412,15 @@ public class FieldDef
             NPC,
             CONTAINER,
             MAX,
+        }
+
+        // コンテナの種類 (containerType, an int), as GameDef.CONTAINER_TYPE_*: an SPX (bronze)
+        // container is taken at once, SGL (silver) and EPC (gold) ask first.
+        public static class CONTAINER_TYPE
+        {
+            public const int SPX = GameDef.CONTAINER_TYPE_BRONZE;
+            public const int SGL = GameDef.CONTAINER_TYPE_SILVER;
+            public const int EPC = GameDef.CONTAINER_TYPE_GOLD;
         }
 
         public Grid	    grid;
@@ -716,6 +808,14 @@ public class FieldDef
     [System.Serializable]
     public class UnitMovement
     {
+        // 行軍のタイプ (marchType, an int), as GameDef.MARCH_TYPE_*
+        public static class MARCH_TYPE
+        {
+            public const int SORTIE = GameDef.MARCH_TYPE_SORTIE;
+            public const int RETURN = GameDef.MARCH_TYPE_RETURN;
+            public const int ASSIST = GameDef.MARCH_TYPE_REINFORCEMENT;
+        }
+
         public int          fleetUniqueID;
         public int          unitIndex;
         public string       unitName;
@@ -1016,6 +1116,15 @@ public class FieldDef
         NO_EN_PILOT = 0x00000080,       // 使用不可_SP気力0
         LAND_NG_EXISTS = 0x00000100,    // 使用不可_陸上機体制限中
         NO_EN_SUPPORT = 0x00000200,     // 使用不可_援軍気力0
+        ON_FIELD = 0x00000400,
+        PAINTING = 0x00000800,
+        NO_PILOT = 0x00001000,
+        NOT_SELF_UNIT = 0x00002000,
+        FORCE_REFRAIN = 0x00004000,
+
+        // 移動中 (出撃中・帰還中・援軍中) and 気力切れ, as groups of the flags above
+        MOVING = SORTIEING | RETURNING | REINFORCING,
+        NO_ENERGY = NO_EN_MS | NO_EN_PILOT | NO_EN_SUPPORT,
 
         // エラーが起きたときに戻す
         NG = -1,

@@ -1975,7 +1975,7 @@ public class FieldmapCommData : UnitAssignCommData
 	/// 戦域クエスト　スキット既読リクエスト
 	/// </summary>
 	/// <returns>有効リクエスト</returns>
-	public bool RequestNewSkitLook(int questID, Action<bool> delg)
+	public bool RequestNewSkitLook(int questID, Action<bool> delg = null)
 	{
 		bool ret = RequestComm( NewSkitLookRequest.Create( questID ), (bool success, ServerWebResponse response) => {
 			if( delg != null )

@@ -100,7 +100,7 @@ public class FieldmapEffectTransitionMarker : FieldmapMeshBase, IFieldmapMarker 
     int i = 0;
 
     // Own and alliance fleets get a dashed trail; others get two arrows, one at each end.
-    bool my_fleet = (FleetInfo.userKind == FieldDef.TERRITORY_KIND.CARRIER || FleetInfo.userKind == FieldDef.TERRITORY_KIND.MY_ALLIANCE);
+    bool my_fleet = (FleetInfo.userKind == FieldDef.TERRITORY_KIND.MINE || FleetInfo.userKind == FieldDef.TERRITORY_KIND.MY_ALLIANCE);
     Vector3 from = new Vector3(0.0f, 0.0f, 0.0f);
     Vector3 to = new Vector3(0.0f, 0.0f, 0.0f);
     // A cancelled move is drawn reversed, from target back to the start cell.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using FieldDef;
+using static FieldDef;
 /////////////////////////////////////////////////////////////////////////////////////////
 public class FieldmapEffectUnitTarget : MonoBehaviour
 {

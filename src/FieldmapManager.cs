@@ -71,7 +71,7 @@ public class FieldmapManager : FieldmapManagerBase
 			// Writes are ignored while a fleet-target wait is pending or a forced unit assignment
 			// is pending. The click is dropped, not deferred.
 			if(m_UpdateSelectGridEnable && !m_ForceUnitAssignRequest) {
-				if(selectGridMode == GRID_MODE.NORMAL) {
+				if(selectGridMode == GRID_MODE.LAND_INFO) {
 					// Reselecting the same grid in normal mode does not reopen the land dialog,
 					// but a fleet-target write always raises its flag.
 					if(m_SelectGridPos[(int)selectGridMode].col != value.col || m_SelectGridPos[(int)selectGridMode].row != value.row) {
@@ -412,9 +412,9 @@ public class FieldmapManager : FieldmapManagerBase
 				if(ownFieldList != null) {
 					// The home base is the alliance base, or the castle while it is in recovery.
 					// If there is none, null is passed.
-					fieldInfo = ownFieldList.Find(t => (t.type == FieldDef.BaseList.TYPE.ALLIANCE || (t.type == FieldDef.BaseList.TYPE.CASTLE && t.state == FieldDef.BaseList.STATE.RECOVERY)));
+					fieldInfo = ownFieldList.Find(t => (t.type == FieldDef.Mapchip.TYPE.ALLIANCE || (t.type == FieldDef.Mapchip.TYPE.CASTLE && t.state == FieldDef.Mapchip.STATE.RECOVERY)));
 				}
-				this.UnitAssignRequest((fieldInfo == null ? null : fieldInfo.grid));
+				this.UnitAssignRequest((fieldInfo == null ? null : fieldInfo.grid), null);
 				m_UpdateSelectGridEnable = false;
 				// Remove before Combine so the handler is never registered twice when this runs on
 				// successive frames before the window opens.
@@ -1645,7 +1645,7 @@ public class FieldmapManager : FieldmapManagerBase
 						case SSvBattleSkitInfo.BattleSkitType.RESULT_BASE_POINT:	// 知略ポイント攻略
 							List<FieldDef.OwnFieldDetail>   ownFieldList = m_CommData.getOwnFieldList();
 							if(ownFieldList != null) {
-								FieldDef.OwnFieldDetail   ownHome  = ownFieldList.Find(t => (t.type == FieldDef.BaseList.TYPE.ALLIANCE || (t.type == FieldDef.BaseList.TYPE.CASTLE && t.state == FieldDef.BaseList.STATE.RECOVERY)));
+								FieldDef.OwnFieldDetail   ownHome  = ownFieldList.Find(t => (t.type == FieldDef.Mapchip.TYPE.ALLIANCE || (t.type == FieldDef.Mapchip.TYPE.CASTLE && t.state == FieldDef.Mapchip.STATE.RECOVERY)));
 								if(ownHome != null) {
 									FieldDef.BaseList[]   towerImpList  = m_CommData.getTowerImpList();
 									if(towerImpList != null && towerImpList.Length > 0) {
@@ -1963,7 +1963,7 @@ public class FieldmapManager : FieldmapManagerBase
 			}
 			List<FieldDef.OwnFieldDetail> ownFieldList = m_CommData.getOwnFieldList();
 			if(ownFieldList != null) {
-				List<FieldDef.OwnFieldDetail> ownFleetList = ownFieldList.FindAll(t => (t.type != FieldDef.BaseList.TYPE.ALLIANCE && t.state == FieldDef.BaseList.STATE.FLEET));
+				List<FieldDef.OwnFieldDetail> ownFleetList = ownFieldList.FindAll(t => (t.type != FieldDef.Mapchip.TYPE.ALLIANCE && t.state == FieldDef.Mapchip.STATE.FLEET));
 				if(ownFleetList != null) {
 					miniMap.UpdateFleet(createFieldInfo(ownFleetList.Count, (out FieldDef.BaseList.TYPE type, out int userID, out int allianceID, out int nationID, out int battleQuickSide, out int col, out int row, int index) => {
 						FieldDef.OwnFieldDetail    f  =  ownFleetList[index];
@@ -1976,7 +1976,7 @@ public class FieldmapManager : FieldmapManagerBase
 						row             = f.grid.row;
 					}));
 				}
-				List<FieldDef.OwnFieldDetail> ownHomeList  = ownFieldList.FindAll(t => (t.type == FieldDef.BaseList.TYPE.ALLIANCE || (t.type == FieldDef.BaseList.TYPE.CASTLE && t.state == FieldDef.BaseList.STATE.RECOVERY)));
+				List<FieldDef.OwnFieldDetail> ownHomeList  = ownFieldList.FindAll(t => (t.type == FieldDef.Mapchip.TYPE.ALLIANCE || (t.type == FieldDef.Mapchip.TYPE.CASTLE && t.state == FieldDef.Mapchip.STATE.RECOVERY)));
 				if(ownHomeList != null) {
 					miniMap.UpdateHome(createFieldInfo(ownHomeList.Count, (out FieldDef.BaseList.TYPE type, out int userID, out int allianceID, out int nationID, out int battleQuickSide, out int col, out int row, int index) => {
 						FieldDef.OwnFieldDetail    f  =  ownHomeList[index];

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Guild.Message;
-using DG.Tweening;
 using MasterDataTable;
 
 /// <summary>
@@ -553,7 +551,7 @@ public abstract class FieldmapManagerBase : MonoBehaviour
 		
 		// Only on mobile shader quality is the layer-1 dialog hidden while a layer-2 dialog is
 		// open, and shown again once layer 2 clears.
-		if ( OptionContext.shaderQuality == OptionContext.ShaderQuality.MOBILE ) {
+		if ( OptionContext.shaderQuality == OptionContext.SHADER_QUALITY.LOW ) {
 
 			// ２階層は出てない。 UIのアクティブ状態をセットする。
 			bool dialogNoneLayer2 = ( this.m_DispDialogLayer2 == DIALOG_LAYER2.NONE );
@@ -3002,8 +3000,8 @@ public abstract class FieldmapManagerBase : MonoBehaviour
 		switch ( selectGridMode ) {
 		case GRID_MODE.LAND_INFO:
 			var ownerState = m_CommData.getMapchipOccupyState( grid );
-			// Only own or allied land gets a detailed type; everything else is NORMAL.
-			if ( ownerState == FieldDef.TERRITORY_KIND.OWN_ALLY ) {
+			// Only the player's own land gets a detailed type; everything else is NORMAL.
+			if ( ownerState == FieldDef.TERRITORY_KIND.MINE ) {
 				FieldDef.Mapchip mapchip = this.m_CommData.getMapchip( grid );
 				if ( mapchip != null ) {
 					// Mapchip type 4, or type 5 in state 3, counts as the player's base.

@@ -85,7 +85,7 @@ public class FieldmapMeshFleets : FieldmapMeshChipBase
 		// the mirrored set.
 		FieldDef.TERRITORY_KIND terriotoryType = m_Manager.m_CommData.getFleetOwnerType(fleet);
 		
-		if ( terriotoryType == FieldDef.TERRITORY_KIND.ALLY ||
+		if ( terriotoryType == FieldDef.TERRITORY_KIND.MINE ||
 			terriotoryType == FieldDef.TERRITORY_KIND.MY_ALLIANCE ||
 			terriotoryType == FieldDef.TERRITORY_KIND.MY_NATION )
 		{

@@ -20,7 +20,7 @@ public class FieldmapObjectDiscoveryUnit : MonoBehaviour
 		// Only group index 0 plays the sound, so a group of containers that appears together plays
 		// it once.
 		if ( discoveryInfo.type == FieldDef.DiscoveryInfo.TYPE.CONTAINER&&GroupIndex==0 ) {
-			SeManager.PlaySE(SEDefine.SE_ID.DISCOVERY_CONTAINER);
+			SeManager.PlaySE(SeDefine.SE_ID.DISCOVERY_CONTAINER);
 		}
 	}
 	

@@ -31,6 +31,10 @@ public class FieldmapUI : FieldmapUIBase
 
 		WATCH_WAIT_BACK_TO_COLONY,
 
+		// The join tutorial leaves the forced unit assignment waiting up to this step, so it sits
+		// before the join steps, which open the assignment.
+		REPORT_WAIT_CLICKRESULTICON_FIELD,
+
 		JOIN_WAIT_SETUP_ASSIGN_UNIT,
 
 		JOIN_SKIT1_PLAY_START,
@@ -88,6 +92,9 @@ public class FieldmapUI : FieldmapUIBase
 		SORTIE_SKIT7_PLAY_END,
 
 		SORTIE_WAIT_BACK_TO_COLONY,
+
+		// No step of this tutorial reaches it, so it sits after them all.
+		SORTIE_COMP_BUY_REINFORCE,
 	}
 
 //  FieldmapUI メンバ変数操作系アクセサ

@@ -299,10 +299,10 @@ public class GachaLineupDialog : ModalDialog
 			// A swipe to the left moves on to the next page and a swipe to the right goes back, as
 			// when dragging content.
 			case FingerGestures.SwipeDirection.Left:
-				pager.MoveNextPage(changeAudio: true);
+				pager.MoveNextPage(isTween: true);
 				break;
 			case FingerGestures.SwipeDirection.Right:
-				pager.MovePrevPage(changeAudio: true);
+				pager.MovePrevPage(isTween: true);
 				break;
 			}
 		}

@@ -108,7 +108,7 @@ public class GachaMain : SingletonBase<GachaMain>
 			}
 			else if (TutorialManager.IsGashaEnd)
 			{
-				GachaController.DoAfterPlayGachaOfTutorial(view, setTouchMask: true);
+				GachaController.DoAfterPlayGachaOfTutorial(view, isOnLogin: true);
 			}
 		}
 		UIManager.EndGroup();

@@ -264,18 +264,19 @@ public class GachaPackItemView : MonoBehaviour
 	public string GetMSLabelName(int type)
 	{
 		// Unit stat types are 0 to 7; any other type gives null, which leaves the label empty.
-		string result = type switch
+		string result;
+		switch (type)
 		{
-			0 => Localization.Localize("GASHA_MONSTER_WEAPON_SHORT"), 
-			1 => Localization.Localize("GASHA_MONSTER_WEAPON_LONG"), 
-			2 => Localization.Localize("GASHA_MONSTER_DEFENSE"), 
-			3 => Localization.Localize("GASHA_MONSTER_INTELLI"), 
-			4 => Localization.Localize("GASHA_MONSTER_AGILITY"), 
-			5 => Localization.Localize("GASHA_MONSTER_SIEGE"), 
-			6 => Localization.Localize("GASHA_MONSTER_WEAPON_SP_RATE"), 
-			7 => Localization.Localize("GASHA_MONSTER_WEAPON_SP"), 
-			_ => null, 
-		};
+		case 0: result = Localization.Localize("GASHA_MONSTER_WEAPON_SHORT"); break;
+		case 1: result = Localization.Localize("GASHA_MONSTER_WEAPON_LONG"); break;
+		case 2: result = Localization.Localize("GASHA_MONSTER_DEFENSE"); break;
+		case 3: result = Localization.Localize("GASHA_MONSTER_INTELLI"); break;
+		case 4: result = Localization.Localize("GASHA_MONSTER_AGILITY"); break;
+		case 5: result = Localization.Localize("GASHA_MONSTER_SIEGE"); break;
+		case 6: result = Localization.Localize("GASHA_MONSTER_WEAPON_SP_RATE"); break;
+		case 7: result = Localization.Localize("GASHA_MONSTER_WEAPON_SP"); break;
+		default: result = null; break;
+		}
 		return result;
 	}
 
@@ -283,17 +284,18 @@ public class GachaPackItemView : MonoBehaviour
 	{
 		// Character stat types are 8 to 14, separate from the unit range, and anything else gives
 		// null.
-		string result = type switch
+		string result;
+		switch (type)
 		{
-			8 => Localization.Localize("GASHA_PILOT_ATTACK_NEAR"), 
-			9 => Localization.Localize("GASHA_PILOT_ATTACK_FAR"), 
-			10 => Localization.Localize("GASHA_PILOT_DEFENSE"), 
-			11 => Localization.Localize("GASHA_PILOT_INTELLI"), 
-			12 => Localization.Localize("GASHA_PILOT_AGILITY"), 
-			13 => Localization.Localize("GASHA_PILOT_DODGE"), 
-			14 => Localization.Localize("GASHA_PILOT_CRITICAL"), 
-			_ => null, 
-		};
+		case 8: result = Localization.Localize("GASHA_PILOT_ATTACK_NEAR"); break;
+		case 9: result = Localization.Localize("GASHA_PILOT_ATTACK_FAR"); break;
+		case 10: result = Localization.Localize("GASHA_PILOT_DEFENSE"); break;
+		case 11: result = Localization.Localize("GASHA_PILOT_INTELLI"); break;
+		case 12: result = Localization.Localize("GASHA_PILOT_AGILITY"); break;
+		case 13: result = Localization.Localize("GASHA_PILOT_DODGE"); break;
+		case 14: result = Localization.Localize("GASHA_PILOT_CRITICAL"); break;
+		default: result = null; break;
+		}
 		return result;
 	}
 }

@@ -1,8 +1,6 @@
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using ServerDataDefine;
-using SM;
 using UnityEngine;
 
 /// <summary>
@@ -80,89 +78,89 @@ public class GetBaseDataResponse : ServerWebResponse
 
 	public string cl_data_ver;
 
-	public ServerDataDefine.SSvSimLevelUnlockBaseData[] unlock_info;
+	public SSvSimLevelUnlockBaseData[] unlock_info;
 
-	public ServerDataDefine.SSvBattleShipBaseData[] commander;
+	public SSvBattleShipBaseData[] commander;
 
-	public ServerDataDefine.SSvSupporterBaseData[] supporter;
+	public SSvSupporterBaseData[] supporter;
 
-	public ServerDataDefine.SSvSupporterExpBase[] supporter_exp;
+	public SSvSupporterExpBase[] supporter_exp;
 
-	public ServerDataDefine.SSvSupporterSkillBaseData[] supporter_skill;
+	public SSvSupporterSkillBaseData[] supporter_skill;
 
-	public ServerDataDefine.SSvMobileSuitBaseData[] monster;
+	public SSvMobileSuitBaseData[] monster;
 
-	public ServerDataDefine.SSvMobileSuitSkillBaseData[] monster_skill;
+	public SSvMobileSuitSkillBaseData[] monster_skill;
 
-	public ServerDataDefine.SSvPilotBaseData[] pilot;
+	public SSvPilotBaseData[] pilot;
 
-	public ServerDataDefine.SSvPilotAbilityBaseData[] pilot_ability;
+	public SSvPilotAbilityBaseData[] pilot_ability;
 
-	public ServerDataDefine.SSvNationBaseData[] nation;
+	public SSvNationBaseData[] nation;
 
-	public ServerDataDefine.SSvNationFaceBaseData[] nation_face;
+	public SSvNationFaceBaseData[] nation_face;
 
-	public ServerDataDefine.SSvRaceBaseData[] race;
+	public SSvRaceBaseData[] race;
 
-	public ServerDataDefine.SSvTownTileBaseData[] town_tile;
+	public SSvTownTileBaseData[] town_tile;
 
-	public ServerDataDefine.SSvTownObstacleBaseData[] town_obstacle;
+	public SSvTownObstacleBaseData[] town_obstacle;
 
-	public ServerDataDefine.SSvTownRebuildBaseData[] town_rebuild;
+	public SSvTownRebuildBaseData[] town_rebuild;
 
-	public ServerDataDefine.SSvTownTileBuildNumBaseData[] town_tile_build_max;
+	public SSvTownTileBuildNumBaseData[] town_tile_build_max;
 
-	public ServerDataDefine.SSvProductGradeBaseData[] product_grade;
+	public SSvProductGradeBaseData[] product_grade;
 
-	public ServerDataDefine.SSvComboBonusRankBaseData[] product_combo_level;
+	public SSvComboBonusRankBaseData[] product_combo_level;
 
-	public ServerDataDefine.SSvConsumeItemBaseData[] consume_item;
+	public SSvConsumeItemBaseData[] consume_item;
 
-	public ServerDataDefine.SSvSkillGrowBaseData[] skill_mixgrow_needexp;
+	public SSvSkillGrowBaseData[] skill_mixgrow_needexp;
 
-	public ServerDataDefine.SSvSkillGrowMaterialBaseData[] skill_mixgrow_material;
+	public SSvSkillGrowMaterialBaseData[] skill_mixgrow_material;
 
-	public ServerDataDefine.SSvSkillGrowValueBaseData[] skill_mixgrow_rarity_bonus;
+	public SSvSkillGrowValueBaseData[] skill_mixgrow_rarity_bonus;
 
-	public ServerDataDefine.SSvSkillLearnRateBaseData[] skill_mixlearn_rate;
+	public SSvSkillLearnRateBaseData[] skill_mixlearn_rate;
 
-	public ServerDataDefine.SSvSupplyCampLevelBaseData[] supplycamp_level;
+	public SSvSupplyCampLevelBaseData[] supplycamp_level;
 
-	public ServerDataDefine.SSvPlayerIconBaseData[] player_icon;
+	public SSvPlayerIconBaseData[] player_icon;
 
-	public ServerDataDefine.SSvFavoriteTitleBaseData[] favorite_title;
+	public SSvFavoriteTitleBaseData[] favorite_title;
 
-	public ServerDataDefine.SSvFavoriteCharaTitleBaseData[] favorite_chara_title;
+	public SSvFavoriteCharaTitleBaseData[] favorite_chara_title;
 
-	public ServerDataDefine.SSvFavoriteCharaBaseData[] favorite_chara;
+	public SSvFavoriteCharaBaseData[] favorite_chara;
 
-	public ServerDataDefine.SSvNavigationCharaBaseData[] navigation_chara;
+	public SSvNavigationCharaBaseData[] navigation_chara;
 
-	public ServerDataDefine.SSvFieldDetailBaseData[] field_detail_info;
+	public SSvFieldDetailBaseData[] field_detail_info;
 
-	public ServerDataDefine.SSvGroundViewBaseData[] ground_info;
+	public SSvGroundViewBaseData[] ground_info;
 
-	public ServerDataDefine.SSvNPCUnitBaseData[] monster_npc_unit_info;
+	public SSvNPCUnitBaseData[] monster_npc_unit_info;
 
-	public ServerDataDefine.SSvCpShopItemBaseData[] shopitem;
+	public SSvCpShopItemBaseData[] shopitem;
 
-	public ServerDataDefine.SSvQuestCellConnection[] quest_tree_arrow;
+	public SSvQuestCellConnection[] quest_tree_arrow;
 
-	public ServerDataDefine.SSvQuestTreeMapTab[] quest_tree_cell;
+	public SSvQuestTreeMapTab[] quest_tree_cell;
 
-	public ServerDataDefine.SSvQuestStageDetailsByTab[] quest_map_stage;
+	public SSvQuestStageDetailsByTab[] quest_map_stage;
 
-	public ServerDataDefine.SSvAwardBaseData[] award_base;
+	public SSvAwardBaseData[] award_base;
 
-	public ServerDataDefine.SSvFriendPointBonus[] friend_point_bonus;
+	public SSvFriendPointBonus[] friend_point_bonus;
 
-	public ServerDataDefine.SSvOptionBaseData[] option_setting;
+	public SSvOptionBaseData[] option_setting;
 
-	public ServerDataDefine.SSvActMsExpData[] act_ms_exp;
+	public SSvActMsExpData[] act_ms_exp;
 
-	public ServerDataDefine.SSvGachaViewType[] ticket_info;
+	public SSvGachaViewType[] ticket_info;
 
-	public ServerDataDefine.SSvHelpUrl[] help_button_info;
+	public SSvHelpUrl[] help_button_info;
 
 
 

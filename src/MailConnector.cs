@@ -5,6 +5,19 @@ using System;
 /// </summary>
 public class MailConnector : ConnectBase {
 
+	// メールボックスID (GameDef.MAIL_BOX_ID_* / MAIL_VIEW_TYPE_*)
+	public enum MailBoxIdTypeDef {
+		REC = GameDef.MAIL_VIEW_TYPE_IN,
+		SEND = GameDef.MAIL_VIEW_TYPE_SENT,
+		LOCK = GameDef.MAIL_VIEW_TYPE_PROTECTED,
+	}
+
+	// 保護フラグ (GameDef.MAIL_NOT_PROTECTED / MAIL_PROTECTED)
+	public enum IsMailProtectTypeDef {
+		OFF = GameDef.MAIL_NOT_PROTECTED,
+		ON = GameDef.MAIL_PROTECTED,
+	}
+
 	/// <summary>
 	/// Only one delegate is held. A new request accepted before the previous callback replaces it,
 	/// and the earlier caller is not notified.

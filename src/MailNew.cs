@@ -24,7 +24,7 @@ public class MailNew : SingletonBase<MailNew> {
 
 	private MailConnector m_Connector;
 
-	public static bool Create (string subject , string user_name , int idx , bool reverse) {
+	public static bool Create (string subject , string user_name , int idx , bool reverse = true) {
 		if (SingletonBase<MailNew>.Instance == null) {
 			//UI処理を有効化
 			UIManager.BeginGroup("mail_child");

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SpiritSystem;
 
 /// <summary>
 /// Scroll list that keeps only m_ScrollInItemMax item objects alive and renames and moves them as
@@ -163,7 +162,7 @@ public class NGUIScrollPanel : NGUIScrollBase
 		m_ItemNum = item_num;
 
 		// スクロール可能数/スクロールアイテム数更新
-		m_ScrollInItemNum = SpiritSystem.SystemFunction.GetDraggablePanelInItems(m_ScrollPanel, m_Grid);
+		m_ScrollInItemNum = SystemFunction.GetDraggablePanelInItems(m_ScrollPanel, m_Grid);
 		// Pooled object count is the visible count plus a buffer on each side, e.g. 5 visible and
 		// 1 buffer gives 7 objects.
 		m_ScrollInItemMax = m_ScrollInItemNum + (m_ScrollInAidItemNum*2);
@@ -460,11 +459,11 @@ public class NGUIScrollPanel : NGUIScrollBase
 			{
 				// Objects are named by their four-digit data index; Process relies on this name to
 				// find them with FindChild.
-				obj = SpiritSystem.SystemFunction.Instantiate(m_ItemPrefab, m_ParentTransform, string.Format("{0:D4}", i));
+				obj = SystemFunction.Instantiate(m_ItemPrefab, m_ParentTransform, string.Format("{0:D4}", i));
 			}
 			else if ( string.IsNullOrEmpty(m_ItemPath) == false )
 			{
-				obj = SpiritSystem.SystemFunction.Instantiate(m_ItemPath, m_ParentTransform, string.Format("{0:D4}", i));
+				obj = SystemFunction.Instantiate(m_ItemPath, m_ParentTransform, string.Format("{0:D4}", i));
 			}
 
 			// 位置補正
@@ -515,11 +514,11 @@ public class NGUIScrollPanel : NGUIScrollBase
 			GameObject obj = null;
 			if ( m_ItemPrefab != null )
 			{
-				obj = SpiritSystem.SystemFunction.Instantiate(m_ItemPrefab, m_ParentTransform, string.Format("{0:D4}", index));
+				obj = SystemFunction.Instantiate(m_ItemPrefab, m_ParentTransform, string.Format("{0:D4}", index));
 			}
 			else if ( string.IsNullOrEmpty(m_ItemPath) == false )
 			{
-				obj = SpiritSystem.SystemFunction.Instantiate(m_ItemPath, m_ParentTransform, string.Format("{0:D4}", index));
+				obj = SystemFunction.Instantiate(m_ItemPath, m_ParentTransform, string.Format("{0:D4}", index));
 			}
 
 			// 位置補正

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SpiritSystem;
 
 [AddComponentMenu ("Velrenia/Common/NGUIWidgetSwitch")]
 public class NGUIWidgetSwitch : MonoBehaviour

@@ -68,7 +68,7 @@ public class NotificationDialogShopLimit : MonoBehaviour
     {
         foreach(var item in Items)
         {
-            var newObj = SystemFunction.Instantiate(m_ListItemPrefab, m_ListGrid.transform);
+            var newObj = SystemFunction.Instantiate(m_ListItemPrefab, m_ListGrid.transform, null);
             // Scale is reset so a parented instance does not inherit a scaled-down grid transform.
             newObj.transform.localScale = Vector3.one;
             var script = newObj.GetComponent<NotificationDialogShopLimitItem>();

@@ -129,7 +129,7 @@ public class PassiveEventController : SingletonBase<PassiveEventController>
 
     private void OnClickPoint(GameObject go)
     {
-        EventPointWindow.Create(m_EventID, "ui_fore");
+        EventPointWindow.Create(m_EventID, "ui_fore", null);
     }
 
     private void OnClickBanner(GameObject go)

@@ -97,7 +97,7 @@ public class PassiveRaidEventReportController : ScrollPageView
 		// come through OnUpdatePage.
 		if (Response != null)
 		{
-			Setup(m_ScrollPanel);
+			Setup(m_ScrollPanel, Response.page - 1);
 			onUpdatePage += OnUpdatePage;
 			UpdatePage();
 			m_Proc.Func = null;
@@ -113,7 +113,7 @@ public class PassiveRaidEventReportController : ScrollPageView
 		if (!m_Connector.IsConnecting)
 		{
 			SSvBattleDetailReport item = Response.reports[index];
-			m_Connector.Request(EventAllianceRaidReportDetailRequest.Create(EventID, item.report_id), delegate(bool success, ServerWebResponse response)
+			m_Connector.Request(EventAllianceRaidReportDetailRequest.Create(EventID, item.report_id, 1), delegate(bool success, ServerWebResponse response)
 			{
 				if (success)
 				{

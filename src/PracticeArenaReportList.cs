@@ -1,8 +1,6 @@
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using ServerDataDefine;
-using SM;
 using UnityEngine;
 
 /// <summary>
@@ -73,7 +71,7 @@ public class PracticeArenaReportListResponse : ServerWebResponse
 
 	public int report_num;
 
-	public ServerDataDefine.SSvBattleDetailReport[] reports;
+	public SSvBattleDetailReport[] reports;
 
 	public int event_id;
 

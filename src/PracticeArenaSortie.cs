@@ -1,8 +1,6 @@
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using ServerDataDefine;
-using SM;
 using UnityEngine;
 
 /// <summary>
@@ -80,23 +78,23 @@ public class PracticeArenaSortieResponse : ServerWebResponse
 
 	public string battle_script;
 
-	public ServerDataDefine.SSvBattleDetailMobileSuit[] mons_a_list;
+	public SSvBattleDetailMobileSuit[] mons_a_list;
 
-	public ServerDataDefine.SSvBattleDetailMobileSuit[] mons_d_list;
+	public SSvBattleDetailMobileSuit[] mons_d_list;
 
-	public ServerDataDefine.SSvBattleDetailSupporter supp_a;
+	public SSvBattleDetailSupporter supp_a;
 
-	public ServerDataDefine.SSvBattleDetailSupporter supp_d;
+	public SSvBattleDetailSupporter supp_d;
 
-	public ServerDataDefine.SSvBattleDetailDeadMsg[] dead_msg_list;
+	public SSvBattleDetailDeadMsg[] dead_msg_list;
 
-	public ServerDataDefine.SSvBattleDetailSupporterTalkMsg[] supporter_msg_list;
+	public SSvBattleDetailSupporterTalkMsg[] supporter_msg_list;
 
-	public ServerDataDefine.SSvBattleDetailReport cur_report;
+	public SSvBattleDetailReport cur_report;
 
-	public ServerDataDefine.SSvBattleDetailReport up_report;
+	public SSvBattleDetailReport up_report;
 
-	public ServerDataDefine.SSvBattleDetailReport down_report;
+	public SSvBattleDetailReport down_report;
 
 
 
@@ -118,19 +116,19 @@ public class PracticeArenaSortieResponse : ServerWebResponse
 
 		this.mons_d_list = null;
 
-		this.supp_a = new ServerDataDefine.SSvBattleDetailSupporter();
+		this.supp_a = new SSvBattleDetailSupporter();
 
-		this.supp_d = new ServerDataDefine.SSvBattleDetailSupporter();
+		this.supp_d = new SSvBattleDetailSupporter();
 
 		this.dead_msg_list = null;
 
 		this.supporter_msg_list = null;
 
-		this.cur_report = new ServerDataDefine.SSvBattleDetailReport();
+		this.cur_report = new SSvBattleDetailReport();
 
-		this.up_report = new ServerDataDefine.SSvBattleDetailReport();
+		this.up_report = new SSvBattleDetailReport();
 
-		this.down_report = new ServerDataDefine.SSvBattleDetailReport();
+		this.down_report = new SSvBattleDetailReport();
 
 
 

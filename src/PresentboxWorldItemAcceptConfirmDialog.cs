@@ -15,7 +15,7 @@ public class PresentboxWorldItemAcceptConfirmDialog : WarehouseItemSellConfirmDi
 		// events off and a second press does nothing.
 		result.okEvent.onClick = delegate
 		{
-			result.DisableEvents(value: true);
+			result.DisableEvents(tf: true);
 		};
 		UIManager.EndGroup();
 		return result;

@@ -23,7 +23,7 @@ public class ProfileArealist : SingletonBase<ProfileArealist>
     /// <summary>
     /// 開放エリア画面の作成
     /// </summary>
-    public static bool Create(int idx, bool reverse)
+    public static bool Create(int idx, bool reverse = true)
     {
         // The prefab and slide animation are created only on first use; later calls only reset the
         // title and reload the list.

@@ -34,6 +34,24 @@ public class ProfileMain : SingletonBase<ProfileMain>
 		Title = 0,
 		Chara,
 		Monster,
+		AllFavorite,
+	}
+
+	/// <summary>
+	/// The screen a profile child screen is opened from, passed on as its slide animation index:
+	/// the top screen leaves by slide 0 and the area list by slide 1.
+	/// </summary>
+	public enum STATE_TYPE
+	{
+		TOP = 0,
+		LAND = 1,
+		USER = 2,
+	}
+
+	// 合戦参加状態 (UserProfileResponse.isin_battle)
+	public enum isin_battle_type
+	{
+		in_battle = 1,
 	}
 	
 	private static ProfileConnector m_Connector = new ProfileConnector();

@@ -128,7 +128,7 @@ public class ProfilePlayer : SingletonBase<ProfilePlayer>
 	/// <param name="win"></param>
 	private void OpenedWindow(WindowBase win)
 	{
-		if (OptionContext.shaderQuality == ShaderQuality.Low)
+		if (OptionContext.shaderQuality == OptionContext.SHADER_QUALITY.LOW)
 		{
 			ProfileTop.Instance.gameObject.SetActive(false);
 		}

@@ -1,11 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ValraLix;
-using CommonLogic;
-using ValraLix.Net;
-using ValraLix.Net.API;
-using ValraLix.UI;
-using policy;
 
 /// <summary>
 /// Profile top screen, kept as a single instance; all displayed data comes from
@@ -106,7 +100,7 @@ public class ProfileTop : SingletonBase<ProfileTop> {
 	/// A second Create call only rebinds handlers and restarts loading on the existing instance,
 	/// with no slide animation and no new prefab.
 	/// </summary>
-	public static void Create (int idx, bool reverse) {
+	public static void Create (int idx = 0, bool reverse = true) {
 
 		if (SingletonBase<ProfileTop>.Instance != null) {
 			SingletonBase<ProfileTop>.Instance.Init();

@@ -83,7 +83,7 @@ public class QuestConnector : ConnectBase
     /// <param name="quest"></param>
     /// <param name="isSkitPlayed"></param>
     /// <param name="completeHandler"></param>
-    public bool CheckNewQuest(SSvQuest quest, bool isSkitPlayed, System.Action<bool> completeHandler)
+    public bool CheckNewQuest(SSvQuest quest, bool isSkitPlayed, System.Action<bool> completeHandler = null)
     {
         if (quest == null) return false;
 
@@ -196,7 +196,7 @@ public class QuestConnector : ConnectBase
     /// <summary>
     /// 未読スキットがあるかどうかをリフレッシュする
     /// </summary>
-    public void CheckSkitFlag(SSvQuest quest, System.Action<bool> dlgt)
+    public void CheckSkitFlag(SSvQuest quest, System.Action<bool> dlgt = null)
     {
         if (quest == null) return;
         quest.skit_flag = 0;

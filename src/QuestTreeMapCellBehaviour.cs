@@ -73,7 +73,7 @@ public class QuestTreeMapCellBehaviour : MonoBehaviour
 		view.LightAllRoad(false);
 
 		//プレイヤーをフェードアウトさせておく
-		var isShownPlayerPlate = Cell.RootType == QuestTreeMapCell.RootCellType.CURRENT_STAGE_CELL;
+		var isShownPlayerPlate = Cell.RootType == QuestTreeMapRoot.RootType.Main;
 		if (isShownPlayerPlate && QuestTreeMapPlayerPlate.Instance != null)
 			QuestTreeMapPlayerPlate.Instance.PlayAnimation(false, () =>
 			{
@@ -102,7 +102,7 @@ public class QuestTreeMapCellBehaviour : MonoBehaviour
 
 					//プレイヤー更新
 					var isTargetPlayerPlate =
-						child.RootType == QuestTreeMapCell.RootCellType.CURRENT_STAGE_CELL &&
+						child.RootType == QuestTreeMapRoot.RootType.Main &&
 						QuestTreeMapPlayerPlate.Instance != null;
 
 					if (isTargetPlayerPlate)
@@ -148,7 +148,7 @@ public class QuestTreeMapCellBehaviour : MonoBehaviour
 						child.Behaviour.view.LightAllRoad(false);
 					}
 
-					if (child.RootType == QuestTreeMapCell.RootCellType.CURRENT_STAGE_CELL)
+					if (child.RootType == QuestTreeMapRoot.RootType.Main)
 					{
 						// Opening a child on the current-stage route saves it as the last quest
 						// accessed in its group.

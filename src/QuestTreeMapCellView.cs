@@ -378,7 +378,7 @@ public class QuestTreeMapCellView : QuestTreeMapCellViewBase
     private void CreateRoad()
     {
         // The road view exists only while the cell has a road type other than NONE.
-        if (this.cell.Road != QuestTreeMapCell.RoadType.NONE)
+        if (this.cell.Road != QuestTreeMapCell.RoadType.None)
         {
             this.roadRootView = this.roadRootView ?? QuestTreeMapRoadRootView.Create(this.transform);
 

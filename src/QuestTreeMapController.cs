@@ -210,7 +210,7 @@ public class QuestTreeMapController : SingletonBase<QuestTreeMapController> {
 			}
 
 			if (SingletonBase<SimMain>.Instance != null) {
-				SingletonBase<SimMain>.Instance.UnsetMask();
+				SingletonBase<SimMain>.Instance.UnsetMask(4294967296L);
 			}
 
 			if (SingletonBase<QuestTreeMapZoomController>.Instance != null) {
@@ -224,7 +224,7 @@ public class QuestTreeMapController : SingletonBase<QuestTreeMapController> {
 			}
 
 			if (SingletonBase<SimMain>.Instance != null) {
-				SingletonBase<SimMain>.Instance.SetMask();
+				SingletonBase<SimMain>.Instance.SetMask(4294967296L);
 			}
 
 			if (SingletonBase<QuestTreeMapZoomController>.Instance != null) {
@@ -328,7 +328,7 @@ public class QuestTreeMapController : SingletonBase<QuestTreeMapController> {
 			//new持ちで未達成なら保存する
 			if (stage.IsCleared && isNew) {
 				QuestTreeMapLocalStrage.SaveLastAccessQuestByGroupId(cell.GroupId);
-			} else if (isNew && cell.RootType == QuestTreeMapCell.RootLineType.MAIN) {
+			} else if (isNew && cell.RootType == QuestTreeMapRoot.RootType.Main) {
 				QuestTreeMapLocalStrage.SaveLastAccessQuestByGroupId(cell.GroupId);
 			}
 		};
@@ -346,11 +346,11 @@ public class QuestTreeMapController : SingletonBase<QuestTreeMapController> {
 				// State changes on close use the flags captured at tap time, not the current cell
 				// values, which the server calls above may have changed.
 				if (isNew && isArrival) {
-					cellBeavhiour.ChangeCellState(QuestTreeMapCell.CellState.RAIN);
+					cellBeavhiour.ChangeCellState(CellState.RAIN);
 				}
 
 				if (isNewClearIcon && isArrival) {
-					cellBeavhiour.ChangeCellState(QuestTreeMapCell.CellState.CLEARED);
+					cellBeavhiour.ChangeCellState(CellState.CLEARED);
 				}
 			}
 
@@ -484,7 +484,7 @@ public class QuestTreeMapController : SingletonBase<QuestTreeMapController> {
 				//ステージクリアチェック
 				if (stage.IsCleared) {
 					Action playStageClear = () => {
-						if (stage.HasNextStage && cellBehaviour.Cell.RootType == QuestTreeMapCell.RootLineType.MAIN) {
+						if (stage.HasNextStage && cellBehaviour.Cell.RootType == QuestTreeMapRoot.RootType.Main) {
 							// ステージクリア演出開始.
 							SingletonBase<QuestTreeMapStageController>.Instance.PlayStageClearUIEffect();
 						}
@@ -792,12 +792,12 @@ public class QuestTreeMapController : SingletonBase<QuestTreeMapController> {
 				}
 				else
 				{
-					EscapeQuest.Open(Localization.instance.Get("WAR_SELECT_BUTTON_SORTIE"), "ui_fore", "overlay", null, null, null, action1);
+					EscapeQuest.Open(Localization.instance.Get("WAR_SELECT_BUTTON_SORTIE"), "ui_fore", "overlay", null, null, null, action1, null);
 				}
 			}
 			else if( CommonDef.IsJoinedDailyWar )
 			{
-				EscapeMission.Open(Localization.instance.Get("WAR_SELECT_BUTTON_SORTIE"), "ui_fore", null, null, null, action2);
+				EscapeMission.Open(Localization.instance.Get("WAR_SELECT_BUTTON_SORTIE"), "ui_fore", null, null, null, action2, null);
 			}
 			else
 			{

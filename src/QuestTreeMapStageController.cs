@@ -80,7 +80,7 @@ public class QuestTreeMapStageController : SingletonBase <QuestTreeMapStageContr
         mapController.UpdateView();
     }
 
-    public void PlayStageClearUIEffect(System.Action callback) {
+    public void PlayStageClearUIEffect(System.Action callback = null) {
         mapUiBehaviour.PlayStageClearEffect(callback);
     }
 

@@ -535,7 +535,7 @@ public class RankingPersonal : SingletonBase<RankingPersonal>
                                     // At the lowest shader quality the ranking screen is hidden
                                     // behind the selector, and callback_SelectChangeSort shows it
                                     // again.
-                                    if (OptionContext.shaderQuality == ShaderQuality.ShaderQuality_01)
+                                    if (OptionContext.shaderQuality == OptionContext.SHADER_QUALITY.LOW)
                                     {
                                         SingletonBase<RankingPersonal>.Instance.gameObject.SetActive(false);
                                     }
@@ -626,7 +626,7 @@ public class RankingPersonal : SingletonBase<RankingPersonal>
                                 callback_SelectChangeFaction,
                                 delegate
                                 {
-                                    if (OptionContext.shaderQuality == ShaderQuality.ShaderQuality_01)
+                                    if (OptionContext.shaderQuality == OptionContext.SHADER_QUALITY.LOW)
                                     {
                                         SingletonBase<RankingPersonal>.Instance.gameObject.SetActive(false);
                                     }

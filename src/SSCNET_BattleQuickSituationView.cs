@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using mcomm;
 
 /// <summary>
 /// Takes no parameters. The server answers from the session alone.

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using mcomm;
 
 /// <summary>
 /// Posts a page of daily battle reports. The constructor is private, so instances come only through

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using mcomm;
 
 /// <summary>
 /// Fetches a page of reports for one battle. battle_id, type, page and filter are all posted

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using mcomm;
 
 /// <summary>
 /// Quest battle list request. Its only input is the page number.

@@ -136,6 +136,13 @@ public class SSvGachaInfo
 */
 public class SSvGachaPack
 {
+    // 販売状態 (status); the source fixes no number, so the names are numbered in order
+    public static class Status
+    {
+        public const int SALE_START = 0;	// 販売開始
+        public const int SALE = 1;	// 販売中
+    }
+
     public int id;	// u32
     public int category;	// u32
     public string name;	// std::string
@@ -1468,6 +1475,13 @@ public class SSvQuestCondition
 
 public class SSvQuestPrize
 {
+	// 報酬種別 (type). GameDef.PRIZE_TYPE_* has no class or skill prize; these follow its item
+	// prize types (100 to 3500, in steps of 100) in order.
+	public static class Type
+	{
+		public const int CLASS_STORE_LIST = GameDef.PRIZE_TYPE_MAX_UNIT_UP + 100;	// キャラクラス
+		public const int SKILL = GameDef.PRIZE_TYPE_MAX_UNIT_UP + 200;	// スキル
+	}
 	public int type;
 	public int id;
 	public int num;

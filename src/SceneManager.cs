@@ -362,6 +362,20 @@ public class SceneManager : SingletonBase<SceneManager>
 	}
 
 	/// <summary>
+	/// 指定したシーンに切り替える (単体シーン).
+	/// </summary>
+	/// <param name="scene">シーン名.</param>
+	public static bool ChangeScene(string scene) {
+		return ChangeScene(scene, Type.Object);
+	}
+	/// <summary>
+	/// 指定したシーンに切り替える (シーン記録あり).
+	/// </summary>
+	/// <param name="scene">シーン名.</param>
+	public static bool ChangeScene(string scene, Type type) {
+		return ChangeScene(scene, type, true);
+	}
+	/// <summary>
 	/// 指定したシーンに切り替える.
 	/// </summary>
 	/// <param name="scene">シーン名.</param>

@@ -10,6 +10,36 @@ public class SeManager
 	/// </summary>
 	public const int MAX_SE_CHANNEL = 8;
 
+	// SE番号 (the cue ids PlaySE takes; see SeDef). A name with a counterpart in SeDef takes its id;
+	// the cues SeDef does not list are numbered in the order of their names after SeDef.SE_CUENUM.
+	public static class Cue {
+		public const int SE_7101 = SeDef.SE_CUENUM;
+		public const int SE_7130 = SeDef.SE_CUENUM + 1;
+	}
+	public static class COLONY_SE {
+		public const int COLO_SE031_TERRITORY_AREA = SeDef.SE_CUENUM;
+		public const int COLO_SE038_SELECT_BUILDING = SeDef.SE_CUENUM + 1;
+		public const int COLO_SE039_HARVESTING = SeDef.SE_FRM_HARVEST;
+		public const int COLO_SE042_UI_DECISION_02 = SeDef.SE_CUENUM + 2;
+		public const int COLO_SE092_INVENTORY = SeDef.SE_CUENUM + 3;
+	}
+	public static class SE_ID {
+		public const int CURSOR = SeDef.SE_CUENUM;
+		public const int SE011 = SeDef.SE_CUENUM + 1;
+		public const int SE023 = SeDef.SE_CUENUM + 2;
+	}
+	public static class SE {
+		public const int CMN_BACK_BUTTON = SeDef.SE_CMN_CANCEL;
+		public const int OPEN_TAPMENU = SeDef.SE_CMN_OPEN;
+	}
+	public static class eSeName {
+		public const int Clear = SeDef.SE_CUENUM;
+		public const int cheer = SeDef.SE_CUENUM + 1;
+	}
+	public static class ID {
+		public const int SYS_OFF = SeDef.SE_CUENUM;
+	}
+
 	private static CriAtomSource[] m_AtomSourceList;
 	private static int m_curAtomSource;
 	private static bool m_initialized = false;

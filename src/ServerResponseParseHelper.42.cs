@@ -304,6 +304,14 @@ public partial class ServerResponseParseHelper {
 
 
 
+    private static void ParseDateTime_Core(object item, string stName, ref DateTime fieldDateTime, ref StringBuilder stringBuilder) {
+        // Accepts any date text DateTime.TryParse reads in the current culture; a failure leaves
+        // DateTime.MinValue and logs the key, like the number parsers above.
+        if (!DateTime.TryParse(item.ToString(), out fieldDateTime)) {
+            stringBuilder.AppendLine("convert error " + stName);
+        }
+    }
+
     public static void ParseDateTimeArray(Dictionary<string, object> dictionary, string stName, ref DateTime[] fieldDateTimeArray, ref StringBuilder stringBuilder) {
         if (dictionary.ContainsKey(stName)) {
             List<object> list = (List<object>)dictionary[stName];

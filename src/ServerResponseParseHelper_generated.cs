@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 
-using Friend;
-using Gacha;
-using login;
-using Inventory;
 
 public partial class ServerResponseParseHelper
 {

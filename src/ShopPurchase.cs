@@ -1,8 +1,6 @@
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using ServerDataDefine;
-using SM;
 using UnityEngine;
 
 /// <summary>
@@ -66,9 +64,9 @@ public class ShopPurchaseRequest : ServerWebRequestFunctions
 public class ShopPurchaseResponse : ServerWebResponse
 {
 
-	public ServerDataDefine.SSvResourceInfo resource;
+	public SSvResourceInfo resource;
 
-	public ServerDataDefine.SSvCpShopCatalog[] catalogs;
+	public SSvCpShopCatalog[] catalogs;
 
 	public int shopitem_id;
 
@@ -84,7 +82,7 @@ public class ShopPurchaseResponse : ServerWebResponse
 	/// </summary>
 	public ShopPurchaseResponse()
 	{
-		this.resource = new ServerDataDefine.SSvResourceInfo();
+		this.resource = new SSvResourceInfo();
 
 		this.catalogs = null;
 

@@ -1,8 +1,6 @@
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using ServerDataDefine;
-using SM;
 using UnityEngine;
 
 /// <summary>
@@ -61,9 +59,9 @@ public class ShopSelectRequest : ServerWebRequestFunctions
 public class ShopSelectResponse : ServerWebResponse
 {
 
-	public ServerDataDefine.SSvResourceInfo resource;
+	public SSvResourceInfo resource;
 
-	public ServerDataDefine.SSvCpShopCatalog[] catalogs;
+	public SSvCpShopCatalog[] catalogs;
 
 
 
@@ -72,7 +70,7 @@ public class ShopSelectResponse : ServerWebResponse
 	/// </summary>
 	public ShopSelectResponse()
 	{
-		this.resource = new ServerDataDefine.SSvResourceInfo();
+		this.resource = new SSvResourceInfo();
 
 		this.catalogs = null;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 
 public class SocialMain : SingletonBase<SocialMain> {
 

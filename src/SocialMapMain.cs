@@ -93,7 +93,7 @@ public class SocialMapMain : SingletonBase<SocialMapMain>
 		{
 			// The arg is unboxed with (int), so it must be stored as a boxed int; any other boxed
 			// type throws InvalidCastException here.
-			if((int)dispType == (int)SocialMapConst.DispType.ALLIANCE)
+			if((int)dispType == (int)SocialMapMap.SocialMapType.Alliance)
 			{
 				//ライン
 				SystemFunction.Instantiate("Assets/Resources/Prefabs/SocialMap/Map/radar_line_alliance", object3d.transform);
@@ -122,7 +122,7 @@ public class SocialMapMain : SingletonBase<SocialMapMain>
 		// データ取得(接続)
 		if(SceneManager.CurrentScene.args != null && SceneManager.CurrentScene.args.TryGetValue("disp_type", out dispType))
 		{
-			if((int)dispType == (int)SocialMapConst.DispType.COLONY)
+			if((int)dispType == (int)SocialMapMap.SocialMapType.Colony)
 			{
 				SocialMapResponse	response	= new SocialMapResponse();
 				response.player					= new SSvSocialMapUser();
@@ -145,7 +145,7 @@ public class SocialMapMain : SingletonBase<SocialMapMain>
 
 				createMap(response, object3d, camera3d);
 			}
-			else if((int)dispType == (int)SocialMapConst.DispType.ALLIANCE)
+			else if((int)dispType == (int)SocialMapMap.SocialMapType.Alliance)
 			{
 				// Unlike the other branches, no placeholder model is built here, so Initialize
 				// receives whatever m_DataModel holds, which is null on a fresh scene.

@@ -10,6 +10,7 @@ public class SocialMapMap : MonoBehaviour
     {
         Colony = 0,
         Alliance = 1,
+        PLAYER = Colony,    // プレイヤー(コロニー)のマップ
     }
 #endregion
 

@@ -92,7 +92,7 @@ public class SortConfigDialog : ModalDialog {
                                                         priority, isPrimary);//ここでパネルの作成
             // Blocking the base panel happens only at High shader quality; otherwise its buttons
             // stay pressable while the setting dialog is open.
-            if (OptionContext.shaderQuality == OptionContext.ShaderQuality.High) {
+            if (OptionContext.shaderQuality == OptionContext.SHADER_QUALITY.HIGH) {
                 UIPanel basePanel = baseDialog.GetComponent<UIPanel>();
                 dialog.onOpened += () => {
                     //並び順設定パネルが開いている時に並び替え時設置ボタン類を押せなくします。

@@ -130,7 +130,7 @@ public class StaticManager : SingletonBase<StaticManager> {
 	/// <summary>
 	/// Reading also removes the entry, so each value can be read only once.
 	/// </summary>
-	public static string GetTemporaryBuffer(string key, string defaultValue) {
+	public static string GetTemporaryBuffer(string key, string defaultValue = null) {
 		if (!s_TemporaryBuffer.ContainsKey(key)) {
 			return defaultValue;
 		}

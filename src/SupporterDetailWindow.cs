@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DeviceKit;
 
 public class SupporterDetailWindow : SingletonBase<SupporterDetailWindow>
 {
@@ -522,7 +521,7 @@ public class SupporterDetailWindow : SingletonBase<SupporterDetailWindow>
 
 				ConnectBase connector = new ConnectBase();
 				// The second argument is the new lock flag, with 0 meaning unlocked.
-				connector.Request(SupporterLockRequest.Create(m_Supporter.uid, 0), _updateResultAction, throughUIEvent: true);
+				connector.Request(SupporterLockRequest.Create(m_Supporter.uid, 0), _updateResultAction, indicator: true);
 			};
 
 			ConfirmDialog.Open(Localization.instance.Get("UNIT_HINT_UNLOCK"), "overlay", null, null, _closeAction, _updateAction, _closeAction);
@@ -546,7 +545,7 @@ public class SupporterDetailWindow : SingletonBase<SupporterDetailWindow>
 			};
 
 			ConnectBase connector = new ConnectBase();
-			connector.Request(SupporterLockRequest.Create(m_Supporter.uid, 1), _updateResultAction, throughUIEvent: true);
+			connector.Request(SupporterLockRequest.Create(m_Supporter.uid, 1), _updateResultAction, indicator: true);
 		}
 	}
 

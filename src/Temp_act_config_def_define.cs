@@ -14,6 +14,10 @@ public enum ACT_MOVE :sbyte
 	KABE_RIGHT =		3,
 	KABE_TOP =			4,
 	KABE_BOTTOM =		5,
+	/// <summary>
+	/// The name CActEnemy uses for SETTI: the move ended on the ground (a blown-off enemy lands).
+	/// </summary>
+	MOVE =				SETTI,
 }
 
 public enum ACT_MOVE_ATK_TYPE
@@ -125,6 +129,16 @@ public enum ACT_NODE
 	/// shifts every value after it.
 	/// </summary>
 	MAX,		//! 最大
+	/// <summary>
+	/// Second names the character code uses: BASE is the root bone ("Bone"), BASE1 the waist and
+	/// BASE2 the chest it turns, VECTOR_T the vector node; BUKI_MIN_EN is ms_sub_0, the first of the
+	/// ten weapon nodes of ActDef.s_buki_name.
+	/// </summary>
+	BASE = ROOT,
+	BASE1 = KOSI,
+	BASE2 = MUNE,
+	VECTOR_T = VECTOR,
+	BUKI_MIN_EN = MESH_SUB_0,
 };
 
 
@@ -176,6 +190,7 @@ public enum ACT_PLACEMENT
 	/// a new placement must take the next free number rather than be slotted next to similar names.
 	/// </summary>
 	STG01_S_ALL_MDL01_01  = 0x0000 + 0,
+	STG01_F00_PL00 = STG01_S_ALL_MDL01_01,	// the first id, the lower bound of GetActPlacementData
 	STG01_S_ALL_MDL01_02  = 0x0000 + 1,
 	STG01_S_ALL_MDL01_03  = 0x0000 + 2,
 	STG02_S_ALL_MDL01_01  = 0x0000 + 3,

@@ -733,11 +733,11 @@ public class TitleMain : SingletonBase<TitleMain>
 			m_LoginConnector.RequestCheckTransferAccount(account, UUID, SaveContext.language, password, delegate(bool success) {
 				if(success == true){
 					// クロスプラットフォーム警告画面の確認
-					if(m_LoginConnector.CheckAccountTransfer.flag_other_platform != Prcheck_TheOtherPlatform.FLAG_OFF)
+					if(m_LoginConnector.CheckAccountTransfer.flag_other_platform != BoolFlag.OFF)
 					{
 						// Transfer from another platform: it is either refused outright or needs
 						// confirmation before execTransfer runs.
-						if(m_LoginConnector.CheckAccountTransfer.flag_cross_platform_disabled != Prodo_CrossPlatform.FLAG_OFF)
+						if(m_LoginConnector.CheckAccountTransfer.flag_cross_platform_disabled != BoolFlag.OFF)
 						{
 							// 警告だけど引き継げないメッセージ
 							SimpleDialogL.Open(Localization.instance.Get("TITLE_MESSAGE_TAKEOVER_DISABLED_CROSS_PLATFORM"), "overlay", null, null

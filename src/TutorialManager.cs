@@ -18,6 +18,11 @@ public class TutorialManager : SingletonBase<TutorialManager> {
 		DownLeft,
 	}
 
+	// レイヤー名
+	public static class AnchorPath {
+		public const string overlay = "overlay";
+	}
+
 	public static System.Action onClearSequence;
 
 	private static float s_FingerTimer = -1.0f;

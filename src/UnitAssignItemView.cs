@@ -1,4 +1,3 @@
-using SWUtility;
 using UnityEngine;
 
 /// <summary>

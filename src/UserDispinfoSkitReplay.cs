@@ -1,8 +1,6 @@
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using ServerDataDefine;
-using SM;
 using UnityEngine;
 
 /// <summary>
@@ -65,7 +63,7 @@ public class UserDispinfoSkitReplayRequest : ServerWebRequestFunctions
 public class UserDispinfoSkitReplayResponse : ServerWebResponse
 {
 
-	public ServerDataDefine.SSvSkit skit;
+	public SSvSkit skit;
 
 
 
@@ -74,7 +72,7 @@ public class UserDispinfoSkitReplayResponse : ServerWebResponse
 	/// </summary>
 	public UserDispinfoSkitReplayResponse()
 	{
-		this.skit = new ServerDataDefine.SSvSkit();
+		this.skit = new SSvSkit();
 
 
 

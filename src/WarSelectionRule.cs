@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System;
 
-using ServerDataDefine;
 
 /// <summary>
 /// Singleton window for one operation's rules; only one instance may exist, and Create refuses a
@@ -325,7 +324,7 @@ public class WarSelectionRule : SingletonBase<WarSelectionRule> {
                     WarSelectionUi.Instance.DataModel.sortie_fullscale = response.sortie_fullscale;
                     WarSelectionUi.Instance.DataModel.sortie_limited = response.sortie_limited;
 
-                    WarSelectionUi.Instance.ViewUpdate(initial: true);
+                    WarSelectionUi.Instance.ViewUpdate(isList: true);
                     WarSelectionLevelSelectWindow.UpdateList();
 
                     // The model is updated and the views are refreshed before the close, so the
@@ -383,7 +382,7 @@ public class WarSelectionRule : SingletonBase<WarSelectionRule> {
                 WarSelectionUi.Instance.DataModel.sortie_fullscale = response.sortie_fullscale;
                 WarSelectionUi.Instance.DataModel.sortie_limited = response.sortie_limited;
 
-                WarSelectionUi.Instance.ViewUpdate(initial: true);
+                WarSelectionUi.Instance.ViewUpdate(isList: true);
                 WarSelectionLevelSelectWindow.UpdateList();
                 m_Window.Close();
             });

@@ -1195,7 +1195,7 @@ public class WarSelectionUi : SingletonBase<WarSelectionUi>
 
     private void ChangeSceneQuest()
     {
-        string navi_id = DataContext.GetNationBaseData(PlayerContext.nationID).navi_chara_id_btl;
+        int navi_id = DataContext.GetNationBaseData(PlayerContext.nationID).navi_chara_id_btl;
 
         OperatorConfirm.Open(
             Localization.instance.Get("WAR_SELECT_FOR_BEGINNER_" + SingletonBase<WarSelectionMain>.Instance.GetNation(PlayerContext.nationID)).Replace("[NAME_01]", m_DataModel.unlockQuestName),

@@ -1,5 +1,4 @@
 using System;
-using SmartLocalization;
 using UnityEngine;
 
 /// <summary>

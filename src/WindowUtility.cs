@@ -6,6 +6,13 @@ using System;
 /// </summary>
 public class WindowUtility
 {
+    // 鍵フラグ (is_lock), as GameDef.UNIT_LOCKTYPE_*
+    public enum LockStatus
+    {
+        UNLOCK = GameDef.UNIT_LOCKTYPE_UNLOCKED,
+        LOCK = GameDef.UNIT_LOCKTYPE_LOCKED,
+    }
+
     public static void SetupEventListener(string name, UIEventListener.VoidDelegate voidDelegate)
     {
         SetupEventListener(name, voidDelegate, null);

@@ -1313,6 +1313,14 @@ public class SSvGroundViewBaseData {
 };
 
 public class SSvBattleSkitInfo {
+	// 戦闘スキットタイプ (battle_skit_type). GameDef.BATTLE_SKIT_TYPE_* lists types 0 to 4; the
+	// result types have no number in the source and follow it in order.
+	public static class BattleSkitType {
+		public const int RESULT_BASE_POINT = GameDef.BATTLE_SKIT_TYPE_NUM;	// 知略ポイント攻略
+		public const int RESULT_ALLIANCE_BASE = GameDef.BATTLE_SKIT_TYPE_NUM + 1;	// 本拠移動成功
+		public const int RESULT_HP_NONE = GameDef.BATTLE_SKIT_TYPE_NUM + 2;	// HPゼロ
+		public const int RESULT_HP_DECREASE = GameDef.BATTLE_SKIT_TYPE_NUM + 3;	// HP減少
+	}
 	public int	battle_skit_type;	// 戦闘スキットタイプ
 	public int	skit_id;	// スキットID
 };

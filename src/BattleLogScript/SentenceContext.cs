@@ -39,7 +39,7 @@ namespace BattleLogScript
 			string message = Localization.Localize("BATTLE_SCRIPT_REPORT");
 			this.PushMessage(message);
 
-			Parser parser = new Parser();
+			BattleResultScript.Parser parser = new BattleResultScript.Parser();
 			BattleResultScript.ParseResult[] results = parser.Parse(response);
 			parser = null;
 			// A null parse result leaves only the report heading in the list.

@@ -50,6 +50,7 @@ namespace BattleSceneScript
 		FrontCenterRight	= FrontCenter + FrontRight,
 		BackCenterLeft	= BackCenter + BackLeft,
 		BackCenterRight	= BackCenter + BackRight,
+		m_Front			= FrontLeft + FrontCenter + FrontRight, // 前列
 	}
 	
 	public enum WeaponCategory
@@ -233,6 +234,7 @@ namespace BattleSceneScript
 	
 	public enum CardDirection
 	{
+		Invalid = -1, // 向きなし (none of the data's directions)
 		Front, // 前方向き
 		Left, // 左向き
 		Right, // 右向き

@@ -177,7 +177,7 @@ namespace BattleSceneScript {
 			if (m_SentenceDictionary.ContainsKey(code)) {
 				// words[7] is read before the length check in Accept, so an M-DMG line with fewer
 				// than 8 words throws here. The value 4 is compared the same way as
-				// EffectType.Bomb in Sentence_M_DMG.
+				// EffectType.BombAll in Sentence_M_DMG.
 				if (code.Equals("M-DMG") && int.Parse(words[7]) == 4) {
 					// ボムスキルの対象者に最初にDMG表示した時だけカットを進める
 					m_SentenceDictionary[code].BombSkillFlg = m_BombFlg;

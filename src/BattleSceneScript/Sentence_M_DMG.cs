@@ -44,7 +44,7 @@ namespace BattleSceneScript {
 
 			// The cut advances after the damage is pushed, so the first bomb target stays in the
 			// earlier cut and later lines go to a new one.
-			if (((EffectType)int.Parse(arguments[7])) == EffectType.Bomb && BombSkillFlg) {
+			if (((EffectType)int.Parse(arguments[7])) == EffectType.BombAll && BombSkillFlg) {
 				Context.IncrementCut();
 			}
 		}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Player effect plays. TA_ACTIVE_REMBO_END_FRONT_KIDS is 0, the first row that the lookup falls back
+/// to; MAX is the upper bound.
+/// </summary>
+public enum ACT_EFFECT_PLAY_PL
+{
+	TA_ACTIVE_REMBO_END_FRONT_KIDS = 0,
+	MAX
+}

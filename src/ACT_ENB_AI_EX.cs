@@ -1,0 +1,9 @@
+/// <summary>
+/// Special AI of an enemy boss, read as Int16. BO_004_001_KAKU_1 is 0, the first row that
+/// GetActEnbAiExData falls back to; MAX is the upper bound.
+/// </summary>
+public enum ACT_ENB_AI_EX : short
+{
+	BO_004_001_KAKU_1 = 0,
+	MAX
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Enemy boss AI lock tables. BO_004_001_KAKU_A1_1_LOCK is 0, the first row that
+/// GetActEnbAiLockData falls back to; MAX is the upper bound.
+/// </summary>
+public enum ACT_ENB_AI_LOCK
+{
+	BO_004_001_KAKU_A1_1_LOCK = 0,
+	MAX
+}

@@ -1,0 +1,86 @@
+// Stand-in for the Unity engine (UnityEngine.Resources, UnityEngine.TextAsset): Load reads the files
+// under the resources folder (Engine.ResourcesRoot). A data file (.txt, .json, .bytes, .csv, .xml,
+// .tsv, .html, .htm, .yaml, .fnt) comes back as a TextAsset; anything else (a prefab, a scene, a
+// texture) is not made up and gives null, as a missing asset does.
+using System;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		static readonly string[] s_dataExtensions = { ".txt", ".json", ".bytes", ".csv", ".xml", ".tsv", ".html", ".htm", ".yaml", ".fnt" };
+
+		internal static bool IsDataFile(string file)
+		{
+			return Array.IndexOf(s_dataExtensions, Path.GetExtension(file).ToLowerInvariant()) >= 0;
+		}
+
+		public static Object Load(string path)
+		{
+			return Load(path, typeof(Object));
+		}
+
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (string.IsNullOrEmpty(path) || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
+			string full = Path.Combine(Engine.ResourcesRoot, path.Replace('/', Path.DirectorySeparatorChar));
+			string dir = Path.GetDirectoryName(full);
+			if (!Directory.Exists(dir)) return null;
+			string name = Path.GetFileName(full);
+			foreach (string file in Directory.GetFiles(dir, name + ".*"))
+			{
+				if (Path.GetFileNameWithoutExtension(file) == name && IsDataFile(file))
+				{
+					return new TextAsset(name, File.ReadAllBytes(file));
+				}
+			}
+			return null;
+		}
+
+		// the editor's load by project path ("Assets/Resources/x.txt" reads resources/x.txt)
+		public static Object LoadAssetAtPath(string assetPath, Type type)
+		{
+			const string prefix = "Assets/Resources/";
+			if (assetPath == null || !assetPath.StartsWith(prefix) || !IsDataFile(assetPath)) return null;
+			string rest = assetPath.Substring(prefix.Length);
+			string file = Path.Combine(Engine.ResourcesRoot, rest.Replace('/', Path.DirectorySeparatorChar));
+			if (!File.Exists(file) || !type.IsAssignableFrom(typeof(TextAsset))) return null;
+			return new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllBytes(file));
+		}
+
+		public static void UnloadAsset(Object assetToUnload)
+		{
+		}
+
+		public static AsyncOperation UnloadUnusedAssets()
+		{
+			AsyncOperation op = new AsyncOperation();
+			op.m_isDone = true;
+			return op;
+		}
+	}
+
+	public class TextAsset : Object
+	{
+		readonly byte[] m_bytes;
+
+		internal TextAsset(string name, byte[] bytes)
+		{
+			this.name = name;
+			m_bytes = bytes;
+		}
+
+		public byte[] bytes { get { return m_bytes; } }
+
+		public string text
+		{
+			get
+			{
+				// UTF-8, without the byte order mark
+				return new UTF8Encoding(false).GetString(m_bytes).TrimStart('\uFEFF');
+			}
+		}
+	}
+}
