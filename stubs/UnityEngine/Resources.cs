@@ -24,10 +24,10 @@ namespace UnityEngine
 
 		public static Object Load(string path, Type systemTypeInstance)
 		{
-			if (string.IsNullOrEmpty(path) || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
+			if (string.IsNullOrEmpty(path) || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return Missing(path);
 			string full = Path.Combine(Engine.ResourcesRoot, path.Replace('/', Path.DirectorySeparatorChar));
 			string dir = Path.GetDirectoryName(full);
-			if (!Directory.Exists(dir)) return null;
+			if (!Directory.Exists(dir)) return Missing(path);
 			string name = Path.GetFileName(full);
 			foreach (string file in Directory.GetFiles(dir, name + ".*"))
 			{
@@ -36,6 +36,13 @@ namespace UnityEngine
 					return new TextAsset(name, File.ReadAllBytes(file));
 				}
 			}
+			return Missing(path);
+		}
+
+		// the stand-in says what it could not load: prefabs, scenes and textures are not in this build
+		static Object Missing(string path)
+		{
+			Debug.Log("Resources.Load(\"" + path + "\"): no such asset here, null");
 			return null;
 		}
 

@@ -1,0 +1,50 @@
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The engine's part of loading the game's first level: the objects that stand in the level before
+/// any scene, made from the game's own classes, with the inspector values the code reads.
+/// </summary>
+public static class FirstLevel
+{
+	/// <summary>
+	/// Creates the managers of the first level. The boot scene is shown by SceneManager.Start on the
+	/// first frame, unless an object tagged "scene" already stands in the level.
+	/// </summary>
+	public static SceneManager Create(string bootScene)
+	{
+		GameObject scene_manager = new GameObject("SceneManager");
+		SceneManager manager = scene_manager.AddComponent<SceneManager>();
+		GameObject additive = new GameObject("additive");
+		additive.transform.parent = scene_manager.transform;
+		SetField(manager, "m_BootScene", new SceneManager.Scene(bootScene, SceneManager.Type.Object, false));
+		SetField(manager, "m_AdditiveSceneObject", additive);
+
+		new GameObject("StaticManager").AddComponent<StaticManager>();
+		new GameObject("UIManager").AddComponent<UIManager>();
+		new GameObject("Fade", typeof(UISprite), typeof(BoxCollider)).AddComponent<Fade>();
+		new GameObject("ScreenMask", typeof(MeshFilter), typeof(MeshRenderer), typeof(BoxCollider)).AddComponent<ScreenMask>();
+		new GameObject("AssetBundleManager").AddComponent<AssetBundleManager>();
+		new GameObject("ConnectManager").AddComponent<ConnectManager>();
+		new GameObject("ChatManager").AddComponent<ChatManager>();
+		new GameObject("AtomManager").AddComponent<AtomManager>();
+		new GameObject("ServerWebAccess").AddComponent<ServerWebAccessInitializer>();
+		return manager;
+	}
+
+	/// <summary>
+	/// Puts a scene's root in the level, as a level that holds the scene does: an object tagged
+	/// "scene" with the scene's own *Main component and nothing else, for SceneManager to adopt.
+	/// </summary>
+	public static T CreateSceneRoot<T>(string name) where T : Component
+	{
+		GameObject root = new GameObject(name);
+		root.tag = "scene";
+		return root.AddComponent<T>();
+	}
+
+	private static void SetField(object target, string name, object value)
+	{
+		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+	}
+}
