@@ -64,6 +64,7 @@ public struct ActEvent_SYNC_INIT_ALL
 	//!< 回廊
 	public int				kaisou;
 	//!< プレイヤー職
+	[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 6)]	// six slots: .NET sizes an array field only with a fixed length
 	public ACT_PL_JOB[]		job;
 }
 

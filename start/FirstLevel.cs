@@ -28,7 +28,10 @@ public static class FirstLevel
 		new GameObject("ConnectManager").AddComponent<ConnectManager>();
 		new GameObject("ChatManager").AddComponent<ChatManager>();
 		new GameObject("AtomManager").AddComponent<AtomManager>();
-		new GameObject("ServerWebAccess").AddComponent<ServerWebAccessInitializer>();
+		// The request facade it makes goes beside it, under the kept SceneManager.
+		GameObject web_access = new GameObject("ServerWebAccess");
+		web_access.transform.parent = scene_manager.transform;
+		web_access.AddComponent<ServerWebAccessInitializer>();
 		return manager;
 	}
 

@@ -52,18 +52,6 @@ public static class CriAtomExCategory
 		s_Mutes[name] = mute;
 	}
 
-	// What was set, for a test to read; 1 and not muted when nothing was set.
-	public static float GetVolume(string name)
-	{
-		float v;
-		return s_Volumes.TryGetValue(name, out v) ? v : 1f;
-	}
-
-	public static bool IsMuted(string name)
-	{
-		bool m;
-		return s_Mutes.TryGetValue(name, out m) && m;
-	}
 }
 
 public class CriAtomSource : MonoBehaviour

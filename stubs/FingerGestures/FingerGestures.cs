@@ -101,20 +101,5 @@ public class FingerGestures
 
 	private static void Touched() { Instance.m_LastInputTime = Time.time; }
 
-	public static void RaiseFingerDown(int fingerIndex, Vector2 fingerPos) { Touched(); if (OnFingerDown != null) OnFingerDown(fingerIndex, fingerPos); }
-	public static void RaiseFingerUp(int fingerIndex, Vector2 fingerPos, float timeHeldDown) { Touched(); if (OnFingerUp != null) OnFingerUp(fingerIndex, fingerPos, timeHeldDown); }
-	public static void RaiseFingerStationary(int fingerIndex, Vector2 fingerPos, float elapsedTime) { Touched(); if (OnFingerStationary != null) OnFingerStationary(fingerIndex, fingerPos, elapsedTime); }
-	public static void RaiseFingerMoveBegin(int fingerIndex, Vector2 fingerPos) { Touched(); if (OnFingerMoveBegin != null) OnFingerMoveBegin(fingerIndex, fingerPos); }
-	public static void RaiseFingerMoveEnd(int fingerIndex, Vector2 fingerPos) { Touched(); if (OnFingerMoveEnd != null) OnFingerMoveEnd(fingerIndex, fingerPos); }
-	public static void RaiseFingerDragMove(int fingerIndex, Vector2 fingerPos, Vector2 delta) { Touched(); if (OnFingerDragMove != null) OnFingerDragMove(fingerIndex, fingerPos, delta); }
 	public static void RaiseTap(Vector2 fingerPos) { Touched(); if (OnTap != null) OnTap(fingerPos); }
-	public static void RaiseLongPress(Vector2 fingerPos) { Touched(); if (OnLongPress != null) OnLongPress(fingerPos); }
-	public static void RaiseDragBegin(Vector2 fingerPos, Vector2 startPos) { Touched(); if (OnDragBegin != null) OnDragBegin(fingerPos, startPos); }
-	public static void RaiseDragMove(Vector2 fingerPos, Vector2 delta) { Touched(); if (OnDragMove != null) OnDragMove(fingerPos, delta); }
-	public static void RaiseDragEnd(Vector2 fingerPos) { Touched(); if (OnDragEnd != null) OnDragEnd(fingerPos); }
-	public static void RaiseTwoFingerDragMove(Vector2 fingerPos, Vector2 delta) { Touched(); if (OnTwoFingerDragMove != null) OnTwoFingerDragMove(fingerPos, delta); }
-	public static void RaiseSwipe(Vector2 startPos, SwipeDirection direction, float velocity) { Touched(); if (OnSwipe != null) OnSwipe(startPos, direction, velocity); }
-	public static void RaisePinchBegin(Vector2 fingerPos1, Vector2 fingerPos2) { Touched(); if (OnPinchBegin != null) OnPinchBegin(fingerPos1, fingerPos2); }
-	public static void RaisePinchMove(Vector2 fingerPos1, Vector2 fingerPos2, float delta) { Touched(); if (OnPinchMove != null) OnPinchMove(fingerPos1, fingerPos2, delta); }
-	public static void RaisePinchEnd(Vector2 fingerPos1, Vector2 fingerPos2) { Touched(); if (OnPinchEnd != null) OnPinchEnd(fingerPos1, fingerPos2); }
 }

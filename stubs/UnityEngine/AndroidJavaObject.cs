@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.AndroidJavaObject, AndroidJavaClass): there is no Java
-// VM; calls do nothing and return the default value of their type (null for an object or string).
+// VM and no device plug-in; calls do nothing and answer empty: an empty string, a plain Java
+// object, or the default value of any other type.
 using System;
 
 namespace UnityEngine
@@ -12,7 +13,7 @@ namespace UnityEngine
 
 		public ReturnType Call<ReturnType>(string methodName, params object[] args)
 		{
-			return default(ReturnType);
+			return Empty<ReturnType>();
 		}
 
 		public void CallStatic(string methodName, params object[] args)
@@ -21,12 +22,19 @@ namespace UnityEngine
 
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
 		{
-			return default(ReturnType);
+			return Empty<ReturnType>();
 		}
 
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
-			return default(FieldType);
+			return Empty<FieldType>();
+		}
+
+		static T Empty<T>()
+		{
+			if (typeof(T) == typeof(string)) return (T)(object)"";
+			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject();
+			return default(T);
 		}
 
 		public void Dispose()

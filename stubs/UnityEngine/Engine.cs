@@ -90,9 +90,6 @@ namespace UnityEngine
 			s_levels[name] = load;
 		}
 
-		/// <summary>True once Application.Quit has been called.</summary>
-		public static bool QuitRequested { get { return Application.s_quitRequested; } }
-
 		/// <summary>Runs the given number of frames.</summary>
 		public static void RunFrames(int frames)
 		{
@@ -107,16 +104,6 @@ namespace UnityEngine
 			if (!Application.s_quitRequested) return false;
 			SendApplicationQuit();
 			return true;
-		}
-
-		public static void SendApplicationPause(bool pause)
-		{
-			SendToAll("OnApplicationPause", pause);
-		}
-
-		public static void SendApplicationFocus(bool focus)
-		{
-			SendToAll("OnApplicationFocus", focus);
 		}
 
 		/// <summary>Sends OnApplicationQuit to every script and saves PlayerPrefs, as Unity does on quitting.</summary>

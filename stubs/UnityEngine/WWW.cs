@@ -116,7 +116,6 @@ namespace UnityEngine
 
 		public string text { get { return m_done ? new UTF8Encoding(false).GetString(m_bytes) : ""; } }
 
-		public Dictionary<string, string> responseHeaders { get { return m_done ? m_responseHeaders : new Dictionary<string, string>(); } }
 
 		public void Dispose()
 		{

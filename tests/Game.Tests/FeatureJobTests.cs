@@ -1,0 +1,636 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The hub, home-base, unit, shop and war jobs (JOBS.md §4 J5, J6, J8-J22): each job's connector or
+/// entry request sent through the game's network core to a TestServer, its reply parsed into the
+/// context or callback the screen reads, and the pure rules those screens rest on.
+/// </summary>
+[Collection("Engine")]
+public class FeatureJobTests
+{
+	private const string Account = "t5account";
+
+	/// <summary>Boots the game and points every game URL at a new TestServer.</summary>
+	private static TestServer Serve()
+	{
+		TestGame.Boot();
+		TestServer server = new TestServer();
+		NetworkContext.rootURL = server.Url;
+		NetworkContext.commonURL = server.Url;
+		NetworkContext.baseURL = server.Url;
+		NetworkContext.auctionURL = server.Url;
+		NetworkContext.chatURL = server.Url;
+		SaveContext.loginAccount = Account;
+		TutorialManager.ClearSequence();
+		StopChat();
+		return server;
+	}
+
+	/// <summary>The form fields as the game writes them.</summary>
+	private static string Form(params string[] fields)
+	{
+		WWWForm form = new WWWForm();
+		for (int i = 0; i < fields.Length; i += 2) form.AddField(fields[i], fields[i + 1]);
+		return Encoding.ASCII.GetString(form.data);
+	}
+
+	/// <summary>The query a SIM request with a session and these fields carries (encrypted).</summary>
+	private static string Sent(params string[] fields)
+	{
+		return "param=" + ServerParamsUtil.Encrypt(Form(fields), true);
+	}
+
+	/// <summary>Runs frames until the callback has reported; returns what it reported.</summary>
+	private static T Await<T>(Action<Action<T>> request)
+	{
+		bool called = false;
+		T result = default(T);
+		request(delegate(T value) { result = value; called = true; });
+		Assert.True(TestGame.RunUntil(() => called));
+		return result;
+	}
+
+	/// <summary>Sends a scene's entry request as SceneManager does and waits for it.</summary>
+	private static T Enter<T>(string scene, Dictionary<string, object> args) where T : ServerWebResponse
+	{
+		Assert.True(ConnectManager.Request(scene, args));
+		Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+		Assert.True(ConnectManager.IsSuccess);
+		return ConnectManager.Response<T>();
+	}
+
+	/// <summary>
+	/// Turns the chat service off (it follows PlayerContext.warInfo and resource): left on, it would
+	/// send its own requests to the test's server.
+	/// </summary>
+	private static void StopChat()
+	{
+		PlayerContext.warInfo = null;
+		PlayerContext.resource = null;
+	}
+
+	// J5: the hub's input masks: every screen masks menu buttons through SimMain, and a button
+	// counts as masked only when all the bits asked for are set.
+	[Fact]
+	public void HubMasksKeepOnlyTheButtonsLeftOpen()
+	{
+		TestGame.Boot();
+		SimMain hub = new GameObject("sim_main").AddComponent<SimMain>();
+		try {
+			hub.SetExceptMask(SimMain.MaskMenuBtnChat | SimMain.MaskUiBtnQuest);
+			Assert.True(hub.IsMask(SimMain.MaskMenuBtnWarehouse | SimMain.MaskUiPopCapital));
+			Assert.False(hub.IsMask(SimMain.MaskMenuBtnChat));
+			Assert.False(hub.IsMask(SimMain.MaskMenuBtnMain | SimMain.MaskUiBtnQuest));
+
+			hub.UnsetMask(SimMain.MaskMenuBtnWarehouse);
+			Assert.False(hub.IsMask(SimMain.MaskMenuBtnWarehouse));
+			Assert.True(hub.IsMask(SimMain.MaskMenuBtnSynthesis));
+
+			hub.UnsetExceptMask(SimMain.MaskMenuBtnField);
+			Assert.True(hub.IsMask(SimMain.MaskMenuBtnField));
+			Assert.False(hub.IsMask(SimMain.MaskMenuBtnSynthesis));
+			hub.SetMask(SimMain.MaskMenuBtnDuel);
+			Assert.True(hub.IsMask(SimMain.MaskMenuBtnField | SimMain.MaskMenuBtnDuel));
+		} finally {
+			UnityEngine.Object.Destroy(hub.gameObject);
+			Engine.RunFrames(1);
+		}
+	}
+
+	// J6: chat starts by itself once the player has war info and resources: key, room list and
+	// block list, then a submitted message is sent with the poll and the new lines reach the list
+	// the chat view reads.
+	[Fact]
+	public void ChatSignsInWhenThePlayerIsKnownAndDeliversMessages()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("ChatEntry.do", "{\"res_code\":0,\"key\":\"K1\"}");
+			server.Reply("ChatStart.do", "{\"res_code\":0,\"room\":[{\"chan\":3,\"cat\":\"n\",\"name\":\"Nation\",\"say\":2}],\"black_list\":[99]}");
+			server.Reply("Chat.do", "{\"res_code\":0,\"interval\":5,\"chat\":[{\"uid\":100,\"cat\":\"n\",\"world_id\":1,\"user_id\":7,\"user\":\"Bright\",\"msg\":\"hello\",\"popup\":0},{\"uid\":101,\"cat\":\"n\",\"world_id\":1,\"user_id\":8,\"user\":\"Mirai\",\"msg\":\"alert\",\"popup\":1}]}");
+			ChatManager chat = ChatManager.Instance;
+			bool updated = false;
+			chat.OnMessageUpdated = delegate { updated = true; };
+			try {
+				PlayerContext.warInfo = new SSvWarInfo { battle_id = 12 };
+				PlayerContext.resource = new SSvResourceInfo { alliance_id = 4 };
+				Assert.True(chat.Enable);
+				Assert.True(TestGame.RunUntil(() => chat.RoomList.Count == 1));
+				Assert.Equal("Nation", chat.RoomList[0].name);
+				Assert.Contains(99, chat.BlackList);
+				Assert.Equal("key=K1", server.Queries[server.Paths.IndexOf("ChatStart.do")]);
+
+				chat.SubmitMessage("n", 3, "hi all", 0, 0);
+				Assert.True(TestGame.RunUntil(() => updated));
+				Assert.Equal(Form("category", "n", "channel", "3", "message", "hi all", "wis", "", "b", "12", "a", "4", "s", "0"), server.Queries[server.Paths.IndexOf("Chat.do")]);
+				Assert.Equal(new long[] { 100, 101 }, chat.MessageList.ConvertAll(m => m.uid).ToArray());
+				Assert.Equal("alert", Assert.Single(chat.PopMessageList).msg);
+			} finally {
+				chat.OnMessageUpdated = null;
+				StopChat();
+				Engine.RunFrames(1);
+			}
+			Assert.False(chat.Enable);
+		}
+	}
+
+	// J8: entering the colony loads the town; the colony's connector fills the player's contexts
+	// from it, and a trade through the connector replaces the resources the header shows.
+	[Fact]
+	public void ColonyTownFillsThePlayerAndATradeReplacesTheResources()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("Town.do", "{\"res_code\":0,\"server_tm\":1700000000,\"nation_id\":2,\"battle_sche_info\":{\"battle_id\":5},"
+				+ "\"tiles\":[],\"roads\":[7],\"areas\":[{\"id\":1,\"flag_opened\":0,\"area\":[{\"x\":0,\"y\":0,\"w\":4,\"h\":4}]},{\"id\":2,\"flag_opened\":1,\"area\":[{\"x\":4,\"y\":0,\"w\":6,\"h\":4}]}],"
+				+ "\"resource\":{\"coin\":500,\"iron\":40,\"oil\":30},\"build\":[],\"popup_message\":[\"welcome\"],\"is_login_stamp\":1,"
+				+ "\"tile_sche\":{\"active_max\":1,\"reserve_max\":1,\"list\":[{\"tile_uid\":3},{\"tile_uid\":4}]}}");
+			server.Reply("TradeExec.do", "{\"res_code\":0,\"resource\":{\"coin\":400,\"iron\":140,\"oil\":30}}");
+			TownResponse town = Enter<TownResponse>("colony", null);
+			Assert.Equal("Town.do", server.Paths[0]);
+			ColonyConnector connector = new ColonyConnector();
+			connector.SetTownResponse(town);
+			Assert.True(connector.IsFixed);
+			Assert.Equal(2, PlayerContext.nationID);
+			Assert.Equal(500, PlayerContext.resource.coin);
+			Assert.True(PlayerContext.isLoginBonus);
+			Assert.Equal(new[] { "welcome" }, PlayerContext.popupMessage);
+			Assert.Equal(new long[] { 7 }, connector.Roads);
+			Assert.Equal(4, Assert.Single(connector.Areas).w);
+			Assert.True(connector.IsBuildLimited);
+			Assert.False(connector.IsBuildCpLimited);
+			// The town's war info and resources switch the chat service on; it is not part of
+			// this test.
+			Assert.True(ChatManager.Instance.Enable);
+			StopChat();
+
+			Assert.True(Await<bool>(done => connector.RequestTrade(1, 100, 0, 0, done)));
+			Assert.Equal(Sent("type", "1", "coin", "100", "iron", "0", "oil", "0"), server.Queries[1]);
+			Assert.Equal(140, PlayerContext.resource.iron);
+		}
+	}
+
+	// J9: visiting a colony asks for that player's town and keeps its support tile and visit flag;
+	// the visit history pages through ColonyVisitConnect, and a server error reaches the error
+	// callback.
+	[Fact]
+	public void ColonyVisitLoadsTheOtherTownAndHistoryReportsErrors()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("TownVisit.do", "{\"res_code\":0,\"tiles\":[],\"roads\":[],\"areas\":[],\"support_tile_uniq_id\":77,\"is_already_visit\":1,\"user_name\":\"Char\",\"tile_sche\":{\"list\":[]},\"prize_count\":{}}");
+			TownVisitResponse visit = Enter<TownVisitResponse>("colony_visit", new Dictionary<string, object> { { "town-visit", 42 } });
+			Assert.Equal(Sent("tgt", "42"), server.Queries[0]);
+			Assert.Equal("Char", visit.user_name);
+			ColonyConnector connector = new ColonyConnector();
+			connector.SetTownResponse(visit);
+			Assert.Equal(77, connector.SupportTile);
+			Assert.True(connector.IsAlreadyVisit);
+
+			server.Reply("TownVisitHistoryView.do", "{\"res_code\":0,\"total_num\":3,\"max_page\":2,\"visitor_list\":[{\"user_id\":9}]}");
+			ColonyVisitConnect history = new ColonyVisitConnect();
+			TownVisitHistoryViewResponse page = null;
+			bool failed = false;
+			history.GetVisitHistory(42, 1, r => page = r, () => failed = true);
+			Assert.True(TestGame.RunUntil(() => page != null || failed));
+			Assert.Equal(Sent("tgt", "42", "page", "1"), server.Queries[1]);
+			Assert.Equal(2, page.max_page);
+			Assert.Single(page.visitor_list);
+
+			server.Reply("TownVisitHistoryView.do", "{\"res_code\":3,\"error_msg\":\"gone\"}");
+			page = null;
+			history.GetVisitHistory(42, 2, r => page = r, () => failed = true);
+			Assert.True(TestGame.RunUntil(() => page != null || failed));
+			Assert.Null(page);
+		}
+	}
+
+	// J10: the composition screen's entry request carries the sortie type as a battle type; the
+	// model built from it sends a mobile suit to a slot and takes the server's rebuilt lists.
+	[Fact]
+	public void UnitComposeEntryAndSettingAMobileSuitRebuildTheSquads()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("UnitListView.do", "{\"res_code\":0,\"ground_type\":4,\"monster_max\":10,\"monster_list\":[{\"uid\":501,\"mid\":1},{\"uid\":502,\"mid\":2}],\"pilot_list\":[],\"supporter_list\":[],"
+				+ "\"unit_list\":[{\"unit_fid\":30,\"unit_idx\":0,\"monster_list\":[]}],\"unit_field\":[{\"field_id\":1,\"unit_field_id\":30}]}");
+			server.Reply("MonsterUnitSet.do", "{\"res_code\":0,\"monster_list\":[{\"uid\":501,\"mid\":1},{\"uid\":502,\"mid\":2}],\"pilot_list\":[],\"supporter_list\":[],"
+				+ "\"unit_list\":[{\"unit_fid\":30,\"unit_idx\":0,\"monster_list\":[{\"uid\":502,\"mid\":2,\"posmask\":4}]}]}");
+			UnitListViewResponse list = Enter<UnitListViewResponse>("unit_compose", new Dictionary<string, object> { { "type", (int)UnitComposeDataModel.Type.Colosseum }, { "event_id", 8 } });
+			Assert.Equal(Sent("view_type", "3", "event_id", "8", "practice_id", "0"), server.Queries[0]);
+
+			UnitComposeDataModel model = new UnitComposeDataModel(list, UnitComposeDataModel.Type.Colosseum, 8);
+			Assert.Equal(4, model.GroundType);
+			Assert.False(model.SetUnitMS(5, 1, 2));
+			Assert.True(Await<bool>(done => model.SetUnitMS(0, 1, 2, done)));
+			Assert.Equal(Sent("src_muid", "502", "tgt_ufid", "30", "tgt_uidx", "0", "tgt_pos", "2"), server.Queries[1]);
+			Assert.Equal(4, model.GetMSPosMask(0, 502));
+			Assert.Equal(502, model.GetMSRefInUnit(model.GetUnit(0), 2).uid);
+		}
+	}
+
+	// J10: a mobile suit mismatches a ground only when it has no affinity for it: space (4) checks
+	// space alone, any other ground all four surface kinds, and -1 (no ground) never mismatches.
+	[Theory]
+	[InlineData(-1, 0, 0, false)]
+	[InlineData(4, 3, 0, true)]
+	[InlineData(4, 0, 1, false)]
+	[InlineData(0, 0, 1, true)]
+	[InlineData(2, 1, 0, false)]
+	public void UnitTypeMismatchFollowsTheGroundAffinities(int groundType, int sea, int space, bool mismatch)
+	{
+		SSvMobileSuitBaseData suit = new SSvMobileSuitBaseData { affi_fld_sea = sea, affi_fld_space = space };
+		Assert.Equal(mismatch, UnitComposeUtil.IsTypeMismatch(groundType, suit));
+	}
+
+	// J10/J11: the card lists sort by the chosen keys in order, each later key breaking the ties
+	// of the one before, and by machine id when no key is chosen.
+	[Theory]
+	[InlineData(CardBrowserDataModel.MSSortItem.Cost, SortDataModel.SortOrder.Ascending, new[] { 1, 2, 0 })]
+	[InlineData(CardBrowserDataModel.MSSortItem.Cost, SortDataModel.SortOrder.Descending, new[] { 2, 0, 1 })]
+	[InlineData(CardBrowserDataModel.MSSortItem.None, SortDataModel.SortOrder.Ascending, new[] { 0, 1, 2 })]
+	public void CardListsSortByTheChosenKeys(CardBrowserDataModel.MSSortItem first, SortDataModel.SortOrder order, int[] sorted)
+	{
+		DataContext.SetMobileSuitBaseData(new[] {
+			new SSvMobileSuitBaseData { id = 1, cost = 5 },
+			new SSvMobileSuitBaseData { id = 2, cost = 3 },
+			new SSvMobileSuitBaseData { id = 3, cost = 5 },
+		});
+		CardBrowserDataModel model = new CardBrowserDataModel(new[] {
+			new SSvMobileSuit { uid = 10, mid = 1, lv = 3 },
+			new SSvMobileSuit { uid = 11, mid = 2, lv = 1 },
+			new SSvMobileSuit { uid = 12, mid = 3, lv = 9 },
+		}, null, null);
+		model.MSSortList[0] = new Tuple<int, int>((int)first, (int)order);
+		model.MSSortList[1] = new Tuple<int, int>((int)CardBrowserDataModel.MSSortItem.Level, (int)SortDataModel.SortOrder.Descending);
+		model.MSSortList[2] = new Tuple<int, int>((int)CardBrowserDataModel.MSSortItem.None, 0);
+		if (first == CardBrowserDataModel.MSSortItem.None) model.MSSortList[1] = model.MSSortList[2];
+		model.MakeMSSortIndex();
+		Assert.Equal(sorted, new[] { model.GetMSBySort(0), model.GetMSBySort(1), model.GetMSBySort(2) });
+	}
+
+	// J11: the synthesis entry loads the deck; in enhance mode mobile suits have their own cap of
+	// ten materials while pilots and supporters share one, acquire mode keeps one material a type,
+	// and a new base card drops the materials chosen for the old one.
+	[Fact]
+	public void SynthesisMaterialsKeepTheirCapsAndFollowTheBaseCard()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("MixListView.do", "{\"res_code\":0,\"monster_max\":50,\"pilot_max\":40,\"supporter_max\":30,\"monster_list\":[{\"uid\":1}],\"pilot_list\":[],\"supporter_list\":[],\"resource\":{\"coin\":77}}");
+			DataContext.SetNationBaseData(new SSvNationBaseData[0]);
+			SynthesisDataModel model = new SynthesisDataModel(Enter<MixListViewResponse>("synthesis", null));
+			Assert.Equal(77, PlayerContext.resource.coin);
+			Assert.Equal(50, model.MaxNum);
+
+			for (int i = 0; i < 10; i++) Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, i));
+			Assert.False(model.SetAddCard(SynthesisDataModel.SynthType.MS, 10));
+			Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, 3));
+			for (int i = 0; i < 4; i++) Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.SP, i));
+			for (int i = 0; i < 6; i++) Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.PL, i));
+			Assert.False(model.SetAddCard(SynthesisDataModel.SynthType.PL, 6));
+			Assert.False(model.SetAddCard(SynthesisDataModel.SynthType.SP, 4));
+			Assert.Equal(20, model.AddCardCount);
+
+			model.SetBaseCard(0, SynthesisDataModel.SynthType.MS, new SSvMobileSuit { uid = 1 });
+			Assert.True(model.IsBaseCard);
+			Assert.False(model.IsAddCard());
+			model.NowMode.Item2 = SynthesisDataModel.SynthMode.Acquire;
+			Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, 4));
+			Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, 5));
+			Assert.Equal(new[] { 5 }, model.AddMsCard);
+		}
+	}
+
+	// J12: the warehouse opens on the item tab (page 1, all items); a later page is asked for
+	// 1-based with the chosen filter and stored 0-based, and an unknown filter is ignored.
+	[Fact]
+	public void WarehousePagesAreAskedOneBasedWithTheFilter()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("InventoryDepotUserItemView.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3,\"card_cur_num\":5,\"card_max_num\":9,\"consume\":{\"items\":[{\"id\":11,\"num\":2}]}}");
+			WarehouseDataModel model = new WarehouseDataModel(Enter<InventoryDepotUserItemViewResponse>("warehouse", null));
+			Assert.Equal(Sent("page", "1", "filter", "0"), server.Queries[0]);
+			Assert.Equal(0, model.NowStorePage);
+			Assert.Equal(11, Assert.Single(model.StoreItemList).id);
+
+			model.NowStoreItemFilter = 2;
+			model.NowStoreItemFilter = 9;
+			server.Reply("InventoryDepotUserItemView.do", "{\"res_code\":0,\"cur_page\":3,\"max_page\":3,\"card_cur_num\":6,\"card_max_num\":9,\"consume\":{\"items\":[]}}");
+			Assert.True(Await<bool>(done => model.ChangeStorePage(2, done)));
+			Assert.Equal(Sent("page", "3", "filter", "2"), server.Queries[1]);
+			Assert.Equal(2, model.NowStorePage);
+			Assert.Empty(model.StoreItemList);
+			Assert.Equal(6, model.NowCardNum);
+		}
+	}
+
+	// J13: the detail pop-up deletes a mobile suit from the deck or from the present box by its
+	// source; a lock answered with an error reaches the error callback.
+	[Fact]
+	public void UnitDetailDeletesFromItsSourceAndReportsAFailedLock()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("MonsterDelete.do", "{\"res_code\":0,\"delete_uniq_id\":31}");
+			server.Reply("InventoryPresentBoxWorldMixSell.do", "{\"res_code\":0}");
+			server.Reply("MonsterLock.do", "{\"res_code\":4,\"error_msg\":\"locked\"}");
+			MobileSuitDetailConnect detail = new MobileSuitDetailConnect();
+			ServerWebResponse deleted = Await<ServerWebResponse>(done => detail.DeleteMobileSuit(31, 0, done, () => done(null)));
+			Assert.Equal(31, Assert.IsType<MonsterDeleteResponse>(deleted).delete_uniq_id);
+			Assert.Equal("MonsterDelete.do", server.Paths[0]);
+			Assert.Equal(Sent("uniq_id", "31"), server.Queries[0]);
+
+			Assert.NotNull(Await<ServerWebResponse>(done => detail.DeleteMobileSuit(32, 1, done, () => done(null))));
+			Assert.Equal("InventoryPresentBoxWorldMixSell.do", server.Paths[1]);
+			Assert.Equal(Sent("present_id", "32", "card_type", "0"), server.Queries[1]);
+
+			Assert.False(Await<bool>(done => detail.LockMobileSuit(31, 1, r => done(true), () => done(false))));
+			Assert.Equal(Sent("uniq_id", "31", "lock_type", "1"), server.Queries[2]);
+		}
+	}
+
+	// J14: the collection entry loads the mobile-suit album; the lists follow the tab shown, and a
+	// tab already filled keeps its lists while the counts follow the latest reply.
+	[Fact]
+	public void CollectionKeepsAFilledTabAndFollowsTheCounts()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("UserProfileCardAlbum.do", "{\"res_code\":0,\"card_type\":0,\"all_card\":100,\"get_card\":2,\"unlock_list\":[1,2],\"new_list\":[2],\"disp_list\":[1,2,3],\"ms_param_list\":[{\"uid\":1}]}");
+			CollectionDataModel model = new CollectionDataModel(Enter<UserProfileCardAlbumResponse>("collection", null));
+			Assert.Equal(Sent("card_type", "0"), server.Queries[0]);
+			Assert.Equal(new[] { 2 }, model.NewIconList);
+			Assert.Equal(new[] { 1, 2, 3 }, model.DispIconList);
+
+			server.Reply("UserProfileCardAlbum.do", "{\"res_code\":0,\"card_type\":0,\"all_card\":100,\"get_card\":3,\"unlock_list\":[1,2,3],\"new_list\":[],\"disp_list\":[1,2,3],\"ms_param_list\":[{\"uid\":1},{\"uid\":2}]}");
+			model.SetData(Enter<UserProfileCardAlbumResponse>("collection", null));
+			Assert.Equal(3, model.GetCard);
+			Assert.Equal(new[] { 1, 2 }, model.UnlockIconList);
+			model.CardType = 1;
+			Assert.Null(model.UnlockIconList);
+		}
+	}
+
+	// J15: the gacha entry lists the packs by tab; a draw sends the pack and its index, counts the
+	// new cards as owned unless they went to the present box, and takes the packs sent back.
+	[Fact]
+	public void GachaTabsListTheirPacksAndADrawCountsTheNewCards()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("Gacha.do", "{\"res_code\":0,\"monster_now\":10,\"monster_max\":50,\"pilot_now\":3,\"packs\":[{\"id\":1,\"category\":0},{\"id\":2,\"category\":1},{\"id\":3,\"category\":1}]}");
+			GachaDataModel model = new GachaDataModel(Enter<GachaResponse>("gacha", null));
+			Assert.Equal(1, model.GachaCount);
+			model.GachaCategory = GameDef.GACHA_CATEGORY_GOLD;
+			Assert.Equal(2, model.GachaCount);
+			Assert.Equal(2, model.GetPackIndex(1));
+			Assert.Equal(1, model.GetGoldPackIndexForGachaId(3));
+
+			server.Reply("GachaExec.do", "{\"res_code\":0,\"is_use_present_box\":0,\"next_multi_num\":10,\"monster_list\":[{\"uid\":90},{\"uid\":91}],\"pilot_list\":[{\"uid\":92}],"
+				+ "\"packs\":[{\"id\":2,\"category\":1},{\"id\":4,\"category\":6}]}");
+			int next = -1;
+			Assert.True(Await<bool>(done => model.PlayGacha(3, 1, (ok, ms, sp, pl, order, multi, res, box) => { next = multi; done(ok); })));
+			Assert.Equal(Sent("id", "3", "idx", "1"), server.Queries[1]);
+			Assert.Equal(10, next);
+			Assert.Equal(12, model.HasMSNum);
+			Assert.Equal(4, model.HasPilotNum);
+			Assert.Equal(1, model.GachaCount);
+			Assert.True(model.LimitCheck);
+
+			server.Reply("GachaExec.do", "{\"res_code\":0,\"is_use_present_box\":1,\"monster_list\":[{\"uid\":93}]}");
+			Assert.True(Await<bool>(done => model.PlayGacha(2, 0, (ok, ms, sp, pl, order, multi, res, box) => done(ok && box))));
+			Assert.Equal(12, model.HasMSNum);
+		}
+	}
+
+	// J16: the premium shop's entry loads the catalogue and the resources; a purchase short of
+	// premium points is marked as such and reported failed. The store itself (billing stand-in)
+	// gets ready with no products, and a product bought there fails unpaid.
+	[Fact]
+	public void ShopPurchaseShortOfPointsFailsAndTheStoreFailsUnpaid()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("ShopSelect.do", "{\"res_code\":0,\"resource\":{\"cp\":5},\"catalogs\":[{\"catalog_id\":1,\"name\":\"Pack\",\"items\":[]}]}");
+			server.Reply("ShopPurchase.do", "{\"res_code\":10104,\"error_msg\":\"no cp\"}");
+			GameObject go = new GameObject("cpshop");
+			GameObject billing = new GameObject("in_app_purchase_init");
+			try {
+				CPShopCommData shop = go.AddComponent<CPShopCommData>();
+				shop.SetShopResponse(Enter<ShopSelectResponse>("cpshop", null));
+				Assert.Equal("Pack", Assert.Single(shop.ShopCatalog).name);
+				Assert.Equal(5, PlayerContext.resource.cp);
+				Assert.False(Await<bool>(done => shop.RequestPurchase(40, ok => done(ok))));
+				Assert.Equal(Sent("id", "40"), server.Queries[1]);
+				Assert.True(shop.NeedCP);
+
+				billing.AddComponent<InAppPurchaseControlVelrenia>();
+				InAppPurchaseInitMain init = billing.AddComponent<InAppPurchaseInitMain>();
+				Assert.True(TestGame.RunUntil(() => init.IsPurchaseReady));
+				List<InAppPurchaseControl.ProductInfo> products = new List<InAppPurchaseControl.ProductInfo> { new InAppPurchaseControl.ProductInfo() };
+				InAppPurchaseControl.Instance.GetProductInfo(ref products);
+				Assert.Empty(products);
+				SSvResourceInfo before = PlayerContext.resource;
+				bool paid = false;
+				int error = 0;
+				InAppPurchaseControl.Instance.PurchaseSuccessDelegate += delegate { paid = true; };
+				InAppPurchaseControl.Instance.PurchaseFailureDelegate += delegate(InAppPurchase.TransactionInfo? t, int code, Exception e) { error = code; };
+				InAppPurchaseControl.Instance.SelectProduct("shop.cp100");
+				Assert.False(paid);
+				Assert.NotEqual(0, error);
+				Assert.Same(before, PlayerContext.resource);
+			} finally {
+				UnityEngine.Object.Destroy(go);
+				UnityEngine.Object.Destroy(billing);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
+	// J17: the present box opens on the first page of all world items; taking an item sends the
+	// tab's filter code (not its position), page and item, and the reply refreshes the resources,
+	// the tab and its counts and hands on where the item leads.
+	[Fact]
+	public void PresentBoxTakesAnItemAndRefreshesTheTab()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("InventoryPresentBoxWorldView.do", "{\"res_code\":0,\"page\":1,\"page_max\":2,\"acount_total_num\":1,\"world_total\":[{\"viewtype_world\":0,\"total_num\":3},{\"viewtype_world\":1,\"total_num\":4}],"
+				+ "\"presents\":[{\"id\":51,\"type\":10,\"title\":\"Medal\"},{\"id\":52,\"type\":10,\"title\":\"Coin\"}]}");
+			server.Reply("InventoryPresentBoxWorldReceive.do", "{\"res_code\":0,\"viewtype_world\":0,\"page\":1,\"page_max\":1,\"resource\":{\"coin\":9},\"world_total\":[{\"viewtype_world\":0,\"total_num\":2}],"
+				+ "\"presents\":[{\"id\":52,\"type\":10,\"title\":\"Coin\"}],\"navi_info\":[{\"dest_type\":124,\"name\":\"go\"}]}");
+			PresentboxDataModel model = new PresentboxDataModel(Enter<InventoryPresentBoxWorldViewResponse>("presentbox", null));
+			Assert.Equal(Sent("filter_world", "0", "viewtype_world", "0", "page", "1"), server.Queries[0]);
+			Assert.Equal(3, model.WorldItemNum);
+			Assert.Equal(4, model.CardItemNum);
+			Assert.Equal(2, model.MaxWorldPage);
+
+			model.IsItemType = PresentboxDataModel.ItemType.Item;
+			model.NowWorldFilter = 2;
+			SSvInventoryPresentboxItemNaviInfo[] navi = Await<SSvInventoryPresentboxItemNaviInfo[]>(done => model.AcceptWorldItem(51, (ok, n) => done(ok ? n : null)));
+			Assert.Equal(Sent("filter_world", "10", "viewtype_world", "0", "page", "1", "present_id_array", "51"), server.Queries[1]);
+			Assert.Equal(124, Assert.Single(navi).dest_type);
+			Assert.Equal(9, PlayerContext.resource.coin);
+			Assert.Equal(2, model.WorldItemNum);
+			Assert.Equal(52, Assert.Single(model.WorldItemList).id);
+		}
+	}
+
+	// J18: the exchange's entry gives the holdings and coins; an exchange through the controller
+	// replaces the model with the server's, and a refused one reports false and keeps it.
+	[Fact]
+	public void ExchangeReplacesTheModelOrKeepsItOnRefusal()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("MarketListView.do", "{\"res_code\":0,\"monster_now\":3,\"monster_max\":50,\"normal_coin\":20,\"rare_coin\":1,\"market_card\":[{}],\"market_other\":[]}");
+			server.Reply("MarketExec.do", "{\"res_code\":0,\"monster_now\":4,\"monster_max\":50,\"normal_coin\":5,\"rare_coin\":1,\"market_card\":[],\"market_other\":[],\"is_use_present_box\":0}");
+			ExchangeDataModel list = new ExchangeDataModel(Enter<MarketListViewResponse>("exchange", null));
+			Assert.Equal(20, list.ExchangeItemNum);
+			Assert.Equal(1, list.CardItemCount);
+
+			GameObject go = new GameObject("exchange");
+			try {
+				ExchangeController exchange = go.AddComponent<ExchangeController>();
+				Assert.True(Await<bool>(done => exchange.RequestExchange(61, ok => done(ok))));
+				Assert.Equal(Sent("market_id", "61"), server.Queries[1]);
+				ExchangeDataModel after = exchange.DataModel;
+				Assert.Equal(4, after.HasMSNum);
+				Assert.Equal(5, after.ExchangeItemNum);
+
+				server.Reply("MarketExec.do", "{\"res_code\":7,\"error_msg\":\"sold out\"}");
+				exchange.ConnectFlg = true;
+				Assert.False(Await<bool>(done => exchange.RequestExchange(62, ok => done(ok))));
+				Assert.False(exchange.ConnectFlg);
+				Assert.Same(after, exchange.DataModel);
+			} finally {
+				UnityEngine.Object.Destroy(go);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
+	// J19: the auction starts with the player's bids and limits; listings go to the auction
+	// server with the search filters, bids to the game server, and a refused bid reaches the
+	// error callback.
+	[Fact]
+	public void AuctionListsOnTheAuctionServerAndBidsOnTheGameServer()
+	{
+		using (TestServer server = Serve()) {
+			NetworkContext.auctionURL = server.Url + "auction/";
+			server.Reply("AuctionStart.do", "{\"res_code\":0,\"dp\":300,\"bid_list\":[8],\"auction_list\":[8,9],\"sell_max\":5,\"bid_max\":10}");
+			server.Reply("auction/AuctionList.do", "{\"res_code\":0,\"page\":1,\"page_max\":4,\"auction_list\":[{}]}");
+			server.Reply("AuctionBid.do", "{\"res_code\":2,\"error_msg\":\"outbid\"}");
+			AuctionConnector auction = new AuctionConnector();
+			AuctionStartResponse start = Await<AuctionStartResponse>(done => auction.RequestAuctionStart(done, () => done(null)));
+			Assert.Equal(new long[] { 8 }, start.bid_list);
+			Assert.Equal(10, start.bid_max);
+
+			AuctionListResponse list = Await<AuctionListResponse>(done => auction.RequestAuctionList(1, 2, 3, 0, 1, 1, 0, "Zaku", done, () => done(null)));
+			Assert.Equal("auction/AuctionList.do", server.Paths[1]);
+			Assert.Equal("param=" + ServerParamsUtil.Encrypt(Form("type", "1", "color", "2", "rarity", "3", "sort_type", "0", "sort_order", "1", "page", "1", "language", "0", "name", "Zaku"), false), server.Queries[1]);
+			Assert.Equal(4, list.page_max);
+
+			Assert.False(Await<bool>(done => auction.RequestAuctionBid(8, 120, r => done(true), () => done(false))));
+			Assert.Equal("AuctionBid.do", server.Paths[2]);
+			Assert.Equal(Sent("auction_id", "8", "bid_price", "120"), server.Queries[2]);
+		}
+	}
+
+	// J20: the war selection's entry menu builds the model the calendar reads (beginner only for
+	// flag 1); choosing a start area sends key and area, and a refusal runs the caller's handler.
+	[Fact]
+	public void WarSelectionMenuBuildsTheCalendarAndARefusedAreaRunsTheHandler()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("BattleEntryMenu.do", "{\"res_code\":0,\"today_id\":20260101,\"is_beginner\":2,\"sortie_limited\":3,\"calender_list\":[{\"day_id\":20260101,\"str_day\":\"1\"},{\"day_id\":20260102,\"str_day\":\"2\"}],\"area_siege_info\":[]}");
+			server.Reply("BattleStartPosAreaSelect.do", "{\"res_code\":6,\"error_msg\":\"full\"}");
+			WarSelectionDataModel model = new WarSelectionDataModel(Enter<BattleEntryMenuResponse>("war_selection", null));
+			Assert.False(model.isBeginner);
+			Assert.Equal(3, model.sortie_limited);
+			Assert.Equal("2", model.GetCalenderByDayId(20260102).str_day);
+			Assert.Null(model.GetCalenderByDayId(20260103));
+
+			bool refused = false, chosen = false;
+			Assert.True(model.DecideArea(4, 2, r => chosen = true, () => refused = true));
+			Assert.True(TestGame.RunUntil(() => refused || chosen));
+			Assert.True(refused);
+			Assert.Equal(Sent("key", "4", "area", "2"), server.Queries[1]);
+		}
+	}
+
+	// J21: field ids pack column and row with a bias of 1000 and unpack again, negative
+	// coordinates included.
+	[Theory]
+	[InlineData(5, -3, 9971005)]
+	[InlineData(0, 0, 10001000)]
+	[InlineData(-1000, 12, 10120000)]
+	public void FieldIdsPackColumnAndRow(int col, int row, int fieldId)
+	{
+		Assert.Equal(fieldId, FieldUtil.ColRow2FieldID(col, row));
+		Assert.Equal(col, FieldUtil.FieldID2Col(fieldId));
+		Assert.Equal(row, FieldUtil.FieldID2Row(fieldId));
+	}
+
+	// J21: a fleet takes 120 s a tile at speed 0, shortened by 100/(100+speed) with the
+	// battleship speed bonus (per mille of a percent), and may move only strictly within its
+	// limit plus the limit bonus.
+	[Theory]
+	[InlineData(100, 0, 0, 6, 300, true)]
+	[InlineData(0, 0, 0, 5, 600, false)]
+	[InlineData(100, 150000, 1, 5, 171, true)]
+	[InlineData(60, 0, 0, 4, 375, false)]
+	public void FleetMoveTimeAndReachFollowTheShipAndBonus(int speed, int speedBonus, int limitBonus, int limit, int seconds, bool movable)
+	{
+		SSvBattleShipBonus saved = PlayerContext.battleshipBonus;
+		try {
+			PlayerContext.battleshipBonus = new SSvBattleShipBonus { move_speed_m1000 = speedBonus, move_limit = limitBonus };
+			SSvBattleShipBaseData ship = new SSvBattleShipBaseData { move_speed = speed, move_limit = limit };
+			FieldDef.Grid from = new FieldDef.Grid(0, 0), to = new FieldDef.Grid(3, 4);
+			Assert.Equal(seconds, FieldUtil.FleetMoveSec(from, to, ship));
+			Assert.Equal(movable, FieldUtil.IsFleetMovable(from, to, ship));
+		} finally {
+			PlayerContext.battleshipBonus = saved;
+		}
+	}
+
+	// J22: the quest map opens where the player last left the genre asked for (its stage and
+	// column from local history), or on the last genre visited when none is asked for; the
+	// caller's arguments come back as they were.
+	[Fact]
+	public void QuestMapOpensWhereTheGenreWasLeft()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("QuestTreeMap.do", "{\"res_code\":0}");
+			PlayerContext.quest = new SSvQuest[0];
+			QuestTreeMapLocalStrage.SaveLastAccessQuest(QuestTreeMapGenre.QuestGenreType.SIM, 3, 2);
+			QuestTreeMapLocalStrage.SaveLastAccessQuest(QuestTreeMapGenre.QuestGenreType.MAIN, 1, 4);
+			Dictionary<string, object> args = new Dictionary<string, object> { { "genre_type", (int)QuestTreeMapGenre.QuestGenreType.SIM } };
+			Enter<QuestTreeMapResponse>("quest", args);
+			Assert.Equal(Sent("tab_id", "2", "stage_id", "3", "focus_pos_x", "2"), server.Queries[0]);
+			Assert.Equal(QuestTreeMapGenre.QuestGenreType.SIM, QuestMain.InitGenreType);
+			Assert.Equal(new[] { "genre_type" }, new List<string>(args.Keys));
+
+			Enter<QuestTreeMapResponse>("quest", null);
+			Assert.Equal(Sent("tab_id", "6", "stage_id", "1", "focus_pos_x", "4"), server.Queries[1]);
+		}
+	}
+
+	// J22: taking a quest's prize sends its id; the reply turns menu features on but never off,
+	// and refreshes the player's quests and resources.
+	[Fact]
+	public void QuestPrizeTurnsMenuFeaturesOnButNeverOff()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("QuestGetPrize.do", "{\"res_code\":0,\"is_auction\":1,\"auction_disable_msg\":\"\",\"is_arena\":0,\"arena_disable_msg\":\"closed\",\"resource\":{\"coin\":70},\"quest\":[{\"quest_id\":12,\"group_id\":3}]}");
+			SSvMenuInfo saved = PlayerContext.menuInfo;
+			try {
+				PlayerContext.menuInfo = new SSvMenuInfo { is_arena = 1, arena_disable_msg = "" };
+				Assert.True(Await<bool>(done => QuestConnector.Instance.GetRewardPrize(new SSvQuest { quest_id = 11, group_id = 3 }, done)));
+				StopChat();
+				Assert.Equal(Sent("quest_id", "11"), server.Queries[0]);
+				Assert.Equal(1, PlayerContext.menuInfo.is_auction);
+				Assert.Equal(1, PlayerContext.menuInfo.is_arena);
+				Assert.Equal("", PlayerContext.menuInfo.arena_disable_msg);
+				Assert.Equal(12, Assert.Single(PlayerContext.quest).quest_id);
+			} finally {
+				StopChat();
+				PlayerContext.menuInfo = saved;
+			}
+		}
+	}
+}

@@ -1,0 +1,464 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The social, report, event and settings jobs (JOBS.md §4 J23-J27, J31-J39): each job's connector
+/// or entry request sent through the game's network core to a TestServer, its reply parsed into the
+/// response the screen reads, and the pure rules those screens rest on.
+/// </summary>
+[Collection("Engine")]
+public class SocialJobTests : IDisposable
+{
+	private const string Account = "t6account";
+	private string m_SavedAccount;
+
+	/// <summary>Boots the game, logs in as Account and points every game URL at a new TestServer.</summary>
+	private TestServer Serve()
+	{
+		TestGame.Boot();
+		TestServer server = new TestServer();
+		NetworkContext.rootURL = server.Url;
+		NetworkContext.commonURL = server.Url;
+		NetworkContext.baseURL = server.Url;
+		m_SavedAccount = SaveContext.loginAccount;
+		SaveContext.loginAccount = Account;
+		return server;
+	}
+
+	/// <summary>Gives the saved login account back to the tests that follow.</summary>
+	public void Dispose()
+	{
+		if (m_SavedAccount != null) SaveContext.loginAccount = m_SavedAccount;
+	}
+
+	/// <summary>The query a SIM request with these fields carries (encrypted as the game sends it).</summary>
+	private static string Sent(bool session, params string[] fields)
+	{
+		WWWForm form = new WWWForm();
+		for (int i = 0; i < fields.Length; i += 2) form.AddField(fields[i], fields[i + 1]);
+		return "param=" + ServerParamsUtil.Encrypt(Encoding.ASCII.GetString(form.data), session);
+	}
+
+	/// <summary>Runs frames until the callback has reported; returns what it reported.</summary>
+	private static bool Await(Func<Action<bool>, bool> request)
+	{
+		bool? result = null;
+		Assert.True(request(delegate(bool ok) { result = ok; }));
+		Assert.True(TestGame.RunUntil(() => result.HasValue));
+		return result.Value;
+	}
+
+	/// <summary>Sends a scene's entry request as SceneManager does and waits for it.</summary>
+	private static T Enter<T>(string scene, Dictionary<string, object> args) where T : ServerWebResponse
+	{
+		Assert.True(ConnectManager.Request(scene, args));
+		Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+		Assert.True(ConnectManager.IsSuccess);
+		return ConnectManager.Response<T>();
+	}
+
+	// J33: the mail screen's entry request (inbox page 1) and its connector's later pages; a
+	// server error leaves the stored inbox as it was and reports false.
+	[Fact]
+	public void MailInboxIsFetchedOnEntryAndAFailedPageKeepsTheLastInbox()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("MailInBox.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3,\"mail_list\":[{\"mail_id\":7,\"subject\":\"Hi\",\"from\":\"Amuro\",\"protect_flg\":1,\"open_flg\":0,\"is_system\":0,\"timestamp_rcv\":\"2026-01-02 03:04\"}]}");
+			MailInBoxResponse inbox = Enter<MailInBoxResponse>("mail", null);
+			Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
+			Assert.Equal("MailInBox.do", server.Paths[0]);
+			Assert.Equal(3, inbox.max_page);
+			SSvMailRecList mail = Assert.Single(inbox.mail_list);
+			Assert.Equal(7, mail.mail_id);
+			Assert.Equal("Amuro", mail.from);
+			Assert.Equal(1, mail.protect_flg);
+
+			MailConnector connector = new MailConnector();
+			connector.MailInBox = inbox;
+			server.Reply("MailInBox.do", "{\"res_code\":12,\"error_msg\":\"busy\"}");
+			Assert.False(Await(done => connector.RequestMailInBox(2, done)));
+			Assert.Equal(Sent(true, "page", "2"), server.Queries[1]);
+			Assert.Same(inbox, connector.MailInBox);
+		}
+	}
+
+	// J33: the mail body's line limit (MailMain.Validate, the input validator of the new-mail body):
+	// a 20th newline is refused, and with 20 lines nothing more may be typed.
+	[Theory]
+	[InlineData(18, 'a', 'a')]
+	[InlineData(18, '\n', '\n')]
+	[InlineData(19, 'a', 'a')]
+	[InlineData(19, '\n', '\0')]
+	[InlineData(20, 'a', '\0')]
+	public void MailBodyKeepsToTwentyLines(int newlines, char typed, char accepted)
+	{
+		string text = "x" + new string('\n', newlines);
+		Assert.Equal(accepted, MailMain.Validate(text, typed));
+	}
+
+	// J33: the block list's entry request and its connector's register call; a rejected name
+	// reports false and keeps the last answer.
+	[Fact]
+	public void BlockListIsFetchedOnEntryAndARejectedNameReportsFalse()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("BlockuserListView.do", "{\"res_code\":0}");
+			Assert.NotNull(Enter<BlockuserListViewResponse>("black_list", null));
+			Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
+
+			BlackListConnector connector = new BlackListConnector();
+			server.Reply("BlockuserRegist.do", "{\"res_code\":0}");
+			Assert.True(Await(done => connector.RequestBlockuserRegist("Char", done)));
+			BlockuserRegistResponse first = connector.BlockuserRegist;
+			Assert.NotNull(first);
+			server.Reply("BlockuserRegist.do", "{\"res_code\":3,\"error_msg\":\"no such user\"}");
+			Assert.False(Await(done => connector.RequestBlockuserRegist("Nobody", done)));
+			Assert.Same(first, connector.BlockuserRegist);
+			Assert.Equal("BlockuserRegist.do", server.Paths[2]);
+		}
+	}
+
+	// J31: entering the alliance screen for the player's own alliance asks for -1 (own), another
+	// alliance by its id; the reply fills the alliance the screen shows; a donation goes out with
+	// its amounts.
+	[Fact]
+	public void AllianceEntryAsksForTheOwnAllianceAsMinusOneAndDonationSendsItsAmounts()
+	{
+		// Resource data with war info turns the chat service on; it is kept off here.
+		SSvWarInfo war = PlayerContext.warInfo;
+		PlayerContext.warInfo = null;
+		PlayerContext.resource = new SSvResourceInfo { alliance_id = 55 };
+		try {
+			using (TestServer server = Serve()) {
+				server.Reply("Alliance.do", "{\"res_code\":0,\"alliance_id\":55,\"name\":\"White Base\",\"member_num\":12,\"member_max\":30,\"donation_now\":5000000000,\"is_my_alliance\":1}");
+				AllianceResponse alliance = Enter<AllianceResponse>("alliance", new Dictionary<string, object> { { "alliance_id", 55 } });
+				Assert.Equal(Sent(true, "alliance_id", "-1"), server.Queries[0]);
+				Assert.Equal("White Base", alliance.name);
+				Assert.Equal(12, alliance.member_num);
+				Assert.Equal(5000000000L, alliance.donation_now);
+				Assert.Equal(1, alliance.is_my_alliance);
+
+				Enter<AllianceResponse>("alliance", new Dictionary<string, object> { { "alliance_id", 77 } });
+				Assert.Equal(Sent(true, "alliance_id", "77"), server.Queries[1]);
+
+				server.Reply("AllianceDonation.do", "{\"res_code\":0}");
+				Assert.True(Await(done => AllianceMain.Connector.RequestAllianceDonation(100, 20, 3, 55, done)));
+				Assert.Equal(Sent(true, "coin", "100", "iron", "20", "oil", "3", "alliance_id", "55"), server.Queries[2]);
+			}
+		} finally {
+			PlayerContext.resource = null;
+			PlayerContext.warInfo = war;
+		}
+	}
+
+	// J31: the alliance board's entry request (thread page 1) and a new thread through its
+	// connector.
+	[Fact]
+	public void BoardEntryListsThreadsAndANewThreadIsPosted()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("AllianceBbs.do", "{\"res_code\":0,\"total_num\":1,\"page_cur\":1,\"page_max\":1,\"threads\":[{\"thread_id\":9,\"subject\":\"Plan\",\"response_num\":4,\"update_tm\":1700000000}]}");
+			AllianceBbsResponse bbs = Enter<AllianceBbsResponse>("board", null);
+			Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
+			SSvBoardThread thread = Assert.Single(bbs.threads);
+			Assert.Equal(9, thread.thread_id);
+			Assert.Equal("Plan", thread.subject);
+			Assert.Equal(1700000000L, thread.update_tm);
+
+			BoardConnector connector = new BoardConnector();
+			server.Reply("AllianceBbsNewThread.do", "{\"res_code\":0}");
+			Assert.True(Await(done => connector.RequestAllianceBbsNewThread("Next op", "Meet at A-3", done)));
+			Assert.Equal(Sent(true, "subject", "Next op", "body", "Meet at A-3"), server.Queries[1]);
+			Assert.NotNull(connector.AllianceBbsNewThread);
+		}
+	}
+
+	// J23: the replay's data model over the report the detail scene fetched: a type-1 report puts
+	// the attacker on the left (the player's side), any other type the defender; the "next battle"
+	// request asks for the same report in replay form (report_disp_type 1).
+	[Fact]
+	public void ReplayModelPutsThePlayersSideLeftAndFetchesTheNextBattle()
+	{
+		using (TestServer server = Serve()) {
+			const string report = "{{\"res_code\":0,\"nation_a\":2,\"nation_d\":3,\"cur_report\":{{\"report_id\":900,\"type\":{0},\"battle\":{{\"ani_bg_type\":{1},\"field_name\":\"Luna II\",\"attack\":{{\"user_name\":\"Amuro\"}},\"defense\":{{\"user_name\":\"Char\"}}}}}},\"up_report\":{{\"report_id\":901}}}}";
+			server.Reply("ReportBattleDetail.do", string.Format(report, 1, 13));
+			ReportBattleDetailResponse response = Enter<ReportBattleDetailResponse>("report_detail", new Dictionary<string, object> { { "type", 1 }, { "filter", 0 }, { "battle_id", 44 }, { "id", 900L }, { "daily_begin_day_id", 0 } });
+			Assert.Equal(Sent(true, "type", "1", "filter", "0", "battle_id", "44", "id", "900", "daily_begin_day_id", "0", "report_disp_type", "0"), server.Queries[0]);
+
+			BattleSceneDataModel model = new BattleSceneDataModel(response);
+			Assert.Equal(BattleSceneScript.TeamSide.Attack, model.PlayerTeamSide);
+			Assert.Equal("Amuro", model.UserNameLeftSide);
+			Assert.Equal("Char", model.UserNameRightSide);
+			Assert.Equal(2, model.NationIdLeftSide);
+			Assert.Equal(0, model.GetSideIndex(BattleSceneScript.TeamSide.Attack));
+			Assert.True(model.IsSpaceMap);
+			Assert.Equal("Luna II", model.FieldName);
+			Assert.Equal(901L, response.up_report.report_id);
+
+			server.Reply("ReportBattleDetail.do", string.Format(report, 2, 3));
+			ReportBattleDetailResponse next = null;
+			Assert.True(Await(done => model.NextBattle(1, 0, 44, 901L, 0, (ok, r) => { next = r; done(ok); })));
+			Assert.Equal(Sent(true, "type", "1", "filter", "0", "battle_id", "44", "id", "901", "daily_begin_day_id", "0", "report_disp_type", "1"), server.Queries[1]);
+			BattleSceneDataModel nextModel = new BattleSceneDataModel(next);
+			Assert.Equal(BattleSceneScript.TeamSide.Defense, nextModel.PlayerTeamSide);
+			Assert.Equal("Char", nextModel.UserNameLeftSide);
+			Assert.Equal(3, nextModel.NationIdLeftSide);
+			Assert.Equal(1, nextModel.GetSideIndex(BattleSceneScript.TeamSide.Attack));
+			Assert.False(nextModel.IsSpaceMap);
+		}
+	}
+
+	// J24: the report screen's entry request follows its tab: quest, daily and quick lists by
+	// tab, the battle list by alliance flag, and with no tab nor id the first battle-list page.
+	[Theory]
+	[InlineData(2, "BattleReportQuestBattleList.do", "page", "3")]
+	[InlineData(3, "BattleReportDailyBattleList.do", "page", "3")]
+	[InlineData(4, "BattleReportQuickBattleList.do", "page", "3")]
+	[InlineData(0, "BattleReportBattleList.do", "flag_view_alliance", "1", "page", "3")]
+	[InlineData(-1, "BattleReportBattleList.do", "flag_view_alliance", "0", "page", "1")]
+	public void ReportEntryRequestFollowsTheTab(int tab, string path, params string[] fields)
+	{
+		using (TestServer server = Serve()) {
+			server.Reply(path, "{\"res_code\":0}");
+			Dictionary<string, object> args = new Dictionary<string, object> { { "page", 3 }, { "flag_view_alliance", 1 } };
+			if (tab != -1) args["tab"] = tab;
+			Assert.NotNull(Enter<ServerWebResponse>("report", args));
+			Assert.Equal(path, server.Paths[0]);
+			Assert.Equal(Sent(true, fields), server.Queries[0]);
+		}
+	}
+
+	// J25: the quick-battle room list on entry, then entering a room through the connector; a
+	// refused entry clears the stored answer and reports false.
+	[Fact]
+	public void QuickBattleListsRoomsAndARefusedEntryClearsTheAnswer()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("BattleQuickRoomList.do", "{\"res_code\":0,\"room_list\":[{\"room_id\":3,\"need_en\":5,\"player_num\":\"4vs4\"}]}");
+			BattleQuickRoomListResponse rooms = Enter<BattleQuickRoomListResponse>("battle_quick", null);
+			Assert.Equal("", server.Queries[0]);
+			SSvBattleQuickRoom room = Assert.Single(rooms.room_list);
+			Assert.Equal(3, room.room_id);
+			Assert.Equal("4vs4", room.player_num);
+
+			BattleQuickConnector connector = new BattleQuickConnector();
+			server.Reply("BattleQuickEntry.do", "{\"res_code\":0}");
+			Assert.True(Await(done => connector.RequestBattleQuickEntry(room.room_id, done)));
+			Assert.Equal(Sent(true, "room_id", "3"), server.Queries[1]);
+			Assert.NotNull(connector.BattleQuickEntryResponse);
+			server.Reply("BattleQuickEntry.do", "{\"res_code\":4,\"error_msg\":\"full\"}");
+			Assert.False(Await(done => connector.RequestBattleQuickEntry(room.room_id, done)));
+			Assert.Null(connector.BattleQuickEntryResponse);
+		}
+	}
+
+	// J26: the arena ranking asks for the caller's page + 1 (the server counts from 1) and gives a
+	// reply without an event id the requested one.
+	[Fact]
+	public void ColosseumRankingCountsPagesFromOneAndKeepsTheEventId()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("EventArenaRankingView.do", "{\"res_code\":0,\"event_id\":0,\"rank\":8,\"cur_page\":2}");
+			EventArenaRankingViewResponse ranking = Enter<EventArenaRankingViewResponse>("colosseum_ranking", new Dictionary<string, object> { { "event_id", 12 }, { "page", 1 } });
+			Assert.Equal(Sent(true, "event_id", "12", "page", "2", "faction", "0", "sort", "1", "offset", "0", "search_user_id", "0", "is_search", "0", "search_word", ""), server.Queries[0]);
+			Assert.Equal(12, ranking.event_id);
+			Assert.Equal(8, ranking.rank);
+		}
+	}
+
+	// J27: the raid report list on entry, and the event-point window's request through its
+	// connector, whose reply the window reads.
+	[Fact]
+	public void RaidReportsAndEventPointsAreFetched()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("EventAllianceRaidReportList.do", "{\"res_code\":0}");
+			Assert.NotNull(Enter<EventAllianceRaidReportListResponse>("event_passive_report", new Dictionary<string, object> { { "event_id", 7 }, { "page", 2 } }));
+			Assert.Equal(Sent(true, "event_id", "7", "page", "2"), server.Queries[0]);
+
+			EventPointConnector connector = new EventPointConnector();
+			server.Reply("EventPointView.do", "{\"res_code\":0,\"event_name\":\"Jaburo\",\"tab_info\":[{\"rank\":3,\"point\":1200,\"point_name\":\"pt\"}]}");
+			Assert.True(Await(done => connector.RequestEventPoint(7, -1, done)));
+			Assert.Equal(Sent(true, "event_id", "7", "page", "-1"), server.Queries[1]);
+			Assert.Equal("Jaburo", connector.m_EventPointViewResponse.event_name);
+			Assert.Equal(1200, Assert.Single(connector.m_EventPointViewResponse.tab_info).point);
+		}
+	}
+
+	// J32: the social map's entry request: the saved filters unless a display type is given, then
+	// the colony map with the colony filters or (type 1) the alliance map with the alliance ones.
+	[Theory]
+	[InlineData(-1, "SocialMap.do", "1", "2")]
+	[InlineData(0, "SocialMap.do", "5", "6")]
+	[InlineData(1, "SocialMapAlliance.do", "7", "8")]
+	[InlineData(2, "SocialMap.do", "5", "6")]
+	public void SocialMapEntryPicksTheMapAndItsFilters(int dispType, string path, string filter, string level)
+	{
+		using (TestServer server = Serve()) {
+			SystemFunction.SaveUserInt(SocialMapMain.filterConditionSaveKeyColonyLeft, 1);
+			SystemFunction.SaveUserInt(SocialMapMain.filterConditionSaveKeyColonyRight, 2);
+			SystemFunction.SaveUserInt(SocialMapMain.filterConditionSaveKeyAllianceLeft, 3);
+			SystemFunction.SaveUserInt(SocialMapMain.filterConditionSaveKeyAllianceRight, 4);
+			server.Reply(path, "{\"res_code\":0,\"filter\":" + filter + "}");
+			Dictionary<string, object> args = new Dictionary<string, object> { { "co_filter_l", 5 }, { "co_filter_r", 6 }, { "al_filter_l", 7 }, { "al_filter_r", 8 } };
+			if (dispType != -1) args["disp_type"] = dispType;
+			ServerWebResponse map = Enter<ServerWebResponse>("social_map", args);
+			Assert.Equal(path, server.Paths[0]);
+			Assert.Equal(Sent(true, "filter", filter, "filter_level", level), server.Queries[0]);
+			if (dispType == 1) Assert.Equal(7, Assert.IsType<SocialMapAllianceResponse>(map).filter);
+			else Assert.Equal(int.Parse(filter), Assert.IsType<SocialMapResponse>(map).filter);
+		}
+	}
+
+	// J34: the friend list through the friend connector, and its error path.
+	[Fact]
+	public void FriendListIsFetchedAndAnErrorReachesTheErrorAction()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("FriendList.do", "{\"res_code\":0,\"friend_num\":1,\"max_friend_num\":50,\"friend_list\":[{\"uniq_id\":5,\"user_id\":31,\"name\":\"Kai\",\"last_access\":3700}]}");
+			FriendListResponse list = null;
+			Assert.True(Await(done => new FriendConnector().RequestFriendList(r => { list = r; done(true); }, () => done(false))));
+			Assert.Equal("", server.Queries[0]);
+			Assert.Equal(50, list.max_friend_num);
+			SSvFriendInfo friend = Assert.Single(list.friend_list);
+			Assert.Equal("Kai", friend.name);
+			Assert.Equal(3700L, friend.last_access);
+
+			server.Reply("FriendList.do", "{\"res_code\":2,\"error_msg\":\"later\"}");
+			Assert.False(Await(done => new FriendConnector().RequestFriendList(r => done(true), () => done(false))));
+		}
+	}
+
+	// J34: the friend list's "last played" bucket (FriendDef.GetTimeString): now under a minute,
+	// then minutes, hours and days, each rounded down.
+	[Theory]
+	[InlineData(-5L, "FRIEND_PLAY_NOW", 0)]
+	[InlineData(59L, "FRIEND_PLAY_NOW", 0)]
+	[InlineData(60L, "FRIEND_PLAY_MINUTES", 1)]
+	[InlineData(3599L, "FRIEND_PLAY_MINUTES", 59)]
+	[InlineData(3600L, "FRIEND_PLAY_HOURS", 1)]
+	[InlineData(86399L, "FRIEND_PLAY_HOURS", 23)]
+	[InlineData(172800L, "FRIEND_PLAY_DAYS", 2)]
+	public void FriendLastPlayedFallsInTheRightBucket(long seconds, string key, int count)
+	{
+		Assert.Equal(Localization.Localize(key).Replace("[TIME_01]", count.ToString()), FriendDef.GetTimeString(seconds));
+	}
+
+	// J34: the invite page opened from the friend screen carries the code and count, and only
+	// when the server enables it.
+	[Theory]
+	[InlineData(1, "http://invite.test/page?invite_code=AB12&invite_num=3")]
+	[InlineData(0, "")]
+	public void InvitePageUrlCarriesTheCodeOnlyWhenEnabled(int enable, string url)
+	{
+		SSvInviteDispInfo info = new SSvInviteDispInfo { enable = enable, url = "http://invite.test/page", code = "AB12", num = 3 };
+		Assert.Equal(url, InviteUtil.GetInvitePageURL(info));
+		Assert.Equal(string.Empty, InviteUtil.GetInvitePageURL(null));
+	}
+
+	// J35: the profile on entry (another player's by id) and a comment change through the
+	// profile connector.
+	[Fact]
+	public void ProfileIsFetchedByIdAndTheCommentIsSet()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("UserProfile.do", "{\"res_code\":0,\"user_id\":42,\"user_name\":\"Sayla\",\"level\":17,\"unlock_icon_list\":[1,4]}");
+			UserProfileResponse profile = Enter<UserProfileResponse>("profile", new Dictionary<string, object> { { "user_id", 42 } });
+			Assert.Equal(Sent(true, "id", "42"), server.Queries[0]);
+			Assert.Equal("Sayla", profile.user_name);
+			Assert.Equal(17, profile.level);
+			Assert.Equal(new[] { 1, 4 }, profile.unlock_icon_list);
+
+			server.Reply("UserProfileCommentSet.do", "{\"res_code\":0}");
+			Assert.True(Await(done => ProfileMain.Connector.RequestUserProfileCommentSet("hello world", done)));
+			Assert.Equal(Sent(true, "comment", "hello world"), server.Queries[1]);
+			Assert.NotNull(ProfileMain.Connector.UserProfileCommentSet);
+		}
+	}
+
+	// J36: the ranking screen opens on the personal ranking with the saved sort and faction.
+	[Fact]
+	public void RankingEntryUsesTheSavedSortAndFaction()
+	{
+		using (TestServer server = Serve()) {
+			SystemFunction.SaveUserInt("RankingSort", 2);
+			SystemFunction.SaveUserInt("RankingFaction", 3);
+			server.Reply("RankingViewPersonal.do", "{\"res_code\":0,\"rank\":5,\"ranking_item\":[{\"rank\":1,\"user_name\":\"Ramba\",\"total_score\":9000000000}]}");
+			RankingViewPersonalResponse ranking = Enter<RankingViewPersonalResponse>("ranking", null);
+			Assert.Equal(Sent(true, "war_planet_key", "0", "faction", "3", "focus", "0", "sort", "2", "page", "1", "is_search", "1", "search_word", ""), server.Queries[0]);
+			Assert.Equal(5, ranking.rank);
+			SSvRankingPersonal top = Assert.Single(ranking.ranking_item);
+			Assert.Equal("Ramba", top.user_name);
+			Assert.Equal(9000000000L, top.total_score);
+		}
+	}
+
+	// J37: the notification settings: the server's options read on entry into OptionContext
+	// (anything but "0" is on, unknown keys ignored), then sent back as "key,value" pairs: the two
+	// fixed keys, then each push category of the base data.
+	[Fact]
+	public void NotificationOptionsAreReadIntoTheContextAndSentBack()
+	{
+		SSvOptionBaseData[] savedBase = DataContext.OptionBaseData;
+		using (TestServer server = Serve()) {
+			DataContext.SetOptionBaseData(new[] {
+				new SSvOptionBaseData { id = 2, param_name = "pushcat_war" },
+				new SSvOptionBaseData { id = 1, param_name = "pushcat_build" },
+				new SSvOptionBaseData { id = 3, param_name = "sound" },
+			});
+			server.Reply("OptionGet.do", "{\"res_code\":0,\"param_array\":[{\"key\":\"cp_notify\",\"val\":\"0\"},{\"key\":\"push_enable\",\"val\":\"\"},{\"key\":\"pushcat_build\",\"val\":\"1\"},{\"key\":\"pushcat_war\",\"val\":\"0\"},{\"key\":\"sound\",\"val\":\"1\"}]}");
+			OptionGetResponse options = Enter<OptionGetResponse>("option_notification", null);
+			Assert.Equal(Sent(false, "account", Account), server.Queries[0]);
+			OptionConnector connector = new OptionConnector();
+			connector.UpdateOption(options.param_array);
+			Assert.False(OptionContext.notificationCPItem);
+			Assert.True(OptionContext.pushEnabled);
+			Assert.True(OptionContext.getPushNoticeTypeEnable("pushcat_build"));
+			Assert.False(OptionContext.getPushNoticeTypeEnable("sound"));
+
+			server.Reply("OptionSet.do", "{\"res_code\":0}");
+			Assert.True(Await(done => connector.RequestOptionSet(done)));
+			Assert.Equal("OptionSet.do", server.Paths[1]);
+			Assert.Equal(Sent(false, "account", Account, "p", "cp_notify,0", "p", "push_enable,1", "p", "pushcat_build,1", "p", "pushcat_war,0"), server.Queries[1]);
+		}
+		DataContext.SetOptionBaseData(savedBase);
+	}
+
+	// J37: the graphics setting's quality reading: never chosen is "unknown", a stored value
+	// outside the three is none of them.
+	[Theory]
+	[InlineData(OptionContext.SHADER_QUALITY.UNKNOWN, false, false, true)]
+	[InlineData(OptionContext.SHADER_QUALITY.LOW, false, true, false)]
+	[InlineData(OptionContext.SHADER_QUALITY.HIGH, true, false, false)]
+	[InlineData((OptionContext.SHADER_QUALITY)2, false, false, false)]
+	public void ShaderQualityReadsAsStored(OptionContext.SHADER_QUALITY stored, bool high, bool low, bool unknown)
+	{
+		TestGame.Boot();
+		OptionContext.SHADER_QUALITY saved = OptionContext.shaderQuality;
+		try {
+			OptionContext.shaderQuality = stored;
+			Assert.Equal(high, OptionContext.IsQualityHigh);
+			Assert.Equal(low, OptionContext.IsQualityLow);
+			Assert.Equal(unknown, OptionContext.IsQualityUnknown);
+		} finally {
+			OptionContext.shaderQuality = saved;
+		}
+	}
+
+	// J38: the help web view opens the help root the boot's GetUrl gave (key "help"); keys match
+	// exactly, and an unknown one gives an empty address.
+	[Theory]
+	[InlineData("help", "http://help.test/")]
+	[InlineData("announce", "http://notice.test/")]
+	[InlineData("Help", "")]
+	[InlineData(null, "")]
+	public void WebViewKeysResolveToTheBootUrls(string key, string url)
+	{
+		NetworkContext.helpWebURL = "http://help.test/";
+		NetworkContext.noticeWebURL = "http://notice.test/";
+		Assert.Equal(url, WebViewURLDef.GetURLForKey(key));
+	}
+}
