@@ -258,23 +258,7 @@ public class CActEnemyBoss : CActCharaBase
 	//AI関連制御
 	//AI実行セット
 	public virtual void ExecAi(){
-		ExecAiIkariKyori();	//怒りと距離の処理
-		ExecComAiThink();
-		ExecComAiMove(ref m_mani_move);
-		if(m_sync_attack_state == ACT_SYNC_ATTACK_STATE.NONE){
-			//移動までの優先度なら攻撃を選ぶ
-			ActMotionEnemyBossState st = GetActMotionEnemyBossState((ACT_MOTION_ENB_STATE)m_motion_state);
-			if(st.prio <= ACT_PRIO_EN.MOVE){
-				if(m_mani_attack_req.type == -1){
-					ExecComAiAttackMove(ref m_mani_attack_req);
-				}
-			}
-		}
-
-		ExecEventMove(m_mani_move);
-		if(m_sync_attack_state == ACT_SYNC_ATTACK_STATE.READY){
-			ExecEventAttack(m_mani_attack_req);
-		}
+		// Each boss thinks in its own way.
 	}
 	//無しを入れる
 	public void ExecAiNone(){

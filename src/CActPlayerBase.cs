@@ -436,58 +436,7 @@ public class CActPlayer : CActCharaBase
 
 	public virtual void Exec(bool force_move_lock)
 	{
-		//  モーション上の移動、攻撃の受付設定
-		ActMotionPlayerState motion_st = GetActMotionPlayerState( (ACT_MOTION_PL_STATE)m_motion_state );
-		FORCE_LOCK tmp_lock = FORCE_LOCK.OFF;
-		if( (sbyte)motion_st.prio < (sbyte)ACT_PRIO_PL.DAMAGE ){
-			tmp_lock = FORCE_LOCK.ON;
-		}
-
-		ExeStatusChange();
-
-		if( m_mot_stop_time > 0.0f ){
-			m_mot_stop_time -= Time.deltaTime;
-			ExecModel( FORCE_LOCK.STOP );
-		}else if( m_st_change_time[(int)ACT_PL_MOT_IDX.HIT_DEAD] > 0 ){
-			m_st_change_time[(int)ACT_PL_MOT_IDX.HIT_DEAD]--;
-			ExecDamage();
-			ExecManiMove( m_mani_move, FORCE_LOCK.STOP );
-			ExecModel( FORCE_LOCK.STOP );
-		}else if( m_st_change_time[(int)ACT_PL_MOT_IDX.HIT_FORCE] > 0 || m_st_change_time[(int)ACT_PL_MOT_IDX.HIT_ROLL] > 0 ){
-			if( m_st_change_time[(int)ACT_PL_MOT_IDX.HIT_FORCE] > 0 ){
-				m_st_change_time[(int)ACT_PL_MOT_IDX.HIT_FORCE]--;
-			}else{
-				m_st_change_time[(int)ACT_PL_MOT_IDX.HIT_ROLL]--;
-			}
-			ExecManiMove( m_mani_move, tmp_lock );
-			ExecModel( FORCE_LOCK.ON );
-			ExecDamage();
-			if( m_model.IsMotionEnd() ){
-				ACT_MOTION_PL_STATE next = motion_st.next_state[m_job];
-				if( next != ACT_MOTION_PL_STATE.NONE ){
-					SetForceActMotionState( next );
-				}
-			}
-		}else{
-			if( !force_move_lock ){
-				ExecManiMove( m_mani_move, FORCE_LOCK.OFF );
-				ExecManiAttack( m_mani_attack, m_mani_move );
-			}else{
-				m_move_speed = Vector3.zero;
-			}
-			ExecDamage();
-			ExecModel( FORCE_LOCK.OFF );
-			ExeMotionState();
-			ExeSP();
-			ExeSkill();
-			ExeStockCharge();
-			ExecCharge();
-			ExecGuard();
-			ExecVernier();
-			ExecCatch();
-			m_mani_move.Init();
-			m_mani_attack.Init();
-		}
+		// Each kind of player (self, friend, defense) runs its own frame.
 	}
 
 	// ステータス異常変化をゲームとして実行する(時間切れで回復)
