@@ -3908,4 +3908,23 @@ public abstract class CActCharaBase
             trender.sharedMaterial.SetColor("_Color", col); 
         } 
     }
+
+	//何もしないイベント受信
+	public void Event_IDLE(ActEvent_IDLE data){
+		
+	}
+	//移動イベント受信
+	public void Event_MOVE(ActEvent_MOVE data){
+		m_mani_move.type = data.move_type;
+		m_mani_move.tgt_pos = data.tgt_pos;
+		m_mani_move.speed = data.speed;
+		m_mani_move.rot_y = data.rot_y;
+		m_mani_move.hosei_pos = data.hosei_pos;
+		m_no_event_timer = 0;
+	}
+	//無しを入れる
+	public void ExecAiNone(){
+		m_mani_move.Init();
+		m_mani_attack.Init();
+	}
 }

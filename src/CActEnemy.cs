@@ -500,11 +500,6 @@ public class CActEnemy : CActCharaBase
 		ExecEventMove(m_mani_move);
 		ExecEventAttack(m_mani_attack);
 	}
-	//無しを入れる
-	public void ExecAiNone(){
-		m_mani_move.Init();
-		m_mani_attack.Init();
-	}
 	//今の位置でidleを強制する
 	public void ExecAiForceIdle(){
 		m_mani_move.Init();
@@ -2169,21 +2164,6 @@ public class CActEnemy : CActCharaBase
 	/*
 	 *	イベント受信関数
 	 */
-	
-	//何もしないイベント受信
-	public void Event_IDLE(ActEvent_IDLE data){
-		
-	}
-	
-	//移動イベント受信
-	public void Event_MOVE(ActEvent_MOVE data){
-		m_mani_move.type = data.move_type;
-		m_mani_move.tgt_pos = data.tgt_pos;
-		m_mani_move.speed = data.speed;
-		m_mani_move.rot_y = data.rot_y;
-		m_mani_move.hosei_pos = data.hosei_pos;
-		m_no_event_timer = 0;
-	}
 	
 	//攻撃イベント受信
 	public void Event_ATTACK(ActEvent_ATTACK data){

@@ -260,11 +260,6 @@ public class CActEnemyBoss : CActCharaBase
 	public virtual void ExecAi(){
 		// Each boss thinks in its own way.
 	}
-	//無しを入れる
-	public void ExecAiNone(){
-		m_mani_move.Init();
-		m_mani_attack.Init();
-	}
 	//今の位置でidleを強制する
 	public virtual void ExecAiForceIdle(){
 		m_mani_move.Init();
@@ -1325,16 +1320,6 @@ public class CActEnemyBoss : CActCharaBase
 	/*
 	 *	イベント受信関数
 	 */
-
-	//移動イベント受信
-	public void Event_MOVE(ActEvent_MOVE data){
-		m_mani_move.type = data.move_type;
-		m_mani_move.tgt_pos = data.tgt_pos;
-		m_mani_move.speed = data.speed;
-		m_mani_move.rot_y = data.rot_y;
-		m_mani_move.hosei_pos = data.hosei_pos;
-		m_no_event_timer = 0;
-	}
 
 	//攻撃リクエスト受信
 	public void Event_ATTACK_BOSS(ActEvent_ATTACK_BOSS data){

@@ -1361,19 +1361,6 @@ public class CActPlayer : CActCharaBase
 	//--------------------------------------
 	// イベント(共通系)
 	//--------------------------------------
-	public void Event_IDLE(ActEvent_IDLE data)
-	{
-	}
-
-	public void Event_MOVE(ActEvent_MOVE data)
-	{
-		m_mani_move.type = data.move_type;
-		m_mani_move.tgt_pos = data.tgt_pos;
-		m_mani_move.speed = data.speed;
-		m_mani_move.rot_y = data.rot_y;
-		m_mani_move.hosei_pos = data.hosei_pos;
-		m_no_event_timer = 0;
-	}
 
 	public void Event_ATTACK(ActEvent_ATTACK data)
 	{
