@@ -154,12 +154,17 @@ public class AssetBundleData : MonoBehaviour
 	}
 
 	/// <summary>
-	/// アセットを取得: only from an opened bundle. The engine here cannot read the objects in a
-	/// bundle, so this gives null.
+	/// アセットを取得: only from a bundle that is downloaded and loaded (IsReadyToUse).
 	/// </summary>
 	public static UnityEngine.Object Load(string file)
 	{
-		return null;
+		DownloadData data = ABD.GetDataFullPath(file);
+		if (data == null || data.IsReadyToUse == false)
+		{
+			return null;
+		}
+		AssetBundle bundle = AssetBundle.CreateFromFile(data.FilePath);
+		return (bundle != null) ? bundle.mainAsset : null;
 	}
 
 	/// <summary>
