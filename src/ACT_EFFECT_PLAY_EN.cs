@@ -1,9 +1,9 @@
 /// <summary>
-/// Enemy effect plays. KO_001_A1_1_KIDS is 0, the first row that the lookup falls back to; MAX is
-/// the upper bound.
+/// Enemy effect plays. KO_001_A1_1_KIDS is 0, the first row that the lookup falls back to; the table's
+/// size comes from its data (ActLoadData), so the upper bound MAX is the largest int and cuts no row.
 /// </summary>
 public enum ACT_EFFECT_PLAY_EN
 {
 	KO_001_A1_1_KIDS = 0,
-	MAX
+	MAX = int.MaxValue
 }

@@ -1,6 +1,9 @@
 /// <summary>
 /// Player motion states. NONE is -1, the value of an empty attack request (ActManipulateAttack.type),
-/// so the states start at 0; MAX is their count.
+/// so the states start at 0. The code uses states 63, 64 and 69 to 86 by number (CActFlyManager,
+/// CActPlayer), and IsKeyLoopOKMotion lists the three CHARGE states among 69 to 86, where 72 to 74
+/// are the numbers it leaves for them. The table's size comes from its data (ActLoadData), so the
+/// upper bound MAX is the largest int and cuts no row.
 /// </summary>
 public enum ACT_MOTION_PL_STATE
 {
@@ -41,14 +44,14 @@ public enum ACT_MOTION_PL_STATE
 	ATTACK29,
 	ATTACK30,
 	IDLE,
-	CHARGE_ATTACK_RUN_CHARGE_WAIT,
-	CHARGE_ATTACK_RUN_CONST_CHARGE_WAIT,
-	CHARGE_ATTACK_RUN_CHARGE_WAIT_SP_EMPTY,
 	RUN_ATTACK_NORMAL_A,
 	RUN_ATTACK_NORMAL_B,
 	RUN_ATTACK_NORMAL_C,
 	RUN_ATTACK_NORMAL_D,
 	IDLE_CANCEL,
 	RUN_STOP_CANCEL,
-	MAX
+	CHARGE_ATTACK_RUN_CHARGE_WAIT = 72,
+	CHARGE_ATTACK_RUN_CONST_CHARGE_WAIT,
+	CHARGE_ATTACK_RUN_CHARGE_WAIT_SP_EMPTY,
+	MAX = int.MaxValue
 }

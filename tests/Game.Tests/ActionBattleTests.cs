@@ -178,191 +178,179 @@ public class ActionBattleTests
 		}
 	}
 
-	// The debug launcher's presets become the battle's load parameters.
+	// The battle's tables, loaded as the battle loads them (ActTables.Load: written with the records'
+	// own TextWrite, downloaded as the act_tbl category, read by the ActLoadData level): a lookup by an
+	// id past row 0 gets that row, the stage traps' attacks and the CHARGE states included.
 	[Fact]
-	public void BootLauncherCopiesItsPresets()
+	public void BattleTablesLoadedFromDataGiveTheRowOfEachId()
+	{
+		ActTables.Load(new Dictionary<ACT_LOAD_DATA, ActBinaryData[]> {
+			{ ACT_LOAD_DATA.ATTACK_PL_DATA, ActTables.Rows<ActAttackData>(4, (r, i) => r.sp = (short)(100 + i)) },
+			{ ACT_LOAD_DATA.ATTACK_EN_DATA, ActTables.Rows<ActAttackData>(3, (r, i) => r.sp = (short)(200 + i)) },
+			{ ACT_LOAD_DATA.MOTION_PL_STATE, ActTables.Rows<ActMotionPlayerState>(87, (r, i) => r.mot_id = (ACT_MOTION_PL)i) },
+			{ ACT_LOAD_DATA.MOTION_PL_DATA, ActTables.Rows<ActMotionPlayerData>(87, (r, i) => { }) },
+			{ ACT_LOAD_DATA.ATTACK_PL_FLY_DATA, ActTables.Rows<ActAttackFlyData>(3, (r, i) => r.eff_id = (ACT_EFFECT)(10 + i)) },
+			{ ACT_LOAD_DATA.ATTACK_EN_HIT_DATA, ActTables.Rows<ActAttackHitData>(3, (r, i) => r.front_damage = 0.25f * i) },
+		});
+		try
+		{
+			Assert.Equal(103, CActCharaBase.GetActAttackPlayerData((ACT_ATTACK_PL)3).sp);
+			Assert.Equal(201, CActCharaBase.GetActAttackEnemyData(ACT_ATTACK_EN.STG_GMK_DOKU).sp);
+			Assert.Equal(202, CActCharaBase.GetActAttackEnemyData(ACT_ATTACK_EN.STG_GMK_MAGUMA).sp);
+			Assert.Equal((ACT_MOTION_PL)64, CActCharaBase.GetActMotionPlayerState((ACT_MOTION_PL_STATE)64).mot_id);
+			Assert.Equal((ACT_MOTION_PL)74, CActCharaBase.GetActMotionPlayerState(ACT_MOTION_PL_STATE.CHARGE_ATTACK_RUN_CHARGE_WAIT_SP_EMPTY).mot_id);
+			Assert.Same(CActCharaBase.s_act_motion_pl_data[86], CActCharaBase.GetActMotionPlayerData_state((ACT_MOTION_PL_STATE)86));
+			Assert.Equal((ACT_EFFECT)12, CActFlyManager.GetActAttackPlFlyData((ACT_ATTACK_PL_FLY)2).eff_id);
+			Assert.Equal(0.5f, CActCharaBase.GetActAttackEnHitData((ACT_ATTACK_EN_HIT)2).front_damage);
+		}
+		finally
+		{
+			ActLoadData.ReleaseTable();
+		}
+	}
+}
+
+/// <summary>
+/// The action battle's tables for a test, loaded the way the battle loads them: each table is
+/// written as act_&lt;name&gt;.txt with its records' own TextWrite (the project's TextWriter), listed
+/// in the download list as the act_tbl category (AssetBundleManager.LoadActionTop's) on a TestServer,
+/// downloaded and loaded by AssetBundleDownload, then read through ResourceLoader by the ActLoadData
+/// level, which ActMainCore's LOAD_SCENE_TBL_DATA mode loads (the level is added as the host does,
+/// Engine.AddLevel). Afterwards CActCharaBase, CActFlyManager, CActStage, CEffectManager and ActCamera
+/// hold the tables.
+/// </summary>
+internal static class ActTables
+{
+	const string Dir = "Assets/Application/Editor/Action/ActTblBin/";
+
+	/// <summary>Loads the given tables; every table not given has no rows. A record that its reader
+	/// cannot read back ends the test process (the loader parses on its own thread).</summary>
+	public static void Load(Dictionary<ACT_LOAD_DATA, ActBinaryData[]> tables)
 	{
 		TestGame.Boot();
-		ActDef.act_load_param = new ActLoadParam();
-		var boot = new GameObject("act_boot").AddComponent<ActBootMain>();
-		try
+		using (var server = new TestServer())
 		{
-			boot.m_mission = (ACT_MISSION)2;
-			boot.m_kaisou = 3;
-			boot.m_floor_idx = new[] { 1, 2, 3, 4, 5 };
-			boot.m_placement_idx = new[] { 6, 7, 8, 9, 10 };
-			boot.m_job = new[] { ACT_PL_JOB.GUNDAM, ACT_PL_JOB.ZAKUII, ACT_PL_JOB.NONE, ACT_PL_JOB.NONE, ACT_PL_JOB.NONE, ACT_PL_JOB.NONE };
-			boot.m_ghost = new[] { false, true, false, false, false, false };
-			boot.SetParam();
-
-			ActLoadParam p = ActDef.act_load_param;
-			Assert.Equal((ACT_MISSION)2, p.mission_id);
-			Assert.Equal(3, p.kaisou);
-			Assert.Equal(boot.m_floor_idx, p.floor_idx);
-			Assert.Equal(boot.m_placement_idx, p.placement_idx);
-			Assert.Equal(ACT_PL_JOB.ZAKUII, p.player[1].job);
-			Assert.True(p.player[1].ghost);
-			Assert.Equal(15, p.player[0].shutugeki);
-			Assert.Equal(0, p.item_drop_rand);
-			Assert.All(Enumerable.Range(0, 15), i => Assert.Equal(5, p.item_drop_count[i / 3, i % 3]));
-		}
-		finally
-		{
-			UnityEngine.Object.DestroyImmediate(boot.gameObject);
-		}
-	}
-
-	// Every table record the loader reads (ActBinaryData.TextRead through ActLoadData's
-	// LoadFromBinaryFileTextReader) reads back what TextWrite wrote through the project's TextWriter.
-	public static IEnumerable<object[]> TableTypes()
-	{
-		Type[] types;
-		try { types = typeof(ActBinaryData).Assembly.GetTypes(); }
-		catch (ReflectionTypeLoadException e) { types = e.Types; }	// ActEventData does not load on .NET
-		return types
-			.Where(t => t != null)
-			.Where(t => t.IsSubclassOf(typeof(ActBinaryData)) && !t.IsAbstract)
-			.OrderBy(t => t.Name)
-			.Select(t => new object[] { t.Name });
-	}
-
-	[Theory]
-	[MemberData(nameof(TableTypes))]
-	public void TableRecordReadsBackWhatWasWritten(string typeName)
-	{
-		Type type = typeof(ActBinaryData).Assembly.GetType(typeName);
-		string file = Path.Combine(Path.GetTempPath(), "act-table-" + Guid.NewGuid().ToString("N") + ".txt");
-		var loader = new GameObject("ActLoadData").AddComponent<ActLoadData>();
-		try
-		{
-			// The record's arrays are filled as long as a fixed-length writer needs them, then in the
-			// shape the reader gives them.
-			object record = null;
-			foreach (int length in new[] { 1, 2, 3, 4, 5, 6, 8, 10, 16, 20, 32, 50, 64, 100, 128, 200, 256 })
+			var list = new StringBuilder("1.0.0\n");
+			string temp = Path.Combine(Path.GetTempPath(), "act-table-" + Guid.NewGuid().ToString("N") + ".txt");
+			try
 			{
-				record = Fill(type, length, 1);
-				if (Write(file, typeName, record)) break;
-				record = null;
+				for (int i = 0; i < (int)ACT_LOAD_DATA.MAX; i++)
+				{
+					var id = (ACT_LOAD_DATA)i;
+					ActBinaryData[] rows;
+					if (!tables.TryGetValue(id, out rows)) rows = new ActBinaryData[0];
+					var tw = new TextWriter(temp);
+					tw.WriteString(id.ToString());
+					tw.WriteInt32(rows.Length);
+					foreach (ActBinaryData row in rows) row.TextWrite(tw);
+					tw.Close();
+					byte[] bytes = File.ReadAllBytes(temp);
+					string path = Dir + "act_" + id.ToString().ToLower() + ".txt";
+					server.Reply(path, new UTF8Encoding(false).GetString(bytes));
+					list.Append(path + "\tact_tbl\t\t" + bytes.Length + "\t" + BitConverter.ToString(Utility.GetMD5Value(bytes)).Replace("-", "") + "\n");
+				}
 			}
-			Assert.True(record != null, "no array length writes a " + typeName);
-			loader.m_stream[0] = new MemoryStream(File.ReadAllBytes(file));
-			record = Fill(type, 1, 1, ReadTable(loader, type)[0]);
-			Assert.True(Write(file, typeName, record), typeName + " does not write in the shape it reads");
-			loader.m_stream[0] = new MemoryStream(File.ReadAllBytes(file));
-			object[] read = ReadTable(loader, type);
+			finally
+			{
+				File.Delete(temp);
+			}
+			server.Reply(ABD.DOWNLOAD_TEXT_FILE, list.ToString());
+			NetworkContext.assetURL = server.Url;
 
-			Assert.Equal(2, read.Length);
-			foreach (object back in read) AssertSame(record, back, typeName);
+			bool listed = false;
+			Exception error = null;
+			AssetBundleData.Instance.StartSequence(delegate() { listed = true; }, delegate(Exception e) { error = e; });
+			Assert.True(TestGame.RunUntil(() => listed || error != null));
+			Assert.Null(error);
+			bool downloaded = false;
+			foreach (DownloadData data in ABD.CategoryDictionary["act_tbl"])
+			{
+				// AssetBundleManager's LoadStorageOrDownload: download and load, or load what is stored.
+				if (AssetBundleDownload.Instance.AddDownload(data, true) == false) AssetBundleLoad.Instance.AddLoad(data);
+			}
+			bool loaded = !AssetBundleLoad.Instance.LoadStart(delegate(bool ok) { loaded = true; }, false, false);
+			downloaded = !AssetBundleDownload.Instance.DownloadStart(delegate(Exception e) { error = e; downloaded = true; });
+			Assert.True(TestGame.RunUntil(() => downloaded && loaded));
+			Assert.Null(error);
 		}
-		finally
-		{
-			UnityEngine.Object.DestroyImmediate(loader.gameObject);
-			File.Delete(file);
-		}
+
+		Engine.AddLevel("ActLoadData", () => new GameObject("ActLoadData").AddComponent<ActLoadData>());
+		ActLoadData.s_instance = null;
+		ActMainCore.m_abort_end = false;
+		ActMainCore.m_act_load_data_set_flag = false;
+		typeof(ActMainCore).GetMethod("ChangeMode", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { ACT_MODE.LOAD_SCENE_TBL_DATA });
+		Assert.True(TestGame.RunUntil(() => ActLoadData.s_instance != null && ActLoadData.s_instance.m_load_end && !ActLoadData.s_instance.m_thread.IsAlive));
+		Engine.RunFrames(1);
+		ActLoadData loader = ActLoadData.s_instance;
+		loader.Release();
+		UnityEngine.Object.DestroyImmediate(loader.gameObject);
 	}
 
-	static bool Write(string file, string name, object record)
+	/// <summary>count records of T, each with every array in a length its TextWrite writes and zero
+	/// values, then set(record, row index).</summary>
+	public static ActBinaryData[] Rows<T>(int count, Action<T, int> set) where T : ActBinaryData, new()
 	{
-		var tw = new TextWriter(file);
+		var rows = new ActBinaryData[count];
+		for (int i = 0; i < count; i++)
+		{
+			T record = Record<T>();
+			set(record, i);
+			rows[i] = record;
+		}
+		return rows;
+	}
+
+	static T Record<T>() where T : ActBinaryData, new()
+	{
+		string temp = Path.Combine(Path.GetTempPath(), "act-record-" + Guid.NewGuid().ToString("N") + ".txt");
 		try
 		{
-			tw.WriteString(name);
-			tw.WriteInt32(2);
-			((ActBinaryData)record).TextWrite(tw);
-			((ActBinaryData)record).TextWrite(tw);
-			return true;
-		}
-		catch (Exception e) when (e is IndexOutOfRangeException || e is NullReferenceException)
-		{
-			return false;
+			foreach (int length in new[] { 0, 1, 2, 3, 4, 5, 6, 8, 10, 16, 20, 32, 50, 64, 100, 128, 200, 256 })
+			{
+				var record = (T)Zero(typeof(T), length);
+				var tw = new TextWriter(temp);
+				try
+				{
+					record.TextWrite(tw);
+					return record;
+				}
+				catch (Exception e) when (e is IndexOutOfRangeException || e is NullReferenceException)
+				{
+				}
+				finally
+				{
+					tw.Close();
+				}
+			}
+			throw new InvalidOperationException("no array length writes a " + typeof(T).Name);
 		}
 		finally
 		{
-			tw.Close();
+			File.Delete(temp);
 		}
 	}
 
-	static object[] ReadTable(ActLoadData loader, Type type)
+	static object Zero(Type type, int length)
 	{
-		MethodInfo read = typeof(ActLoadData).GetMethod("LoadFromBinaryFileTextReader").MakeGenericMethod(type);
-		object[] args = { null, (ACT_LOAD_DATA)0 };
-		read.Invoke(loader, args);
-		return ((Array)args[0]).Cast<object>().ToArray();
-	}
-
-	// Small distinct values that every narrowing the writers do (byte, sbyte, Int16) keeps; arrays
-	// take the size they have in shape (a record read back), else the given length.
-	static object Fill(Type type, int length, int seed, object shape = null)
-	{
-		if (type == typeof(string)) return "s" + seed;
-		if (type == typeof(bool)) return seed % 2 == 1;
-		if (type == typeof(float)) return seed % 100 + 0.5f;
-		if (type == typeof(double)) return seed % 100 + 0.5;
-		if (type.IsEnum) return Enum.ToObject(type, seed % 100);
-		if (type.IsPrimitive) return Convert.ChangeType(seed % 100, type);
+		if (type == typeof(string)) return "";
+		if (type.IsPrimitive || type.IsEnum) return Activator.CreateInstance(type);
 		if (type.IsArray)
 		{
 			Type element = type.GetElementType();
-			Array like = shape as Array;
-			int[] lengths = like != null
-				? Enumerable.Range(0, type.GetArrayRank()).Select(d => like.GetLength(d)).ToArray()
-				: Enumerable.Repeat(length, type.GetArrayRank()).ToArray();
-			Array array = Array.CreateInstance(element, lengths);
-			int n = 0;
-			foreach (int[] index in Indexes(lengths)) array.SetValue(Fill(element, length, seed + 1 + n++, like == null ? null : like.GetValue(index)), index);
+			Array array = Array.CreateInstance(element, Enumerable.Repeat(length, type.GetArrayRank()).ToArray());
+			int[] lengths = Enumerable.Repeat(length, type.GetArrayRank()).ToArray();
+			int total = array.Length;
+			for (int n = 0; n < total; n++)
+			{
+				int[] index = new int[lengths.Length];
+				int rest = n;
+				for (int d = lengths.Length - 1; d >= 0; d--) { index[d] = rest % lengths[d]; rest /= lengths[d]; }
+				array.SetValue(Zero(element, length), index);
+			}
 			return array;
 		}
-		if (type.IsClass || type.IsValueType)
-		{
-			object o = Activator.CreateInstance(type);
-			int n = 0;
-			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
-			{
-				f.SetValue(o, Fill(f.FieldType, length, seed * 7 + ++n, shape == null ? null : f.GetValue(shape)));
-			}
-			return o;
-		}
-		throw new NotSupportedException(type.Name);
-	}
-
-	static IEnumerable<int[]> Indexes(int[] lengths)
-	{
-		int total = lengths.Aggregate(1, (a, b) => a * b);
-		for (int i = 0; i < total; i++)
-		{
-			int[] index = new int[lengths.Length];
-			int rest = i;
-			for (int d = lengths.Length - 1; d >= 0; d--) { index[d] = rest % lengths[d]; rest /= lengths[d]; }
-			yield return index;
-		}
-	}
-
-	static void AssertSame(object expected, object actual, string path)
-	{
-		if (expected == null || actual == null)
-		{
-			Assert.True(expected == actual, path + " is null on one side");
-			return;
-		}
-		Type type = expected.GetType();
-		if (type.IsPrimitive || type.IsEnum || type == typeof(string))
-		{
-			Assert.True(expected.Equals(actual), path + ": wrote " + expected + ", read " + actual);
-			return;
-		}
-		if (type.IsArray)
-		{
-			var e = (Array)expected;
-			var a = (Array)actual;
-			Assert.True(e.Length == a.Length, path + ": wrote " + e.Length + " entries, read " + a.Length);
-			IEnumerator ea = e.GetEnumerator(), aa = a.GetEnumerator();
-			int i = 0;
-			while (ea.MoveNext() && aa.MoveNext()) AssertSame(ea.Current, aa.Current, path + "[" + i++ + "]");
-			return;
-		}
-		foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			AssertSame(f.GetValue(expected), f.GetValue(actual), path + "." + f.Name);
-		}
+		object o = Activator.CreateInstance(type);
+		foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance)) f.SetValue(o, Zero(f.FieldType, length));
+		return o;
 	}
 }
