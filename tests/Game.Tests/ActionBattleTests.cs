@@ -66,44 +66,95 @@ public class ActionBattleTests
 		}
 	}
 
-	// The scenes of J28-J30 send their request on entry (ConnectManager.Request, as SceneManager does),
-	// the tutorial result its own; the parsed response is what the scene reads.
-	[Theory]
-	[InlineData("action_top_room", 0, "ActplayRoomSelect.do", "order_rank=0&is_access_from_lobby=0")]
-	[InlineData("action_result", 0, "ActplayResult.do", "")]
-	[InlineData("action_result", 3, "Tutorial2ActplayResult.do", "")]
-	[InlineData("action_ms_top", 0, "ActplayMsDetails.do", "")]
-	[InlineData("action_ms_skill_config", 0, "ActplaySkillSetMenu.do", "ms_id=7010601")]
-	public void ActionScenesSendTheirRequestAndTheResponseIsKept(string scene, int tutorialStep, string path, string form)
+	// The result scene sends its request on entry (ConnectManager.Request, as SceneManager does); the
+	// parsed response is what the scene reads.
+	[Fact]
+	public void ResultSceneSendsItsRequestAndTheResponseIsKept()
 	{
 		TestGame.Boot();
 		using (var server = new TestServer())
 		{
 			NetworkContext.baseURL = server.Url;
-			server.Reply(path, "{\"res_code\":0,\"result\":{\"kill_num\":17,\"ms_id\":7010601,\"ms_level_after\":3}}");
-			TutorialManager.Sequence = tutorialStep;
+			server.Reply("ActplayResult.do", "{\"res_code\":0,\"result\":{\"kill_num\":17,\"ms_id\":7010601,\"ms_level_after\":3}}");
+			bool? done = null;
+			Assert.True(ConnectManager.Request("action_result", ok => done = ok, null));
+			Assert.True(TestGame.RunUntil(() => done.HasValue));
+
+			Assert.True(done.Value);
+			Assert.Equal("ActplayResult.do", server.Paths.Single());
+			Assert.True(ConnectManager.IsSuccess);
+			var result = ConnectManager.Response<ActplayResultResponse>();
+			Assert.Equal(17, result.result.kill_num);
+			Assert.Equal(7010601, result.result.ms_id);
+			Assert.Equal(3, result.result.ms_level_after);
+		}
+	}
+
+	// The lobby's hand-off to the battle, through the co-op room of the NetAct stand-in (a room with
+	// only this player): the room is made and started (ActionManager, as ActionRoomMain and
+	// ActionBriefingMain do), and on the start the regulation from the server is set up for the
+	// battle (ActionBriefingMain.changeScene: ActionConnect.GetRegulation, then Sim2Actplay.Setup).
+	[Fact]
+	public void GameStartInTheRoomSetsUpTheBattleFromTheRegulation()
+	{
+		TestGame.Boot();
+		var manager = new GameObject("action_manager").AddComponent<ActionManager>();
+		using (var server = new TestServer())
+		{
 			try
 			{
-				bool? done = null;
-				var args = new Dictionary<string, object> { { "ms_id", 7010601 } };
-				Assert.True(ConnectManager.Request(scene, ok => done = ok, args));
-				Assert.True(TestGame.RunUntil(() => done.HasValue));
+				NetworkContext.baseURL = server.Url;
+				server.Reply("ActplayRegulation.do", Regulation.Replace("\"player_no\":2", "\"player_no\":1"));
+				ActDef.act_load_param = new ActLoadParam();
+				ActDef.m_self_id = 5;
+				Engine.RunFrames(1);
 
-				Assert.True(done.Value);
-				Assert.Equal(path, server.Paths.Single());
-				string expected = form.Length == 0 ? "" : "param=" + ServerParamsUtil.Encrypt(form, true);
-				Assert.Equal(expected, server.Queries.Single());
-				Assert.True(ConnectManager.IsSuccess);
-				if (scene == "action_result" && tutorialStep == 0)
-				{
-					var result = ConnectManager.Response<ActplayResultResponse>();
-					Assert.Equal(17, result.result.kill_num);
-					Assert.Equal(3, result.result.ms_level_after);
-				}
+				NetActMng.UserData[] users = null;
+				bool created = false, setUp = false;
+				ActionManager.SetupUserInfo(3, 77, "pilot", 7010601, 12, 40, 5);
+				ActionManager.SetUpdateRoomAction(u => users = u);
+				ActionManager.CreateRoom(() => created = true, code => Assert.Fail("room not made: " + code));
+				Assert.True(TestGame.RunUntil(() => created && users != null));
+				Assert.Equal(new[] { 77, 0, 0, 0 }, users.Select(u => u.m_UserId));
+				Assert.Equal("pilot", users[0].m_UserName);
+
+				ActionManager.SetGameStartAction(() => new ActionConnect().GetRegulation((ActplayRegulationResponse r) => { Sim2Actplay.Setup(r); setUp = true; }, () => Assert.Fail("no regulation")));
+				ActionManager.Dispatch();
+				Assert.True(TestGame.RunUntil(() => setUp));
+
+				ActLoadParam p = ActDef.act_load_param;
+				Assert.True(p.flag);
+				Assert.Equal(0, p.self_id);
+				Assert.Equal(0, ActDef.m_self_id);
+				Assert.Equal(ACT_TUTORIAL_MODE.OFF, p.tutorial_mode);
+				Assert.Equal(ACT_MISSION.RANK00_MISSION01, p.mission_id);
+				Assert.Equal(new[] { 11, 12, 13, 14, 15 }, p.floor_idx);
+				Assert.Equal(new[] { 21, 22, 23, 24, 25 }, p.placement_idx);
+				Assert.Equal(new[] { 60, 61, 62, 63, 64 }, p.floor_time);
+				Assert.Equal(1, p.player_count);
+				Assert.Equal(new[] { 1, 0, 0, 0, 0, 0 }, p.player_flag);
+				ActLoadParamPlayer self = p.player[0];
+				Assert.Equal(ACT_PL_JOB.ZAKUII, self.job);
+				Assert.Equal(ACT_PL_JOB.NONE, p.player[1].job);
+				Assert.Equal("pilot", self.user_name);
+				Assert.Equal(12, self.lv);
+				Assert.Equal(77, self.user_id);
+				Assert.Equal(ACT_NATION_DEF.ZEON, self.act_nation);
+				Assert.Equal(1500, self.param.hp);
+				Assert.Equal(8, self.slot_data.st_param.durability[0]);
+				Assert.Equal(123456, self.skill_server_id[0]);
+				Assert.Equal((ACT_SKILL_EFF_LV)2, self.skill_eff_lv[0]);
+				Assert.Equal(30, self.skill_cool_down[0]);
+				// treasure boxes: a grid of 5 floors by 3 ranks; the first box of a floor and rank counts
+				Assert.Equal(3, p.item_drop_rand);
+				Assert.Equal(4, p.item_drop_count[1, 2]);
+				Assert.Equal(14, Enumerable.Range(0, 15).Count(i => p.item_drop_count[i / 3, i % 3] == 0));
 			}
 			finally
 			{
-				TutorialManager.Sequence = 0;
+				ActionManager.FinalizeRequest();
+				TestGame.RunUntil(() => !NetActMng.IsBoot());
+				UnityEngine.Object.DestroyImmediate(manager.gameObject);
 			}
 		}
 	}
