@@ -220,7 +220,11 @@ public class AssetBundleDownload : MonoBehaviour
 			if (error == null)
 			{
 				req.data.CheckState();
-				if (req.load)
+				if (req.data.Exists == false)
+				{
+					error = new AssetBundleDownloadException(AssetBundleDownloadException.ERRORCODE.NETWORK, req.data.path + ": MD5 does not match");
+				}
+				else if (req.load)
 				{
 					req.data.Load();
 				}

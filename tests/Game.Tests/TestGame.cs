@@ -37,6 +37,47 @@ public static class TestGame
 		}
 		return true;
 	}
+
+	/// <summary>
+	/// The asset server's download list naming files: version 1.0.0, then each file with category
+	/// "data", tag first_data, its size and its MD5.
+	/// </summary>
+	public static string DownloadList(IDictionary<string, byte[]> files)
+	{
+		StringBuilder list = new StringBuilder("1.0.0\n");
+		foreach (KeyValuePair<string, byte[]> file in files) {
+			string md5 = BitConverter.ToString(Utility.GetMD5Value(file.Value)).Replace("-", "");
+			list.Append(file.Key + "\tdata\tfirst_data\t" + file.Value.Length + "\t" + md5 + "\n");
+		}
+		return list.ToString();
+	}
+
+	/// <summary>
+	/// Puts files on the asset server (server.Url, with their DownloadList) and gets them the way the
+	/// game does: AssetBundleData reads the list, AssetBundleDownload fetches each file, checks and
+	/// stores it and loads it, so that ResourceLoader.Load gives each as a TextAsset. The list then
+	/// names only these files.
+	/// </summary>
+	public static void Download(TestServer server, IDictionary<string, byte[]> files)
+	{
+		server.Reply(ABD.DOWNLOAD_TEXT_FILE, DownloadList(files));
+		foreach (KeyValuePair<string, byte[]> file in files) server.Reply(file.Key, file.Value);
+		NetworkContext.assetURL = server.Url;
+		Exception error = null;
+		bool done = false;
+		AssetBundleData.Instance.Clear();
+		AssetBundleData.Instance.StartSequence(delegate { done = true; }, delegate(Exception e) { error = e; });
+		Assert.True(RunUntil(() => done || error != null));
+		Assert.Null(error);
+		done = false;
+		foreach (string path in files.Keys) {
+			if (File.Exists(ABD.GetFileLoadPath() + path)) File.Delete(ABD.GetFileLoadPath() + path);
+			Assert.True(AssetBundleDownload.Instance.AddDownload(ABD.GetDataFullPath(path), true));
+		}
+		Assert.True(AssetBundleDownload.Instance.DownloadStart(delegate(Exception e) { error = e; done = true; }));
+		Assert.True(RunUntil(() => done));
+		Assert.Null(error);
+	}
 }
 
 /// <summary>
@@ -46,7 +87,7 @@ public static class TestGame
 public sealed class TestServer : IDisposable
 {
 	private readonly HttpListener m_Listener = new HttpListener();
-	private readonly Dictionary<string, string> m_Replies = new Dictionary<string, string>();
+	private readonly Dictionary<string, byte[]> m_Replies = new Dictionary<string, byte[]>();
 	public readonly List<string> Paths = new List<string>();
 	public readonly List<string> Queries = new List<string>();
 	public readonly List<string> Bodies = new List<string>();
@@ -67,7 +108,13 @@ public sealed class TestServer : IDisposable
 	/// <summary>Sets the JSON that a path answers with.</summary>
 	public void Reply(string path, string json)
 	{
-		lock (m_Replies) m_Replies[path] = json;
+		Reply(path, Encoding.UTF8.GetBytes(json));
+	}
+
+	/// <summary>Sets the bytes that a path answers with (a file on the asset server).</summary>
+	public void Reply(string path, byte[] data)
+	{
+		lock (m_Replies) m_Replies[path] = data;
 	}
 
 	private void Serve()
@@ -77,14 +124,14 @@ public sealed class TestServer : IDisposable
 			try { context = m_Listener.GetContext(); } catch (Exception) { return; }
 			string path = context.Request.Url.AbsolutePath.TrimStart('/');
 			string body = new StreamReader(context.Request.InputStream).ReadToEnd();
-			string reply;
+			byte[] reply;
 			lock (m_Replies) {
 				Paths.Add(path);
 				Queries.Add(context.Request.Url.Query.TrimStart('?'));
 				Bodies.Add(body);
 				if (!m_Replies.TryGetValue(path, out reply)) reply = null;
 			}
-			byte[] bytes = Encoding.UTF8.GetBytes(reply ?? "{}");
+			byte[] bytes = reply ?? Encoding.UTF8.GetBytes("{}");
 			context.Response.StatusCode = reply == null ? 404 : 200;
 			context.Response.ContentType = "application/json";
 			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
