@@ -263,12 +263,11 @@ public class ActionBattleTests
 
 /// <summary>
 /// The action battle's tables for a test, loaded the way the battle loads them: each table is
-/// written as act_&lt;name&gt;.txt with its records' own TextWrite (the project's TextWriter), listed
-/// in the download list as the act_tbl category (AssetBundleManager.LoadActionTop's) on a TestServer,
-/// downloaded and loaded by AssetBundleDownload, then read through ResourceLoader by the ActLoadData
-/// level, which ActMainCore's LOAD_SCENE_TBL_DATA mode loads (the level is added as the host does,
-/// Engine.AddLevel). Afterwards CActCharaBase, CActFlyManager, CActStage, CEffectManager and ActCamera
-/// hold the tables.
+/// written as act_&lt;name&gt;.txt with its records' own TextWrite (the project's TextWriter), put on
+/// the asset server and got through the game's download (TestGame.Download), then read through
+/// ResourceLoader by the ActLoadData level, which ActMainCore's LOAD_SCENE_TBL_DATA mode loads (the
+/// level is added as the host does, Engine.AddLevel). Afterwards CActCharaBase, CActFlyManager,
+/// CActStage, CEffectManager and ActCamera hold the tables; ActLoadData.ReleaseTable drops them.
 /// </summary>
 internal static class ActTables
 {
@@ -279,51 +278,28 @@ internal static class ActTables
 	public static void Load(Dictionary<ACT_LOAD_DATA, ActBinaryData[]> tables)
 	{
 		TestGame.Boot();
-		using (var server = new TestServer())
+		var files = new Dictionary<string, byte[]>();
+		string temp = Path.Combine(Path.GetTempPath(), "act-table-" + Guid.NewGuid().ToString("N") + ".txt");
+		try
 		{
-			var list = new StringBuilder("1.0.0\n");
-			string temp = Path.Combine(Path.GetTempPath(), "act-table-" + Guid.NewGuid().ToString("N") + ".txt");
-			try
+			for (int i = 0; i < (int)ACT_LOAD_DATA.MAX; i++)
 			{
-				for (int i = 0; i < (int)ACT_LOAD_DATA.MAX; i++)
-				{
-					var id = (ACT_LOAD_DATA)i;
-					ActBinaryData[] rows;
-					if (!tables.TryGetValue(id, out rows)) rows = new ActBinaryData[0];
-					var tw = new TextWriter(temp);
-					tw.WriteString(id.ToString());
-					tw.WriteInt32(rows.Length);
-					foreach (ActBinaryData row in rows) row.TextWrite(tw);
-					tw.Close();
-					byte[] bytes = File.ReadAllBytes(temp);
-					string path = Dir + "act_" + id.ToString().ToLower() + ".txt";
-					server.Reply(path, new UTF8Encoding(false).GetString(bytes));
-					list.Append(path + "\tact_tbl\t\t" + bytes.Length + "\t" + BitConverter.ToString(Utility.GetMD5Value(bytes)).Replace("-", "") + "\n");
-				}
+				var id = (ACT_LOAD_DATA)i;
+				ActBinaryData[] rows;
+				if (!tables.TryGetValue(id, out rows)) rows = new ActBinaryData[0];
+				var tw = new TextWriter(temp);
+				tw.WriteString(id.ToString());
+				tw.WriteInt32(rows.Length);
+				foreach (ActBinaryData row in rows) row.TextWrite(tw);
+				tw.Close();
+				files[Dir + "act_" + id.ToString().ToLower() + ".txt"] = File.ReadAllBytes(temp);
 			}
-			finally
-			{
-				File.Delete(temp);
-			}
-			server.Reply(ABD.DOWNLOAD_TEXT_FILE, list.ToString());
-			NetworkContext.assetURL = server.Url;
-
-			bool listed = false;
-			Exception error = null;
-			AssetBundleData.Instance.StartSequence(delegate() { listed = true; }, delegate(Exception e) { error = e; });
-			Assert.True(TestGame.RunUntil(() => listed || error != null));
-			Assert.Null(error);
-			bool downloaded = false;
-			foreach (DownloadData data in ABD.CategoryDictionary["act_tbl"])
-			{
-				// AssetBundleManager's LoadStorageOrDownload: download and load, or load what is stored.
-				if (AssetBundleDownload.Instance.AddDownload(data, true) == false) AssetBundleLoad.Instance.AddLoad(data);
-			}
-			bool loaded = !AssetBundleLoad.Instance.LoadStart(delegate(bool ok) { loaded = true; }, false, false);
-			downloaded = !AssetBundleDownload.Instance.DownloadStart(delegate(Exception e) { error = e; downloaded = true; });
-			Assert.True(TestGame.RunUntil(() => downloaded && loaded));
-			Assert.Null(error);
 		}
+		finally
+		{
+			File.Delete(temp);
+		}
+		using (var server = new TestServer()) TestGame.Download(server, files);
 
 		Engine.AddLevel("ActLoadData", () => new GameObject("ActLoadData").AddComponent<ActLoadData>());
 		ActLoadData.s_instance = null;
