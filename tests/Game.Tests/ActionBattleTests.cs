@@ -10,9 +10,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The action battle (J28-J30, JOBS.md §3.2): the lobby's regulation request into the battle's load
-/// parameters, the result and mobile-suit requests of the action scenes, the event buffer the peers
-/// exchange, and the table format the battle's loader reads.
+/// The action battle (J28-J30, JOBS.md §3.2): the lobby's regulation request and the co-op room's
+/// hand-off into the battle's load parameters, the result scene's request, the event buffer the peers
+/// exchange, and the battle's tables loaded as the battle loads them.
 /// </summary>
 [Collection("Engine")]
 public class ActionBattleTests
