@@ -17,9 +17,6 @@ public class ActionTopOrderListItem : MonoBehaviour
 	ActionDataModel.OrderData m_Order;			//!< 陣営.
 	#endregion
 
-	//. 陣営.
-	public ActionDataModel.OrderData Order { get { return m_Order; } }
-
 	//. 整備ランク. -1 until an order is set.
 	public int Rank { get { return (m_Order != null) ? m_Order.Rank : -1; } }
 

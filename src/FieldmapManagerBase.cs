@@ -3000,8 +3000,8 @@ public abstract class FieldmapManagerBase : MonoBehaviour
 		switch ( selectGridMode ) {
 		case GRID_MODE.LAND_INFO:
 			var ownerState = m_CommData.getMapchipOccupyState( grid );
-			// Only the player's own land gets a detailed type; everything else is NORMAL.
-			if ( ownerState == FieldDef.TERRITORY_KIND.MINE ) {
+			// Only own or allied land gets a detailed type; everything else is NORMAL.
+			if ( ownerState == FieldDef.TERRITORY_KIND.MINE || ownerState == FieldDef.TERRITORY_KIND.MY_ALLIANCE ) {
 				FieldDef.Mapchip mapchip = this.m_CommData.getMapchip( grid );
 				if ( mapchip != null ) {
 					// Mapchip type 4, or type 5 in state 3, counts as the player's base.

@@ -23,7 +23,7 @@ public class GachaDataModel : ConnectBase
 
 	public GachaDataModel(GachaResponse response)
 	{
-		m_Packs = response.packs ?? new SSvGachaPack[0];
+		m_Packs = response.packs;
 		m_RecommendMSList = response.recommend_monster_list;
 		m_RecommendPilotList = response.recommend_pilot_list;
 		m_RecommendSupporterList = response.recommend_supporter_list;
@@ -267,8 +267,6 @@ public class GachaDataModel : ConnectBase
 
 	private void OnPlayGacha(SSvGachaPack[] packs, SSvGachaPack pack, SSvMobileSuit[] msList, SSvSupporter[] supportList, SSvPilot[] pilotList, SSvGachaOrder[] orderList, int nextMulti, SSvResourceInfo resource, bool usePresentBox, PlayGachaDelegate dlgt)
 	{
-		msList = msList ?? new SSvMobileSuit[0];
-		pilotList = pilotList ?? new SSvPilot[0];
 		UpdatePacks(packs, pack);
 		if (!usePresentBox) {
 			HasMSNum += msList.Length;
@@ -294,10 +292,10 @@ public class GachaDataModel : ConnectBase
 			}
 			if (success && res != null) {
 				dlgt(true,
-					res.monster_list ?? new SSvMobileSuit[0],
-					res.supporter_list ?? new SSvSupporter[0],
-					res.pilot_list ?? new SSvPilot[0],
-					res.remain_list ?? new SSvGachaRemain[0]);
+					res.monster_list,
+					res.supporter_list,
+					res.pilot_list,
+					res.remain_list);
 			} else {
 				dlgt(false, null, null, null, null);
 			}
@@ -335,7 +333,7 @@ public class GachaDataModel : ConnectBase
 				return;
 			}
 			if (success && res != null) {
-				dlgt(true, res.cur_page, res.max_page, res.history ?? new SSvGachaHistory[0]);
+				dlgt(true, res.cur_page, res.max_page, res.history);
 			} else {
 				dlgt(false, 0, 0, null);
 			}

@@ -338,15 +338,16 @@ public class ServerWebAccessManager : MonoBehaviour
 		}
 		else if (fatal)
 		{
-			// 致命的なエラー: タイトルに戻る
+			// 致命的なエラー: タイトルに戻る (メンテナンスとデータ更新は再ダウンロード)
 			NetworkExceptionDialog.CALLER_ID id;
+			Action end = SceneManager.ReDownload;
 			switch (response.res_code)
 			{
-			case -4:	id = NetworkExceptionDialog.CALLER_ID.WEBACCESS_MAINTENANCE;	break;
-			case -7:	id = NetworkExceptionDialog.CALLER_ID.WEBACCESS_DATAUPDATE;	break;
-			default:	id = NetworkExceptionDialog.CALLER_ID.WEBACCESS_FATAL;			break;
+			case GameDef.RES_CODE_MAINTENANCE:			id = NetworkExceptionDialog.CALLER_ID.WEBACCESS_MAINTENANCE;	break;
+			case GameDef.RES_CODE_DATA_VERSION_UPDATE:	id = NetworkExceptionDialog.CALLER_ID.WEBACCESS_DATAUPDATE;	break;
+			default:	id = NetworkExceptionDialog.CALLER_ID.WEBACCESS_FATAL;	end = SceneManager.ReturnTitle;	break;
 			}
-			NetworkExceptionDialog.Request(id, response.exception, SceneManager.ReturnTitle);
+			NetworkExceptionDialog.Request(id, response.exception, end);
 			Complete(false);
 		}
 		else

@@ -6,10 +6,7 @@ using System;
 /// </summary>
 public class ServerWebResponseException : Exception
 {
-	public int res_code;
-
 	public ServerWebResponseException(string message, int res_code) : base(message)
 	{
-		this.res_code = res_code;
 	}
 }

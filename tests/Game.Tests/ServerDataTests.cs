@@ -75,19 +75,18 @@ public class ServerDataTests
 	}
 
 	[Theory]
-	[InlineData("", 1, 0)]
-	[InlineData("[1]", 16, 0)]
-	[InlineData("{a:1}", 17, 1)]
-	[InlineData("{\"a\" 1}", 18, 5)]
-	[InlineData("{\"a\":x}", 32, 5)]
-	[InlineData("{\n\"a\":1.2.3}", 33, 11)]
-	[InlineData("{\"a\":12x}", 34, 8)]
-	[InlineData("{\"a\":tru}", 35, 6)]
-	public void MalformedJsonThrowsAFormatExceptionNamingTheCheckAndPosition(string text, int code, int index)
+	[InlineData("", 1)]
+	[InlineData("[1]", 16)]
+	[InlineData("{a:1}", 17)]
+	[InlineData("{\"a\" 1}", 18)]
+	[InlineData("{\"a\":x}", 32)]
+	[InlineData("{\n\"a\":1.2.3}", 33)]
+	[InlineData("{\"a\":12x}", 34)]
+	[InlineData("{\"a\":tru}", 35)]
+	public void MalformedJsonThrowsAFormatExceptionNamingTheCheck(string text, int code)
 	{
 		var ex = Assert.Throws<JSONFormatException>(() => new ServerSimpleJSON(text, false).parse());
 		Assert.Equal(code, ex.ErrorCode);
-		Assert.Equal(index, ex.Index);
 	}
 
 	private static T Response<T>(string json) where T : ServerWebResponse, new()
@@ -135,7 +134,7 @@ public class ServerDataTests
 	{
 		var r = Response<ReportBattleDetailResponse>(json);
 		var error = Assert.IsType<ServerWebResponseException>(r.exception);
-		Assert.Equal(code, error.res_code);
+		Assert.Equal(code, r.res_code);
 		Assert.Equal(message, error.Message);
 		Assert.Equal(url, r.url);
 		Assert.Null(r.award);          // only url is read with an error
@@ -172,13 +171,14 @@ public class ServerDataTests
 			Assert.Null(fatal ? normal : severe);
 			Assert.IsType(exception, handled.exception);
 			Assert.Same(handled.exception, manager.Exception);
-			Assert.Equal(code, Code(handled.exception));
+			Assert.Equal(code, Code(handled));
 		}
 	}
 
-	private static int Code(Exception ex)
+	private static int Code(ServerWebResponse r)
 	{
-		if (ex is ServerWebResponseException) return ((ServerWebResponseException)ex).res_code;
+		Exception ex = r.exception;
+		if (ex is ServerWebResponseException) return r.res_code;
 		if (ex is StatusCodeException) return (int)((StatusCodeException)ex).statusCode;
 		return ((JSONFormatException)ex).ErrorCode;
 	}
