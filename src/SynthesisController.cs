@@ -1,12 +1,14 @@
 using UnityEngine;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
 /// 合成画面の制御. Fills the card pagers of the SynthesisView from the SynthesisDataModel, keeps
 /// the chosen base card and materials of the data model and the view in step, switches the card
 /// type (tabs), the mode (skill enhance / skill acquire) and the card source (deck / present box),
-/// and sends the synthesis after a confirmation. The scene arguments synth_type, synth_mode,
+/// and sends the synthesis paid in the currency the player chooses (DP or CP) after the payment
+/// confirmation; the result plays through SynthEffects and its result dialogs. The scene arguments synth_type, synth_mode,
 /// synth_card (the uid of the base card) and synth_skill_idx choose the start.
 /// </summary>
 public class SynthesisController : MonoBehaviour
@@ -47,6 +49,7 @@ public class SynthesisController : MonoBehaviour
 		};
 		view.onPresent += OnPresent;
 		view.EnhanceView.onSynthesis += OnExecEnhance;
+		view.EnhanceView.onSelect += OnSelectSkill;
 		view.AcquireView.onSynthesis += OnExecAcquire;
 
 		view.isEnableDrag = true;
@@ -479,6 +482,38 @@ public class SynthesisController : MonoBehaviour
 		bool enable = dataModel.IsBaseCard && dataModel.IsAddCard();
 		view.EnhanceView.IsEnableSynthesis = enable;
 		view.AcquireView.IsEnableSynthesis = enable;
+		UpdateEnhanceView();
+	}
+
+	/// <summary>
+	/// 強化ビューの表示: the target skill's level, and its experience now and after the materials.
+	/// </summary>
+	private void UpdateEnhanceView()
+	{
+		SkillAdapter.ISkillInfo info = dataModel.GetBaseSkillData().GetSkillInfo(dataModel.TargetSkill);
+		if (info == null) {
+			return;
+		}
+		int exp = dataModel.CalcEnhanceExp();
+		view.EnhanceView.Name = info.Name;
+		view.EnhanceView.SkillLvNow = info.Level.ToString();
+		view.EnhanceView.SkillLvMax = info.MaxLevel.ToString();
+		view.EnhanceView.AcquireExp = exp.ToString();
+		view.EnhanceView.NowExp = (info.MaxExp > 0) ? (float)info.Exp / info.MaxExp : 0f;
+		view.EnhanceView.ResultExp = (info.MaxExp > 0) ? Mathf.Min(1f, (float)(info.Exp + exp) / info.MaxExp) : 0f;
+	}
+
+	/// <summary>
+	/// スキル選択: which skill of the base the materials enhance.
+	/// </summary>
+	private void OnSelectSkill()
+	{
+		SkillEnhanceSelectDialog dialog = SkillEnhanceSelectDialog.Open("ui_fore", dataModel.GetBaseSkillData(), dataModel.TargetSkill);
+		dialog.onSelect = (idx) => {
+			dataModel.SetTargetSkill(idx);
+			UpdateEnhanceView();
+			dialog.Close();
+		};
 	}
 	#endregion
 
@@ -488,15 +523,14 @@ public class SynthesisController : MonoBehaviour
 		if (dataModel.IsConnecting || !dataModel.IsBaseCard || !dataModel.IsAddCard()) {
 			return;
 		}
-		ConfirmDialog.Open(dataModel.FmtEnhanceConfirm, "overlay", null, null, null, () => {
-			LockBack = true;
-			if (!dataModel.ExecEnhance(GameDef.SKILLMIX_PRICE_TYPE_CP,
-				(isSuccess, resource, addExp, awakeNum, isAwaken, newSkillInfo, oldSkillInfo, nowSkillTotal, nowAwake, isStar, awakeMsg, skillData) => {
-					OnExecFinished(isSuccess, resource, dataModel.FmtEnhanceResult);
-				})) {
-				LockBack = false;
-			}
-		});
+		int price = GameDef.CARDMIX_GROW_PRICE_VALUE * dataModel.AddCardCount;
+		SkillEnhanceConfirmDialog dialog = SkillEnhanceConfirmDialog.Open("ui_fore", dataModel.FmtEnhanceConfirm,
+			dataModel.FmtEnhanceCount.Replace("[VALUE_01]", dataModel.AddCardCount.ToString()), dataModel.AddCardCount,
+			price, PlayerContext.resource.dp, price, PlayerContext.resource.cp, dataModel);
+		dialog.execGpEvent.onClick = dialog.execCpEvent.onClick = (go) => {
+			dialog.Close();
+			ConfirmPayment((bool)UIEventListener.Get(go).parameter, price, ExecEnhance);
+		};
 	}
 
 	private void OnExecAcquire()
@@ -504,27 +538,122 @@ public class SynthesisController : MonoBehaviour
 		if (dataModel.IsConnecting || !dataModel.IsBaseCard || !dataModel.IsAddCard()) {
 			return;
 		}
-		ConfirmDialog.Open(dataModel.FmtAcquireConfirm, "overlay", null, null, null, () => {
-			LockBack = true;
-			if (!dataModel.ExecAcquire(GameDef.SKILLMIX_PRICE_TYPE_CP, (isSuccess, resource, isAcquire) => {
-					OnExecFinished(isSuccess, resource, isAcquire ? dataModel.FmtAcquireResultSuccess : dataModel.FmtAcquireResultFailure);
-				})) {
-				LockBack = false;
-			}
-		});
+		// The learning rates of the material's skill, for DP and for CP.
+		SkillAdapter.ISkillData add = dataModel.GetSkillData(dataModel.GetAddCard(SynthesisDataModel.SynthType.MS, 0), SynthesisDataModel.SynthType.MS);
+		SkillAdapter.ISkillInfo skill = add.GetSkillInfo(0);
+		Tuple<int, int> rate = dataModel.CalcAcquireRate(add.Rarity, skill.GrowType, skill.Level);
+		int price = GameDef.CARDMIX_LEARN_PRICE_VALUE;
+		SkillAcquireConfirmDialog dialog = SkillAcquireConfirmDialog.Open("ui_fore", dataModel.FmtAcquireConfirm,
+			rate.Item1, price, PlayerContext.resource.dp, rate.Item2, price, PlayerContext.resource.cp, null);
+		dialog.execGpEvent.onClick = dialog.execCpEvent.onClick = (go) => {
+			dialog.Close();
+			ConfirmPayment((bool)UIEventListener.Get(go).parameter, price, ExecAcquire);
+		};
 	}
 
-	// After a synthesis the materials are gone: the lists are fetched again and the base cleared.
-	private void OnExecFinished(bool isSuccess, SSvResourceInfo resource, string message)
+	/// <summary>
+	/// 支払いの確認 (as the gacha's): OK sends the synthesis paid in the chosen currency (CP when
+	/// cp, else DP).
+	/// </summary>
+	private void ConfirmPayment(bool cp, int price, Action<int> exec)
+	{
+		PaymentConfirmDialog paymentConfirm = PaymentConfirmDialog.Open("ui_fore",
+			dataModel.FmtPaymentConfirm.Replace("[PAYMENT_01]", price.ToString()), price,
+			cp ? PlayerContext.resource.cp : PlayerContext.resource.dp,
+			cp ? PaymentConfirmDialog.Means.Cp : PaymentConfirmDialog.Means.Dp);
+		paymentConfirm.okEvent.onClick += (_) => {
+			paymentConfirm.Close();
+			exec(cp ? GameDef.SKILLMIX_PRICE_TYPE_CP : GameDef.SKILLMIX_PRICE_TYPE_DP);
+		};
+	}
+
+	private void ExecEnhance(int priceType)
+	{
+		LockBack = true;
+		if (!dataModel.ExecEnhance(priceType,
+			(isSuccess, resource, addExp, awakeNum, isAwaken, newSkillInfo, oldSkillInfo, nowSkillTotal, nowAwake, isStar, awakeMsg, skillData) => {
+				StartCoroutine(OnExecFinished(isSuccess, resource, () => PlayEnhanceResult(addExp, awakeNum, isAwaken, newSkillInfo, oldSkillInfo, nowSkillTotal, nowAwake, isStar, awakeMsg,
+					(skillData != null) ? skillData : dataModel.GetBaseSkillData())));
+			})) {
+			LockBack = false;
+		}
+	}
+
+	private void ExecAcquire(int priceType)
+	{
+		LockBack = true;
+		if (!dataModel.ExecAcquire(priceType, (isSuccess, resource, isAcquire) => {
+				StartCoroutine(OnExecFinished(isSuccess, resource, () => PlayAcquireResult(isAcquire)));
+			})) {
+			LockBack = false;
+		}
+	}
+
+	/// <summary>
+	/// 強化の結果: the effects, then SynthEffects' result dialog (for mobile suits and pilots the
+	/// skill's text, for supporters the card's).
+	/// </summary>
+	private IEnumerator PlayEnhanceResult(int addExp, int awakeNum, bool isAwaken, SSvSkillLevelInfo newSkillInfo, SSvSkillLevelInfo oldSkillInfo,
+		int nowSkillTotal, int nowAwake, bool isStar, string awakeMsg, SkillAdapter.ISkillData skillData)
+	{
+		bool support = (dataModel.BaseCardType == SynthesisDataModel.SynthType.SP);
+		int cardtype = (int)dataModel.BaseCardType;
+		SkillAdapter.ISkillInfo skillInfo = skillData.GetSkillInfo(dataModel.TargetSkill);
+		SynthEffects effects = SynthEffects.Open(null, null);
+		effects.Reset();
+		if (support) {
+			effects.Init(newSkillInfo, oldSkillInfo, addExp, nowSkillTotal);
+		} else {
+			effects.Init(newSkillInfo, oldSkillInfo, addExp, nowSkillTotal, DataContext.GetSkillGrowBaseDataCellList(cardtype, skillInfo.GrowType), skillInfo);
+		}
+		effects.StartIntro();
+		yield return StartCoroutine(effects.WaitForIntroEnd());
+		yield return StartCoroutine(effects.PlayAnimCompo());
+		yield return StartCoroutine(effects.PlayAnimResult());
+		if (support) {
+			yield return StartCoroutine(effects.PlayAnimLevelUp(newSkillInfo.lv, oldSkillInfo.lv));
+			yield return StartCoroutine(effects.PlayAnimSkillOpen((SSvSupporter)dataModel.BaseCard));
+		} else {
+			yield return StartCoroutine(effects.PlayAnimSkillUp(newSkillInfo.lv, oldSkillInfo.lv));
+		}
+		yield return StartCoroutine(effects.PlayAnimAwakeUp(awakeNum, nowAwake));
+		yield return StartCoroutine(effects.PlayAnimAwakeMax(isAwaken));
+		yield return StartCoroutine(effects.PlayAnimStarTransplant(isStar));
+		yield return StartCoroutine(effects.PlayAnimResultWindow(dataModel, skillData, skillInfo, cardtype, awakeMsg));
+		effects.Close();
+	}
+
+	/// <summary>
+	/// 取得の結果: the effects, then the result dialog.
+	/// </summary>
+	private IEnumerator PlayAcquireResult(bool isAcquire)
+	{
+		SynthEffects effects = SynthEffects.Open(null, null);
+		effects.Reset();
+		effects.StartIntro_Acquire();
+		yield return StartCoroutine(effects.WaitForIntroEnd());
+		effects.StartCompo_Acquire();
+		yield return StartCoroutine(effects.WaitForCompoEnd());
+		effects.StartResult_Acquire(isAcquire);
+		yield return StartCoroutine(effects.WaitForResultEnd());
+		effects.DispInfoAcquire(isAcquire);
+		yield return StartCoroutine(effects.WaitForTouch());
+		SynthResultDialog.Open("ui_fore", isAcquire, isAcquire ? dataModel.FmtAcquireResultSuccess : dataModel.FmtAcquireResultFailure);
+		effects.Close();
+	}
+
+	// After a synthesis the result plays; the materials are gone: the lists are fetched again and
+	// the base cleared.
+	private IEnumerator OnExecFinished(bool isSuccess, SSvResourceInfo resource, Func<IEnumerator> result)
 	{
 		if (!isSuccess) {
 			LockBack = false;
-			return;
+			yield break;
 		}
 		if (resource != null) {
 			PlayerContext.resource = resource;
 		}
-		SimpleDialog.Open(message, "overlay");
+		yield return StartCoroutine(result());
 		Action<bool> reloaded = (success) => {
 			LockBack = false;
 			ClearBase();
