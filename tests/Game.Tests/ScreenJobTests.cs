@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Screens' own classes as the program calls them (issue 17): the colony trade window, the
+/// synthesis controller's payment, the billing control and the server's maintenance and
+/// data-update codes. No prefab is in this build, so a window is put together here from its
+/// widgets as its prefab would hold them, and a dialog's buttons are stood in for by the method
+/// they call.
+/// </summary>
+[Collection("Engine")]
+public class ScreenJobTests
+{
+	/// <summary>Boots the game and points every game URL at a new TestServer.</summary>
+	private static TestServer Serve()
+	{
+		TestGame.Boot();
+		TestServer server = new TestServer();
+		NetworkContext.rootURL = server.Url;
+		NetworkContext.commonURL = server.Url;
+		NetworkContext.baseURL = server.Url;
+		SaveContext.loginAccount = "t17account";
+		// Left on, the chat service would send its own requests (it follows these two).
+		PlayerContext.warInfo = null;
+		PlayerContext.resource = null;
+		return server;
+	}
+
+	/// <summary>The query a SIM request with a session and these fields carries (encrypted).</summary>
+	private static string Sent(params string[] fields)
+	{
+		WWWForm form = new WWWForm();
+		for (int i = 0; i < fields.Length; i += 2) form.AddField(fields[i], fields[i + 1]);
+		return "param=" + ServerParamsUtil.Encrypt(Encoding.ASCII.GetString(form.data), true);
+	}
+
+	/// <summary>Sets a serialized field as the prefab would.</summary>
+	private static void Set(object target, string field, object value)
+	{
+		Type type = target.GetType();
+		FieldInfo info = null;
+		for (; info == null && type != null; type = type.BaseType) {
+			info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		}
+		info.SetValue(target, value);
+	}
+
+	private static T Widget<T>(Transform parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		return go.AddComponent<T>();
+	}
+
+	// J8: the market's trade window sends the checked trade type with the amounts typed in, and
+	// shows the resources of the server's answer.
+	[Fact]
+	public void TradeWindowSendsTheTradeAndShowsTheAnswer()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("TradeExec.do", "{\"res_code\":0,\"resource\":{\"coin\":400,\"iron\":140,\"oil\":30}}");
+			GameObject colony = new GameObject("colony");
+			GameObject go = new GameObject("main");
+			try {
+				colony.AddComponent<ColonyBase>();
+				PlayerContext.resource = new SSvResourceInfo { coin = 500, iron = 40, oil = 30 };
+				go.SetActive(false);
+				go.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+				WindowBase window = go.AddComponent<WindowBase>();
+				UICheckbox[] types = { Widget<UICheckbox>(go.transform, "type0"), Widget<UICheckbox>(go.transform, "type1") };
+				UIInput coin = Widget<UIInput>(go.transform, "coin"), iron = Widget<UIInput>(go.transform, "iron"), oil = Widget<UIInput>(go.transform, "oil");
+				UIEventListener button = Widget<UIEventListener>(go.transform, "btn_trade");
+				SimResource resource = Widget<SimResource>(go.transform, "resource");
+				UILabel[] labels = { Widget<UILabel>(go.transform, "capital"), Widget<UILabel>(go.transform, "metal"), Widget<UILabel>(go.transform, "oil") };
+				Set(resource, "m_LabelCapital", labels[0]);
+				Set(resource, "m_LabelMetal", labels[1]);
+				Set(resource, "m_LabelOil", labels[2]);
+				ColonyWindowTrade trade = go.AddComponent<ColonyWindowTrade>();
+				Set(trade, "m_Window", window);
+				Set(trade, "m_CheckType", types);
+				Set(trade, "m_InputCoin", coin);
+				Set(trade, "m_InputIron", iron);
+				Set(trade, "m_InputOil", oil);
+				Set(trade, "m_EventTrade", button);
+				Set(trade, "m_Resource", resource);
+				go.SetActive(true);
+				Engine.RunFrames(1);
+				Assert.Equal("500", labels[0].text);
+
+				types[0].isChecked = false;
+				types[1].isChecked = true;
+				coin.text = "100";
+				iron.text = "0";
+				oil.text = "0";
+				button.onClick(button.gameObject);
+				Assert.True(TestGame.RunUntil(() => labels[0].text == "400"));
+				Assert.Equal("TradeExec.do", server.Paths[0]);
+				Assert.Equal(Sent("type", "1", "coin", "100", "iron", "0", "oil", "0"), server.Queries[0]);
+				Assert.Equal("140", labels[1].text);
+				Assert.False(window.Locked);
+			} finally {
+				UnityEngine.Object.Destroy(go);
+				UnityEngine.Object.Destroy(colony);
+				PlayerContext.resource = null;
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
+	// J11: the synthesis controller sends the synthesis in the currency chosen at the payment
+	// confirmation (here DP, the free one) for the skill chosen on the base.
+	[Fact]
+	public void SynthesisSendsThePriceTypeChosen()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("MixListView.do", "{\"res_code\":0,\"monster_max\":50,\"monster_list\":[{\"uid\":1,\"mid\":1,\"skl\":[{\"id\":7,\"lv\":1}]},{\"uid\":2,\"mid\":1,\"skl\":[]}],\"pilot_list\":[],\"supporter_list\":[]}");
+			server.Reply("MixMonsterSkillGrow.do", "{\"res_code\":4,\"error_msg\":\"stop here\"}");
+			DataContext.SetNationBaseData(new SSvNationBaseData[0]);
+			ConnectManager.Request("synthesis", null);
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			SynthesisDataModel model = new SynthesisDataModel(ConnectManager.Response<MixListViewResponse>());
+			model.SetBaseCard(0, SynthesisDataModel.SynthType.MS, model.GetMS(0));
+			model.SetTargetSkill(0);
+			Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, 1));
+			GameObject go = new GameObject("synthesis");
+			try {
+				SynthesisController controller = go.AddComponent<SynthesisController>();
+				Set(controller, "dataModel", model);
+				// What OK of the payment confirmation calls, with the currency the player chose.
+				typeof(SynthesisController).GetMethod("ExecEnhance", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { GameDef.SKILLMIX_PRICE_TYPE_DP });
+				Assert.True(controller.LockBack);
+				Assert.True(TestGame.RunUntil(() => !controller.LockBack));
+				Assert.Equal("MixMonsterSkillGrow.do", server.Paths[1]);
+				Assert.Equal(Sent("base_uniq_id", "1", "add_uniq_id_list", "2", "add_type", "0", "skill_id", "7", "skill_pos", "0", "price_type", "0"), server.Queries[1]);
+			} finally {
+				UnityEngine.Object.Destroy(go);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
+	// J16: the billing control gets the server's products and asks the store (the bridge) for
+	// each; the store sells none, so a purchase ends unpaid before anything is started or sent.
+	[Fact]
+	public void BillingControlAsksTheStoreAndEndsUnpaid()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("CpProductList.do", "{\"res_code\":0,\"product_list\":[{\"product_id\":\"shop.cp100\",\"item_name\":\"100 CP\",\"add_cp\":100}]}");
+			server.Reply("StartPurchaseGoogle.do", "{\"res_code\":0,\"uniq_id\":\"U1\"}");
+			GameObject billing = new GameObject("in_app_purchase_init");
+			try {
+				billing.AddComponent<InAppPurchaseControlVelrenia>();
+				InAppPurchaseInitMain init = billing.AddComponent<InAppPurchaseInitMain>();
+				Assert.True(TestGame.RunUntil(() => init.IsPurchaseReady));
+				Assert.Equal(new[] { "CpProductList.do" }, server.Paths);
+				List<InAppPurchaseControl.ProductInfo> products = new List<InAppPurchaseControl.ProductInfo> { new InAppPurchaseControl.ProductInfo() };
+				InAppPurchaseControl.Instance.GetProductInfo(ref products);
+				Assert.Empty(products);
+
+				bool paid = false;
+				int error = 0;
+				InAppPurchaseControl.Instance.PurchaseSuccessDelegate += delegate { paid = true; };
+				InAppPurchaseControl.Instance.PurchaseFailureDelegate += delegate(InAppPurchase.TransactionInfo? t, int code, Exception e) { error = code; };
+				InAppPurchaseControl.Instance.SelectProduct("shop.cp100");
+				Engine.RunFrames(2);
+				Assert.False(paid);
+				Assert.Equal(1, error);	// ERRCODE_IAP_SELECTPRODUCT
+				Assert.False(InAppPurchaseControl.Instance.IsWaitingForPurchase());
+				Assert.Equal(0, InAppPurchaseControl.Instance.GetTransactionNum());
+				Assert.Equal(new[] { "CpProductList.do" }, server.Paths);
+			} finally {
+				UnityEngine.Object.Destroy(billing);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
+	// Server errors: maintenance (-4) and a data version update (-7) that no handler takes end in
+	// the re-download scene once their dialog is closed; another fatal code goes to the title.
+	[Theory]
+	[InlineData(GameDef.RES_CODE_MAINTENANCE, "re_download")]
+	[InlineData(GameDef.RES_CODE_DATA_VERSION_UPDATE, "re_download")]
+	[InlineData(-3, "title")]
+	public void MaintenanceAndDataUpdateLeadToReDownload(int code, string scene)
+	{
+		FieldInfo queueField = typeof(ErrorDialogManager).GetField("m_RequestQueue", BindingFlags.Static | BindingFlags.NonPublic);
+		FieldInfo openedField = typeof(ErrorDialogManager).GetField("m_Opened", BindingFlags.Static | BindingFlags.NonPublic);
+		Queue<ErrorDialogManager.Data> queue = (Queue<ErrorDialogManager.Data>)queueField.GetValue(null);
+		object opened = openedField.GetValue(null);
+		using (TestServer server = Serve()) {
+			server.Reply("common/GetUrl.do", "{\"res_code\":" + code + "}");
+			try {
+				// A dialog is showing, so the error's dialog waits in the queue.
+				queue.Clear();
+				openedField.SetValue(null, true);
+				bool failed = false;
+				ServerWebRequestFacade.Request(t => { }, t => failed = true, CommonGetUrlRequest.Create("2.0.0", 1), null, r => false);
+				Assert.True(TestGame.RunUntil(() => failed));
+				ErrorDialogManager.Data dialog = Assert.Single(queue);
+				Assert.Equal(new[] { scene }, LoginTests.ScenesAskedFor(() => dialog.closed()));
+			} finally {
+				queue.Clear();
+				openedField.SetValue(null, opened);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+}
