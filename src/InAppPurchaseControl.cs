@@ -112,7 +112,7 @@ public class InAppPurchaseControl : SingletonBase<InAppPurchaseControl>
 		m_Connector.Request(CpProductListRequest.Create(login.language, login.platform_id, login.store_id), (success, response) => {
 			m_Products.Clear();
 			CpProductListResponse res = response as CpProductListResponse;
-			if (success && res != null && res.product_list != null)
+			if (success && res.product_list != null)
 			{
 				foreach (SSvProductID product in res.product_list)
 				{

@@ -8,8 +8,9 @@ using System.Collections.Generic;
 /// the chosen base card and materials of the data model and the view in step, switches the card
 /// type (tabs), the mode (skill enhance / skill acquire) and the card source (deck / present box),
 /// and sends the synthesis paid in the currency the player chooses (DP or CP) after the payment
-/// confirmation; the result plays through SynthEffects and its result dialogs. The scene arguments synth_type, synth_mode,
-/// synth_card (the uid of the base card) and synth_skill_idx choose the start.
+/// confirmation; the result plays through SynthEffects and its result dialogs. The scene arguments
+/// synth_type, synth_mode, synth_card (the uid of the base card) and synth_skill_idx choose the
+/// start.
 /// </summary>
 public class SynthesisController : MonoBehaviour
 {
@@ -572,6 +573,7 @@ public class SynthesisController : MonoBehaviour
 		LockBack = true;
 		if (!dataModel.ExecEnhance(priceType,
 			(isSuccess, resource, addExp, awakeNum, isAwaken, newSkillInfo, oldSkillInfo, nowSkillTotal, nowAwake, isStar, awakeMsg, skillData) => {
+				// A supporter's result comes without skill data: the updated base gives it.
 				StartCoroutine(OnExecFinished(isSuccess, resource, () => PlayEnhanceResult(addExp, awakeNum, isAwaken, newSkillInfo, oldSkillInfo, nowSkillTotal, nowAwake, isStar, awakeMsg,
 					(skillData != null) ? skillData : dataModel.GetBaseSkillData())));
 			})) {
