@@ -135,7 +135,8 @@ public class ScreenJobTests
 	}
 
 	// J11: the synthesis controller sends the synthesis in the currency chosen at the payment
-	// confirmation (here DP, the free one) for the skill chosen on the base.
+	// confirmation (here DP, the free one) for the skill chosen on the base. The server refuses it
+	// here: the result's effects and dialogs are prefabs, which this build does not have.
 	[Fact]
 	public void SynthesisSendsThePriceTypeChosen()
 	{
