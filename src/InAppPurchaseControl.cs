@@ -191,7 +191,8 @@ public class InAppPurchaseControl : SingletonBase<InAppPurchaseControl>
 	}
 
 	/// <summary>
-	/// 購入の続行: the store's purchase runs, and the store reports it through PurchaseCompleted.
+	/// 購入の続行: the purchase is the store's from here; the store reports it through
+	/// PurchaseCompleted (the bridge of this build sells nothing, so no purchase gets here).
 	/// </summary>
 	private void AcceptPurchase(string uniq_id)
 	{
