@@ -1,5 +1,7 @@
-// Stands in for NGUI 2.x UIFont: the font of a UILabel. There are no glyphs to measure, so text is
-// wrapped only at its own line breaks, and cut to the line count.
+// Stands in for NGUI 2.x UIFont: the font of a UILabel. There are no glyphs, so every character
+// counts one unit wide; text is broken into lines at its own line breaks and at the width.
+using System.Collections.Generic;
+using System.Text;
 using UnityEngine;
 
 public class UIFont : MonoBehaviour
@@ -20,19 +22,46 @@ public class UIFont : MonoBehaviour
 		set { mSize = value; }
 	}
 
-	/// <summary>The text wrapped to at most maxLineCount lines (0: no limit). Without glyph widths
-	/// only the text's own line breaks start lines.</summary>
+	/// <summary>The text broken into lines of at most maxWidth characters (0 or less: no width),
+	/// keeping at most maxLineCount lines (0: all).</summary>
 	public string WrapText(string text, float maxWidth, int maxLineCount, bool encoding, SymbolStyle symbolStyle,
 		int fontSize, FontStyle fontStyle, int horizontalSpacing)
 	{
-		return LimitLines(text, maxLineCount);
+		return Wrap(text, maxWidth, maxLineCount);
 	}
 
-	internal static string LimitLines(string text, int maxLineCount)
+	internal static string Wrap(string text, float maxWidth, int maxLineCount)
 	{
-		if (string.IsNullOrEmpty(text) || maxLineCount <= 0) return text ?? "";
-		string[] lines = text.Split('\n');
-		if (lines.Length <= maxLineCount) return text;
-		return string.Join("\n", lines, 0, maxLineCount);
+		if (string.IsNullOrEmpty(text)) return "";
+		int width = (maxWidth > 0f && maxWidth < int.MaxValue) ? Mathf.Max(1, (int)maxWidth) : int.MaxValue;
+		List<string> lines = new List<string>();
+		foreach (string paragraph in text.Split('\n'))
+		{
+			string rest = paragraph;
+			while (rest.Length > width)
+			{
+				// Break after the last space that fits; a word longer than the line is cut.
+				int cut = rest.LastIndexOf(' ', width);
+				if (cut <= 0)
+				{
+					lines.Add(rest.Substring(0, width));
+					rest = rest.Substring(width);
+				}
+				else
+				{
+					lines.Add(rest.Substring(0, cut));
+					rest = rest.Substring(cut + 1);
+				}
+			}
+			lines.Add(rest);
+		}
+		int count = (maxLineCount > 0 && maxLineCount < lines.Count) ? maxLineCount : lines.Count;
+		StringBuilder sb = new StringBuilder();
+		for (int i = 0; i < count; i++)
+		{
+			if (i > 0) sb.Append('\n');
+			sb.Append(lines[i]);
+		}
+		return sb.ToString();
 	}
 }

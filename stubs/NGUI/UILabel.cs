@@ -57,6 +57,10 @@ public class UILabel : UIWidget
 		}
 	}
 
-	/// <summary>The text as shown: cut to maxLineCount lines (there are no glyphs to wrap by width).</summary>
-	public string processedText { get { return UIFont.LimitLines(mText, mMaxLineCount); } }
+	/// <summary>The text as shown: broken at lineWidth (in pixels, a character being as wide as the
+	/// label's x scale) and cut to maxLineCount lines.</summary>
+	public string processedText
+	{
+		get { return UIFont.Wrap(mText, mMaxLineWidth / cachedTransform.localScale.x, mMaxLineCount); }
+	}
 }
