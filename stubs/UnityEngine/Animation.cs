@@ -226,7 +226,6 @@ namespace UnityEngine
 
 	public enum PlayMode
 	{
-		StopSameLayer = 0,
 		StopAll = 4,
 	}
 

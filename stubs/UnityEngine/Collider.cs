@@ -19,7 +19,6 @@ namespace UnityEngine
 
 	public class SphereCollider : Collider
 	{
-		public float radius { get; set; } = 0.5f;
 	}
 
 	public class CapsuleCollider : Collider

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.Debug): log lines go to standard output (Log) and
-// standard error (LogWarning, LogError, LogException); Break and the debug lines do nothing.
+// standard error (LogWarning, LogError, LogException); Break does nothing.
 using System;
 
 namespace UnityEngine
@@ -32,14 +32,6 @@ namespace UnityEngine
 		}
 
 		public static void Break()
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color)
 		{
 		}
 	}

@@ -1,7 +1,6 @@
 // The stand-in engine's own part (not a Unity API): the world of live objects and the frame loop
-// that Unity itself would run. Only the host (start/) and the tests call its public members:
-// RunFrames, RunUntilQuit, the Send* application messages, AddLevel, Reset and the settings
-// (PersistentDataPath, ResourcesRoot, DataPath, Platform, SystemLanguage).
+// that Unity itself would run. start/ and the tests call AddLevel, RunFrames, RunUntilQuit and the
+// folders PersistentDataPath and ResourcesRoot; the rest serves the other stand-ins.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -50,7 +49,6 @@ namespace UnityEngine
 		static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
 		static readonly List<InvokeEntry> s_invokes = new List<InvokeEntry>();
 		static readonly List<Object> s_destroyQueue = new List<Object>();
-		static readonly List<KeyValuePair<Object, float>> s_delayedDestroys = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, Action> s_levels = new Dictionary<string, Action>();
 		static readonly List<PendingLevel> s_pendingLevels = new List<PendingLevel>();
 
@@ -111,30 +109,6 @@ namespace UnityEngine
 		{
 			SendToAll("OnApplicationQuit", null);
 			PlayerPrefs.Save();
-		}
-
-		/// <summary>Empties the world (no callbacks are called), and sets time, the quit request, pending
-		/// level loads, Application.targetFrameRate and what PlayerPrefs has read back to the start. The
-		/// settings and the added levels stay.</summary>
-		public static void Reset()
-		{
-			foreach (GameObject go in s_objects)
-			{
-				foreach (Component c in go.m_components) c.m_destroyed = true;
-				go.m_destroyed = true;
-			}
-			s_objects.Clear();
-			s_behaviours.Clear();
-			s_startQueue.Clear();
-			s_coroutines.Clear();
-			s_invokes.Clear();
-			s_destroyQueue.Clear();
-			s_delayedDestroys.Clear();
-			s_pendingLevels.Clear();
-			Application.s_quitRequested = false;
-			Application.targetFrameRate = -1;
-			Time.Reset();
-			PlayerPrefs.Forget();
 		}
 
 		static void SendToAll(string method, object arg)
@@ -244,14 +218,6 @@ namespace UnityEngine
 
 		static void RunDestroys()
 		{
-			for (int i = 0; i < s_delayedDestroys.Count; i++)
-			{
-				if (Time.s_time >= s_delayedDestroys[i].Value)
-				{
-					s_destroyQueue.Add(s_delayedDestroys[i].Key);
-					s_delayedDestroys.RemoveAt(i--);
-				}
-			}
 			while (s_destroyQueue.Count > 0)
 			{
 				Object[] queue = s_destroyQueue.ToArray();
@@ -273,7 +239,7 @@ namespace UnityEngine
 			AsyncOperation op = new AsyncOperation();
 			if (name == null || !s_levels.ContainsKey(name))
 			{
-				Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+				Debug.LogError("No level named '" + name + "' was added with Engine.AddLevel.");
 				op.m_isDone = true;
 				return op;
 			}
@@ -351,7 +317,7 @@ namespace UnityEngine
 			}
 			catch (ArgumentException e)
 			{
-				Debug.LogError("Failed to call function " + m.Name + " of class " + target.GetType().Name + ": " + e.Message);
+				Debug.LogError(target.GetType().Name + "." + m.Name + " was called with the wrong arguments: " + e.Message);
 			}
 			return null;
 		}
@@ -360,7 +326,7 @@ namespace UnityEngine
 
 		internal static Component AddComponent(GameObject go, Type type, bool lifecycle)
 		{
-			if (go.m_destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+			if (go.m_destroyed) throw new MissingReferenceException("AddComponent on the destroyed object " + go.name + ".");
 			if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface || type == typeof(Transform))
 			{
 				Debug.LogError("AddComponent: can't add a component of type " + (type == null ? "null" : type.Name) + " to " + go.name + ".");
@@ -368,7 +334,7 @@ namespace UnityEngine
 			}
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				Type need = req.m_Type0;
+				Type need = req.Needed;
 				if (need != null && go.GetComponent(need) == null && !need.IsAbstract) AddComponent(go, need, lifecycle);
 			}
 			Component c = (Component)Activator.CreateInstance(type, true);
@@ -559,13 +525,11 @@ namespace UnityEngine
 
 		// ---- messages ----
 
-		// direction: 0 the object only, 1 the object and its children (Broadcast), -1 the object and
-		// its parents (Upwards)
-		internal static void SendMessage(GameObject go, string methodName, object value, bool hasValue, SendMessageOptions options, int direction)
+		// to the scripts of go, and with broadcast also of its active children
+		internal static void SendMessage(GameObject go, string methodName, object value, bool hasValue, SendMessageOptions options, bool broadcast)
 		{
 			List<GameObject> targets = new List<GameObject>();
-			if (direction > 0) CollectHierarchy(go, true, targets);
-			else if (direction < 0) for (Transform t = go.m_transform; t != null; t = t.m_parent) targets.Add(t.m_gameObject);
+			if (broadcast) CollectHierarchy(go, true, targets);
 			else targets.Add(go);
 			bool received = false;
 			foreach (GameObject g in targets)
@@ -588,12 +552,12 @@ namespace UnityEngine
 					if (hasValue && one != null) Call(mb, one, new[] { value });
 					else if (none != null) Call(mb, none, null);
 					else if (one != null && one.GetParameters()[0].ParameterType.IsValueType == false) Call(mb, one, new object[] { null });
-					else Debug.LogError("Failed to call function " + methodName + " of class " + mb.GetType().Name + ": it requires a parameter.");
+					else Debug.LogError(mb.GetType().Name + "." + methodName + " needs a value and the message has none.");
 				}
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver && go.activeInHierarchy)
 			{
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+				Debug.LogError("No script on " + go.name + " has a method " + methodName + ".");
 			}
 		}
 
@@ -604,7 +568,7 @@ namespace UnityEngine
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (owner.m_gameObject == null || !owner.m_gameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				Debug.LogError("StartCoroutine on " + owner.name + ", which is not active: nothing runs.");
 				return null;
 			}
 			Coroutine c = new Coroutine();
@@ -627,7 +591,7 @@ namespace UnityEngine
 			}
 			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
 			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				Debug.LogError(owner.GetType().Name + " has no coroutine method " + methodName + ".");
 				return null;
 			}
 			IEnumerator routine = Call(owner, m, m.GetParameters().Length == 1 ? new[] { value } : null) as IEnumerator;
@@ -689,7 +653,7 @@ namespace UnityEngine
 		{
 			if (FindMethod(owner.GetType(), methodName, 0) == null)
 			{
-				Debug.LogError("Trying to Invoke method: " + owner.GetType().Name + "." + methodName + " couldn't be called.");
+				Debug.LogError("Invoke: " + owner.GetType().Name + " has no method " + methodName + " without parameters.");
 				return;
 			}
 			InvokeEntry e = new InvokeEntry { m_owner = owner, m_methodName = methodName, m_time = Time.s_time + time, m_repeatRate = repeatRate };
@@ -699,15 +663,9 @@ namespace UnityEngine
 
 		// ---- destroy ----
 
-		internal static void QueueDestroy(Object obj, float t)
+		internal static void QueueDestroy(Object obj)
 		{
-			if (ReferenceEquals(obj, null) || obj.m_destroyed) return;
-			if (t > 0f)
-			{
-				s_delayedDestroys.Add(new KeyValuePair<Object, float>(obj, Time.s_time + t));
-				return;
-			}
-			if (obj.m_destroyQueued) return;
+			if (ReferenceEquals(obj, null) || obj.m_destroyed || obj.m_destroyQueued) return;
 			obj.m_destroyQueued = true;
 			s_destroyQueue.Add(obj);
 		}
@@ -739,7 +697,7 @@ namespace UnityEngine
 			{
 				if (comp is Transform)
 				{
-					Debug.LogError("Can't destroy Transform component of '" + comp.name + "'.");
+					Debug.LogError("Destroy of a Transform (" + comp.name + "): a transform goes only with its object.");
 					return;
 				}
 				if (comp.m_gameObject != null && comp.m_gameObject.activeInHierarchy && comp is MonoBehaviour) Disable((MonoBehaviour)comp);
@@ -771,7 +729,7 @@ namespace UnityEngine
 
 		internal static Object Clone(Object original, Transform parent, bool setPosition, Vector3 position, Quaternion rotation)
 		{
-			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (original == null) throw new ArgumentException("Instantiate of null.");
 			GameObject srcGo = original as GameObject;
 			Component srcComp = original as Component;
 			if (srcComp != null) srcGo = srcComp.m_gameObject;
@@ -851,7 +809,6 @@ namespace UnityEngine
 		// copies the fields Unity would copy: for the game's scripts the serialized ones (public or
 		// [SerializeField], not readonly, [NonSerialized] or a delegate); for the stand-ins' own
 		// components all of their state. References into the copied hierarchy point at the copies.
-		// (0x80 is FieldAttributes.NotSerialized, a field marked [NonSerialized].)
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			Assembly stubs = typeof(Object).Assembly;
@@ -860,7 +817,7 @@ namespace UnityEngine
 				bool stub = t.Assembly == stubs;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (typeof(Delegate).IsAssignableFrom(f.FieldType) || ((int)f.Attributes & 0x80) != 0) continue;
+					if (typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsNotSerialized) continue;
 					if (!stub)
 					{
 						if (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;

@@ -12,7 +12,6 @@ namespace UnityEngine
 	[Flags]
 	public enum HideFlags
 	{
-		None = 0,
 		DontSave = 52,
 		HideAndDontSave = 61,
 	}

@@ -42,8 +42,6 @@ namespace UnityEngine
 
 		public int layer { get; set; }
 
-		public bool CompareTag(string tag) { return m_tag == tag; }
-
 		// legacy shortcuts
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
@@ -65,12 +63,6 @@ namespace UnityEngine
 				}
 				return true;
 			}
-		}
-
-		public bool active
-		{
-			get { return activeInHierarchy; }
-			set { SetActive(value); }
 		}
 
 		public void SetActive(bool value)
@@ -119,15 +111,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_components)
-			{
-				if (!c.m_destroyed && Engine.TypeNameMatches(c.GetType(), type)) return c;
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
@@ -135,21 +118,9 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			Engine.Collect(this, type, false, true, list);
-			return list.ToArray();
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			return (T)(object)GetComponentInChildren(typeof(T));
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive)
-		{
-			return (T)(object)Engine.FindInChildren(this, typeof(T), includeInactive);
 		}
 
 		public Component GetComponentInChildren(Type type)
@@ -169,110 +140,36 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			List<Component> list = new List<Component>();
-			Engine.Collect(this, type, true, includeInactive, list);
-			return list.ToArray();
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			return (T)(object)GetComponentInParent(typeof(T));
-		}
-
-		public Component GetComponentInParent(Type type)
-		{
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-			{
-				if (!t.m_gameObject.activeInHierarchy) continue;
-				Component c = t.m_gameObject.GetComponent(type);
-				if (c != null) return c;
-			}
-			return null;
-		}
-
-		public T[] GetComponentsInParent<T>()
-		{
-			return GetComponentsInParent<T>(false);
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			List<T> list = new List<T>();
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-			{
-				if (!includeInactive && !t.m_gameObject.activeInHierarchy) continue;
-				Engine.Collect(t.m_gameObject, typeof(T), false, true, list);
-			}
-			return list.ToArray();
-		}
-
 		// ---- messages ----
 
 		public void SendMessage(string methodName)
 		{
-			Engine.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver, 0);
+			Engine.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver, false);
 		}
 
 		public void SendMessage(string methodName, object value)
 		{
-			Engine.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver, 0);
+			Engine.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver, false);
 		}
 
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
-			Engine.SendMessage(this, methodName, null, false, options, 0);
+			Engine.SendMessage(this, methodName, null, false, options, false);
 		}
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			Engine.SendMessage(this, methodName, value, true, options, 0);
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			Engine.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver, 1);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			Engine.SendMessage(this, methodName, parameter, true, SendMessageOptions.RequireReceiver, 1);
+			Engine.SendMessage(this, methodName, value, true, options, false);
 		}
 
 		public void BroadcastMessage(string methodName, SendMessageOptions options)
 		{
-			Engine.SendMessage(this, methodName, null, false, options, 1);
+			Engine.SendMessage(this, methodName, null, false, options, true);
 		}
 
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
 		{
-			Engine.SendMessage(this, methodName, parameter, true, options, 1);
-		}
-
-		public void SendMessageUpwards(string methodName)
-		{
-			Engine.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver, -1);
-		}
-
-		public void SendMessageUpwards(string methodName, object value)
-		{
-			Engine.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver, -1);
-		}
-
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			Engine.SendMessage(this, methodName, null, false, options, -1);
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			Engine.SendMessage(this, methodName, value, true, options, -1);
+			Engine.SendMessage(this, methodName, parameter, true, options, true);
 		}
 
 		// ---- search ----

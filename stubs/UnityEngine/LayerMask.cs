@@ -7,10 +7,8 @@ namespace UnityEngine
 {
 	public struct LayerMask
 	{
-		private int m_Mask;
-
-		private static readonly string[] s_Names = CreateNames();
-		private static readonly object s_Lock = new object();
+		static readonly string[] s_layerNames = CreateNames();
+		static readonly object s_guard = new object();
 
 		private static string[] CreateNames()
 		{
@@ -23,11 +21,8 @@ namespace UnityEngine
 			return names;
 		}
 
-		public int value { get { return m_Mask; } }
-
-		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-		// The way a mask gets its value (Unity's serializer and tests).
-		public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
+		// Only the editor gives a mask its layers, so every mask here is empty.
+		public static implicit operator int(LayerMask mask) { return 0; }
 
 		// -1 for an empty name or when all user layers are taken, as Unity gives for an unknown one.
 		public static int NameToLayer(string layerName)
@@ -36,17 +31,17 @@ namespace UnityEngine
 			{
 				return -1;
 			}
-			lock (s_Lock)
+			lock (s_guard)
 			{
-				for (int i = 0; i < s_Names.Length; i++)
+				for (int i = 0; i < s_layerNames.Length; i++)
 				{
-					if (s_Names[i] == layerName) return i;
+					if (s_layerNames[i] == layerName) return i;
 				}
-				for (int i = 8; i < s_Names.Length; i++)
+				for (int i = 8; i < s_layerNames.Length; i++)
 				{
-					if (s_Names[i] == null)
+					if (s_layerNames[i] == null)
 					{
-						s_Names[i] = layerName;
+						s_layerNames[i] = layerName;
 						return i;
 					}
 				}
@@ -57,13 +52,13 @@ namespace UnityEngine
 		// An unnamed layer or a number outside 0..31 gives "", as in Unity.
 		public static string LayerToName(int layer)
 		{
-			if (layer < 0 || layer >= s_Names.Length)
+			if (layer < 0 || layer >= s_layerNames.Length)
 			{
 				return string.Empty;
 			}
-			lock (s_Lock)
+			lock (s_guard)
 			{
-				return s_Names[layer] ?? string.Empty;
+				return s_layerNames[layer] ?? string.Empty;
 			}
 		}
 	}

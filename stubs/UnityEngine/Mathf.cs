@@ -67,14 +67,12 @@ namespace UnityEngine
 			return value;
 		}
 
-		public static float Lerp(float a, float b, float t)
-		{
-			return a + (b - a) * Clamp01(t);
-		}
-
+		// Equal up to a millionth of the larger value (so a float that went through arithmetic
+		// still compares equal).
 		public static bool Approximately(float a, float b)
 		{
-			return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
+			float larger = Math.Max(Math.Abs(a), Math.Abs(b));
+			return a == b || Math.Abs(a - b) <= larger * 1e-6f;
 		}
 	}
 }

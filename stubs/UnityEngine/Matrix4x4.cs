@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine.Matrix4x4): real 4x4 matrix arithmetic (mRC = row R,
-// column C; points are columns, as in Unity).
+// Stand-in for the Unity engine (UnityEngine.Matrix4x4): real 4x4 matrix arithmetic. mRC is row R,
+// column C; a point is a column vector multiplied from the right.
 using System;
 
 namespace UnityEngine
@@ -21,56 +21,40 @@ namespace UnityEngine
 			}
 		}
 
-		private float this[int row, int column]
+		// the sixteen values row after row, and back
+		float[] Rows()
 		{
-			get { return this[row + column * 4]; }
-			set { this[row + column * 4] = value; }
+			return new[] { m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33 };
 		}
 
-		// Column-major index, as in Unity.
-		private float this[int index]
+		static Matrix4x4 FromRows(float[] v)
 		{
-			get
-			{
-				switch (index)
-				{
-					case 0: return m00; case 1: return m10; case 2: return m20; case 3: return m30;
-					case 4: return m01; case 5: return m11; case 6: return m21; case 7: return m31;
-					case 8: return m02; case 9: return m12; case 10: return m22; case 11: return m32;
-					case 12: return m03; case 13: return m13; case 14: return m23; case 15: return m33;
-					default: throw new IndexOutOfRangeException("Invalid matrix index!");
-				}
-			}
-			set
-			{
-				switch (index)
-				{
-					case 0: m00 = value; break; case 1: m10 = value; break; case 2: m20 = value; break; case 3: m30 = value; break;
-					case 4: m01 = value; break; case 5: m11 = value; break; case 6: m21 = value; break; case 7: m31 = value; break;
-					case 8: m02 = value; break; case 9: m12 = value; break; case 10: m22 = value; break; case 11: m32 = value; break;
-					case 12: m03 = value; break; case 13: m13 = value; break; case 14: m23 = value; break; case 15: m33 = value; break;
-					default: throw new IndexOutOfRangeException("Invalid matrix index!");
-				}
-			}
+			Matrix4x4 m;
+			m.m00 = v[0]; m.m01 = v[1]; m.m02 = v[2]; m.m03 = v[3];
+			m.m10 = v[4]; m.m11 = v[5]; m.m12 = v[6]; m.m13 = v[7];
+			m.m20 = v[8]; m.m21 = v[9]; m.m22 = v[10]; m.m23 = v[11];
+			m.m30 = v[12]; m.m31 = v[13]; m.m32 = v[14]; m.m33 = v[15];
+			return m;
 		}
 
 		public Vector4 GetColumn(int index)
 		{
-			return new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]);
+			float[] v = Rows();
+			return new Vector4(v[index], v[4 + index], v[8 + index], v[12 + index]);
 		}
 
+		/// <summary>Translation, then rotation, then scale, as one matrix (scale applied first to a point).</summary>
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
 		{
-			float x2 = q.x * 2f, y2 = q.y * 2f, z2 = q.z * 2f;
-			float xx = q.x * x2, yy = q.y * y2, zz = q.z * z2;
-			float xy = q.x * y2, xz = q.x * z2, yz = q.y * z2;
-			float wx = q.w * x2, wy = q.w * y2, wz = q.w * z2;
-			Matrix4x4 m;
-			m.m00 = (1f - (yy + zz)) * s.x; m.m01 = (xy - wz) * s.y; m.m02 = (xz + wy) * s.z; m.m03 = pos.x;
-			m.m10 = (xy + wz) * s.x; m.m11 = (1f - (xx + zz)) * s.y; m.m12 = (yz - wx) * s.z; m.m13 = pos.y;
-			m.m20 = (xz - wy) * s.x; m.m21 = (yz + wx) * s.y; m.m22 = (1f - (xx + yy)) * s.z; m.m23 = pos.z;
-			m.m30 = 0f; m.m31 = 0f; m.m32 = 0f; m.m33 = 1f;
-			return m;
+			// the rotated axes, scaled, are the first three columns
+			Vector3 ax = q * new Vector3(s.x, 0f, 0f);
+			Vector3 ay = q * new Vector3(0f, s.y, 0f);
+			Vector3 az = q * new Vector3(0f, 0f, s.z);
+			return FromRows(new[] {
+				ax.x, ay.x, az.x, pos.x,
+				ax.y, ay.y, az.y, pos.y,
+				ax.z, ay.z, az.z, pos.z,
+				0f, 0f, 0f, 1f });
 		}
 
 		public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
@@ -84,10 +68,7 @@ namespace UnityEngine
 
 		public Vector3 MultiplyPoint3x4(Vector3 v)
 		{
-			return new Vector3(
-				m00 * v.x + m01 * v.y + m02 * v.z + m03,
-				m10 * v.x + m11 * v.y + m12 * v.z + m13,
-				m20 * v.x + m21 * v.y + m22 * v.z + m23);
+			return MultiplyVector(v) + new Vector3(m03, m13, m23);
 		}
 
 		public Vector3 MultiplyVector(Vector3 v)
@@ -100,24 +81,23 @@ namespace UnityEngine
 
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
 		{
-			Matrix4x4 r = new Matrix4x4();
-			for (int row = 0; row < 4; row++)
-			{
-				for (int col = 0; col < 4; col++)
-				{
-					r[row, col] = a[row, 0] * b[0, col] + a[row, 1] * b[1, col] + a[row, 2] * b[2, col] + a[row, 3] * b[3, col];
-				}
-			}
-			return r;
-		}
-
-
-				
-		public bool Equals(Matrix4x4 other)
-		{
+			float[] l = a.Rows(), r = b.Rows(), p = new float[16];
 			for (int i = 0; i < 16; i++)
 			{
-				if (!this[i].Equals(other[i])) return false;
+				int row = i / 4, col = i % 4;
+				float sum = 0f;
+				for (int k = 0; k < 4; k++) sum += l[row * 4 + k] * r[k * 4 + col];
+				p[i] = sum;
+			}
+			return FromRows(p);
+		}
+
+		public bool Equals(Matrix4x4 other)
+		{
+			float[] a = Rows(), b = other.Rows();
+			for (int i = 0; i < 16; i++)
+			{
+				if (!a[i].Equals(b[i])) return false;
 			}
 			return true;
 		}
@@ -126,14 +106,9 @@ namespace UnityEngine
 
 		public override int GetHashCode()
 		{
-			return GetColumn(0).GetHashCode() ^ (GetColumn(1).GetHashCode() << 2) ^ (GetColumn(2).GetHashCode() >> 2) ^ (GetColumn(3).GetHashCode() >> 1);
-		}
-
-		public override string ToString()
-		{
-			var c = System.Globalization.CultureInfo.InvariantCulture;
-			return string.Format(c, "{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n{4:F5}\t{5:F5}\t{6:F5}\t{7:F5}\n{8:F5}\t{9:F5}\t{10:F5}\t{11:F5}\n{12:F5}\t{13:F5}\t{14:F5}\t{15:F5}\n",
-				m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33);
+			HashCode h = new HashCode();
+			foreach (float f in Rows()) h.Add(f);
+			return h.ToHashCode();
 		}
 	}
 }

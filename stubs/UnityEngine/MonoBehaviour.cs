@@ -16,11 +16,6 @@ namespace UnityEngine
 		internal readonly List<Coroutine> m_coroutines = new List<Coroutine>();
 		internal readonly List<Engine.InvokeEntry> m_invokes = new List<Engine.InvokeEntry>();
 
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
-
 		// ---- coroutines ----
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -38,25 +33,12 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, methodName, value, true);
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in m_coroutines.ToArray())
-			{
-				if (c.m_routine == routine) Engine.StopCoroutine(c);
-			}
-		}
-
 		public void StopCoroutine(string methodName)
 		{
 			foreach (Coroutine c in m_coroutines.ToArray())
 			{
 				if (c.m_methodName == methodName) Engine.StopCoroutine(c);
 			}
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null && routine.m_owner == this) Engine.StopCoroutine(routine);
 		}
 
 		public void StopAllCoroutines()
@@ -74,21 +56,6 @@ namespace UnityEngine
 		public void CancelInvoke()
 		{
 			m_invokes.Clear();
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			m_invokes.RemoveAll(e => e.m_methodName == methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return m_invokes.Count > 0;
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return m_invokes.Exists(e => e.m_methodName == methodName);
 		}
 	}
 }

@@ -73,12 +73,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			Engine.QueueDestroy(obj, 0f);
-		}
-
-		public static void Destroy(Object obj, float t)
-		{
-			Engine.QueueDestroy(obj, t);
+			Engine.QueueDestroy(obj);
 		}
 
 		public static void DestroyImmediate(Object obj)
@@ -107,9 +102,5 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
-		}
 	}
 }

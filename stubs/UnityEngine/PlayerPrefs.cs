@@ -85,12 +85,6 @@ namespace UnityEngine
 			}
 		}
 
-		// forget what was read, so that the next use reads the file again (Engine.Reset)
-		internal static void Forget()
-		{
-			s_values = null;
-			s_loadedFrom = null;
-		}
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 

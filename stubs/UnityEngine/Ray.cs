@@ -1,19 +1,11 @@
-// Stand-in for the Unity engine (UnityEngine.Ray): an origin and a normalized direction.
+// Stand-in for the Unity engine (UnityEngine.Ray): the game makes rays only to cast them, and a
+// cast here hits nothing (Physics), so a ray keeps nothing.
 namespace UnityEngine
 {
 	public struct Ray
 	{
-		private Vector3 m_Origin;
-		private Vector3 m_Direction;
-
 		public Ray(Vector3 origin, Vector3 direction)
 		{
-			m_Origin = origin;
-			m_Direction = direction.normalized;
 		}
-
-		public Vector3 origin { get { return m_Origin; } }
-		public Vector3 direction { get { return m_Direction; } }
-
 	}
 }

@@ -1,20 +1,19 @@
 // Stand-in for the Unity engine (UnityEngine.Renderer, MeshRenderer, SkinnedMeshRenderer): nothing
-// is drawn; a renderer keeps its materials, property block and enabled flag.
+// is drawn; a renderer keeps its materials and enabled flag.
 namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		private Material m_SharedMaterial;
-		private bool m_Instanced;
-		private MaterialPropertyBlock m_PropertyBlock;
+		Material m_shared;
+		bool m_ownCopy;
 
 		// Renderer is no Behaviour in Unity, but has its own enabled flag.
 		public bool enabled { get; set; } = true;
 
 		public Material sharedMaterial
 		{
-			get { return m_SharedMaterial; }
-			set { m_SharedMaterial = value; m_Instanced = false; }
+			get { return m_shared; }
+			set { m_shared = value; m_ownCopy = false; }
 		}
 
 		// As in Unity, the first read makes this renderer its own copy of the shared material (a new
@@ -23,24 +22,23 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!m_Instanced)
+				if (!m_ownCopy)
 				{
-					m_SharedMaterial = m_SharedMaterial != null ? new Material(m_SharedMaterial) : new Material((Shader)null);
-					m_Instanced = true;
+					m_shared = m_shared != null ? new Material(m_shared) : new Material((Shader)null);
+					m_ownCopy = true;
 				}
-				return m_SharedMaterial;
+				return m_shared;
 			}
 			set
 			{
-				m_SharedMaterial = value;
-				m_Instanced = true;
+				m_shared = value;
+				m_ownCopy = true;
 			}
 		}
 
-		// Keeps a copy of the block's values, as Unity does.
+		// Nothing is drawn, so the block's values go nowhere.
 		public void SetPropertyBlock(MaterialPropertyBlock properties)
 		{
-			m_PropertyBlock = properties != null ? properties.Copy() : null;
 		}
 	}
 

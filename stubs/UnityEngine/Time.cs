@@ -23,14 +23,5 @@ namespace UnityEngine
 		{
 			get { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30); }
 		}
-
-		internal static void Reset()
-		{
-			s_time = 0f;
-			s_realtime = 0f;
-			s_deltaTime = 0f;
-			s_frameCount = 0;
-			timeScale = 1f;
-		}
 	}
 }

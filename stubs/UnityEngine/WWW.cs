@@ -19,21 +19,6 @@ namespace UnityEngine
 			m_fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
 		}
 
-		public void AddField(string fieldName, int i)
-		{
-			AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture));
-		}
-
-		public Dictionary<string, string> headers
-		{
-			get
-			{
-				Dictionary<string, string> h = new Dictionary<string, string>();
-				h["Content-Type"] = "application/x-www-form-urlencoded";
-				return h;
-			}
-		}
-
 		public byte[] data
 		{
 			get
@@ -53,7 +38,6 @@ namespace UnityEngine
 	{
 		static readonly HttpClient s_client = new HttpClient();
 
-		readonly string m_url;
 		readonly Task m_task;
 		byte[] m_bytes = new byte[0];
 		string m_error;
@@ -62,20 +46,7 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			m_url = url;
 			m_task = Run(new HttpRequestMessage(HttpMethod.Get, url));
-		}
-
-		public WWW(string url, WWWForm form)
-		{
-			m_url = url;
-			HttpRequestMessage req = new HttpRequestMessage(HttpMethod.Post, url);
-			req.Content = new ByteArrayContent(form.data);
-			foreach (KeyValuePair<string, string> h in form.headers)
-			{
-				req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-			}
-			m_task = Run(req);
 		}
 
 		async Task Run(HttpRequestMessage req)
@@ -104,8 +75,6 @@ namespace UnityEngine
 			}
 		}
 
-		public string url { get { return m_url; } }
-
 		public bool isDone { get { return m_done; } }
 
 		public float progress { get { return m_done ? 1f : 0f; } }
@@ -115,7 +84,6 @@ namespace UnityEngine
 		public byte[] bytes { get { return m_done ? m_bytes : new byte[0]; } }
 
 		public string text { get { return m_done ? new UTF8Encoding(false).GetString(m_bytes) : ""; } }
-
 
 		public void Dispose()
 		{
