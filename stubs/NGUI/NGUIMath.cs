@@ -1,92 +1,70 @@
-// Stands in for NGUI 2.x NGUIMath: the bounds of the widgets under a transform, from each widget's
-// size, pivot and transform.
+// Stands in for NGUI 2.x NGUIMath: the box around the widgets under a transform (each widget's
+// rectangle from its size, pivot and transform), and the shift that fits content into an area.
 using UnityEngine;
 
 public static class NGUIMath
 {
-	/// <summary>The four corners of a widget in world space.</summary>
+	// the widget's rectangle, corner by corner, in world space
 	static Vector3[] WorldCorners(UIWidget w)
 	{
 		Vector2 size = w.relativeSize;
-		Vector2 offset = w.pivotOffset;
-		float x0 = offset.x * size.x;
-		float y0 = offset.y * size.y;
-		float x1 = x0 + size.x;
-		float y1 = y0 - size.y;
+		Vector2 pivot = w.pivotOffset;
+		float left = pivot.x * size.x, right = left + size.x;
+		float top = pivot.y * size.y, bottom = top - size.y;
 		Transform t = w.cachedTransform;
-		return new Vector3[]
+		return new[]
 		{
-			t.TransformPoint(new Vector3(x0, y0, 0f)),
-			t.TransformPoint(new Vector3(x0, y1, 0f)),
-			t.TransformPoint(new Vector3(x1, y1, 0f)),
-			t.TransformPoint(new Vector3(x1, y0, 0f)),
+			t.TransformPoint(new Vector3(left, top, 0f)),
+			t.TransformPoint(new Vector3(right, top, 0f)),
+			t.TransformPoint(new Vector3(left, bottom, 0f)),
+			t.TransformPoint(new Vector3(right, bottom, 0f)),
 		};
 	}
 
-	/// <summary>World-space bounds of every widget under the transform (zero bounds at it when none).</summary>
+	// the box around every widget corner under trans, each corner mapped by toSpace; empty at
+	// emptyAt when there is no widget
+	static Bounds Around(Transform trans, System.Func<Vector3, Vector3> toSpace, Vector3 emptyAt)
+	{
+		bool any = false;
+		Bounds box = new Bounds(emptyAt, Vector3.zero);
+		foreach (UIWidget w in trans.GetComponentsInChildren<UIWidget>())
+		{
+			foreach (Vector3 corner in WorldCorners(w))
+			{
+				Vector3 p = toSpace(corner);
+				if (any) box.Encapsulate(p);
+				else box = new Bounds(p, Vector3.zero);
+				any = true;
+			}
+		}
+		return box;
+	}
+
+	/// <summary>The box around the widgets under trans, in world space.</summary>
 	public static Bounds CalculateAbsoluteWidgetBounds(Transform trans)
 	{
-		UIWidget[] widgets = trans.GetComponentsInChildren<UIWidget>();
-		if (widgets.Length == 0) return new Bounds(trans.position, Vector3.zero);
-		bool first = true;
-		Bounds b = new Bounds(trans.position, Vector3.zero);
-		foreach (UIWidget w in widgets)
-		{
-			foreach (Vector3 v in WorldCorners(w))
-			{
-				if (first) { b = new Bounds(v, Vector3.zero); first = false; }
-				else b.Encapsulate(v);
-			}
-		}
-		return b;
+		return Around(trans, p => p, trans.position);
 	}
 
-	/// <summary>Bounds of every widget under the transform, in the transform's own space.</summary>
+	/// <summary>The box around the widgets under trans, in trans's own space.</summary>
 	public static Bounds CalculateRelativeWidgetBounds(Transform trans)
 	{
-		UIWidget[] widgets = trans.GetComponentsInChildren<UIWidget>();
-		if (widgets.Length == 0) return new Bounds(Vector3.zero, Vector3.zero);
-		bool first = true;
-		Bounds b = new Bounds(Vector3.zero, Vector3.zero);
-		foreach (UIWidget w in widgets)
-		{
-			foreach (Vector3 world in WorldCorners(w))
-			{
-				Vector3 v = trans.InverseTransformPoint(world);
-				if (first) { b = new Bounds(v, Vector3.zero); first = false; }
-				else b.Encapsulate(v);
-			}
-		}
-		return b;
+		return Around(trans, trans.InverseTransformPoint, Vector3.zero);
 	}
 
-	/// <summary>The offset that brings the rect [minRect, maxRect] inside the area [minArea, maxArea]
-	/// (a rect larger than the area is only kept covering it).</summary>
-	internal static Vector2 ConstrainRect(Vector2 minRect, Vector2 maxRect, Vector2 minArea, Vector2 maxArea)
+	/// <summary>The shift that puts content spanning [contentMin, contentMax] inside the area; content
+	/// larger than the area is shifted only until it covers the area.</summary>
+	internal static Vector2 ConstrainRect(Vector2 contentMin, Vector2 contentMax, Vector2 areaMin, Vector2 areaMax)
 	{
-		Vector2 offset = Vector2.zero;
-		float contentX = maxRect.x - minRect.x;
-		float contentY = maxRect.y - minRect.y;
-		float areaX = maxArea.x - minArea.x;
-		float areaY = maxArea.y - minArea.y;
+		return new Vector2(Fit(contentMin.x, contentMax.x, areaMin.x, areaMax.x), Fit(contentMin.y, contentMax.y, areaMin.y, areaMax.y));
+	}
 
-		if (contentX > areaX)
-		{
-			float diff = contentX - areaX;
-			minArea.x -= diff;
-			maxArea.x += diff;
-		}
-		if (contentY > areaY)
-		{
-			float diff = contentY - areaY;
-			minArea.y -= diff;
-			maxArea.y += diff;
-		}
-
-		if (minRect.x < minArea.x) offset.x += minArea.x - minRect.x;
-		if (maxRect.x > maxArea.x) offset.x -= maxRect.x - maxArea.x;
-		if (minRect.y < minArea.y) offset.y += minArea.y - minRect.y;
-		if (maxRect.y > maxArea.y) offset.y -= maxRect.y - maxArea.y;
-		return offset;
+	static float Fit(float lo, float hi, float areaLo, float areaHi)
+	{
+		bool fits = hi - lo <= areaHi - areaLo;
+		// the edge that has to meet the area's edge on each side
+		if (fits ? lo < areaLo : lo > areaLo) return areaLo - lo;
+		if (fits ? hi > areaHi : hi < areaHi) return areaHi - hi;
+		return 0f;
 	}
 }

@@ -1,6 +1,7 @@
-// Stands in for NGUI 2.x SpringPanel: each frame it springs a clipped panel's local position toward
-// target by strength, shifting the clip range the other way so the view scrolls; on arrival it
-// calls onFinished and stops.
+// Stands in for NGUI 2.x SpringPanel: springs a clipped panel's local position toward target each
+// frame (as SpringPosition does), moving its clip area the opposite way so that the view scrolls
+// and keeping the UIDraggablePanel's scroll bars in step. Close enough, it lands on target, stops and
+// calls onFinished.
 using UnityEngine;
 
 public class SpringPanel : MonoBehaviour
@@ -11,62 +12,50 @@ public class SpringPanel : MonoBehaviour
 	public float strength = 10f;
 	public OnFinished onFinished;
 
-	UIPanel mPanel;
-	UIDraggablePanel mDrag;
-	float mThreshold = 0f;
-	// Distance at which the spring snaps onto the target; 0 takes half a percent of the way.
-	float mSnap = 0f;
+	// the distance within which the spring lands: given to Begin, or set from the first distance
+	float m_landing = -1f;
 
 	void Update()
 	{
-		if (mPanel == null) mPanel = GetComponent<UIPanel>();
-		if (mDrag == null) mDrag = GetComponent<UIDraggablePanel>();
-
-		float delta = Time.deltaTime;
-		Transform t = transform;
-		Vector3 before = t.localPosition;
-
-		if (mThreshold == 0f) mThreshold = mSnap > 0f ? mSnap : (target - before).magnitude * 0.005f;
-		Vector3 after = Vector3.Lerp(before, target, SpringPosition.SpringFactor(strength, delta));
-
-		bool trigger = false;
-		if (mThreshold >= (after - target).magnitude)
+		Vector3 from = transform.localPosition;
+		if (m_landing < 0f) m_landing = Vector3.Distance(from, target) / 200f;
+		Vector3 to = Vector3.Lerp(from, target, SpringPosition.Share(strength, Time.deltaTime));
+		bool landed = Vector3.Distance(to, target) <= m_landing;
+		if (landed)
 		{
-			after = target;
+			to = target;
 			enabled = false;
-			trigger = true;
 		}
-		t.localPosition = after;
+		transform.localPosition = to;
 
-		Vector3 offset = after - before;
-		if (mPanel != null)
+		UIPanel panel = GetComponent<UIPanel>();
+		if (panel != null)
 		{
-			Vector4 cr = mPanel.clipRange;
-			cr.x -= offset.x;
-			cr.y -= offset.y;
-			mPanel.clipRange = cr;
+			Vector4 clip = panel.clipRange;
+			panel.clipRange = new Vector4(clip.x - (to.x - from.x), clip.y - (to.y - from.y), clip.z, clip.w);
 		}
-		if (mDrag != null) mDrag.UpdateScrollbars(false);
-		if (trigger && onFinished != null) onFinished();
+		UIDraggablePanel drag = GetComponent<UIDraggablePanel>();
+		if (drag != null) drag.UpdateScrollbars(false);
+		if (landed && onFinished != null) onFinished();
 	}
 
-	/// <summary>Springs the panel on the object to pos (local position) with the strength.</summary>
+	/// <summary>Springs the panel's local position to pos.</summary>
 	public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
 	{
-		return Begin(go, pos, strength, 0f);
+		return Begin(go, pos, strength, -1f);
 	}
 
-	/// <summary>As Begin, snapping onto pos once within snapDistance of it.</summary>
+	/// <summary>As Begin, landing once within snapDistance of pos (a negative one: set from the first
+	/// distance).</summary>
 	public static SpringPanel Begin(GameObject go, Vector3 pos, float strength, float snapDistance)
 	{
-		SpringPanel sp = go.GetComponent<SpringPanel>();
-		if (sp == null) sp = go.AddComponent<SpringPanel>();
-		sp.target = pos;
-		sp.strength = strength;
-		sp.onFinished = null;
-		sp.mSnap = snapDistance;
-		sp.mThreshold = 0f;
-		sp.enabled = true;
-		return sp;
+		SpringPanel spring = go.GetComponent<SpringPanel>();
+		if (spring == null) spring = go.AddComponent<SpringPanel>();
+		spring.target = pos;
+		spring.strength = strength;
+		spring.onFinished = null;
+		spring.m_landing = snapDistance;
+		spring.enabled = true;
+		return spring;
 	}
 }

@@ -1,6 +1,7 @@
-// Stands in for NGUI 2.x SpringPosition: each frame it springs its object's position (local, or world
-// when worldSpace) toward target by strength; on arrival it calls onFinished and sends
-// callWhenFinished to eventReceiver, and stops.
+// Stands in for NGUI 2.x SpringPosition: moves its object (its local position, or its world position
+// when worldSpace) toward target each frame, a share of the way that grows with strength and the
+// frame's time. Close enough, it lands on target, stops, and reports to onFinished and, as the
+// message callWhenFinished, to eventReceiver.
 using UnityEngine;
 
 public class SpringPosition : MonoBehaviour
@@ -15,56 +16,51 @@ public class SpringPosition : MonoBehaviour
 	public string callWhenFinished;
 	public OnFinished onFinished;
 
-	float mThreshold = 0f;
+	// the distance within which the spring lands; set from the first distance
+	float m_landing = -1f;
+
+	Vector3 Position
+	{
+		get { return worldSpace ? transform.position : transform.localPosition; }
+		set { if (worldSpace) transform.position = value; else transform.localPosition = value; }
+	}
 
 	void Update()
 	{
-		float delta = Time.deltaTime;
-		Transform t = transform;
-		Vector3 pos = worldSpace ? t.position : t.localPosition;
-
-		if (mThreshold == 0f) mThreshold = (target - pos).magnitude * 0.001f;
-		pos = Vector3.Lerp(pos, target, SpringFactor(strength, delta));
-
-		bool finished = mThreshold >= (target - pos).magnitude;
-		if (finished) pos = target;
-		if (worldSpace) t.position = pos;
-		else t.localPosition = pos;
-
-		if (finished)
+		Vector3 from = Position;
+		if (m_landing < 0f) m_landing = Vector3.Distance(from, target) / 1000f;
+		Vector3 to = Vector3.Lerp(from, target, Share(strength, Time.deltaTime));
+		bool landed = Vector3.Distance(to, target) <= m_landing;
+		Position = landed ? target : to;
+		if (!landed) return;
+		enabled = false;
+		if (onFinished != null) onFinished(this);
+		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 		{
-			enabled = false;
-			if (onFinished != null) onFinished(this);
-			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-			{
-				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
-			}
+			eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
-	/// <summary>The share of the remaining way a spring of the strength covers in deltaTime.</summary>
-	internal static float SpringFactor(float strength, float deltaTime)
+	/// <summary>The share of the remaining way a spring of this strength covers in seconds: the
+	/// remainder decays at the rate strength a second (a whole second at most).</summary>
+	internal static float Share(float strength, float seconds)
 	{
-		if (deltaTime > 1f) deltaTime = 1f;
-		int ms = Mathf.RoundToInt(deltaTime * 1000f);
-		float cumulative = 0f;
-		for (int i = 0; i < ms; ++i) cumulative += (1f - cumulative) * Mathf.Clamp01(strength * 0.001f);
-		return cumulative;
+		return 1f - (float)System.Math.Exp(-strength * Mathf.Min(seconds, 1f));
 	}
 
-	/// <summary>Springs the object to pos (local position) with the strength.</summary>
+	/// <summary>Springs the object's local position to pos.</summary>
 	public static SpringPosition Begin(GameObject go, Vector3 pos, float strength)
 	{
-		SpringPosition sp = go.GetComponent<SpringPosition>();
-		if (sp == null) sp = go.AddComponent<SpringPosition>();
-		sp.target = pos;
-		sp.strength = strength;
-		sp.onFinished = null;
-		if (!sp.enabled)
+		SpringPosition spring = go.GetComponent<SpringPosition>();
+		if (spring == null) spring = go.AddComponent<SpringPosition>();
+		spring.target = pos;
+		spring.strength = strength;
+		spring.onFinished = null;
+		if (!spring.enabled)
 		{
-			sp.mThreshold = 0f;
-			sp.enabled = true;
+			spring.m_landing = -1f;
+			spring.enabled = true;
 		}
-		return sp;
+		return spring;
 	}
 }

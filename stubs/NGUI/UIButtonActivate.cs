@@ -1,13 +1,8 @@
-// Stands in for NGUI 2.x UIButtonActivate: a click sets its target object active (or inactive).
+// Stands in for NGUI 2.x UIButtonActivate: names the object a click would switch. Without device
+// input no click arrives, so it only keeps the target.
 using UnityEngine;
 
 public class UIButtonActivate : MonoBehaviour
 {
 	public GameObject target;
-	public bool state = true;
-
-	void OnClick()
-	{
-		if (target != null) target.SetActive(state);
-	}
 }

@@ -1,6 +1,8 @@
-// Stands in for NGUI 2.x UICheckbox: a click toggles it; radio buttons under one root turn each
-// other off. A change of state calls onStateChange and sends functionName to eventReceiver (its own
-// object by default). Before Start a state is only recorded, as NGUI does.
+// Stands in for NGUI 2.x UICheckbox: an on/off state. Until its Start the checkbox only records the
+// state (and startsChecked follows it); from Start on, a change shows through checkSprite's alpha,
+// turns off the other checkboxes of the same radioButtonRoot, and is reported to onStateChange and,
+// as the message functionName, to eventReceiver (its own object unless set). In a radio group a
+// checkbox can't be unchecked directly unless optionCanBeNone.
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
@@ -15,61 +17,60 @@ public class UICheckbox : MonoBehaviour
 	public bool optionCanBeNone = false;
 	public OnStateChange onStateChange;
 
-	bool mChecked = true;
-	bool mStarted = false;
+	bool m_on = true;
+	bool m_live;
 
 	public bool isChecked
 	{
-		get { return mChecked; }
-		set { if (radioButtonRoot == null || value || optionCanBeNone || !mStarted) Set(value); }
+		get { return m_on; }
+		set
+		{
+			bool refused = m_live && !value && radioButtonRoot != null && !optionCanBeNone;
+			if (!refused) Change(value);
+		}
 	}
 
 	void Awake()
 	{
-		if (checkSprite != null) checkSprite.alpha = startsChecked ? 1f : 0f;
+		ShowAtOnce(startsChecked);
 	}
 
 	void Start()
 	{
 		if (eventReceiver == null) eventReceiver = gameObject;
-		mChecked = !startsChecked;
-		mStarted = true;
-		Set(startsChecked);
+		m_live = true;
+		m_on = !startsChecked;
+		Change(startsChecked);
 	}
 
-	void OnClick()
+	void ShowAtOnce(bool on)
 	{
-		if (enabled) isChecked = !isChecked;
+		if (checkSprite != null) checkSprite.alpha = on ? 1f : 0f;
 	}
 
-	void Set(bool state)
+	void Change(bool on)
 	{
-		if (!mStarted)
+		if (!m_live)
 		{
-			mChecked = state;
-			startsChecked = state;
-			if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
+			m_on = on;
+			startsChecked = on;
+			ShowAtOnce(on);
+			return;
 		}
-		else if (mChecked != state)
+		if (m_on == on) return;
+		if (on && radioButtonRoot != null)
 		{
-			if (radioButtonRoot != null && state)
+			foreach (UICheckbox other in radioButtonRoot.GetComponentsInChildren<UICheckbox>(true))
 			{
-				UICheckbox[] cbs = radioButtonRoot.GetComponentsInChildren<UICheckbox>(true);
-				for (int i = 0, imax = cbs.Length; i < imax; ++i)
-				{
-					UICheckbox cb = cbs[i];
-					if (cb != this && cb.radioButtonRoot == radioButtonRoot) cb.Set(false);
-				}
+				if (other != this && other.radioButtonRoot == radioButtonRoot) other.Change(false);
 			}
-
-			mChecked = state;
-			if (checkSprite != null) TweenAlpha.Begin(checkSprite.gameObject, 0.15f, mChecked ? 1f : 0f);
-
-			if (onStateChange != null) onStateChange(mChecked);
-			if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
-			{
-				eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);
-			}
+		}
+		m_on = on;
+		if (checkSprite != null) TweenAlpha.Begin(checkSprite.gameObject, 0.15f, on ? 1f : 0f);
+		if (onStateChange != null) onStateChange(on);
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+		{
+			eventReceiver.SendMessage(functionName, on, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

@@ -1,23 +1,8 @@
-// Stands in for NGUI 2.x UIDragPanelContents: passes the presses and drags of its object on to the
-// UIDraggablePanel above it.
+// Stands in for NGUI 2.x UIDragPanelContents: links a widget to the UIDraggablePanel its drags would
+// scroll. Without device input no drag arrives, so it only keeps the link.
 using UnityEngine;
 
 public class UIDragPanelContents : MonoBehaviour
 {
 	public UIDraggablePanel draggablePanel;
-
-	void Start()
-	{
-		if (draggablePanel == null) draggablePanel = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
-	}
-
-	void OnPress(bool pressed)
-	{
-		if (enabled && gameObject.activeInHierarchy && draggablePanel != null) draggablePanel.Press(pressed);
-	}
-
-	void OnDrag(Vector2 delta)
-	{
-		if (enabled && gameObject.activeInHierarchy && draggablePanel != null) draggablePanel.Drag(delta);
-	}
 }

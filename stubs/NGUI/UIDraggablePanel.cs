@@ -1,15 +1,13 @@
-// Stands in for NGUI 2.x UIDraggablePanel: scrolls the content of a clipped UIPanel by moving the
-// panel's transform and shifting its clip range the other way, so the clip stays on screen. It keeps
-// the content within the clip, resets to relativePositionOnReset, and keeps its scroll bars in step.
-// Drags come as OnPress/OnDrag through UIDragPanelContents.
+// Stands in for NGUI 2.x UIDraggablePanel: scrolls the content of a clipped UIPanel. Scrolling moves
+// the panel's transform and its clip area the opposite way, so the clip stays where it is on screen
+// while the content passes under it. The scroll bars show where the clip stands over the content, and
+// moving a bar scrolls. Without device input no drag arrives; Press stands for a press and its release.
 using UnityEngine;
 
 public class UIDraggablePanel : MonoBehaviour
 {
 	public enum DragEffect
 	{
-		None,
-		Momentum,
 		MomentumAndSpring,
 	}
 
@@ -18,53 +16,31 @@ public class UIDraggablePanel : MonoBehaviour
 	public bool restrictWithinPanel = true;
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
 	public Vector3 scale = new Vector3(1f, 0f, 0f);
-	public float momentumAmount = 35f;
+	public float momentumAmount;
 	public Vector2 relativePositionOnReset = Vector2.zero;
 	public UIScrollBar horizontalScrollBar;
 	public UIScrollBar verticalScrollBar;
 	public OnDragFinished onDragFinished;
 
-	Transform mTrans;
-	UIPanel mPanel;
-	Vector3 mMomentum = Vector3.zero;
-	bool mPressed = false;
-	bool mIgnoreCallbacks = false;
+	// how hard the content springs back into the clip after a release
+	const float SpringBack = 10f;
 
-	/// <summary>The clipped panel on this object.</summary>
-	public UIPanel panel
-	{
-		get
-		{
-			if (mPanel == null) mPanel = GetComponent<UIPanel>();
-			return mPanel;
-		}
-	}
+	bool m_barsMoving;
 
-	Transform cachedTransform
-	{
-		get
-		{
-			if (mTrans == null) mTrans = transform;
-			return mTrans;
-		}
-	}
+	public UIPanel panel { get { return GetComponent<UIPanel>(); } }
 
-	/// <summary>Bounds of the content, in the panel's space.</summary>
-	public Bounds bounds { get { return NGUIMath.CalculateRelativeWidgetBounds(cachedTransform); } }
+	/// <summary>The box around the content, in the panel's space.</summary>
+	public Bounds bounds { get { return NGUIMath.CalculateRelativeWidgetBounds(transform); } }
 
-	/// <summary>While set, scroll bar changes do not move the content.</summary>
+	/// <summary>While set, a change of a scroll bar does not scroll.</summary>
 	public bool IgnoreCallbacks
 	{
-		get { return mIgnoreCallbacks; }
-		set { mIgnoreCallbacks = value; }
+		get { return m_barsMoving; }
+		set { m_barsMoving = value; }
 	}
 
-	/// <summary>Speed of the content after a drag; nothing is flung without a device.</summary>
-	public Vector3 currentMomentum
-	{
-		get { return mMomentum; }
-		set { mMomentum = value; }
-	}
+	/// <summary>The speed the content keeps after a drag: none without a device.</summary>
+	public Vector3 currentMomentum { get; set; }
 
 	void Start()
 	{
@@ -73,183 +49,131 @@ public class UIDraggablePanel : MonoBehaviour
 		UpdateScrollbars(true);
 	}
 
-	void OnScrollBar(UIScrollBar sb)
+	void OnScrollBar(UIScrollBar bar)
 	{
-		if (mIgnoreCallbacks) return;
-		float x = (horizontalScrollBar != null) ? horizontalScrollBar.scrollValue : 0f;
-		float y = (verticalScrollBar != null) ? verticalScrollBar.scrollValue : 0f;
-		SetDragAmount(x, y, false);
+		if (m_barsMoving) return;
+		SetDragAmount(horizontalScrollBar != null ? horizontalScrollBar.scrollValue : 0f,
+			verticalScrollBar != null ? verticalScrollBar.scrollValue : 0f, false);
 	}
 
-	/// <summary>Moves the content back within the clip: at once, or with a spring.</summary>
+	// the content's extent per axis, widened by the soft edge of the clip
+	void ContentSpan(out Vector2 min, out Vector2 max)
+	{
+		Bounds b = bounds;
+		min = b.min;
+		max = b.max;
+		if (panel.clipping == UIDrawCall.Clipping.SoftClip)
+		{
+			min -= panel.clipSoftness;
+			max += panel.clipSoftness;
+		}
+	}
+
+	/// <summary>Brings content that lies off the clip back into it, with a spring unless instant;
+	/// false when it is in already.</summary>
 	public bool RestrictWithinBounds(bool instant)
 	{
 		Bounds b = bounds;
-		Vector3 constraint = panel.CalculateConstrainOffset(b.min, b.max);
-		if (constraint.magnitude > 0.001f)
+		Vector3 shift = panel.CalculateConstrainOffset(b.min, b.max);
+		if (shift == Vector3.zero) return false;
+		if (instant)
 		{
-			if (!instant && dragEffect == DragEffect.MomentumAndSpring)
-			{
-				SpringPanel.Begin(gameObject, cachedTransform.localPosition + constraint, 13f);
-			}
-			else
-			{
-				MoveRelative(constraint);
-				mMomentum = Vector3.zero;
-			}
-			return true;
-		}
-		return false;
-	}
-
-	void DisableSpring()
-	{
-		SpringPanel sp = GetComponent<SpringPanel>();
-		if (sp != null) sp.enabled = false;
-	}
-
-	/// <summary>Sets the scroll bars from where the content stands in the clip.</summary>
-	public void UpdateScrollbars(bool recalculateBounds)
-	{
-		if (panel == null) return;
-		if (horizontalScrollBar == null && verticalScrollBar == null) return;
-
-		Bounds b = bounds;
-		Vector4 clip = panel.clipRange;
-		float hx = clip.z * 0.5f;
-		float hy = clip.w * 0.5f;
-		Vector2 min = new Vector2(b.min.x, b.min.y);
-		Vector2 max = new Vector2(b.max.x, b.max.y);
-		if (panel.clipping == UIDrawCall.Clipping.SoftClip)
-		{
-			Vector2 soft = panel.clipSoftness;
-			min -= soft;
-			max += soft;
-		}
-		mIgnoreCallbacks = true;
-		if (horizontalScrollBar != null && b.size.x > 0f)
-		{
-			float contentSize = max.x - min.x;
-			float contentMin = (clip.x - hx) - min.x;
-			float contentMax = max.x - (clip.x + hx);
-			SetBar(horizontalScrollBar, contentSize, contentMin, contentMax);
-		}
-		if (verticalScrollBar != null && b.size.y > 0f)
-		{
-			float contentSize = max.y - min.y;
-			float contentMin = max.y - (clip.y + hy);
-			float contentMax = (clip.y - hy) - min.y;
-			SetBar(verticalScrollBar, contentSize, contentMin, contentMax);
-		}
-		mIgnoreCallbacks = false;
-	}
-
-	static void SetBar(UIScrollBar sb, float contentSize, float contentMin, float contentMax)
-	{
-		contentMin = Mathf.Clamp01(contentMin / contentSize);
-		contentMax = Mathf.Clamp01(contentMax / contentSize);
-		float contentPadding = contentMin + contentMax;
-		sb.barSize = 1f - contentPadding;
-		sb.scrollValue = (contentPadding > 0.001f) ? contentMin / contentPadding : 0f;
-	}
-
-	/// <summary>Scrolls so that the clip stands at (x, y) of the content: 0 is the left/top end and
-	/// 1 the right/bottom end.</summary>
-	public void SetDragAmount(float x, float y, bool updateScrollbars)
-	{
-		DisableSpring();
-		Bounds b = bounds;
-		if (b.min.x == b.max.x || b.min.y == b.max.y) return;
-		Vector4 cr = panel.clipRange;
-
-		float hx = cr.z * 0.5f;
-		float hy = cr.w * 0.5f;
-		float left = b.min.x + hx;
-		float right = b.max.x - hx;
-		float bottom = b.min.y + hy;
-		float top = b.max.y - hy;
-
-		if (panel.clipping == UIDrawCall.Clipping.SoftClip)
-		{
-			left -= panel.clipSoftness.x;
-			right += panel.clipSoftness.x;
-			bottom -= panel.clipSoftness.y;
-			top += panel.clipSoftness.y;
-		}
-
-		float ox = left + (right - left) * Mathf.Clamp01(x);
-		float oy = top + (bottom - top) * Mathf.Clamp01(y);
-
-		if (!updateScrollbars)
-		{
-			Vector3 pos = cachedTransform.localPosition;
-			if (scale.x != 0f) pos.x += cr.x - ox;
-			if (scale.y != 0f) pos.y += cr.y - oy;
-			cachedTransform.localPosition = pos;
-		}
-		if (scale.x != 0f) cr.x = ox;
-		if (scale.y != 0f) cr.y = oy;
-		panel.clipRange = cr;
-
-		if (updateScrollbars) UpdateScrollbars(false);
-	}
-
-	/// <summary>Back to relativePositionOnReset.</summary>
-	public void ResetPosition()
-	{
-		SetDragAmount(relativePositionOnReset.x, relativePositionOnReset.y, false);
-		SetDragAmount(relativePositionOnReset.x, relativePositionOnReset.y, true);
-	}
-
-	/// <summary>Moves the content by relative (panel space), the clip staying on screen.</summary>
-	public void MoveRelative(Vector3 relative)
-	{
-		cachedTransform.localPosition += relative;
-		Vector4 cr = panel.clipRange;
-		cr.x -= relative.x;
-		cr.y -= relative.y;
-		panel.clipRange = cr;
-		UpdateScrollbars(false);
-	}
-
-	/// <summary>Moves the content by absolute (world space).</summary>
-	public void MoveAbsolute(Vector3 absolute)
-	{
-		Vector3 a = cachedTransform.InverseTransformPoint(absolute);
-		Vector3 b = cachedTransform.InverseTransformPoint(Vector3.zero);
-		MoveRelative(a - b);
-	}
-
-	/// <summary>A press starts a drag; the release keeps the content within the clip and reports
-	/// the end of the drag.</summary>
-	public void Press(bool pressed)
-	{
-		if (!enabled || !gameObject.activeInHierarchy) return;
-		mPressed = pressed;
-		if (pressed)
-		{
-			mMomentum = Vector3.zero;
-			DisableSpring();
+			MoveRelative(shift);
+			currentMomentum = Vector3.zero;
 		}
 		else
 		{
-			if (restrictWithinPanel && panel.clipping != UIDrawCall.Clipping.None && dragEffect == DragEffect.MomentumAndSpring)
-			{
-				RestrictWithinBounds(false);
-			}
-			if (onDragFinished != null) onDragFinished();
+			SpringPanel.Begin(gameObject, transform.localPosition + shift, SpringBack);
 		}
+		return true;
 	}
 
-	/// <summary>Drags the content by delta along the axes that scale allows.</summary>
-	internal void Drag(Vector2 delta)
+	/// <summary>Shows on the bars how much of the content the clip shows and where.</summary>
+	public void UpdateScrollbars(bool recalculateBounds)
 	{
-		if (!enabled || !mPressed) return;
-		Vector3 offset = new Vector3(delta.x * scale.x, delta.y * scale.y, 0f);
-		MoveRelative(offset);
-		if (restrictWithinPanel && panel.clipping != UIDrawCall.Clipping.None && dragEffect != DragEffect.MomentumAndSpring)
+		if (panel == null || (horizontalScrollBar == null && verticalScrollBar == null)) return;
+		Vector2 min, max;
+		ContentSpan(out min, out max);
+		Vector4 clip = panel.clipRange;
+		m_barsMoving = true;
+		if (horizontalScrollBar != null && bounds.size.x > 0f)
 		{
-			RestrictWithinBounds(true);
+			// left to right
+			ShowOnBar(horizontalScrollBar, max.x - min.x, (clip.x - clip.z * 0.5f) - min.x, max.x - (clip.x + clip.z * 0.5f));
 		}
+		if (verticalScrollBar != null && bounds.size.y > 0f)
+		{
+			// top to bottom
+			ShowOnBar(verticalScrollBar, max.y - min.y, max.y - (clip.y + clip.w * 0.5f), (clip.y - clip.w * 0.5f) - min.y);
+		}
+		m_barsMoving = false;
+	}
+
+	// hiddenBefore / hiddenAfter: how much content lies off the clip before and after it
+	static void ShowOnBar(UIScrollBar bar, float length, float hiddenBefore, float hiddenAfter)
+	{
+		float before = Mathf.Clamp01(hiddenBefore / length);
+		float after = Mathf.Clamp01(hiddenAfter / length);
+		bar.barSize = 1f - before - after;
+		bar.scrollValue = before + after > 0f ? before / (before + after) : 0f;
+	}
+
+	/// <summary>Scrolls so that the clip stands at x across the content (0 its left end, 1 its
+	/// right end) and y down it (0 its top, 1 its bottom), along the axes that scale allows.</summary>
+	public void SetDragAmount(float x, float y, bool updateScrollbars)
+	{
+		SpringPanel spring = GetComponent<SpringPanel>();
+		if (spring != null) spring.enabled = false;
+		Bounds b = bounds;
+		if (b.size.x == 0f || b.size.y == 0f) return;
+		Vector2 min, max;
+		ContentSpan(out min, out max);
+		Vector4 clip = panel.clipRange;
+		// where the clip's centre goes: between its two end places on each axis
+		float fromX = min.x + clip.z * 0.5f, toX = max.x - clip.z * 0.5f;
+		float fromY = max.y - clip.w * 0.5f, toY = min.y + clip.w * 0.5f;
+		Vector3 shift = Vector3.zero;
+		if (scale.x != 0f) shift.x = clip.x - (fromX + (toX - fromX) * Mathf.Clamp01(x));
+		if (scale.y != 0f) shift.y = clip.y - (fromY + (toY - fromY) * Mathf.Clamp01(y));
+		transform.localPosition += shift;
+		panel.clipRange = new Vector4(clip.x - shift.x, clip.y - shift.y, clip.z, clip.w);
+		if (updateScrollbars) UpdateScrollbars(false);
+	}
+
+	/// <summary>Scrolls to relativePositionOnReset.</summary>
+	public void ResetPosition()
+	{
+		SetDragAmount(relativePositionOnReset.x, relativePositionOnReset.y, true);
+	}
+
+	/// <summary>Moves the content by relative (panel space); the clip stays on screen.</summary>
+	public void MoveRelative(Vector3 relative)
+	{
+		transform.localPosition += relative;
+		Vector4 clip = panel.clipRange;
+		panel.clipRange = new Vector4(clip.x - relative.x, clip.y - relative.y, clip.z, clip.w);
+		UpdateScrollbars(false);
+	}
+
+	/// <summary>Moves the content by absolute (a world-space distance).</summary>
+	public void MoveAbsolute(Vector3 absolute)
+	{
+		MoveRelative(transform.InverseTransformPoint(absolute) - transform.InverseTransformPoint(Vector3.zero));
+	}
+
+	/// <summary>A press stops the content; its release springs the content back into the clip and
+	/// reports the end of the drag.</summary>
+	public void Press(bool pressed)
+	{
+		if (!enabled || !gameObject.activeInHierarchy) return;
+		if (pressed)
+		{
+			currentMomentum = Vector3.zero;
+			SpringPanel spring = GetComponent<SpringPanel>();
+			if (spring != null) spring.enabled = false;
+			return;
+		}
+		if (restrictWithinPanel && panel.clipping != UIDrawCall.Clipping.None) RestrictWithinBounds(false);
+		if (onDragFinished != null) onDragFinished();
 	}
 }

@@ -1,7 +1,7 @@
-// Stands in for NGUI 2.x UIInput: an input field. Typed text comes as the OnInput(string) message
-// (as UICamera sends it); each character passes the validator, '\b' deletes, and Enter ('\n' or
-// '\r') submits: onSubmit is called and functionName is sent to eventReceiver (its own object by
-// default). The label shows the text, or defaultText while the text is empty and not selected.
+// Stands in for NGUI 2.x UIInput: an input field's text (cut to maxChars when that is set) and its
+// focus. The label shows the text, or defaultText (the label's first text unless set) while the text
+// is empty and the field has no focus. Without device input nothing is typed, so validator and
+// onSubmit are only kept; a change of focus is reported to onSelect.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -13,112 +13,56 @@ public class UIInput : MonoBehaviour
 	public UILabel label;
 	public int maxChars = 0;
 	public Validator validator;
-	public GameObject eventReceiver;
-	public string functionName = "OnSubmit";
 	public OnSubmit onSubmit;
 	public SelectDelegate onSelect;
 
-	string mText = "";
-	string mDefaultText = "";
-	bool mDoInit = true;
-	bool mSelected = false;
+	string m_text = "";
+	string m_placeholder = "";
+	bool m_placeholderRead;
+	bool m_focused;
 
-	void Init()
+	// the label and its first text are looked up on first use
+	void FindLabel()
 	{
-		if (!mDoInit) return;
-		mDoInit = false;
+		if (m_placeholderRead) return;
+		m_placeholderRead = true;
 		if (label == null) label = GetComponentInChildren<UILabel>();
-		if (label != null) mDefaultText = label.text;
+		if (label != null) m_placeholder = label.text;
 	}
 
-	/// <summary>The text entered.</summary>
 	public string text
 	{
-		get
-		{
-			Init();
-			return mText;
-		}
+		get { FindLabel(); return m_text; }
 		set
 		{
-			Init();
-			mText = value ?? "";
-			if (maxChars > 0 && mText.Length > maxChars) mText = mText.Substring(0, maxChars);
-			UpdateLabel();
+			FindLabel();
+			m_text = value ?? "";
+			if (maxChars > 0 && m_text.Length > maxChars) m_text = m_text.Substring(0, maxChars);
+			Show();
 		}
 	}
 
-	/// <summary>The text shown while nothing is entered.</summary>
 	public string defaultText
 	{
-		get
-		{
-			Init();
-			return mDefaultText;
-		}
-		set
-		{
-			Init();
-			mDefaultText = value;
-			UpdateLabel();
-		}
+		get { FindLabel(); return m_placeholder; }
+		set { FindLabel(); m_placeholder = value; Show(); }
 	}
 
-	/// <summary>Whether the field has the input focus; a change is reported to onSelect.</summary>
 	public bool selected
 	{
-		get { return mSelected; }
+		get { return m_focused; }
 		set
 		{
-			Init();
-			if (mSelected == value) return;
-			mSelected = value;
-			UpdateLabel();
+			FindLabel();
+			if (m_focused == value) return;
+			m_focused = value;
+			Show();
 			if (onSelect != null) onSelect(this, value);
 		}
 	}
 
-	void OnSelect(bool isSelected)
+	void Show()
 	{
-		selected = isSelected;
-	}
-
-	void OnInput(string input)
-	{
-		Init();
-		for (int i = 0; i < input.Length; ++i)
-		{
-			char c = input[i];
-			if (c == '\b')
-			{
-				if (mText.Length > 0) mText = mText.Substring(0, mText.Length - 1);
-			}
-			else if (c == '\r' || c == '\n')
-			{
-				UpdateLabel();
-				if (onSubmit != null) onSubmit(mText);
-				if (eventReceiver == null) eventReceiver = gameObject;
-				if (!string.IsNullOrEmpty(functionName))
-				{
-					eventReceiver.SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);
-				}
-				selected = false;
-				return;
-			}
-			else if (c >= ' ')
-			{
-				if (validator != null) c = validator(mText, c);
-				if (c == 0) continue;
-				if (maxChars > 0 && mText.Length >= maxChars) continue;
-				mText += c;
-			}
-		}
-		UpdateLabel();
-	}
-
-	void UpdateLabel()
-	{
-		if (label == null) return;
-		label.text = (string.IsNullOrEmpty(mText) && !mSelected) ? mDefaultText : mText;
+		if (label != null) label.text = (m_text.Length == 0 && !m_focused) ? m_placeholder : m_text;
 	}
 }

@@ -14,7 +14,6 @@ public class UILabel : UIWidget
 	[SerializeField] int mMaxLineWidth = 0;
 	[SerializeField] int mMaxLineCount = 0;
 	[SerializeField] bool mEncoding = true;
-	[SerializeField] bool mPassword = false;
 	[SerializeField] Effect mEffectStyle = Effect.None;
 	[SerializeField] Color mEffectColor = Color.black;
 	[SerializeField] UIFont mFont;
@@ -33,7 +32,6 @@ public class UILabel : UIWidget
 	public int lineWidth { get { return mMaxLineWidth; } set { mMaxLineWidth = value; } }
 	public int maxLineCount { get { return mMaxLineCount; } set { mMaxLineCount = value; } }
 	public bool supportEncoding { get { return mEncoding; } set { mEncoding = value; } }
-	public bool password { get { return mPassword; } set { mPassword = value; } }
 	public Effect effectStyle { get { return mEffectStyle; } set { mEffectStyle = value; } }
 	public Color effectColor { get { return mEffectColor; } set { mEffectColor = value; } }
 

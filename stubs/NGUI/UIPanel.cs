@@ -1,89 +1,71 @@
-// Stands in for NGUI 2.x UIPanel: the container of widgets. It keeps its clipping and clip range;
-// nothing is drawn.
+// Stands in for NGUI 2.x UIPanel: the container of widgets, with its depth and its clip area (a
+// rectangle in the panel's space, with a soft edge when the clipping is SoftClip); nothing is drawn.
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
-	[SerializeField] UIDrawCall.Clipping mClipping = UIDrawCall.Clipping.None;
-	[SerializeField] Vector4 mClipRange = new Vector4(0f, 0f, 0f, 0f);
-	[SerializeField] Vector2 mClipSoftness = new Vector2(40f, 40f);
+	UIDrawCall.Clipping m_clipping = UIDrawCall.Clipping.None;
+	Vector4 m_clip;
+	Vector2 m_softEdge = new Vector2(40f, 40f);
+	int m_depth;
 
 	public UIDrawCall.Clipping clipping
 	{
-		get { return mClipping; }
-		set { mClipping = value; }
+		get { return m_clipping; }
+		set { m_clipping = value; }
 	}
 
-	/// <summary>Clip area: x and y are the centre, z and w the width and height, in panel space.</summary>
+	/// <summary>The clip area: x, y its centre and z, w its width and height, in panel space.</summary>
 	public Vector4 clipRange
 	{
-		get { return mClipRange; }
-		set { mClipRange = value; }
+		get { return m_clip; }
+		set { m_clip = value; }
 	}
 
 	public Vector2 clipSoftness
 	{
-		get { return mClipSoftness; }
-		set { mClipSoftness = value; }
+		get { return m_softEdge; }
+		set { m_softEdge = value; }
 	}
 
-	[SerializeField] int mDepth = 0;
-
-	/// <summary>Draw order of the panel among panels.</summary>
 	public int depth
 	{
-		get { return mDepth; }
-		set { mDepth = value; }
+		get { return m_depth; }
+		set { m_depth = value; }
 	}
 
 	public Transform cachedTransform { get { return transform; } }
 
-	/// <summary>Whether the world position lies within the clip area (always, when not clipped).</summary>
+	/// <summary>Whether the world point falls in the clip area (any point does when not clipping).</summary>
 	public bool IsVisible(Vector3 worldPos)
 	{
-		if (mClipping == UIDrawCall.Clipping.None) return true;
-		Vector3 pos = cachedTransform.InverseTransformPoint(worldPos);
-		float hx = mClipRange.z * 0.5f;
-		float hy = mClipRange.w * 0.5f;
-		if (pos.x < mClipRange.x - hx || pos.x > mClipRange.x + hx) return false;
-		if (pos.y < mClipRange.y - hy || pos.y > mClipRange.y + hy) return false;
-		return true;
+		if (m_clipping == UIDrawCall.Clipping.None) return true;
+		Vector3 p = cachedTransform.InverseTransformPoint(worldPos);
+		return Mathf.Abs(p.x - m_clip.x) <= m_clip.z * 0.5f && Mathf.Abs(p.y - m_clip.y) <= m_clip.w * 0.5f;
 	}
 
-	/// <summary>The panel that holds the transform: the nearest UIPanel in it or its parents; when
-	/// there is none and createIfMissing, one is added to the topmost parent.</summary>
+	/// <summary>The panel on trans or its nearest parent that has one. With createIfMissing, when
+	/// none has one, the topmost parent gets one (trans itself only if it is not that parent).</summary>
 	public static UIPanel Find(Transform trans, bool createIfMissing)
 	{
-		Transform origin = trans;
-		UIPanel panel = null;
-		while (panel == null && trans != null)
+		Transform top = trans;
+		for (Transform t = trans; t != null; t = t.parent)
 		{
-			panel = trans.GetComponent<UIPanel>();
-			if (panel != null) break;
-			if (trans.parent == null) break;
-			trans = trans.parent;
+			UIPanel found = t.GetComponent<UIPanel>();
+			if (found != null) return found;
+			top = t;
 		}
-		if (createIfMissing && panel == null && trans != origin)
-		{
-			panel = trans.gameObject.AddComponent<UIPanel>();
-		}
-		return panel;
+		if (createIfMissing && top != trans) return top.gameObject.AddComponent<UIPanel>();
+		return null;
 	}
 
-	/// <summary>The offset that brings content spanning [min, max] inside the clip area.</summary>
+	/// <summary>The shift that puts content spanning [min, max] (panel space) inside the clip area,
+	/// less its soft edge.</summary>
 	internal Vector3 CalculateConstrainOffset(Vector2 min, Vector2 max)
 	{
-		float offsetX = mClipRange.z * 0.5f;
-		float offsetY = mClipRange.w * 0.5f;
-		Vector2 minArea = new Vector2(mClipRange.x - offsetX, mClipRange.y - offsetY);
-		Vector2 maxArea = new Vector2(mClipRange.x + offsetX, mClipRange.y + offsetY);
-		if (mClipping == UIDrawCall.Clipping.SoftClip)
-		{
-			minArea.x += mClipSoftness.x;
-			minArea.y += mClipSoftness.y;
-			maxArea.x -= mClipSoftness.x;
-			maxArea.y -= mClipSoftness.y;
-		}
-		return NGUIMath.ConstrainRect(min, max, minArea, maxArea);
+		Vector2 half = new Vector2(m_clip.z * 0.5f, m_clip.w * 0.5f);
+		if (m_clipping == UIDrawCall.Clipping.SoftClip) half -= m_softEdge;
+		Vector2 centre = new Vector2(m_clip.x, m_clip.y);
+		return NGUIMath.ConstrainRect(min, max, centre - half, centre + half);
 	}
 }

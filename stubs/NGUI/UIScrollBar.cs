@@ -1,5 +1,6 @@
-// Stands in for NGUI 2.x UIScrollBar: keeps its scroll value and bar size (0..1) and calls onChange
-// when either changes.
+// Stands in for NGUI 2.x UIScrollBar: a scroll position and a bar size, each from 0 to 1; a change
+// of either is reported to onChange. The bar has no sprites here (the editor links them), so its
+// alpha reads 0 and setting it changes nothing.
 using UnityEngine;
 
 public class UIScrollBar : MonoBehaviour
@@ -7,63 +8,35 @@ public class UIScrollBar : MonoBehaviour
 	public delegate void OnScrollBarChange(UIScrollBar sb);
 	public delegate void OnDragFinished();
 
-	[SerializeField] UISprite mBG;
-	[SerializeField] UISprite mFG;
-	[SerializeField] float mScroll = 0f;
-	[SerializeField] float mSize = 1f;
-
 	public OnScrollBarChange onChange;
 	public OnDragFinished onDragFinished;
 
-	public UISprite foreground { get { return mFG; } set { mFG = value; } }
+	float m_position;
+	float m_barSize = 1f;
 
 	public float scrollValue
 	{
-		get { return mScroll; }
-		set
-		{
-			float val = Mathf.Clamp01(value);
-			if (mScroll != val)
-			{
-				mScroll = val;
-				if (onChange != null) onChange(this);
-			}
-		}
+		get { return m_position; }
+		set { Change(ref m_position, value); }
 	}
 
 	public float barSize
 	{
-		get { return mSize; }
-		set
-		{
-			float val = Mathf.Clamp01(value);
-			if (mSize != val)
-			{
-				mSize = val;
-				if (onChange != null) onChange(this);
-			}
-		}
+		get { return m_barSize; }
+		set { Change(ref m_barSize, value); }
 	}
 
-	/// <summary>Alpha of the bar's sprites.</summary>
 	public float alpha
 	{
-		get
-		{
-			if (mFG != null) return mFG.alpha;
-			if (mBG != null) return mBG.alpha;
-			return 0f;
-		}
-		set
-		{
-			if (mFG != null) mFG.alpha = value;
-			if (mBG != null) mBG.alpha = value;
-		}
+		get { return 0f; }
+		set { }
 	}
 
-	/// <summary>Reports the current value to onChange.</summary>
-	public void ForceUpdate()
+	void Change(ref float field, float value)
 	{
+		value = Mathf.Clamp01(value);
+		if (field == value) return;
+		field = value;
 		if (onChange != null) onChange(this);
 	}
 }

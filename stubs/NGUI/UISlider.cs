@@ -1,5 +1,6 @@
-// Stands in for NGUI 2.x UISlider: keeps its value (0..1); a change
-// fills or scales the foreground, calls onValueChange and sends functionName to eventReceiver.
+// Stands in for NGUI 2.x UISlider: a value from 0 to 1. A new value is shown on the foreground (the
+// fill of a UIFilledSprite, else the foreground's width as a share of its width at the first change)
+// and reported to onValueChange and, as the message functionName, to eventReceiver.
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
@@ -7,7 +8,6 @@ public class UISlider : MonoBehaviour
 	public enum Direction
 	{
 		Horizontal,
-		Vertical,
 	}
 
 	public delegate void OnValueChange(float val);
@@ -19,61 +19,50 @@ public class UISlider : MonoBehaviour
 	public string functionName = "OnSliderChange";
 	public OnValueChange onValueChange;
 
-	[SerializeField] float rawValue = 1f;
-
-	bool mInitDone = false;
-	Vector2 mSize = Vector2.zero;
+	float m_value = 1f;
+	bool m_measured;
+	float m_fullWidth;
 
 	public float sliderValue
 	{
-		get { return rawValue; }
-		set { Set(value, false); }
+		get { return m_value; }
+		set { Apply(value, false); }
 	}
 
-	void Init()
-	{
-		mInitDone = true;
-		if (foreground != null) mSize = foreground.localScale;
-	}
-
-	void Set(float input, bool force)
-	{
-		if (!mInitDone) Init();
-		float val = Mathf.Clamp01(input);
-		if (val < 0.001f) val = 0f;
-		float prev = sliderValue;
-		rawValue = val;
-		float next = sliderValue;
-
-		if (force || prev != next)
-		{
-			if (foreground != null)
-			{
-				UIFilledSprite filled = foreground.GetComponent<UIFilledSprite>();
-				if (filled != null)
-				{
-					filled.fillAmount = next;
-				}
-				else
-				{
-					Vector3 scale = new Vector3(mSize.x, mSize.y, foreground.localScale.z);
-					if (direction == Direction.Horizontal) scale.x = mSize.x * next;
-					else scale.y = mSize.y * next;
-					foreground.localScale = scale;
-				}
-			}
-
-			if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
-			{
-				eventReceiver.SendMessage(functionName, next, SendMessageOptions.DontRequireReceiver);
-			}
-			if (onValueChange != null) onValueChange(next);
-		}
-	}
-
-	/// <summary>Applies the value again and reports it, changed or not.</summary>
+	/// <summary>Shows and reports the value again, changed or not.</summary>
 	public void ForceUpdate()
 	{
-		Set(rawValue, true);
+		Apply(m_value, true);
+	}
+
+	void Apply(float value, bool always)
+	{
+		if (!m_measured)
+		{
+			m_measured = true;
+			if (foreground != null) m_fullWidth = foreground.localScale.x;
+		}
+		value = Mathf.Clamp01(value);
+		if (value == m_value && !always) return;
+		m_value = value;
+
+		if (foreground != null)
+		{
+			UIFilledSprite fill = foreground.GetComponent<UIFilledSprite>();
+			if (fill != null)
+			{
+				fill.fillAmount = value;
+			}
+			else
+			{
+				Vector3 s = foreground.localScale;
+				foreground.localScale = new Vector3(m_fullWidth * value, s.y, s.z);
+			}
+		}
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+		{
+			eventReceiver.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
+		}
+		if (onValueChange != null) onValueChange(value);
 	}
 }

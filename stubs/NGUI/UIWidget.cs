@@ -22,7 +22,6 @@ public abstract class UIWidget : MonoBehaviour
 	[SerializeField] protected int mDepth = 0;
 	[SerializeField] protected Material mMat;
 	protected Texture mTex;
-	protected UIPanel mPanel;
 
 	public Color color
 	{
@@ -58,15 +57,6 @@ public abstract class UIWidget : MonoBehaviour
 	{
 		get { return mTex != null ? mTex : (mMat != null ? mMat.mainTexture : null); }
 		set { mTex = value; }
-	}
-
-	public UIPanel panel
-	{
-		get
-		{
-			if (mPanel == null) mPanel = NGUITools.FindInParents<UIPanel>(gameObject);
-			return mPanel;
-		}
 	}
 
 	public Transform cachedTransform { get { return transform; } }
