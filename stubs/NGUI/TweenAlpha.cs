@@ -1,4 +1,4 @@
-// Stands in for NGUI 2.x TweenAlpha: tweens the alpha of the widget on (or under) its object.
+// Stands in for NGUI 2.x TweenAlpha: tweens the alpha of the first widget on or under its object.
 using UnityEngine;
 
 public class TweenAlpha : UITweener
@@ -6,20 +6,21 @@ public class TweenAlpha : UITweener
 	public float from = 1f;
 	public float to = 1f;
 
-	UIWidget mWidget;
+	UIWidget m_widget;
 
-	public float alpha
+	UIWidget Widget
 	{
 		get
 		{
-			if (mWidget == null) mWidget = GetComponentInChildren<UIWidget>();
-			return mWidget != null ? mWidget.alpha : 0f;
+			if (m_widget == null) m_widget = GetComponentInChildren<UIWidget>();
+			return m_widget;
 		}
-		set
-		{
-			if (mWidget == null) mWidget = GetComponentInChildren<UIWidget>();
-			if (mWidget != null) mWidget.alpha = value;
-		}
+	}
+
+	public float alpha
+	{
+		get { return Widget != null ? Widget.alpha : 0f; }
+		set { if (Widget != null) Widget.alpha = value; }
 	}
 
 	protected override void OnUpdate(float factor, bool isFinished)
@@ -27,17 +28,13 @@ public class TweenAlpha : UITweener
 		alpha = from + (to - from) * factor;
 	}
 
-	/// <summary>Tweens the object's alpha from its current value to alpha over duration.</summary>
+	/// <summary>Tweens the alpha from what it is now to alpha over duration.</summary>
 	public static TweenAlpha Begin(GameObject go, float duration, float alpha)
 	{
-		TweenAlpha comp = UITweener.Begin<TweenAlpha>(go, duration);
-		comp.from = comp.alpha;
-		comp.to = alpha;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		TweenAlpha tween = Begin<TweenAlpha>(go, duration);
+		tween.from = tween.alpha;
+		tween.to = alpha;
+		tween.EndNowIfNoDuration();
+		return tween;
 	}
 }

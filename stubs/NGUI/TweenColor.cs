@@ -1,4 +1,4 @@
-// Stands in for NGUI 2.x TweenColor: tweens the colour of the widget on (or under) its object.
+// Stands in for NGUI 2.x TweenColor: tweens the colour of the first widget on or under its object.
 using UnityEngine;
 
 public class TweenColor : UITweener
@@ -6,38 +6,35 @@ public class TweenColor : UITweener
 	public Color from = Color.white;
 	public Color to = Color.white;
 
-	UIWidget mWidget;
+	UIWidget m_widget;
 
-	public Color color
+	UIWidget Widget
 	{
 		get
 		{
-			if (mWidget == null) mWidget = GetComponentInChildren<UIWidget>();
-			return mWidget != null ? mWidget.color : Color.black;
+			if (m_widget == null) m_widget = GetComponentInChildren<UIWidget>();
+			return m_widget;
 		}
-		set
-		{
-			if (mWidget == null) mWidget = GetComponentInChildren<UIWidget>();
-			if (mWidget != null) mWidget.color = value;
-		}
+	}
+
+	public Color color
+	{
+		get { return Widget != null ? Widget.color : Color.black; }
+		set { if (Widget != null) Widget.color = value; }
 	}
 
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		color = from * (1f - factor) + to * factor;
+		color = from + (to - from) * factor;
 	}
 
-	/// <summary>Tweens the object's colour from its current one to color over duration.</summary>
+	/// <summary>Tweens the colour from what it is now to color over duration.</summary>
 	public static TweenColor Begin(GameObject go, float duration, Color color)
 	{
-		TweenColor comp = UITweener.Begin<TweenColor>(go, duration);
-		comp.from = comp.color;
-		comp.to = color;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		TweenColor tween = Begin<TweenColor>(go, duration);
+		tween.from = tween.color;
+		tween.to = color;
+		tween.EndNowIfNoDuration();
+		return tween;
 	}
 }

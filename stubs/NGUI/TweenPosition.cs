@@ -14,20 +14,16 @@ public class TweenPosition : UITweener
 
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		position = from * (1f - factor) + to * factor;
+		position = from + (to - from) * factor;
 	}
 
-	/// <summary>Tweens the object's local position from where it is to pos over duration.</summary>
+	/// <summary>Tweens the local position from where it is now to pos over duration.</summary>
 	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
 	{
-		TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
-		comp.from = comp.position;
-		comp.to = pos;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		TweenPosition tween = Begin<TweenPosition>(go, duration);
+		tween.from = tween.position;
+		tween.to = pos;
+		tween.EndNowIfNoDuration();
+		return tween;
 	}
 }

@@ -14,20 +14,16 @@ public class TweenScale : UITweener
 
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		scale = from * (1f - factor) + to * factor;
+		scale = from + (to - from) * factor;
 	}
 
-	/// <summary>Tweens the object's local scale from its current one to scale over duration.</summary>
+	/// <summary>Tweens the local scale from what it is now to scale over duration.</summary>
 	public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
 	{
-		TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
-		comp.from = comp.scale;
-		comp.to = scale;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		TweenScale tween = Begin<TweenScale>(go, duration);
+		tween.from = tween.scale;
+		tween.to = scale;
+		tween.EndNowIfNoDuration();
+		return tween;
 	}
 }

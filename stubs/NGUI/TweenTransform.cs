@@ -7,10 +7,10 @@ public class TweenTransform : UITweener
 	public Transform from;
 	public Transform to;
 
-	Vector3 mPos;
-	Quaternion mRot;
-	Vector3 mScale;
-	bool mStarted = false;
+	Vector3 m_startPos;
+	Quaternion m_startRot;
+	Vector3 m_startScale;
+	bool m_haveStart = false;
 
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
@@ -18,19 +18,18 @@ public class TweenTransform : UITweener
 		Transform t = transform;
 		// "from" may be the tweened transform itself (or none: then it is): its start is kept at
 		// the first sample.
-		if (factor == 0f || !mStarted)
+		if (factor == 0f || !m_haveStart)
 		{
 			Transform f = from != null ? from : t;
-			mStarted = true;
-			mPos = f.position;
-			mRot = f.rotation;
-			mScale = f.localScale;
+			m_haveStart = true;
+			m_startPos = f.position;
+			m_startRot = f.rotation;
+			m_startScale = f.localScale;
 		}
-		t.position = mPos * (1f - factor) + to.position * factor;
-		t.rotation = Slerp(mRot, to.rotation, factor);
-		t.localScale = mScale * (1f - factor) + to.localScale * factor;
+		t.position = m_startPos * (1f - factor) + to.position * factor;
+		t.rotation = Slerp(m_startRot, to.rotation, factor);
+		t.localScale = m_startScale * (1f - factor) + to.localScale * factor;
 	}
-
 
 	/// <summary>Spherical interpolation of unit quaternions, along the shorter arc.</summary>
 	static Quaternion Slerp(Quaternion a, Quaternion b, float t)
@@ -62,15 +61,11 @@ public class TweenTransform : UITweener
 	/// <summary>Tweens the object from "from" to "to" over duration.</summary>
 	public static TweenTransform Begin(GameObject go, float duration, Transform from, Transform to)
 	{
-		TweenTransform comp = UITweener.Begin<TweenTransform>(go, duration);
-		comp.from = from;
-		comp.to = to;
-		comp.mStarted = false;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		TweenTransform tween = Begin<TweenTransform>(go, duration);
+		tween.from = from;
+		tween.to = to;
+		tween.m_haveStart = false;
+		tween.EndNowIfNoDuration();
+		return tween;
 	}
 }

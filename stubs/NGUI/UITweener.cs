@@ -1,6 +1,8 @@
-// Stands in for NGUI 2.x UITweener: the base of the tweens. Each frame (Update with Time.deltaTime)
-// it moves its factor from 0 to 1 over duration (after delay), eased by method, and applies it; a
-// Once tween then calls onFinished and eventReceiver/callWhenFinished and stops.
+// Stands in for NGUI 2.x UITweener: the base of the tweens. After delay, each frame moves the tween's
+// position along its way (0 to 1 forward, 1 to 0 in reverse) by the frame's share of duration, eases
+// it by method and hands it to the tween (OnUpdate). A Once tween that reaches its end calls
+// onFinished and sends callWhenFinished to eventReceiver, then stops unless a listener set it off
+// again; Loop starts over, PingPong turns back.
 using System;
 using UnityEngine;
 
@@ -32,133 +34,100 @@ public abstract class UITweener : MonoBehaviour
 	public string callWhenFinished;
 	public OnFinished onFinished;
 
-	bool mStarted = false;
-	float mStartTime = 0f;
-	float mDuration = 0f;
-	float mAmountPerDelta = 1f;
-	float mFactor = 0f;
-
-	// Factor change per second: the sign is the direction.
-	float amountPerDelta
-	{
-		get
-		{
-			if (mDuration != duration)
-			{
-				mDuration = duration;
-				mAmountPerDelta = Mathf.Abs(duration > 0f ? 1f / duration : 1000f) * Mathf.Sign(mAmountPerDelta);
-			}
-			return mAmountPerDelta;
-		}
-	}
+	float m_along;              // 0..1
+	float m_heading = 1f;       // +1 forward, -1 in reverse
+	bool m_waiting = true;      // the delay is still to be counted from the next frame
+	float m_startAt;
 
 	void Update()
 	{
-		float delta = Time.deltaTime;
-		float time = Time.time;
-
-		if (!mStarted)
+		if (m_waiting)
 		{
-			mStarted = true;
-			mStartTime = time + delay;
+			m_waiting = false;
+			m_startAt = Time.time + delay;
 		}
-		if (time < mStartTime) return;
+		if (Time.time < m_startAt) return;
 
-		mFactor += amountPerDelta * delta;
-
-		if (style == Style.Loop)
+		m_along += m_heading * (duration > 0f ? Time.deltaTime / duration : 1f);
+		if (style == Style.Loop && m_along > 1f)
 		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
+			m_along -= Mathf.Floor(m_along);
 		}
-		else if (style == Style.PingPong)
+		else if (style == Style.PingPong && (m_along > 1f || m_along < 0f))
 		{
-			if (mFactor > 1f)
-			{
-				mFactor = 1f - (mFactor - Mathf.Floor(mFactor));
-				mAmountPerDelta = -mAmountPerDelta;
-			}
-			else if (mFactor < 0f)
-			{
-				mFactor = -mFactor;
-				mFactor -= Mathf.Floor(mFactor);
-				mAmountPerDelta = -mAmountPerDelta;
-			}
+			m_along = m_along > 1f ? 2f - m_along : -m_along;
+			m_heading = -m_heading;
+		}
+		if (style != Style.Once || (m_along >= 0f && m_along <= 1f))
+		{
+			Sample(m_along, false);
+			return;
 		}
 
-		if (style == Style.Once && (mFactor > 1f || mFactor < 0f))
+		m_along = Mathf.Clamp01(m_along);
+		Sample(m_along, true);
+		if (onFinished != null) onFinished(this);
+		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 		{
-			mFactor = Mathf.Clamp01(mFactor);
-			Sample(mFactor, true);
-
-			if (onFinished != null) onFinished(this);
-			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-			{
-				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
-			}
-			// The finish may have started the tween again; stop only if it did not.
-			if ((mFactor == 1f && mAmountPerDelta > 0f) || (mFactor == 0f && mAmountPerDelta < 0f))
-			{
-				enabled = false;
-			}
+			eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 		}
-		else
-		{
-			Sample(mFactor, false);
-		}
+		// a listener may have sent the tween off again (Play in reverse, Reset); else it rests at its end
+		if (m_along == (m_heading > 0f ? 1f : 0f)) enabled = false;
 	}
 
-	/// <summary>Applies the tween at the factor, eased by method.</summary>
+	/// <summary>Hands the tween the value at position factor of its way, eased by method.</summary>
 	public void Sample(float factor, bool isFinished)
 	{
-		float val = Mathf.Clamp01(factor);
-		if (method == Method.EaseIn)
+		double t = Mathf.Clamp01(factor);
+		switch (method)
 		{
-			val = 1f - (float)Math.Sin(0.5 * Math.PI * (1f - val));
+			case Method.EaseIn: t = 1.0 - Math.Cos(t * Math.PI / 2.0); break;
+			case Method.EaseOut: t = Math.Sin(t * Math.PI / 2.0); break;
+			case Method.EaseInOut: t = (1.0 - Math.Cos(t * Math.PI)) / 2.0; break;
 		}
-		else if (method == Method.EaseOut)
-		{
-			val = (float)Math.Sin(0.5 * Math.PI * val);
-		}
-		else if (method == Method.EaseInOut)
-		{
-			const double pi2 = Math.PI * 2.0;
-			val = val - (float)(Math.Sin(val * pi2) / pi2);
-		}
-		OnUpdate(val, isFinished);
+		OnUpdate((float)t, isFinished);
 	}
 
-	/// <summary>Plays forward or in reverse from where the tween stands.</summary>
+	/// <summary>Runs on from where the tween stands, forward or in reverse.</summary>
 	public void Play(bool forward)
 	{
-		mAmountPerDelta = Mathf.Abs(amountPerDelta);
-		if (!forward) mAmountPerDelta = -mAmountPerDelta;
+		m_heading = forward ? 1f : -1f;
 		enabled = true;
 	}
 
-	/// <summary>Back to the start of the current direction.</summary>
+	/// <summary>Back to the start of the way it is heading, with the delay to count again.</summary>
 	public void Reset()
 	{
-		mStarted = false;
-		mFactor = (mAmountPerDelta < 0f) ? 1f : 0f;
-		Sample(mFactor, false);
+		m_waiting = true;
+		m_along = m_heading > 0f ? 0f : 1f;
+		Sample(m_along, false);
 	}
 
 	protected abstract void OnUpdate(float factor, bool isFinished);
 
-	/// <summary>Starts a tween of type T on the object (added when missing), forward over duration.</summary>
+	/// <summary>The object's tween of type T (added when missing), set to run once forward over
+	/// duration, with no listeners.</summary>
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
-		T comp = go.GetComponent<T>();
-		if (comp == null) comp = go.AddComponent<T>();
-		comp.mStarted = false;
-		comp.duration = duration;
-		comp.mFactor = 0f;
-		comp.mAmountPerDelta = Mathf.Abs(comp.mAmountPerDelta);
-		comp.style = Style.Once;
-		comp.eventReceiver = null;
-		comp.callWhenFinished = null;
-		comp.onFinished = null;
-		comp.enabled = true;
-		return comp;
+		T tween = go.GetComponent<T>();
+		if (tween == null) tween = go.AddComponent<T>();
+		tween.duration = duration;
+		tween.style = Style.Once;
+		tween.m_along = 0f;
+		tween.m_heading = 1f;
+		tween.m_waiting = true;
+		tween.eventReceiver = null;
+		tween.callWhenFinished = null;
+		tween.onFinished = null;
+		tween.enabled = true;
+		return tween;
+	}
+
+	/// <summary>A tween begun with no duration is at its end at once.</summary>
+	protected void EndNowIfNoDuration()
+	{
+		if (duration > 0f) return;
+		Sample(1f, true);
+		enabled = false;
 	}
 }
