@@ -1,6 +1,6 @@
-// Stands in for NGUI 2.x ActiveAnimation: plays a clip of an Animation and, once the animation has
-// stopped playing, calls onFinished and eventReceiver/callWhenFinished and disables the object when
-// asked. The stand-in engine plays no animation, so the finish comes on the next frame.
+// Stands in for NGUI 2.x ActiveAnimation: plays a clip of an Animation and, once the animation no
+// longer plays, reports to onFinished and, as the message callWhenFinished, to eventReceiver. The
+// stand-in engine's animations end after their clip's length.
 using AnimationOrTween;
 using UnityEngine;
 
@@ -12,78 +12,72 @@ public class ActiveAnimation : MonoBehaviour
 	public GameObject eventReceiver;
 	public string callWhenFinished;
 
-	Animation mAnim;
-	Direction mLastDirection = Direction.Toggle;
-	Direction mDisableDirection = Direction.Toggle;
-	bool mNotify = false;
+	Animation m_animation;
+	Direction m_lastWay = Direction.Toggle;
+	bool m_toReport;
 
-	/// <summary>Whether the animation has not finished yet.</summary>
+	/// <summary>Whether the play has not been reported finished yet.</summary>
 	public bool isPlaying
 	{
-		get { return mAnim != null && (mNotify || mAnim.isPlaying); }
+		get { return m_animation != null && (m_toReport || m_animation.isPlaying); }
 	}
 
 	void Update()
 	{
-		if (mAnim == null)
+		if (m_animation == null)
 		{
 			enabled = false;
 			return;
 		}
-		if (mAnim.isPlaying) return;
-		if (!mNotify) return;
-		mNotify = false;
-
+		if (!m_toReport || m_animation.isPlaying) return;
+		m_toReport = false;
+		enabled = false;
 		if (onFinished != null) onFinished(this);
 		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 		{
 			eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 		}
-		if (mDisableDirection != Direction.Toggle && mLastDirection == mDisableDirection)
-		{
-			mAnim.gameObject.SetActive(false);
-		}
-		enabled = false;
 	}
 
-	void Play(string clipName, Direction playDirection)
+	// Toggle plays the other way than last time (forward the first time); the stand-in's animation
+	// has no speed to turn, so the direction is only remembered.
+	void Play(string clipName, Direction way)
 	{
-		if (mAnim == null) return;
-		enabled = true;
-		if (playDirection == Direction.Toggle)
-		{
-			playDirection = (mLastDirection != Direction.Forward) ? Direction.Forward : Direction.Reverse;
-		}
+		if (m_animation == null) return;
+		if (way == Direction.Toggle) way = m_lastWay == Direction.Forward ? Direction.Reverse : Direction.Forward;
+		m_lastWay = way;
 		if (string.IsNullOrEmpty(clipName))
 		{
-			if (!mAnim.isPlaying) mAnim.Play();
+			if (!m_animation.isPlaying) m_animation.Play();
 		}
-		else if (!mAnim.IsPlaying(clipName))
+		else if (!m_animation.IsPlaying(clipName))
 		{
-			mAnim.Play(clipName);
+			m_animation.Play(clipName);
 		}
-		mLastDirection = playDirection;
-		mNotify = true;
+		m_toReport = true;
+		enabled = true;
 	}
 
-	/// <summary>Plays the clip (the default one when clipName is empty) in the direction.</summary>
+	/// <summary>Plays the clip (the animation's own one when clipName is empty). An inactive object
+	/// is set active first with EnableThenPlay, else nothing plays (null). The game passes
+	/// DoNotDisable only, so the object is never disabled at the end.</summary>
 	public static ActiveAnimation Play(Animation anim, string clipName, Direction playDirection,
 		EnableCondition enableBeforePlay, DisableCondition disableCondition)
 	{
-		if (!anim.gameObject.activeInHierarchy)
+		GameObject go = anim.gameObject;
+		if (!go.activeInHierarchy)
 		{
 			if (enableBeforePlay != EnableCondition.EnableThenPlay) return null;
-			anim.gameObject.SetActive(true);
+			go.SetActive(true);
 		}
-		ActiveAnimation aa = anim.GetComponent<ActiveAnimation>();
-		if (aa == null) aa = anim.gameObject.AddComponent<ActiveAnimation>();
-		aa.mAnim = anim;
-		aa.mDisableDirection = (Direction)(int)disableCondition;
-		aa.eventReceiver = null;
-		aa.callWhenFinished = null;
-		aa.onFinished = null;
-		aa.Play(clipName, playDirection);
-		return aa;
+		ActiveAnimation player = go.GetComponent<ActiveAnimation>();
+		if (player == null) player = go.AddComponent<ActiveAnimation>();
+		player.m_animation = anim;
+		player.onFinished = null;
+		player.eventReceiver = null;
+		player.callWhenFinished = null;
+		player.Play(clipName, playDirection);
+		return player;
 	}
 
 	public static ActiveAnimation Play(Animation anim, string clipName, Direction playDirection)

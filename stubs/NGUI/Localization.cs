@@ -1,70 +1,61 @@
-// Stands in for NGUI 2.x Localization: looks keys up in the current language's data file, a
-// TextAsset loaded through Resources.Load("Localization/<language>") (resources/Localization/
-// <language>.txt) of "key = value" lines ("//" starts a comment line, "\n" in a value is a line
-// break). The code never picks a language, so it is the game's default one, Japanese. A missing
-// key returns the key.
+// Stands in for NGUI 2.x Localization: the texts of the language's data file, a TextAsset from
+// Resources.Load("Localization/Japanese") (resources/Localization/Japanese.txt), in "KEY = text"
+// lines; "//" starts a comment line and "\n" in a text is a line break. The game never picks a
+// language, so it is its default, Japanese. A key with no text gives the key itself.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class Localization : MonoBehaviour
 {
-	static Localization mInstance;
+	static Localization s_current;
 
-	const string mLanguage = "Japanese";
-	Dictionary<string, string> mDictionary;
+	Dictionary<string, string> m_texts;
 
-	/// <summary>The localization object of the scene, made when there is none.</summary>
+	/// <summary>The Localization in the scene; one is made (kept across scenes) when there is none.</summary>
 	public static Localization instance
 	{
 		get
 		{
-			if (mInstance == null)
-			{
-				mInstance = Object.FindObjectOfType(typeof(Localization)) as Localization;
-				if (mInstance == null)
-				{
-					GameObject go = new GameObject("_Localization");
-					DontDestroyOnLoad(go);
-					mInstance = go.AddComponent<Localization>();
-				}
-			}
-			return mInstance;
+			if (s_current != null) return s_current;
+			s_current = Object.FindObjectOfType(typeof(Localization)) as Localization;
+			if (s_current != null) return s_current;
+			GameObject holder = new GameObject("Localization");
+			DontDestroyOnLoad(holder);
+			s_current = holder.AddComponent<Localization>();
+			return s_current;
 		}
 	}
 
-	void Load()
+	void Read()
 	{
-		mDictionary = new Dictionary<string, string>();
-		TextAsset asset = Resources.Load("Localization/" + mLanguage, typeof(TextAsset)) as TextAsset;
-		if (asset == null) return;
-		foreach (string raw in asset.text.Split('\n'))
+		m_texts = new Dictionary<string, string>();
+		TextAsset file = Resources.Load("Localization/Japanese", typeof(TextAsset)) as TextAsset;
+		if (file == null) return;
+		foreach (string raw in file.text.Split('\n'))
 		{
 			string line = raw.TrimEnd('\r');
-			if (line.Length == 0 || line.StartsWith("//")) continue;
 			int eq = line.IndexOf('=');
-			if (eq < 0) continue;
-			string key = line.Substring(0, eq).Trim();
-			string val = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
-			mDictionary[key] = val;
+			if (line.StartsWith("//") || eq < 0) continue;
+			m_texts[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
 		}
 	}
 
-	/// <summary>The text of the key in the current language, or the key when it has none.</summary>
+	/// <summary>The key's text, or the key when it has none.</summary>
 	public string Get(string key)
 	{
-		if (mDictionary == null) Load();
-		string val;
-		return (key != null && mDictionary.TryGetValue(key, out val)) ? val : key;
+		if (m_texts == null) Read();
+		string text;
+		return key != null && m_texts.TryGetValue(key, out text) ? text : key;
 	}
 
 	/// <summary>Get on the instance.</summary>
 	public static string Localize(string key)
 	{
-		return instance != null ? instance.Get(key) : key;
+		return instance.Get(key);
 	}
 
 	void OnDestroy()
 	{
-		if (mInstance == this) mInstance = null;
+		if (s_current == this) s_current = null;
 	}
 }
