@@ -1,4 +1,6 @@
-// Stands in for NGUI 2.x UIAtlas: a texture holding named sprites. It keeps its sprite list.
+// Stands in for NGUI 2.x UIAtlas: a material whose texture holds named sprites, each at its rectangle
+// (outer). The rectangles are in pixels (from the texture's top) or in texture coordinates (0 to 1,
+// from its bottom); switching converts them by the texture's size, and needs a texture.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,34 +19,28 @@ public class UIAtlas : MonoBehaviour
 		TexCoords,
 	}
 
-	[SerializeField] Material material;
-	[SerializeField] List<Sprite> sprites = new List<Sprite>();
-	[SerializeField] Coordinates mCoordinates = Coordinates.Pixels;
+	Material m_material;
+	List<Sprite> m_sprites = new List<Sprite>();
+	Coordinates m_units = Coordinates.Pixels;
 
-	public Material spriteMaterial { get { return material; } set { material = value; } }
+	public Material spriteMaterial { get { return m_material; } set { m_material = value; } }
 
-	public List<Sprite> spriteList { get { return sprites; } set { sprites = value; } }
+	public List<Sprite> spriteList { get { return m_sprites; } set { m_sprites = value; } }
 
-	/// <summary>Whether the sprite rects are in pixels or in texture coordinates (0..1, origin at
-	/// the bottom). A change converts every sprite's rect by the material's texture size; without a
-	/// texture nothing changes.</summary>
 	public Coordinates coordinates
 	{
-		get { return mCoordinates; }
+		get { return m_units; }
 		set
 		{
-			if (mCoordinates == value) return;
-			Texture tex = material != null ? material.mainTexture : null;
-			if (tex == null || tex.width == 0 || tex.height == 0) return;
-			mCoordinates = value;
-			float w = tex.width;
-			float h = tex.height;
-			foreach (Sprite s in sprites)
+			Texture tex = m_material != null ? m_material.mainTexture : null;
+			if (m_units == value || tex == null || tex.width == 0 || tex.height == 0) return;
+			m_units = value;
+			float w = tex.width, h = tex.height;
+			foreach (Sprite s in m_sprites)
 			{
 				Rect r = s.outer;
-				s.outer = (mCoordinates == Coordinates.TexCoords) ?
-					new Rect(r.x / w, 1f - r.yMax / h, r.width / w, r.height / h) :
-					new Rect(r.x * w, (1f - r.yMax) * h, r.width * w, r.height * h);
+				if (value == Coordinates.TexCoords) s.outer = new Rect(r.x / w, (h - r.y - r.height) / h, r.width / w, r.height / h);
+				else s.outer = new Rect(r.x * w, (1f - r.y - r.height) * h, r.width * w, r.height * h);
 			}
 		}
 	}

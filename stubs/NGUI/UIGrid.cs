@@ -1,6 +1,7 @@
-// Stands in for NGUI 2.x UIGrid: Reposition lays its active children out in cells of cellWidth by
-// cellHeight, maxPerLine to a line (0: one line), along arrangement; sorted by name when sorted.
-// Before Start (or with repositionNow set) it repositions at its next Start/Update.
+// Stands in for NGUI 2.x UIGrid: Reposition places the children (the active ones when hideInactive;
+// by name when sorted) in cells of cellWidth by cellHeight, downward from the grid's origin, filling
+// lines of maxPerLine cells (0: one line) across when Horizontal, down when Vertical. Asked before
+// its Start, or when repositionNow is set, it repositions at its next Start or Update.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -20,57 +21,43 @@ public class UIGrid : MonoBehaviour
 	public bool sorted = false;
 	public bool hideInactive = true;
 
-	bool mStarted = false;
+	bool m_started;
 
 	void Start()
 	{
-		mStarted = true;
+		m_started = true;
 		Reposition();
 	}
 
 	void Update()
 	{
-		if (repositionNow)
-		{
-			repositionNow = false;
-			Reposition();
-		}
+		if (!repositionNow) return;
+		repositionNow = false;
+		Reposition();
 	}
 
-	static int SortByName(Transform a, Transform b) { return string.Compare(a.name, b.name); }
-
-	/// <summary>Lays the children out now (or at Start when it has not come yet).</summary>
 	public void Reposition()
 	{
-		if (!mStarted)
+		if (!m_started)
 		{
 			repositionNow = true;
 			return;
 		}
-
-		Transform myTrans = transform;
-		List<Transform> list = new List<Transform>();
-		for (int i = 0; i < myTrans.childCount; ++i)
+		List<Transform> cells = new List<Transform>();
+		foreach (Transform child in transform)
 		{
-			Transform t = myTrans.GetChild(i);
-			if (t != null && (!hideInactive || NGUITools.GetActive(t.gameObject))) list.Add(t);
+			if (!hideInactive || child.gameObject.activeInHierarchy) cells.Add(child);
 		}
-		if (sorted) list.Sort(SortByName);
+		if (sorted) cells.Sort((a, b) => string.Compare(a.name, b.name));
 
-		int x = 0;
-		int y = 0;
-		foreach (Transform t in list)
+		for (int i = 0; i < cells.Count; i++)
 		{
-			float depth = t.localPosition.z;
-			t.localPosition = (arrangement == Arrangement.Horizontal) ?
-				new Vector3(cellWidth * x, -cellHeight * y, depth) :
-				new Vector3(cellWidth * y, -cellHeight * x, depth);
-
-			if (++x >= maxPerLine && maxPerLine > 0)
-			{
-				x = 0;
-				++y;
-			}
+			int along = maxPerLine > 0 ? i % maxPerLine : i;
+			int line = maxPerLine > 0 ? i / maxPerLine : 0;
+			int column = arrangement == Arrangement.Horizontal ? along : line;
+			int row = arrangement == Arrangement.Horizontal ? line : along;
+			Vector3 p = cells[i].localPosition;
+			cells[i].localPosition = new Vector3(column * cellWidth, -row * cellHeight, p.z);
 		}
 
 		UIDraggablePanel drag = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
