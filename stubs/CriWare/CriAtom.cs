@@ -1,6 +1,6 @@
 // Stand-in for CRIWARE ADX2 (CriAtom, CriAtomCueSheet, CriAtomExCategory, CriAtomSource): a sound
-// middleware, so a plain stand-in. It keeps the cue sheets, category volumes and mutes, and the
-// cue sheet and cue that are set; no sound is played.
+// middleware, so a plain stand-in. It keeps the cue sheets that are added and a source's cue sheet;
+// no sound is played, so volumes, mutes and cues go nowhere.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,7 +13,7 @@ public class CriAtomCueSheet
 
 public static class CriAtom
 {
-	private static readonly Dictionary<string, CriAtomCueSheet> s_CueSheets = new Dictionary<string, CriAtomCueSheet>();
+	private static readonly Dictionary<string, CriAtomCueSheet> s_sheets = new Dictionary<string, CriAtomCueSheet>();
 
 	public static CriAtomCueSheet AddCueSheet(string name, string acbFile, string awbFile)
 	{
@@ -21,49 +21,39 @@ public static class CriAtom
 		sheet.name = name;
 		sheet.acbFile = acbFile;
 		sheet.awbFile = awbFile;
-		s_CueSheets[name] = sheet;
+		s_sheets[name] = sheet;
 		return sheet;
 	}
 
 	public static CriAtomCueSheet GetCueSheet(string name)
 	{
 		CriAtomCueSheet sheet;
-		return s_CueSheets.TryGetValue(name, out sheet) ? sheet : null;
+		return s_sheets.TryGetValue(name, out sheet) ? sheet : null;
 	}
 
 	public static void RemoveCueSheet(string name)
 	{
-		s_CueSheets.Remove(name);
+		s_sheets.Remove(name);
 	}
 }
 
 public static class CriAtomExCategory
 {
-	private static readonly Dictionary<string, float> s_Volumes = new Dictionary<string, float>();
-	private static readonly Dictionary<string, bool> s_Mutes = new Dictionary<string, bool>();
-
 	public static void SetVolume(string name, float volume)
 	{
-		s_Volumes[name] = volume;
 	}
 
 	public static void Mute(string name, bool mute)
 	{
-		s_Mutes[name] = mute;
 	}
-
 }
 
 public class CriAtomSource : MonoBehaviour
 {
 	public string cueSheet = "";
 
-	// The last cue asked for, for a test to read; nothing sounds.
-	public int lastCueId = -1;
-
 	public void Play(int cueId)
 	{
-		lastCueId = cueId;
 	}
 
 	public void Stop()

@@ -8,7 +8,7 @@ namespace NoahUnity
 	public class Noah
 	{
 		// The result codes of the callbacks' "result" field. The SDK's own numbering is not known
-		// here; these numbers are the stand-in's, used only by a test that raises a callback.
+		// here; these numbers are the stand-in's (no callback comes, so none is ever converted).
 		public enum ResultState
 		{
 			SUCCESS = 0,
@@ -50,9 +50,9 @@ namespace NoahUnity
 		{
 		}
 
-		private static readonly Noah s_Instance = new Noah();
+		static readonly Noah s_only = new Noah();
 
-		public static Noah Instance { get { return s_Instance; } }
+		public static Noah Instance { get { return s_only; } }
 
 		// A code the enum does not name counts as FAIL.
 		public static ResultState ConvertResultState(int result)
@@ -64,9 +64,7 @@ namespace NoahUnity
 			return ResultState.FAIL;
 		}
 
-		private bool m_DebugMode;
-
-		public void SetDebugMode(bool isDebug) { m_DebugMode = isDebug; }
+		public void SetDebugMode(bool isDebug) { }
 
 		// Sizes in points, as the banner names say.
 		public Vector2 GetBannerSize(BannerSize size)
@@ -96,22 +94,8 @@ namespace NoahUnity
 		public void Delete() { }
 	}
 
-	// The callbacks of the SDK, each with its JSON argument.
+	// What the SDK would call back on; the stand-in never calls, so it names no callback.
 	public interface NoahHandlerInterface
 	{
-		void On15minutes();
-		void OnCommit(string arg);
-		void OnConnect(string arg);
-		void OnDelete(string arg);
-		void OnGetPoint(string arg);
-		void OnGUID(string arg);
-		void OnPurchased(string arg);
-		void OnUsedPoint(string arg);
-		void OnBannerView(string arg);
-		void OnReview(string arg);
-		void OnRewardView(string arg);
-		void OnOffer(string arg);
-		void OnShop(string arg);
-		void NoahBannerWallViewControllerDidFnish(string arg);
 	}
 }
