@@ -7,8 +7,8 @@ public class UIButtonColor : MonoBehaviour
 	public GameObject tweenTarget;
 	public float duration = 0.2f;
 
-	protected Color mColor;
-	protected bool mStarted = false;
+	protected Color m_normalColor;
+	protected bool m_ready = false;
 
 	/// <summary>The colour the target shows in its normal state.</summary>
 	public Color defaultColor
@@ -16,22 +16,22 @@ public class UIButtonColor : MonoBehaviour
 		get
 		{
 			Init();
-			return mColor;
+			return m_normalColor;
 		}
 		set
 		{
 			Init();
-			mColor = value;
+			m_normalColor = value;
 		}
 	}
 
 	protected void Init()
 	{
-		if (mStarted) return;
-		mStarted = true;
+		if (m_ready) return;
+		m_ready = true;
 		if (tweenTarget == null) tweenTarget = gameObject;
 		UIWidget widget = tweenTarget.GetComponent<UIWidget>();
-		mColor = widget != null ? widget.color : Color.white;
+		m_normalColor = widget != null ? widget.color : Color.white;
 	}
 
 	void Start()

@@ -1,5 +1,6 @@
-// Stands in for NGUI 2.x UICenterOnChild: springs the UIDraggablePanel above it so that the child
-// nearest the clip's centre comes to the centre (when enabled and after each drag).
+// Stands in for NGUI 2.x UICenterOnChild: when enabled and after each drag, springs the
+// UIDraggablePanel above it so that the child nearest the middle of the clip comes to that middle
+// (along the axes the panel scrolls).
 using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour
@@ -7,70 +8,47 @@ public class UICenterOnChild : MonoBehaviour
 	public float springStrength = 8f;
 	public SpringPanel.OnFinished onFinished;
 
-	UIDraggablePanel mDrag;
-	GameObject mCenteredObject;
+	UIDraggablePanel m_drag;
 
-	/// <summary>The child centred last.</summary>
-	public GameObject centeredObject { get { return mCenteredObject; } }
+	/// <summary>The child brought to the middle last (null when there was none).</summary>
+	public GameObject centeredObject { get; private set; }
 
 	void OnEnable() { Recenter(); }
 
 	void OnDragFinished() { if (enabled) Recenter(); }
 
-	/// <summary>Springs the panel onto the child nearest the centre.</summary>
 	public void Recenter()
 	{
-		if (mDrag == null)
+		if (m_drag == null)
 		{
-			mDrag = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
-			if (mDrag == null)
+			m_drag = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
+			if (m_drag == null)
 			{
 				enabled = false;
 				return;
 			}
-			mDrag.onDragFinished = OnDragFinished;
-			if (mDrag.horizontalScrollBar != null) mDrag.horizontalScrollBar.onDragFinished = OnDragFinished;
-			if (mDrag.verticalScrollBar != null) mDrag.verticalScrollBar.onDragFinished = OnDragFinished;
+			m_drag.onDragFinished = OnDragFinished;
+			if (m_drag.horizontalScrollBar != null) m_drag.horizontalScrollBar.onDragFinished = OnDragFinished;
+			if (m_drag.verticalScrollBar != null) m_drag.verticalScrollBar.onDragFinished = OnDragFinished;
 		}
-		if (mDrag.panel == null) return;
+		UIPanel panel = m_drag.panel;
+		if (panel == null) return;
+		Transform space = panel.cachedTransform;
+		Vector4 clip = panel.clipRange;
+		Vector3 middle = space.TransformPoint(new Vector3(clip.x, clip.y, 0f));
+		m_drag.currentMomentum = Vector3.zero;
 
-		// The clip's centre in world space.
-		Vector4 clip = mDrag.panel.clipRange;
-		Transform dt = mDrag.panel.cachedTransform;
-		Vector3 center = dt.localPosition;
-		center.x += clip.x;
-		center.y += clip.y;
-		if (dt.parent != null) center = dt.parent.TransformPoint(center);
-
-		Vector3 offsetCenter = center - mDrag.currentMomentum * (mDrag.momentumAmount * 0.1f);
-		mDrag.currentMomentum = Vector3.zero;
-
-		float min = float.MaxValue;
-		Transform closest = null;
-		Transform trans = transform;
-		for (int i = 0, imax = trans.childCount; i < imax; ++i)
+		Transform nearest = null;
+		foreach (Transform child in transform)
 		{
-			Transform t = trans.GetChild(i);
-			float sqrDist = Vector3.SqrMagnitude(t.position - offsetCenter);
-			if (sqrDist < min)
-			{
-				min = sqrDist;
-				closest = t;
-			}
+			if (nearest == null || (child.position - middle).sqrMagnitude < (nearest.position - middle).sqrMagnitude) nearest = child;
 		}
+		centeredObject = nearest != null ? nearest.gameObject : null;
+		if (nearest == null) return;
 
-		if (closest != null)
-		{
-			mCenteredObject = closest.gameObject;
-			Vector3 offset = dt.InverseTransformPoint(closest.position) - dt.InverseTransformPoint(center);
-			if (mDrag.scale.x == 0f) offset.x = 0f;
-			if (mDrag.scale.y == 0f) offset.y = 0f;
-			if (mDrag.scale.z == 0f) offset.z = 0f;
-			SpringPanel.Begin(mDrag.gameObject, dt.localPosition - offset, springStrength).onFinished = onFinished;
-		}
-		else
-		{
-			mCenteredObject = null;
-		}
+		Vector3 shift = space.InverseTransformPoint(nearest.position) - space.InverseTransformPoint(middle);
+		Vector3 axes = m_drag.scale;
+		shift = new Vector3(axes.x != 0f ? shift.x : 0f, axes.y != 0f ? shift.y : 0f, axes.z != 0f ? shift.z : 0f);
+		SpringPanel.Begin(m_drag.gameObject, space.localPosition - shift, springStrength).onFinished = onFinished;
 	}
 }

@@ -1,8 +1,7 @@
-// Stands in for NGUI 2.x UIDragPanelContents: links a widget to the UIDraggablePanel its drags would
-// scroll. Without device input no drag arrives, so it only keeps the link.
+// Stands in for NGUI 2.x UIDragPanelContents: marks a widget whose drags would scroll the
+// UIDraggablePanel above it. Without device input no drag arrives, so it does nothing.
 using UnityEngine;
 
 public class UIDragPanelContents : MonoBehaviour
 {
-	public UIDraggablePanel draggablePanel;
 }

@@ -9,7 +9,6 @@ public class UIDraggableCamera : MonoBehaviour
 
 	public Transform rootForBounds;
 	public Vector2 scale = Vector2.one;
-	public UIDraggablePanel.DragEffect dragEffect = UIDraggablePanel.DragEffect.MomentumAndSpring;
 	public OnDragFinished onDragFinished;
 
 	// how hard the view springs back over the content after a release

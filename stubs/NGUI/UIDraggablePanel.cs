@@ -6,15 +6,9 @@ using UnityEngine;
 
 public class UIDraggablePanel : MonoBehaviour
 {
-	public enum DragEffect
-	{
-		MomentumAndSpring,
-	}
-
 	public delegate void OnDragFinished();
 
 	public bool restrictWithinPanel = true;
-	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
 	public Vector3 scale = new Vector3(1f, 0f, 0f);
 	public float momentumAmount;
 	public Vector2 relativePositionOnReset = Vector2.zero;

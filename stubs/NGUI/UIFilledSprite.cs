@@ -3,11 +3,11 @@ using UnityEngine;
 
 public class UIFilledSprite : UISprite
 {
-	[SerializeField] float mFillAmount = 1f;
+	float m_fill = 1f;
 
 	public float fillAmount
 	{
-		get { return mFillAmount; }
-		set { mFillAmount = Mathf.Clamp01(value); }
+		get { return m_fill; }
+		set { m_fill = Mathf.Clamp01(value); }
 	}
 }

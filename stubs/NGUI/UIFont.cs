@@ -8,18 +8,16 @@ public class UIFont : MonoBehaviour
 {
 	public enum SymbolStyle
 	{
-		None,
 		Uncolored,
-		Colored,
 	}
 
-	[SerializeField] int mSize = 16;
+	int m_size = 16;
 
 	/// <summary>Height of a line, in pixels.</summary>
 	public int size
 	{
-		get { return mSize; }
-		set { mSize = value; }
+		get { return m_size; }
+		set { m_size = value; }
 	}
 
 	/// <summary>The text broken into lines of at most maxWidth characters (0 or less: no width),

@@ -10,37 +10,37 @@ public class UILabel : UIWidget
 		Outline,
 	}
 
-	[SerializeField] string mText = "";
-	[SerializeField] int mMaxLineWidth = 0;
-	[SerializeField] int mMaxLineCount = 0;
-	[SerializeField] bool mEncoding = true;
-	[SerializeField] Effect mEffectStyle = Effect.None;
-	[SerializeField] Color mEffectColor = Color.black;
-	[SerializeField] UIFont mFont;
-	[SerializeField] UIFont.SymbolStyle mSymbols = UIFont.SymbolStyle.Uncolored;
-	[SerializeField] int mSystemFontSize = 0;
-	[SerializeField] FontStyle mSystemFontStyle = FontStyle.Normal;
-	[SerializeField] int mSpacingX = 0;
-	[SerializeField] int mSpacingY = 0;
+	string m_text = "";
+	int m_lineWidth = 0;
+	int m_lineCount = 0;
+	bool m_encoding = true;
+	Effect m_effect = Effect.None;
+	Color m_effectColor = Color.black;
+	UIFont m_font;
+	UIFont.SymbolStyle m_symbols = UIFont.SymbolStyle.Uncolored;
+	int m_systemFontSize = 0;
+	FontStyle m_systemFontStyle = FontStyle.Normal;
+	int m_spacingX = 0;
+	int m_spacingY = 0;
 
 	public string text
 	{
-		get { return mText; }
-		set { mText = value ?? ""; }
+		get { return m_text; }
+		set { m_text = value ?? ""; }
 	}
 
-	public int lineWidth { get { return mMaxLineWidth; } set { mMaxLineWidth = value; } }
-	public int maxLineCount { get { return mMaxLineCount; } set { mMaxLineCount = value; } }
-	public bool supportEncoding { get { return mEncoding; } set { mEncoding = value; } }
-	public Effect effectStyle { get { return mEffectStyle; } set { mEffectStyle = value; } }
-	public Color effectColor { get { return mEffectColor; } set { mEffectColor = value; } }
+	public int lineWidth { get { return m_lineWidth; } set { m_lineWidth = value; } }
+	public int maxLineCount { get { return m_lineCount; } set { m_lineCount = value; } }
+	public bool supportEncoding { get { return m_encoding; } set { m_encoding = value; } }
+	public Effect effectStyle { get { return m_effect; } set { m_effect = value; } }
+	public Color effectColor { get { return m_effectColor; } set { m_effectColor = value; } }
 
-	public UIFont font { get { return mFont; } set { mFont = value; } }
-	public UIFont.SymbolStyle symbolStyle { get { return mSymbols; } set { mSymbols = value; } }
-	public int SystemFontSize { get { return mSystemFontSize; } set { mSystemFontSize = value; } }
-	public FontStyle SystemFontStyle { get { return mSystemFontStyle; } set { mSystemFontStyle = value; } }
-	public int horizontalSpacing { get { return mSpacingX; } set { mSpacingX = value; } }
-	public int verticalSpacing { get { return mSpacingY; } set { mSpacingY = value; } }
+	public UIFont font { get { return m_font; } set { m_font = value; } }
+	public UIFont.SymbolStyle symbolStyle { get { return m_symbols; } set { m_symbols = value; } }
+	public int SystemFontSize { get { return m_systemFontSize; } set { m_systemFontSize = value; } }
+	public FontStyle SystemFontStyle { get { return m_systemFontStyle; } set { m_systemFontStyle = value; } }
+	public int horizontalSpacing { get { return m_spacingX; } set { m_spacingX = value; } }
+	public int verticalSpacing { get { return m_spacingY; } set { m_spacingY = value; } }
 
 	/// <summary>Size of the shown text in font units (a line is 1 high; without glyphs a character
 	/// counts 1 wide); (1, 1) at least.</summary>
@@ -59,6 +59,6 @@ public class UILabel : UIWidget
 	/// label's x scale) and cut to maxLineCount lines.</summary>
 	public string processedText
 	{
-		get { return UIFont.Wrap(mText, mMaxLineWidth / cachedTransform.localScale.x, mMaxLineCount); }
+		get { return UIFont.Wrap(m_text, m_lineWidth / cachedTransform.localScale.x, m_lineCount); }
 	}
 }

@@ -5,16 +5,16 @@ public class UILocalize : MonoBehaviour
 {
 	public string key;
 
-	bool mStarted = false;
+	bool m_started = false;
 
 	void OnEnable()
 	{
-		if (mStarted) Localize();
+		if (m_started) Localize();
 	}
 
 	void Start()
 	{
-		mStarted = true;
+		m_started = true;
 		Localize();
 	}
 

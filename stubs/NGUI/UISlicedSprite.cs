@@ -1,12 +1,12 @@
 // Stands in for NGUI 2.x UISlicedSprite (a nine-sliced UISprite, merged into UISprite in later NGUI).
 public class UISlicedSprite : UISprite
 {
-	[UnityEngine.SerializeField] bool mFillCenter = true;
+	bool m_fillCentre = true;
 
 	/// <summary>Whether the centre slice is drawn.</summary>
 	public bool fillCenter
 	{
-		get { return mFillCenter; }
-		set { mFillCenter = value; }
+		get { return m_fillCentre; }
+		set { m_fillCentre = value; }
 	}
 }

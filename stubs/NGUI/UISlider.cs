@@ -5,16 +5,10 @@ using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	public enum Direction
-	{
-		Horizontal,
-	}
-
 	public delegate void OnValueChange(float val);
 
 	public Transform foreground;
 	public Transform thumb;
-	public Direction direction = Direction.Horizontal;
 	public GameObject eventReceiver;
 	public string functionName = "OnSliderChange";
 	public OnValueChange onValueChange;

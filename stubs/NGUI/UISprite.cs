@@ -4,18 +4,18 @@ using UnityEngine;
 
 public class UISprite : UIWidget
 {
-	[SerializeField] UIAtlas mAtlas;
-	[SerializeField] string mSpriteName = "";
+	UIAtlas m_atlas;
+	string m_spriteName = "";
 
 	public UIAtlas atlas
 	{
-		get { return mAtlas; }
-		set { mAtlas = value; }
+		get { return m_atlas; }
+		set { m_atlas = value; }
 	}
 
 	public string spriteName
 	{
-		get { return mSpriteName; }
-		set { mSpriteName = value; }
+		get { return m_spriteName; }
+		set { m_spriteName = value; }
 	}
 }

@@ -2,11 +2,11 @@
 // is drawn.
 public class UITexture : UIWidget
 {
-	[UnityEngine.SerializeField] UnityEngine.Shader mShader;
+	UnityEngine.Shader m_shader;
 
 	public UnityEngine.Shader shader
 	{
-		get { return mShader; }
-		set { mShader = value; }
+		get { return m_shader; }
+		set { m_shader = value; }
 	}
 }

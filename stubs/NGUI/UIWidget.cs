@@ -17,46 +17,46 @@ public abstract class UIWidget : MonoBehaviour
 		BottomRight,
 	}
 
-	[SerializeField] protected Color mColor = Color.white;
-	[SerializeField] protected Pivot mPivot = Pivot.Center;
-	[SerializeField] protected int mDepth = 0;
-	[SerializeField] protected Material mMat;
-	protected Texture mTex;
+	protected Color m_color = Color.white;
+	protected Pivot m_pivot = Pivot.Center;
+	protected int m_depth = 0;
+	protected Material m_material;
+	protected Texture m_texture;
 
 	public Color color
 	{
-		get { return mColor; }
-		set { mColor = value; }
+		get { return m_color; }
+		set { m_color = value; }
 	}
 
 	public float alpha
 	{
-		get { return mColor.a; }
-		set { Color c = mColor; c.a = value; color = c; }
+		get { return m_color.a; }
+		set { Color c = m_color; c.a = value; color = c; }
 	}
 
 	public Pivot pivot
 	{
-		get { return mPivot; }
-		set { mPivot = value; }
+		get { return m_pivot; }
+		set { m_pivot = value; }
 	}
 
 	public int depth
 	{
-		get { return mDepth; }
-		set { mDepth = value; }
+		get { return m_depth; }
+		set { m_depth = value; }
 	}
 
 	public virtual Material material
 	{
-		get { return mMat; }
-		set { mMat = value; }
+		get { return m_material; }
+		set { m_material = value; }
 	}
 
 	public virtual Texture mainTexture
 	{
-		get { return mTex != null ? mTex : (mMat != null ? mMat.mainTexture : null); }
-		set { mTex = value; }
+		get { return m_texture != null ? m_texture : (m_material != null ? m_material.mainTexture : null); }
+		set { m_texture = value; }
 	}
 
 	public Transform cachedTransform { get { return transform; } }
@@ -71,10 +71,10 @@ public abstract class UIWidget : MonoBehaviour
 		get
 		{
 			Vector2 v = Vector2.zero;
-			if (mPivot == Pivot.Top || mPivot == Pivot.Center || mPivot == Pivot.Bottom) v.x = -0.5f;
-			else if (mPivot == Pivot.TopRight || mPivot == Pivot.Right || mPivot == Pivot.BottomRight) v.x = -1f;
-			if (mPivot == Pivot.Left || mPivot == Pivot.Center || mPivot == Pivot.Right) v.y = 0.5f;
-			else if (mPivot == Pivot.BottomLeft || mPivot == Pivot.Bottom || mPivot == Pivot.BottomRight) v.y = 1f;
+			if (m_pivot == Pivot.Top || m_pivot == Pivot.Center || m_pivot == Pivot.Bottom) v.x = -0.5f;
+			else if (m_pivot == Pivot.TopRight || m_pivot == Pivot.Right || m_pivot == Pivot.BottomRight) v.x = -1f;
+			if (m_pivot == Pivot.Left || m_pivot == Pivot.Center || m_pivot == Pivot.Right) v.y = 0.5f;
+			else if (m_pivot == Pivot.BottomLeft || m_pivot == Pivot.Bottom || m_pivot == Pivot.BottomRight) v.y = 1f;
 			return v;
 		}
 	}
