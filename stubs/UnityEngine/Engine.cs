@@ -20,13 +20,13 @@ namespace UnityEngine
 		public static string ResourcesRoot { get; set; } = FindResourcesRoot();
 
 		/// <summary>Application.dataPath.</summary>
-		public static string DataPath { get; set; } = AppContext.BaseDirectory.TrimEnd('/', '\\');
+		internal static string DataPath { get; } = AppContext.BaseDirectory.TrimEnd('/', '\\');
 
 		/// <summary>Application.platform.</summary>
-		public static RuntimePlatform Platform { get; set; } = RuntimePlatform.Android;
+		internal static RuntimePlatform Platform { get; } = RuntimePlatform.Android;
 
 		/// <summary>Application.systemLanguage.</summary>
-		public static SystemLanguage SystemLanguage { get; set; } = SystemLanguage.Japanese;
+		internal static SystemLanguage SystemLanguage { get; } = SystemLanguage.Japanese;
 
 		static string FindResourcesRoot()
 		{
@@ -104,8 +104,8 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>Sends OnApplicationQuit to every script and saves PlayerPrefs, as Unity does on quitting.</summary>
-		public static void SendApplicationQuit()
+		// OnApplicationQuit to every script, and PlayerPrefs saved, as Unity does on quitting
+		static void SendApplicationQuit()
 		{
 			SendToAll("OnApplicationQuit", null);
 			PlayerPrefs.Save();
