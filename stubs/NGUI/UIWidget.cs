@@ -6,7 +6,6 @@ public abstract class UIWidget : MonoBehaviour
 {
 	public enum Pivot
 	{
-		TopLeft,
 		Top,
 		TopRight,
 		Left,
