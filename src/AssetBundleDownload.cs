@@ -28,6 +28,7 @@ public class AssetBundleDownload : MonoBehaviour
 	private int m_CurrentCount;		// 完了数
 	private WWW m_WWW;				// ダウンロード中
 	private bool m_Downloading;
+	private bool m_Indicator;		// 通信中表示
 
 	public static AssetBundleDownload Instance
 	{
@@ -155,7 +156,8 @@ public class AssetBundleDownload : MonoBehaviour
 
 	/// <summary>
 	/// ダウンロード開始. False (and no callback) when nothing is queued. The callback comes on a
-	/// later frame.
+	/// later frame. indicator shows the activity indicator until then; single and retry have no
+	/// meaning here (see README).
 	/// </summary>
 	public bool DownloadStart(Action<Exception> callback, bool indicator, bool single, bool retry)
 	{
@@ -165,6 +167,11 @@ public class AssetBundleDownload : MonoBehaviour
 		}
 		m_Downloading = true;
 		m_CurrentCount = 0;
+		m_Indicator = indicator;
+		if (m_Indicator)
+		{
+			SystemFunction.ShowIndicator(true);
+		}
 		StartCoroutine("Download", callback);
 		return true;
 	}
@@ -182,6 +189,15 @@ public class AssetBundleDownload : MonoBehaviour
 		}
 		m_Queue.Clear();
 		m_CurrentCount = 0;
+		EndDownload();
+	}
+
+	private void EndDownload()
+	{
+		if (m_Downloading && m_Indicator)
+		{
+			SystemFunction.ShowIndicator(false);
+		}
 		m_Downloading = false;
 	}
 
@@ -241,7 +257,7 @@ public class AssetBundleDownload : MonoBehaviour
 		}
 
 		m_Queue.Clear();
-		m_Downloading = false;
+		EndDownload();
 		if (callback != null)
 		{
 			callback(error);

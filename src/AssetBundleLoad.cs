@@ -24,6 +24,7 @@ public class AssetBundleLoad : MonoBehaviour
 	private List<Request> m_Queue = new List<Request>();
 	private int m_CurrentCount;		// ロードした数
 	private bool m_Loading;
+	private bool m_Indicator;		// 通信中表示
 
 	public static AssetBundleLoad Instance
 	{
@@ -97,7 +98,8 @@ public class AssetBundleLoad : MonoBehaviour
 
 	/// <summary>
 	/// ロード開始. False (and no callback) when nothing is queued or a load is running; the new
-	/// requests then join the running one. The callback comes on a later frame.
+	/// requests then join the running one. The callback comes on a later frame. indicator shows the
+	/// activity indicator until then; single has no meaning here (see README).
 	/// </summary>
 	public bool LoadStart(Action<bool> callback, bool indicator, bool single)
 	{
@@ -107,6 +109,11 @@ public class AssetBundleLoad : MonoBehaviour
 		}
 		m_Loading = true;
 		m_CurrentCount = 0;
+		m_Indicator = indicator;
+		if (m_Indicator)
+		{
+			SystemFunction.ShowIndicator(true);
+		}
 		StartCoroutine("Load", callback);
 		return true;
 	}
@@ -119,6 +126,15 @@ public class AssetBundleLoad : MonoBehaviour
 		StopCoroutine("Load");
 		m_Queue.Clear();
 		m_CurrentCount = 0;
+		EndLoad();
+	}
+
+	private void EndLoad()
+	{
+		if (m_Loading && m_Indicator)
+		{
+			SystemFunction.ShowIndicator(false);
+		}
 		m_Loading = false;
 	}
 
@@ -144,7 +160,7 @@ public class AssetBundleLoad : MonoBehaviour
 		}
 
 		m_Queue.Clear();
-		m_Loading = false;
+		EndLoad();
 		if (callback != null)
 		{
 			callback(success);

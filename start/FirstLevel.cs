@@ -8,8 +8,8 @@ using UnityEngine;
 public static class FirstLevel
 {
 	/// <summary>
-	/// Creates the managers of the first level. The boot scene is shown by SceneManager.Start on the
-	/// first frame, unless an object tagged "scene" already stands in the level.
+	/// Creates the objects of the first level. The boot scene is a level (added with Engine.AddLevel)
+	/// that SceneManager.Start loads on the first frame and makes the current scene.
 	/// </summary>
 	public static SceneManager Create(string bootScene)
 	{
@@ -17,7 +17,7 @@ public static class FirstLevel
 		SceneManager manager = scene_manager.AddComponent<SceneManager>();
 		GameObject additive = new GameObject("additive");
 		additive.transform.parent = scene_manager.transform;
-		SetField(manager, "m_BootScene", new SceneManager.Scene(bootScene, SceneManager.Type.Object, false));
+		SetField(manager, "m_BootScene", new SceneManager.Scene(bootScene, SceneManager.Type.Level, false));
 		SetField(manager, "m_AdditiveSceneObject", additive);
 
 		new GameObject("StaticManager").AddComponent<StaticManager>();
@@ -28,11 +28,22 @@ public static class FirstLevel
 		new GameObject("ConnectManager").AddComponent<ConnectManager>();
 		new GameObject("ChatManager").AddComponent<ChatManager>();
 		new GameObject("AtomManager").AddComponent<AtomManager>();
+		// The ad SDK's callbacks go to the object named "Noah", where the facade finds its handler.
+		new GameObject("Noah").AddComponent<VelreniaNoahHandler>();
+		new GameObject("VelreniaNoahFacade").AddComponent<VelreniaNoahFacade>();
 		// The request facade it makes goes beside it, under the kept SceneManager.
 		GameObject web_access = new GameObject("ServerWebAccess");
 		web_access.transform.parent = scene_manager.transform;
 		web_access.AddComponent<ServerWebAccessInitializer>();
 		return manager;
+	}
+
+	/// <summary>
+	/// Adds the level of a scene: loading it puts the scene's root in the world.
+	/// </summary>
+	public static void AddLevel<T>(string name) where T : Component
+	{
+		Engine.AddLevel(name, delegate { CreateSceneRoot<T>(name); });
 	}
 
 	/// <summary>

@@ -27,12 +27,14 @@ public static class Program
 
 		Console.SetOut(new FrameLog(Console.Out));
 		Console.SetError(new FrameLog(Console.Error));
+		FirstLevel.AddLevel<LogoMain>("logo");
 		FirstLevel.Create("logo");
-		FirstLevel.CreateSceneRoot<LogoMain>("logo");
+		// The first frame loads the logo level, whose LogoMain writes its own root URL.
+		Engine.RunFrames(1);
 		NetworkContext.rootURL = server;
 		Debug.Log("server: " + NetworkContext.rootURL);
 
-		bool quit = Engine.RunUntilQuit(frames);
+		bool quit = Engine.RunUntilQuit(frames - 1);
 		Debug.Log((quit ? "quit after " : "ran ") + Time.frameCount + " frames; scene: " +
 			(SceneManager.CurrentScene != null ? SceneManager.CurrentScene.name : "(none)") +
 			", next: " + (SceneManager.NextScene != null ? SceneManager.NextScene.name : "(none)"));

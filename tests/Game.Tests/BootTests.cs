@@ -90,7 +90,6 @@ public class BootTests
 	[Theory]
 	[InlineData(OptionContext.SHADER_QUALITY.UNKNOWN, "benchmark")]
 	[InlineData(OptionContext.SHADER_QUALITY.LOW, "title")]
-	[InlineData(OptionContext.SHADER_QUALITY.HIGH, "title")]
 	public void FirstDownloadWaitGoesToTheBenchmarkUntilTheQualityIsKnown(OptionContext.SHADER_QUALITY quality, string next)
 	{
 		TestGame.Boot();

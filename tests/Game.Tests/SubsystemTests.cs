@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The jobs that need no screen: local save data, the temporary buffer, time formatting and the
-/// server clock, the fleet's move state, UI groups and the asset-bundle downloader. The chat
-/// service is in FeatureJobTests (J6).
+/// server clock, the fleet's move state and UI groups. The chat service is in FeatureJobTests (J6);
+/// the asset-bundle downloader in DownloadTests.
 /// </summary>
 [Collection("Engine")]
 public class SubsystemTests
@@ -193,102 +189,5 @@ public class SubsystemTests
 		UnityEngine.Object.Destroy(prefab);
 		Engine.RunFrames(1);
 		Assert.Null(UIManager.GetUIObject("t4_outside"));
-	}
-
-	[Fact]
-	public void DownloadReadsTheListFromTheAssetServerAndStoresTheFirstDataFiles()
-	{
-		TestGame.Boot();
-		string first = "first bundle bytes";
-		string later = "later";
-		string list = "1.2.3\n"
-			+ "ui/first.unity3d\tui\tfirst_data\t" + first.Length + "\t" + Md5(first) + "\n"
-			+ "ui/later.unity3d\tui\tlater\t" + later.Length + "\t" + Md5(later) + "\n";
-		string stored = ABD.GetFileLoadPath();
-		if (Directory.Exists(stored)) Directory.Delete(stored, true);
-		using (TestServer server = new TestServer())
-		{
-			NetworkContext.assetURL = server.Url;
-			server.Reply("download_data.txt", list);
-			server.Reply("ui/first.unity3d", first);
-			server.Reply("ui/later.unity3d", later);
-
-			GameObject go = new GameObject("download");
-			DownloadMain main = go.AddComponent<DownloadMain>();
-			try
-			{
-				Assert.True(TestGame.RunUntil(() => main.isDone));
-			}
-			finally
-			{
-				UnityEngine.Object.Destroy(go);
-				Engine.RunFrames(1);
-			}
-
-			Assert.Equal(2, ABD.MinorVer);
-			Assert.Equal(2, ABD.Data.Count);
-			Assert.StartsWith(Application.persistentDataPath, stored);
-			Assert.Equal(first, File.ReadAllText(Path.Combine(stored, "ui/first.unity3d")));
-			Assert.False(File.Exists(Path.Combine(stored, "ui/later.unity3d")));
-			Assert.True(ABD.GetDataFullPath("ui/first.unity3d").Exists);
-			Assert.False(ABD.GetDataFullPath("ui/later.unity3d").Exists);
-			Assert.Single(ABD.TagDictionary["first_data"]);
-			Assert.Equal(new[] { "download_data.txt", "ui/first.unity3d" }, server.Paths.ToArray());
-
-			// an up-to-date file is not queued again
-			Assert.False(AssetBundleDownload.Instance.AddDownload("ui/first.unity3d"));
-			Assert.True(AssetBundleDownload.Instance.AddDownload("ui/later.unity3d"));
-			Exception error = new Exception("not called");
-			Assert.True(AssetBundleDownload.Instance.DownloadStart(delegate(Exception e) { error = e; }));
-			Assert.True(TestGame.RunUntil(() => error == null));
-			Assert.True(ABD.GetDataFullPath("ui/later.unity3d").Exists);
-		}
-	}
-
-	[Fact]
-	public void DownloadReportsAShortFileAndABadList()
-	{
-		TestGame.Boot();
-		using (TestServer server = new TestServer())
-		{
-			NetworkContext.assetURL = server.Url;
-			server.Reply("download_data.txt", "1.0.0\nui/short.unity3d\tui\t\t100\t00\n");
-			server.Reply("ui/short.unity3d", "abc");
-			string stored = ABD.GetFileLoadPath();
-			if (Directory.Exists(stored)) Directory.Delete(stored, true);
-
-			bool listed = false;
-			Exception listError = null;
-			AssetBundleData.Instance.Clear();
-			AssetBundleData.Instance.StartSequence(delegate() { listed = true; }, delegate(Exception e) { listError = e; });
-			Assert.True(TestGame.RunUntil(() => listed || listError != null));
-			Assert.True(listed);
-
-			Exception error = null;
-			bool called = false;
-			Assert.True(AssetBundleDownload.Instance.AddDownload("ui/short.unity3d"));
-			Assert.True(AssetBundleDownload.Instance.DownloadStart(delegate(Exception e) { called = true; error = e; }));
-			Assert.True(TestGame.RunUntil(() => called));
-			AssetBundleDownloadException dl = Assert.IsType<AssetBundleDownloadException>(error);
-			Assert.Equal(AssetBundleDownloadException.ERRORCODE.FILEEOF, dl.errorCode);
-			Assert.False(File.Exists(Path.Combine(stored, "ui/short.unity3d")));
-			Assert.False(AssetBundleDownload.Instance.IsDownload);
-
-			// a list line without its five fields is refused and the list left empty
-			server.Reply("download_data.txt", "1.0.0\nui/short.unity3d\tui\n");
-			listed = false;
-			AssetBundleData.Instance.StartSequence(delegate() { listed = true; }, delegate(Exception e) { listError = e; });
-			Assert.True(TestGame.RunUntil(() => listed || listError != null));
-			Assert.IsType<AssetBundleData.ParseDownloadDataException>(listError);
-			Assert.Empty(ABD.Data);
-		}
-	}
-
-	private static string Md5(string text)
-	{
-		using (MD5 md5 = MD5.Create())
-		{
-			return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "").ToLowerInvariant();
-		}
 	}
 }

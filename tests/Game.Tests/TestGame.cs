@@ -22,6 +22,8 @@ public static class TestGame
 	{
 		if (SceneManager.Instance != null) return;
 		Engine.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Process.GetCurrentProcess().Id);
+		// The boot scene is a level of no objects: no scene runs unless a test puts one in.
+		Engine.AddLevel("test_level", delegate { });
 		FirstLevel.Create("test_level");
 		Engine.RunFrames(1);
 	}
