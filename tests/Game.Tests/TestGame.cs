@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -84,27 +87,43 @@ public static class TestGame
 
 /// <summary>
 /// A game server for one test on 127.0.0.1: answers each request with the reply set for its path
-/// (the path after the root, e.g. "common/GetUrl.do"), and records what it was sent.
+/// (the path after the root, e.g. "common/GetUrl.do"), and records what it was sent. It answers
+/// http and, on the same port, https (as the login and the registration ask) with a certificate for
+/// 127.0.0.1 that the test process makes and writes to the file SSL_CERT_FILE names, which the test
+/// run sets (test.runsettings), so that the process trusts it as a machine trusts its root
+/// certificates.
 /// </summary>
 public sealed class TestServer : IDisposable
 {
-	private readonly HttpListener m_Listener = new HttpListener();
+	private static readonly X509Certificate2 s_Certificate = MakeCertificate();
+	private readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
 	private readonly Dictionary<string, byte[]> m_Replies = new Dictionary<string, byte[]>();
 	public readonly List<string> Paths = new List<string>();
 	public readonly List<string> Queries = new List<string>();
 	public readonly List<string> Bodies = new List<string>();
+	public readonly List<string> Schemes = new List<string>();
 	public readonly string Url;
 
 	public TestServer()
 	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		Url = "http://127.0.0.1:" + port + "/";
-		m_Listener.Prefixes.Add(Url);
 		m_Listener.Start();
+		Url = "http://127.0.0.1:" + ((IPEndPoint)m_Listener.LocalEndpoint).Port + "/";
 		new Thread(Serve) { IsBackground = true }.Start();
+	}
+
+	private static X509Certificate2 MakeCertificate()
+	{
+		using (ECDsa key = ECDsa.Create(ECCurve.NamedCurves.nistP256))
+		{
+			CertificateRequest request = new CertificateRequest("CN=127.0.0.1", key, HashAlgorithmName.SHA256);
+			SubjectAlternativeNameBuilder names = new SubjectAlternativeNameBuilder();
+			names.AddIpAddress(IPAddress.Loopback);
+			request.CertificateExtensions.Add(names.Build());
+			X509Certificate2 certificate = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1));
+			string file = Environment.GetEnvironmentVariable("SSL_CERT_FILE");
+			if (!string.IsNullOrEmpty(file)) File.WriteAllText(file, certificate.ExportCertificatePem());
+			return certificate;
+		}
 	}
 
 	/// <summary>Sets the JSON that a path answers with.</summary>
@@ -121,23 +140,62 @@ public sealed class TestServer : IDisposable
 
 	private void Serve()
 	{
-		while (m_Listener.IsListening) {
-			HttpListenerContext context;
-			try { context = m_Listener.GetContext(); } catch (Exception) { return; }
-			string path = context.Request.Url.AbsolutePath.TrimStart('/');
-			string body = new StreamReader(context.Request.InputStream).ReadToEnd();
-			byte[] reply;
-			lock (m_Replies) {
-				Paths.Add(path);
-				Queries.Add(context.Request.Url.Query.TrimStart('?'));
-				Bodies.Add(body);
-				if (!m_Replies.TryGetValue(path, out reply)) reply = null;
+		while (true) {
+			TcpClient client;
+			try { client = m_Listener.AcceptTcpClient(); } catch (Exception) { return; }
+			ThreadPool.QueueUserWorkItem(delegate { Answer(client); });
+		}
+	}
+
+	// One request per connection: a TLS handshake (its first byte 22) makes it https.
+	private void Answer(TcpClient client)
+	{
+		using (client)
+		{
+			try {
+				Stream stream = client.GetStream();
+				byte[] first = new byte[1];
+				bool https = client.Client.Receive(first, SocketFlags.Peek) == 1 && first[0] == 22;
+				if (https) {
+					SslStream ssl = new SslStream(stream);
+					ssl.AuthenticateAsServer(s_Certificate);
+					stream = ssl;
+				}
+				StringBuilder head = new StringBuilder();
+				while (!head.ToString().EndsWith("\r\n\r\n")) {
+					int b = stream.ReadByte();
+					if (b < 0) return;
+					head.Append((char)b);
+				}
+				string[] lines = head.ToString().Split(new[] { "\r\n" }, StringSplitOptions.None);
+				byte[] body = new byte[0];
+				foreach (string line in lines) {
+					if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) body = new byte[int.Parse(line.Substring(15).Trim())];
+				}
+				for (int read = 0; read < body.Length; ) {
+					int n = stream.Read(body, read, body.Length - read);
+					if (n <= 0) return;
+					read += n;
+				}
+				Uri uri = new Uri(new Uri(Url), lines[0].Split(' ')[1]);
+				string path = uri.AbsolutePath.TrimStart('/');
+				byte[] reply;
+				lock (m_Replies) {
+					Paths.Add(path);
+					Queries.Add(uri.Query.TrimStart('?'));
+					Bodies.Add(Encoding.UTF8.GetString(body));
+					Schemes.Add(https ? "https" : "http");
+					if (!m_Replies.TryGetValue(path, out reply)) reply = null;
+				}
+				byte[] bytes = reply ?? Encoding.UTF8.GetBytes("{}");
+				byte[] header = Encoding.ASCII.GetBytes("HTTP/1.1 " + (reply == null ? "404 Not Found" : "200 OK")
+					+ "\r\nContent-Type: application/json\r\nContent-Length: " + bytes.Length + "\r\nConnection: close\r\n\r\n");
+				stream.Write(header, 0, header.Length);
+				stream.Write(bytes, 0, bytes.Length);
+				stream.Flush();
+			} catch (IOException) {
+				// a client that went away, or refused the certificate
 			}
-			byte[] bytes = reply ?? Encoding.UTF8.GetBytes("{}");
-			context.Response.StatusCode = reply == null ? 404 : 200;
-			context.Response.ContentType = "application/json";
-			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-			context.Response.Close();
 		}
 	}
 
