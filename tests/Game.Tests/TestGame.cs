@@ -179,12 +179,14 @@ public sealed class TestServer : IDisposable
 				}
 				Uri uri = new Uri(new Uri(Url), lines[0].Split(' ')[1]);
 				string path = uri.AbsolutePath.TrimStart('/');
-				byte[] reply;
-				lock (m_Replies) {
+				lock (Paths) {
 					Paths.Add(path);
 					Queries.Add(uri.Query.TrimStart('?'));
 					Bodies.Add(Encoding.UTF8.GetString(body));
 					Schemes.Add(https ? "https" : "http");
+				}
+				byte[] reply;
+				lock (m_Replies) {
 					if (!m_Replies.TryGetValue(path, out reply)) reply = null;
 				}
 				byte[] bytes = reply ?? Encoding.UTF8.GetBytes("{}");
@@ -193,7 +195,7 @@ public sealed class TestServer : IDisposable
 				stream.Write(header, 0, header.Length);
 				stream.Write(bytes, 0, bytes.Length);
 				stream.Flush();
-			} catch (IOException) {
+			} catch (Exception) {
 				// a client that went away, or refused the certificate
 			}
 		}
