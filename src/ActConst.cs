@@ -374,17 +374,23 @@ public enum ACT_TELOP_TYPE
 // AI広域タイプ
 public enum ACT_AI_KYORI_TYPE
 {
-	CLOSE,
-	MIDDLE,
-	LONG,
-	MAX
+	ACT_AI_KYORI_NEAR,
+	ACT_AI_KYORI_FAR,
+	ACT_AI_KYORI_BOTH,
+	ACT_AI_KYORI_MAX,
+	/// <summary>
+	/// The names the AI code uses for the three distance rows of the kyori tables and their count.
+	/// </summary>
+	CLOSE = ACT_AI_KYORI_NEAR,
+	MIDDLE = ACT_AI_KYORI_FAR,
+	LONG = ACT_AI_KYORI_BOTH,
+	MAX = ACT_AI_KYORI_MAX
 };
 
 //--------------------------------------------
 // 行動系
 
-// Repeats ACT_EVENT_HANYOU_TYPE of Define_0002_ACT.phet.cs, the byte subtype of the HANYOU event; the build uses that one.
-#if ACT_DUPLICATE_DEFINITIONS
+// The subtype of the HANYOU event (ActEvent_HANYOU.type); the one-member copy in Define_0002_ACT.phet.cs is a repeat.
 public enum ACT_EVENT_HANYOU_TYPE
 {
 	TIMER,
@@ -521,9 +527,10 @@ public enum ACT_EVENT_HANYOU_TYPE
 	DOP_I_TYPE,
 	ORGN_HR_TMR,
 	DUMMY,
+	//!<ActMainCore passes it on to the first boss
+	HAIDO,
 	MAX
 };
-#endif
 
 /// <summary>
 /// Separate index space from ACT_EVENT_HANYOU_TYPE. Same-named members such as N_LASER have
@@ -762,7 +769,7 @@ public enum ACT_STATUS_CHANGE
 
 	//--------------------------------------------
 	//!< PILOTバフ
-	PASSIVE_CHANGE_HP_MAX_LV1,
+	PILOT_HP_LV1,
 	PILOT_HP_LV2,
 	PILOT_HP_LV3,
 	PILOT_HP_LV4,
@@ -772,7 +779,7 @@ public enum ACT_STATUS_CHANGE
 	PILOT_HP_LV8,
 	PILOT_HP_LV9,
 	PILOT_HP_LV10,
-	PASSIVE_CHANGE_ATTACK_LV1,
+	PILOT_ATK_LV1,
 	PILOT_ATK_LV2,
 	PILOT_ATK_LV3,
 	PILOT_ATK_LV4,
@@ -782,7 +789,7 @@ public enum ACT_STATUS_CHANGE
 	PILOT_ATK_LV8,
 	PILOT_ATK_LV9,
 	PILOT_ATK_LV10,
-	PASSIVE_CHANGE_DEFENSE_LV1,
+	PILOT_DEF_LV1,
 	PILOT_DEF_LV2,
 	PILOT_DEF_LV3,
 	PILOT_DEF_LV4,
@@ -802,7 +809,7 @@ public enum ACT_STATUS_CHANGE
 	PILOT_SPD_LV8,
 	PILOT_SPD_LV9,
 	PILOT_SPD_LV10,
-	PASSIVE_CHANGE_EN_MAX_LV1,
+	PILOT_EN_LV1,
 	PILOT_EN_LV2,
 	PILOT_EN_LV3,
 	PILOT_EN_LV4,
@@ -888,7 +895,14 @@ public enum ACT_STATUS_CHANGE
 	DST_HIDE_BUFF_1,
 	DST_HIDE_BUFF_CLEAR,
 	//!< 最大数
-	MAX
+	MAX,
+	/// <summary>
+	/// The names ActionMsTopView uses for the first level of each pilot buff (it adds the level - 1).
+	/// </summary>
+	PASSIVE_CHANGE_HP_MAX_LV1 = PILOT_HP_LV1,
+	PASSIVE_CHANGE_ATTACK_LV1 = PILOT_ATK_LV1,
+	PASSIVE_CHANGE_DEFENSE_LV1 = PILOT_DEF_LV1,
+	PASSIVE_CHANGE_EN_MAX_LV1 = PILOT_EN_LV1
 };
 
 //!< ステータス変化文字
@@ -967,12 +981,9 @@ public enum ACT_SYNC_ATTACK_STATE : sbyte
 	END,//!<敵演出完了
 	TGT_CHANGE_LOCK,
 	/// <summary>
-	/// Second names the bosses use: NO_DATA and CLIENT are NONE (no request yet, so the boss picks an
-	/// attack); SERVER is READY (the request is ready to be sent as an event).
+	/// The name the bosses use for NONE: no request yet, so the boss picks an attack.
 	/// </summary>
-	NO_DATA = NONE,
-	CLIENT = NONE,
-	SERVER = READY
+	NO_DATA = NONE
 };
 
 // Repeats ACT_IKARI_TGT of Define_0002_ACT.phet.cs, whose TEKI and TEKI_ALL the code uses; the build uses that one.

@@ -90,7 +90,7 @@ public class CActEnemyBossPsy : CActEnemyBoss
 			ExecComAiMove( ref m_mani_move );
 
 			// 攻撃指令
-			if( m_sync_attack_state == ACT_SYNC_ATTACK_STATE.CLIENT )
+			if( m_sync_attack_state == ACT_SYNC_ATTACK_STATE.NO_DATA )
 			{
 				// A new attack is only chosen while the current motion has priority 2 or lower and
 				// no attack request is pending (type -1).
@@ -107,7 +107,7 @@ public class CActEnemyBossPsy : CActEnemyBoss
 			// EventMove
 			ExecEventMove( m_mani_move );
 			// Only the server side sends the pending attack request as an event.
-			if( m_sync_attack_state == ACT_SYNC_ATTACK_STATE.SERVER )
+			if( m_sync_attack_state == ACT_SYNC_ATTACK_STATE.READY )
 			{
 				ExecEventAttack( m_mani_attack_req );
 			}

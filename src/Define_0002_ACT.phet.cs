@@ -347,18 +347,20 @@ public enum ACT_EVENT_FLAG : byte {
 /*
 	ACT_EVENT_HANYOU_TYPE列挙
 */
+// Repeats ACT_EVENT_HANYOU_TYPE of ActConst.cs, the fullest copy; the build uses that one.
+#if ACT_DUPLICATE_DEFINITIONS
 public enum ACT_EVENT_HANYOU_TYPE : byte {
     /// <summary>
-    /// The first subtype, with value 0.
+    /// This is the only subtype so far, with value 0.
     /// </summary>
     BOSS_TITAN_LR,                      ///<AIがボス戦その1(プレイヤー)
-    HAIDO,                              ///<ActMainCore passes it on to the first boss
     
     /// <summary>
-    /// This is the subtype count, 2 at present.
+    /// This is the subtype count, 1 at present.
     /// </summary>
     MAX
 };	// ACT_EVENT_HANYOU_TYPE
+#endif
 
 /*
 	ACT_EXIST状態列挙
