@@ -25,6 +25,25 @@ public class CActPlayer : CActCharaBase
 	/// </summary>
 	public const int				ACT_COMBO_HIT_COUNT_END		= -1000;
 	public const int				SKILL_SLOT_MAX				= 7;
+	/// <summary>
+	/// Attack requests (ActManipulateAttack.type) after the skill buttons 0 to 4, as
+	/// CActPlayerSelf.ExecKeyAttack builds them: 5 to 7 end the looping attack of motions 75/76/78,
+	/// 79/80/82 and 83/84/86 (SP empty or no button held), 8 stops a running charge (no move input),
+	/// 12 is a tap inside the selected skill's range, 13 the end of the range selection's wait. The
+	/// charge releases that GetChargeEndManiAttackType returns take the free numbers 9 to 11, one for
+	/// each charge level ACT_CHARGE_STATE.ED_1 to ED_3.
+	/// </summary>
+	public const int				MANI_ATTACK_END_1			= 5;
+	public const int				MANI_ATTACK_END_3			= 7;
+	public const int				MANI_ATTACK_CHARGE_STOP		= 8;
+	public const int				MANI_ATTACK_CHARGE_END_1	= 9;
+	public const int				MANI_ATTACK_CHARGE_END_3	= 11;
+	public const int				MANI_ATTACK_RANGE_TAP		= 12;
+	public const int				MANI_ATTACK_RANGE_WAIT_END	= 13;
+	/// <summary>
+	/// Seconds of charge for each charge level (ExecCharge counts m_charge_pow in seconds).
+	/// </summary>
+	public const float				CHARGE_LV_TIME				= 1.0f;
 
 	//--------------------------------------
 	// メンバ変数
@@ -50,6 +69,8 @@ public class CActPlayer : CActCharaBase
 	public int						m_item_stock_idx;
 	public ACT_SKILL_WAKU			m_now_skill_waku;			// 実行中のスキル枠
 	public ACT_MOVE_ATK_TYPE		m_now_atk_type;
+	public int						m_now_skill_at_idx;			// 実行中のスキルの攻撃番号(next_motの行)
+	public Vector3					m_skill_tgt_pos;			// 範囲選択でタップした位置
 
 	// スキル範囲選択
 	public ACT_SKILL_CONTROL_STATE	m_skill_control_state;
@@ -116,6 +137,8 @@ public class CActPlayer : CActCharaBase
 		m_item_stock_idx = -1;
 		m_now_skill_waku = ACT_SKILL_WAKU.NONE;
 		m_now_atk_type = ACT_MOVE_ATK_TYPE.NORMAL;
+		m_now_skill_at_idx = 0;
+		m_skill_tgt_pos = Vector3.zero;
 
 		m_skill_control_state = (ACT_SKILL_CONTROL_STATE)0;	// 範囲選択していない
 		m_skill_control_skill_waku = ACT_SKILL_WAKU.NONE;
@@ -225,15 +248,11 @@ public class CActPlayer : CActCharaBase
 			load_param.skill_use_sp[i] = pl_data.skill_sp[i];
 			load_param.skill_cool_down[i] = 0;
 		}
-		if( load_param.slot_data.st_param != null && load_param.slot_data.st_param.durability != null ){
-			for( int i = 0; i < 10; i++ ){
-				load_param.slot_data.st_param.durability[i] = def_data.st_durability[i];
-			}
+		for( int i = 0; i < 10; i++ ){
+			load_param.slot_data.st_param.durability[i] = def_data.st_durability[i];
 		}
-		if( load_param.slot_data.attribute != null && load_param.slot_data.attribute.week_val != null ){
-			for( int i = 0; i < 4; i++ ){
-				load_param.slot_data.attribute.week_val[i] = def_data.attribute_week[i];
-			}
+		for( int i = 0; i < 4; i++ ){
+			load_param.slot_data.attribute.week_val[i] = def_data.attribute_week[i];
 		}
 	}
 
@@ -296,6 +315,7 @@ public class CActPlayer : CActCharaBase
 		SetSkillSlot();
 		m_item_stock_idx = -1;
 		m_now_skill_waku = ACT_SKILL_WAKU.NONE;
+		m_now_skill_at_idx = 0;
 		m_skill_control_state = (ACT_SKILL_CONTROL_STATE)0;
 		m_skill_control_skill_waku = ACT_SKILL_WAKU.NONE;
 		m_skill_control_wait_time = 0f;
@@ -351,23 +371,16 @@ public class CActPlayer : CActCharaBase
 		CopyArray( src.killer_hosei, m_slot_data.killer_hosei );
 		CopyArray( src.enc_prob, m_slot_data.enc_prob );
 		CopyArray( src.ability, m_slot_data.ability );
-		if( src.st_param != null ){
-			CopyArray( src.st_param.durability, m_slot_data.st_param.durability );
-			CopyArray( src.st_param.recover, m_slot_data.st_param.recover );
-			CopyArray( src.st_param.time, m_slot_data.st_param.time );
-			CopyArray( src.st_param.attack, m_slot_data.st_param.attack );
-		}
-		if( src.attribute != null ){
-			CopyArray( src.attribute.add_val, m_slot_data.attribute.add_val );
-			CopyArray( src.attribute.week_val, m_slot_data.attribute.week_val );
-		}
+		CopyArray( src.st_param.durability, m_slot_data.st_param.durability );
+		CopyArray( src.st_param.recover, m_slot_data.st_param.recover );
+		CopyArray( src.st_param.time, m_slot_data.st_param.time );
+		CopyArray( src.st_param.attack, m_slot_data.st_param.attack );
+		CopyArray( src.attribute.add_val, m_slot_data.attribute.add_val );
+		CopyArray( src.attribute.week_val, m_slot_data.attribute.week_val );
 	}
 
 	private static void CopyArray<T>(T[] src, T[] dst)
 	{
-		if( src == null || dst == null ){
-			return;
-		}
 		System.Array.Copy( src, dst, System.Math.Min( src.Length, dst.Length ) );
 	}
 
@@ -537,14 +550,48 @@ public class CActPlayer : CActCharaBase
 	// 操作（攻撃）
 	//--------------------------------------
 	/// <summary>
-	/// A skill button request (ActionPlControlHugaType.SKILL_A..) starts the skill of that button:
-	/// the vernier or moving version when the player dashes or runs, the plain one otherwise. It
-	/// needs the skill's SP and no cooldown. The other request types the pad builds (the end
-	/// requests 5 to 8, the range taps 12 and 13) start nothing here.
+	/// Applies an attack request (ActManipulateAttack.type), built by the pad (ExecKeyAttack) or
+	/// received from the player who moves this character (Event_ATTACK):
+	/// - a skill button (ActionPlControlHugaType.SKILL_A..E) starts the skill of that button: its
+	///   vernier, moving or plain motion list (vernier_at_mot, move_at_mot, at_mot) by how the player
+	///   moves; pressed again during the skill it goes on to the next attack of the list's next table
+	///   (column 0), as far as lv_lock lets the player's level. A skill whose control_type selects a
+	///   range waits for the tap instead (m_skill_control_state = SELECT). A warikomi skill interrupts
+	///   the motion instead of waiting for it.
+	/// - the end requests 5 to 7 and the charge releases 9 to 11 end the skill's attack with the next
+	///   table's column 1 (IDLE when it has none); 8 stops the charge run in place.
+	/// - 12 fires the selected skill's tap_motion_state towards the tapped place, 13 ends the selection.
+	/// It needs the skill's SP and no cooldown.
 	/// </summary>
 	public virtual void ExecManiAttack(ActManipulateAttack mani_attack, ActManipulateMove mani_move)
 	{
 		if( mani_attack.type == -1 ){
+			return;
+		}
+		if( mani_attack.type >= MANI_ATTACK_END_1 && mani_attack.type <= MANI_ATTACK_END_3 ){
+			SetSkillEndMotion();
+			return;
+		}
+		if( mani_attack.type == MANI_ATTACK_CHARGE_STOP ){
+			if( m_motion_state == (int)ACT_MOTION_PL_STATE.CHARGE_ATTACK_RUN_CHARGE_WAIT ){
+				SetForceActMotionState( ACT_MOTION_PL_STATE.CHARGE_ATTACK_RUN_CONST_CHARGE_WAIT );
+			}
+			return;
+		}
+		if( mani_attack.type >= MANI_ATTACK_CHARGE_END_1 && mani_attack.type <= MANI_ATTACK_CHARGE_END_3 ){
+			if( IsChargeMotion() ){
+				m_charge_state = (ACT_CHARGE_STATE)((int)ACT_CHARGE_STATE.ED_1 + mani_attack.type - MANI_ATTACK_CHARGE_END_1);
+				SetSkillEndMotion();
+			}
+			return;
+		}
+		if( mani_attack.type == MANI_ATTACK_RANGE_WAIT_END ){
+			m_skill_control_state = (ACT_SKILL_CONTROL_STATE)0;
+			m_skill_control_skill_waku = ACT_SKILL_WAKU.NONE;
+			return;
+		}
+		if( mani_attack.type == MANI_ATTACK_RANGE_TAP ){
+			ExecManiAttackRangeTap( mani_attack );
 			return;
 		}
 		if( mani_attack.type < (int)ActionPlControlHugaType.SKILL_A || mani_attack.type > (int)ActionPlControlHugaType.SKILL_E ){
@@ -552,28 +599,43 @@ public class CActPlayer : CActCharaBase
 		}
 		int slot = mani_attack.type - (int)ActionPlControlHugaType.SKILL_A;
 		ACT_PL_SKILL skill = m_skill_id[slot];
-		if( skill == ACT_PL_SKILL.NONE || m_cool_down_timer[slot] > 0f ){
+		if( skill == ACT_PL_SKILL.NONE ){
 			return;
 		}
-		ACT_SKILL_STOCK stock = GetWakuId2StockId( (ACT_SKILL_WAKU)slot );
-		float use_sp = 0f;
-		if( (int)stock >= 0 ){
-			use_sp = m_skill_use_sp[(int)stock];
-		}
-		if( m_sp < use_sp ){
+		ActPlayerSkillData skill_data = GetActPlayerSkillData( skill );
+
+		//同じスキルの攻撃中ならコンボの次へ
+		if( m_now_skill_waku == (ACT_SKILL_WAKU)slot ){
+			int next_idx = m_now_skill_at_idx + 1;
+			ACT_MOTION_PL_STATE combo_mot = GetSkillNextMotion( skill_data, m_now_skill_at_idx, 0 );
+			if( combo_mot != ACT_MOTION_PL_STATE.NONE && !IsSkillLvLock( skill_data.lv_lock, next_idx ) ){
+				m_now_skill_at_idx = next_idx;
+				SetNextMotionState( combo_mot );
+			}
 			return;
 		}
 
-		ActPlayerSkillData skill_data = GetActPlayerSkillData( skill );
+		if( m_cool_down_timer[slot] > 0f || !IsSkillUseSp( (ACT_SKILL_WAKU)slot ) || IsSkillLvLock( skill_data.lv_lock, 0 ) ){
+			return;
+		}
+
+		//範囲選択スキルはタップ待ち
+		if( skill_data.control_type == ACT_SKILL_CONTROL_TYPE.RANGE_SELECT ){
+			m_skill_control_state = ACT_SKILL_CONTROL_STATE.SELECT;
+			m_skill_control_skill_waku = (ACT_SKILL_WAKU)slot;
+			m_skill_control_wait_time = ActMainCore.CTLPRM.TGT_LONG_PUSH_TIME;
+			return;
+		}
+
 		ACT_MOVE_ATK_TYPE atk_type = ACT_MOVE_ATK_TYPE.NORMAL;
 		ACT_MOTION_PL_STATE at_mot = ACT_MOTION_PL_STATE.NONE;
-		if( m_vernier_flag && skill_data.vernier_at_mot != null && skill_data.vernier_at_mot.Length > 0 && skill_data.vernier_at_mot[0] != ACT_MOTION_PL_STATE.NONE ){
+		if( m_vernier_flag && skill_data.vernier_at_mot.Length > 0 && skill_data.vernier_at_mot[0] != ACT_MOTION_PL_STATE.NONE ){
 			atk_type = ACT_MOVE_ATK_TYPE.VERNIER;
 			at_mot = skill_data.vernier_at_mot[0];
-		}else if( mani_move.speed > 0f && skill_data.move_at_mot != null && skill_data.move_at_mot.Length > 0 && skill_data.move_at_mot[0] != ACT_MOTION_PL_STATE.NONE ){
+		}else if( mani_move.speed > 0f && skill_data.move_at_mot.Length > 0 && skill_data.move_at_mot[0] != ACT_MOTION_PL_STATE.NONE ){
 			atk_type = ACT_MOVE_ATK_TYPE.MOVE;
 			at_mot = skill_data.move_at_mot[0];
-		}else if( skill_data.at_mot != null && skill_data.at_mot.Length > 0 ){
+		}else if( skill_data.at_mot.Length > 0 ){
 			at_mot = skill_data.at_mot[0];
 		}
 		if( at_mot == ACT_MOTION_PL_STATE.NONE ){
@@ -583,15 +645,110 @@ public class CActPlayer : CActCharaBase
 		m_rot_y = mani_attack.rot_y;
 		m_model.m_rot_y = m_rot_y;
 		m_tgt_rot_y = m_rot_y;
-		m_sp -= use_sp;
+		StartSkill( (ACT_SKILL_WAKU)slot, skill_data, atk_type, at_mot );
+	}
+
+	// スキル開始(SPとクールダウンを使う)
+	private void StartSkill(ACT_SKILL_WAKU waku, ActPlayerSkillData skill_data, ACT_MOVE_ATK_TYPE atk_type, ACT_MOTION_PL_STATE at_mot)
+	{
+		int slot = (int)waku;
+		m_sp -= GetSkillUseSp( waku );
 		if( m_sp < 0f ){
 			m_sp = 0f;
 		}
 		m_cool_down_max[slot] = skill_data.cool_down;
 		m_cool_down_timer[slot] = skill_data.cool_down;
-		m_now_skill_waku = (ACT_SKILL_WAKU)slot;
+		if( skill_data.charge != 0 ){
+			m_charge_state = ACT_CHARGE_STATE.ST;
+			m_charge_pow = 0f;
+		}
+		if( skill_data.warikomi != 0 ){
+			m_warikomi_motion_state = (int)at_mot;	//割り込みで今のモーションを切る
+		}else{
+			SetNextMotionState( at_mot );
+		}
+		m_now_skill_waku = waku;
 		m_now_atk_type = atk_type;
-		SetNextMotionState( at_mot );
+		m_now_skill_at_idx = 0;
+	}
+
+	// 範囲内タップ: 選択中のスキルをタップ位置へ
+	private void ExecManiAttackRangeTap(ActManipulateAttack mani_attack)
+	{
+		ACT_SKILL_WAKU waku = mani_attack.tap_skill_waku_id;
+		m_skill_control_state = (ACT_SKILL_CONTROL_STATE)0;
+		m_skill_control_skill_waku = ACT_SKILL_WAKU.NONE;
+		if( waku == ACT_SKILL_WAKU.NONE || m_skill_id[(int)waku] == ACT_PL_SKILL.NONE ){
+			return;
+		}
+		if( m_cool_down_timer[(int)waku] > 0f || !IsSkillUseSp( waku ) ){
+			return;
+		}
+		ActPlayerSkillData skill_data = GetActPlayerSkillData( m_skill_id[(int)waku] );
+		ACT_MOTION_PL_STATE at_mot = skill_data.tap_motion_state;
+		if( at_mot == ACT_MOTION_PL_STATE.NONE ){
+			return;
+		}
+		m_skill_tgt_pos = mani_attack.tap_pos;
+		m_rot_y = ActDef.RADtoDEG( ActDef.ActATan2( m_skill_tgt_pos.x - m_model.m_pos.x, m_skill_tgt_pos.z - m_model.m_pos.z ) );
+		m_model.m_rot_y = m_rot_y;
+		m_tgt_rot_y = m_rot_y;
+		StartSkill( waku, skill_data, ACT_MOVE_ATK_TYPE.NORMAL, at_mot );
+	}
+
+	// スキルの攻撃を終える(次テーブルの終了モーション、無ければ待機)
+	private void SetSkillEndMotion()
+	{
+		ACT_MOTION_PL_STATE end_mot = ACT_MOTION_PL_STATE.NONE;
+		if( m_now_skill_waku != ACT_SKILL_WAKU.NONE && m_skill_id[(int)m_now_skill_waku] != ACT_PL_SKILL.NONE ){
+			ActPlayerSkillData skill_data = GetActPlayerSkillData( m_skill_id[(int)m_now_skill_waku] );
+			end_mot = GetSkillNextMotion( skill_data, m_now_skill_at_idx, 1 );
+		}
+		if( end_mot == ACT_MOTION_PL_STATE.NONE ){
+			end_mot = ACT_MOTION_PL_STATE.IDLE;
+		}
+		SetForceActMotionState( end_mot );
+	}
+
+	// 攻撃の種類(通常、移動、ベルニエ)に合った次テーブル
+	private ACT_MOTION_PL_STATE GetSkillNextMotion(ActPlayerSkillData skill_data, int at_idx, int next_idx)
+	{
+		ACT_MOTION_PL_STATE[,] next_mot = skill_data.next_mot;
+		if( m_now_atk_type == ACT_MOVE_ATK_TYPE.MOVE ){
+			next_mot = skill_data.move_next_mot;
+		}else if( m_now_atk_type == ACT_MOVE_ATK_TYPE.VERNIER ){
+			next_mot = skill_data.vernier_next_mot;
+		}
+		if( at_idx >= next_mot.GetLength( 0 ) ){
+			return ACT_MOTION_PL_STATE.NONE;
+		}
+		return next_mot[at_idx, next_idx];
+	}
+
+	// レベルが足りない攻撃か(lv_lockは攻撃ごとの必要レベル)
+	public bool IsSkillLvLock(byte[] lv_lock, int idx)
+	{
+		return idx < lv_lock.Length && m_lv < lv_lock[idx];
+	}
+
+	private float GetSkillUseSp(ACT_SKILL_WAKU waku)
+	{
+		ACT_SKILL_STOCK stock = GetWakuId2StockId( waku );
+		return m_skill_use_sp[(int)stock];
+	}
+
+	public bool IsSkillUseSp(ACT_SKILL_WAKU waku)
+	{
+		return m_sp >= GetSkillUseSp( waku );
+	}
+
+	// 実行中のスキル
+	public ACT_PL_SKILL GetNowSkillId()
+	{
+		if( m_now_skill_waku == ACT_SKILL_WAKU.NONE ){
+			return ACT_PL_SKILL.NONE;
+		}
+		return m_skill_id[(int)m_now_skill_waku];
 	}
 
 	//--------------------------------------
@@ -785,20 +942,6 @@ public class CActPlayer : CActCharaBase
 		}
 	}
 
-	// 割り込みモーションを予約する(優先度が低いものは上書きしない)
-	public void SetWarikomiMotionState(ACT_MOTION_PL_STATE mot_state)
-	{
-		if( m_warikomi_motion_state != -1 ){
-			ActMotionPlayerState new_state_data = GetActMotionPlayerState( mot_state );
-			ActMotionPlayerState state_data = GetActMotionPlayerState( (ACT_MOTION_PL_STATE)m_warikomi_motion_state );
-			if( new_state_data.prio >= state_data.prio ){
-				m_warikomi_motion_state = (int)mot_state;
-			}
-		}else{
-			m_warikomi_motion_state = (int)mot_state;
-		}
-	}
-
 	// モーション変更前に呼ばれる処理
 	public ACT_MOTION_PL_STATE CalcActMotionChangeBefore(ACT_MOTION_PL_STATE mot_state)
 	{
@@ -807,6 +950,7 @@ public class CActPlayer : CActCharaBase
 		if( new_state.prio != ACT_PRIO_PL.ATTACK ){
 			m_now_skill_waku = ACT_SKILL_WAKU.NONE;
 			m_now_atk_type = ACT_MOVE_ATK_TYPE.NORMAL;
+			m_now_skill_at_idx = 0;
 		}
 		return mot_state;
 	}
@@ -833,7 +977,7 @@ public class CActPlayer : CActCharaBase
 			for( int i = 0; i < CActCharaBase.ACT_CHARA_FLY_COUNT_MAX; i++ ){
 				m_fly_idx[i] = -1;
 				if( state_data.fly[i] != -1 ){
-					m_fly_idx[i] = CActFlyManager.SetFlyData( ACT_CHARA_TYPE.PLAYER, m_index, m_tgt_attack_chara_type, m_tgt_attack_chara_idx, state_data.fly[i], m_model.m_pos, m_rot_y, (int)atk_id, m_attack_uniq_set[j], m_motion_state, m_item_stock_idx );
+					m_fly_idx[i] = CActFlyManager.SetFlyData( ACT_CHARA_TYPE.PLAYER, m_index, m_tgt_attack_chara_type, m_tgt_attack_chara_idx, state_data.fly[i], m_model.m_pos, m_rot_y, (int)atk_id, m_attack_uniq_set[j], m_motion_state, m_item_stock_idx, GetNowSkillId(), m_skill_tgt_pos );
 				}
 			}
 			//カメラを飛ばす処理
@@ -913,9 +1057,6 @@ public class CActPlayer : CActCharaBase
 	public ACT_SKILL_STOCK GetWakuId2StockId(ACT_SKILL_WAKU waku)
 	{
 		int slot = (int)waku;
-		if( slot < 0 || slot >= SKILL_SLOT_MAX ){
-			return ACT_SKILL_STOCK.NONE;
-		}
 		if( slot >= 1 && slot < 4 && m_skill_set_type != ACT_SKILL_SET_TYPE.TYPE_1 ){
 			return (ACT_SKILL_STOCK)(slot + 4 - 1);
 		}
@@ -924,9 +1065,6 @@ public class CActPlayer : CActCharaBase
 
 	public ACT_PL_SKILL GetStockId2SkillId(ACT_SKILL_STOCK stock)
 	{
-		if( (int)stock < 0 || (int)stock >= SKILL_SLOT_MAX ){
-			return ACT_PL_SKILL.NONE;
-		}
 		return m_skill_stock[(int)stock];
 	}
 
@@ -950,11 +1088,11 @@ public class CActPlayer : CActCharaBase
 		return m_cool_down_timer[slot]/m_cool_down_max[slot];
 	}
 
-	// スキルのクールダウンを進める
+	// スキルのクールダウンを進める(ストックチャージのスキルはExeStockChargeで)
 	public void ExeSkill()
 	{
 		for( int i = 0; i < SKILL_SLOT_MAX; i++ ){
-			if( m_cool_down_timer[i] > 0f ){
+			if( m_cool_down_timer[i] > 0f && !IsStockChargeSkill( i ) ){
 				m_cool_down_timer[i] -= Time.deltaTime*30f;
 				if( m_cool_down_timer[i] < 0f ){
 					m_cool_down_timer[i] = 0f;
@@ -963,9 +1101,32 @@ public class CActPlayer : CActCharaBase
 		}
 	}
 
-	// スキルストックのチャージ
+	// スキルストックのチャージ: CHARGE_FULLのスキルはクールダウンを時間でなくチャージで満たす
+	// (チャージ中はstock_charge_ari_pow、それ以外はstock_charge_zero_pow/フレーム)
 	public void ExeStockCharge()
 	{
+		for( int i = 0; i < SKILL_SLOT_MAX; i++ ){
+			if( m_cool_down_timer[i] <= 0f || !IsStockChargeSkill( i ) ){
+				continue;
+			}
+			ActPlayerSkillData skill_data = GetActPlayerSkillData( m_skill_id[i] );
+			float pow = skill_data.stock_charge_zero_pow;
+			if( IsChargeMotion() ){
+				pow = skill_data.stock_charge_ari_pow;
+			}
+			m_cool_down_timer[i] -= pow*Time.deltaTime*30f;
+			if( m_cool_down_timer[i] < 0f ){
+				m_cool_down_timer[i] = 0f;
+			}
+		}
+	}
+
+	private bool IsStockChargeSkill(int slot)
+	{
+		if( m_skill_id[slot] == ACT_PL_SKILL.NONE ){
+			return false;
+		}
+		return GetActPlayerSkillData( m_skill_id[slot] ).stock_charge_type == ACT_STOCK_CHARGE_TYPE.CHARGE_FULL;
 	}
 
 	// SP回復(攻撃、ベルニエ、チャージ中以外)
@@ -989,6 +1150,9 @@ public class CActPlayer : CActCharaBase
 			m_charge_pow = 0f;
 			return;
 		}
+		if( m_charge_state == ACT_CHARGE_STATE.ST || m_charge_state == ACT_CHARGE_STATE.NONE ){
+			m_charge_state = ACT_CHARGE_STATE.LP;
+		}
 		ActPlayerData pdt = GetActPlayerData( (ACT_PL_JOB)m_job );
 		m_charge_pow += Time.deltaTime;
 		m_sp -= pdt.sp_charge*Time.deltaTime;
@@ -1010,14 +1174,30 @@ public class CActPlayer : CActCharaBase
 		return m_sp > 0f;
 	}
 
-	// チャージ終了時の攻撃リクエスト(-1はリクエストなし)
+	// チャージ終了時の攻撃リクエスト: ためた秒数のチャージレベル(1-3)、スキルのlv_lock_chargeより上には行かない
 	public int GetChargeEndManiAttackType(float charge_pow, int lv)
 	{
-		return -1;
+		int charge_lv = (int)(charge_pow/CHARGE_LV_TIME);
+		if( charge_lv > MANI_ATTACK_CHARGE_END_3 - MANI_ATTACK_CHARGE_END_1 ){
+			charge_lv = MANI_ATTACK_CHARGE_END_3 - MANI_ATTACK_CHARGE_END_1;
+		}
+		ACT_PL_SKILL skill = GetNowSkillId();
+		if( skill != ACT_PL_SKILL.NONE ){
+			byte[] lv_lock_charge = GetActPlayerSkillData( skill ).lv_lock_charge;
+			while( charge_lv > 0 && charge_lv < lv_lock_charge.Length && lv < lv_lock_charge[charge_lv] ){
+				charge_lv--;
+			}
+		}
+		return MANI_ATTACK_CHARGE_END_1 + charge_lv;
 	}
 
+	// ガードはSPで受ける(Event_DAMAGE)ので、SPが尽きたらガードが解ける
 	public void ExecGuard()
 	{
+		ActMotionPlayerState state = GetActMotionPlayerState( (ACT_MOTION_PL_STATE)m_motion_state );
+		if( state.prio == ACT_PRIO_PL.GUARD && m_sp <= 0f ){
+			SetForceActMotionState( ACT_MOTION_PL_STATE.IDLE );
+		}
 	}
 
 	// ガード判定(ガード中に正面から受けた)
@@ -1225,7 +1405,7 @@ public class CActPlayer : CActCharaBase
 		return ACT_BUKI_ENC.NONE;
 	}
 
-	// ドレイン量
+	// ドレイン量(ドレインを持つデータ、パラメータが無いので0: README)
 	public int CalcDrainDanage()
 	{
 		return 0;
@@ -1349,13 +1529,42 @@ public class CActPlayer : CActCharaBase
 		Event_DAMAGE( send_event, send_param );	//自分にも送る
 	}
 
-	// 攻撃が相手に当たった
+	// 攻撃が相手に当たった: 自分のヒットはコンボを数え、スキルのコンボ条件を満たしたらコンボスキル
 	public void SetHit(ACT_CHARA_TYPE chara_type, int ch_idx, ActAttackData attack_data, ActAttackHitData hit_data, ACT_DAMAGE_TYPE damage_type)
 	{
 		if( attack_data == null ){
 			ActDef.DEBUG_BREAK();
 			return;
 		}
+		if( damage_type == ACT_DAMAGE_TYPE.MISS || m_index != ActDef.m_self_id ){
+			return;
+		}
+		ActMainCore.SetCombo( ActMainCore.GetNowCombo() + 1 );
+
+		ACT_PL_SKILL skill = GetNowSkillId();
+		if( skill == ACT_PL_SKILL.NONE ){
+			return;
+		}
+		ActPlayerSkillData skill_data = GetActPlayerSkillData( skill );
+		if( skill_data.combo_st_type != ACT_COMBO_ST_TYPE.HIT_COUNT || ActMainCore.GetNowCombo() != skill_data.combo_st_val ){
+			return;
+		}
+		ActEventBase send_event = new ActEventBase();
+		send_event.id = ACT_EVENT.COMBO_SKILL;
+		send_event.flag = ACT_EVENT_FLAG.SEND;
+		send_event.send_player_id = ActDef.m_self_id;
+		send_event.unique_id = 10;
+		int size = CActEventMgr.s_act_event_size_tbl[(int)send_event.id];
+		System.IntPtr ptr = Marshal.AllocHGlobal( size );
+		ActEvent_COMBO_SKILL send_param = new ActEvent_COMBO_SKILL();
+		send_param.skill_id = skill;
+		send_param.skill_waku = m_now_skill_waku;
+		Marshal.StructureToPtr( send_param, ptr, false );
+		CActEventMgr.PushEvent( send_event, ptr );
+		if( System.IntPtr.Zero != ptr ){
+			Marshal.FreeHGlobal( ptr );
+		}
+		Event_COMBO_SKILL( send_event, send_param );	//自分にも送る
 	}
 
 	//--------------------------------------
@@ -1595,9 +1804,19 @@ public class CActPlayer : CActCharaBase
 		SetSkillSlot();
 	}
 
-	// コンボスキル
+	// コンボスキル: スキルのcombo_status_changeをcombo_tgtに付ける
 	public void Event_COMBO_SKILL(ActEventBase ev_base, ActEvent_COMBO_SKILL data)
 	{
+		ActPlayerSkillData skill_data = GetActPlayerSkillData( data.skill_id );
+		if( skill_data.combo_tgt == ACT_TGT.MYSELF ){
+			SetStatusChange( skill_data.combo_status_change, ACT_CHARA_TYPE.PLAYER, 1f, false, 0f );
+		}else if( skill_data.combo_tgt == ACT_TGT.MIKATA_ALL ){
+			for( int i = 0; i < 6; i++ ){
+				if( ActMainCore.m_player[i] != null && ActMainCore.m_player[i].IsCalc_live() ){
+					ActMainCore.m_player[i].SetStatusChange( skill_data.combo_status_change, ACT_CHARA_TYPE.PLAYER, 1f, false, 0f );
+				}
+			}
+		}
 	}
 
 	//--------------------------------------
