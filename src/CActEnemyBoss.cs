@@ -30,7 +30,15 @@ public class CActEnemyBoss : CActCharaBase
 	public int[] m_sync_attack_ok;
 	public int m_tgt_player_yoyaku;
 
+	//特殊行動(ActAiEnbData.ex_id)
+	public ACT_EX_PLAY_STATE m_ai_ex_play;
+	public int m_ai_ex_no;
+	public int m_ai_ex_play_idx;
+	public float m_ai_ex_counter;
+	public int[] m_chance_count;			//ひるみ耐性(ActAiEnbData.chance)ごとの回数
+
 	public static int ENB_MOVE_SEND_TIME = 10;
+	private const float AI_EX_COUNTER_HIT = -999f;			//ヒット待ち(CActEnemyと同じ)
 
 	public CActEnemyBoss(ACT_ENB_AI _ai, int idx){
 		m_chara_type = ACT_CHARA_TYPE.ENEMY_BOSS;
@@ -58,6 +66,12 @@ public class CActEnemyBoss : CActCharaBase
 		m_sync_attack_state = ACT_SYNC_ATTACK_STATE.NONE;
 		m_sync_attack_ok = new int[6];
 		m_tgt_player_yoyaku = -1;
+
+		m_ai_ex_play = ACT_EX_PLAY_STATE.NONE;
+		m_ai_ex_no = 0;
+		m_ai_ex_play_idx = 0;
+		m_ai_ex_counter = 0f;
+		m_chance_count = new int[ai_data.chance.Length];
 	}
 
 	public void Load(ACT_MDL_ID mdl_id){
@@ -128,6 +142,10 @@ public class CActEnemyBoss : CActCharaBase
 		m_mani_attack_req.Init();
 		m_sync_attack_state = ACT_SYNC_ATTACK_STATE.NONE;
 		m_tgt_player_yoyaku = -1;
+		EndAiEx();
+		for(int i=0;i<m_chance_count.Length;i++){
+			m_chance_count[i] = 0;
+		}
 
 		m_model.m_mdl.SetActive(true);
 		m_model.m_renderer.ForEach( t => { t.enabled = true; } );
@@ -439,9 +457,13 @@ public class CActEnemyBoss : CActCharaBase
 		}
 	}
 
-	//AI思考(距離と確率で行動を決める)
+	//AI思考(距離と確率で行動を決める、特殊行動中はその手順を進める)
 	public void ExecComAiThink(){
 		if(m_ai_stop){
+			return;
+		}
+		if(m_ai_ex_play == ACT_EX_PLAY_STATE.PLAY){
+			ExecAiEx();
 			return;
 		}
 		if(m_ai_think_timer > 0){
@@ -502,6 +524,12 @@ public class CActEnemyBoss : CActCharaBase
 		m_ai_think_timer = GetAiThinkTime(ai_data);
 		m_ai_act_end = 0;
 
+		//特殊行動(EX1-EX10はex_idの1-10番目)
+		int ex_act = GetAiAction(ai_data);
+		if(ex_act >= (int)ACT_MOTION_ENB_STATE_SP.EX1 && ex_act <= (int)ACT_MOTION_ENB_STATE_SP.EX10){
+			StartAiEx(ex_act - (int)ACT_MOTION_ENB_STATE_SP.EX1);
+		}
+
 		//思考通知
 		ActEventBase send_event = new ActEventBase();
 		send_event.id = ACT_EVENT.EN_AI;
@@ -516,7 +544,10 @@ public class CActEnemyBoss : CActCharaBase
 		send_param.ai_think_timer = m_ai_think_timer;
 		send_param.ai_kyori_type = m_ai_kyori_type;
 		send_param.ai_act_no = m_ai_act_no;
-		send_param.ai_ex_play = ACT_EX_PLAY_STATE.NONE;
+		send_param.ai_ex_play = m_ai_ex_play;
+		send_param.ai_ex_no = m_ai_ex_no;
+		send_param.ai_ex_play_idx = m_ai_ex_play_idx;
+		send_param.ai_ex_counter = m_ai_ex_counter;
 		send_param.ai_act_end = m_ai_act_end;
 		send_param.think_player_id = m_think_player_id;
 		Marshal.StructureToPtr(send_param ,ptr , false);
@@ -524,6 +555,77 @@ public class CActEnemyBoss : CActCharaBase
 		if(System.IntPtr.Zero != ptr){
 			Marshal.FreeHGlobal(ptr);
 		}
+	}
+
+	//今の距離、行動番号の行動
+	public int GetAiAction(ActAiEnbData ai_data){
+		if(IsKyoriAiLock(ai_data)){
+			ActAiKyoriLockSetData lock_set = GetActAiKyoriLockSetData((ACT_ENB_AI_LOCK)ai_data.kyori_ai_id);
+			return lock_set.kyori_data[(int)m_ai_kyori_type].action_data[m_ai_act_no].action;
+		}
+		ActAiKyoriMoveSetData move_set = GetActAiKyoriMoveSetData((ACT_ENB_AI_MOVE)ai_data.kyori_ai_id);
+		return move_set.kyori_data[(int)m_ai_kyori_type].action_data[m_ai_act_no].action;
+	}
+
+	//特殊行動開始(ex_noはActAiEnbData.ex_idの添字)
+	public void StartAiEx(int ex_no){
+		m_ai_ex_play = ACT_EX_PLAY_STATE.PLAY;
+		m_ai_ex_no = ex_no;
+		m_ai_ex_play_idx = 0;
+		m_ai_ex_counter = 0f;
+		m_ai_act_end = 1;	//距離AIの攻撃はしない
+	}
+
+	public void EndAiEx(){
+		m_ai_ex_play = ACT_EX_PLAY_STATE.NONE;
+		m_ai_ex_no = 0;
+		m_ai_ex_play_idx = 0;
+		m_ai_ex_counter = 0f;
+	}
+
+	//特殊行動の実行: つなぎ時間が過ぎたら今の手順の行動を攻撃リクエストにして次の手順へ
+	//(つなぎ時間がAI_EX_COUNTER_HITならヒットまで待つ)
+	public void ExecAiEx(){
+		if(m_ai_ex_counter == AI_EX_COUNTER_HIT){
+			return;
+		}
+		if(m_ai_ex_counter > 0f){
+			m_ai_ex_counter -= Time.deltaTime*30f;
+			return;
+		}
+		if(m_sync_attack_state != ACT_SYNC_ATTACK_STATE.NONE || m_mani_attack_req.type != -1){
+			return;	//前のリクエストが終わるまで待つ
+		}
+		ActAiEnbData ai_data = GetActEnbAiData((ACT_ENB_AI)m_ai);
+		ActAiExData ex_data = GetActEnbAiExData(ai_data.ex_id[m_ai_ex_no]);
+		if(m_ai_ex_play_idx >= CActCharaBase.ACT_AI_ACT_EX_COUNT_MAX || m_ai_ex_play_idx >= ex_data.action_data.Length
+			|| (ex_data.action_data[m_ai_ex_play_idx].action == -1 && ex_data.action_data[m_ai_ex_play_idx].move == -1)){
+			EndAiEx();
+			m_ai_think_timer = 0f;
+			m_ai_act_end = 0;
+			return;
+		}
+		ActAiActExData act_data = ex_data.action_data[m_ai_ex_play_idx];
+		if(act_data.action >= 0){
+			m_mani_attack_req.Init();
+			m_mani_attack_req.type = act_data.action;
+			m_mani_attack_req.rot_y = m_rot_y;
+			m_attack_uniq++;
+			m_mani_attack_req.attack_uniq = m_attack_uniq;
+			m_sync_attack_state = ACT_SYNC_ATTACK_STATE.READY;
+		}
+		m_ai_ex_counter = act_data.tunagi_frame;
+		m_ai_ex_play_idx++;
+	}
+
+	//特殊行動の今の手順の移動
+	private int GetAiExMove(ActAiEnbData ai_data){
+		ActAiExData ex_data = GetActEnbAiExData(ai_data.ex_id[m_ai_ex_no]);
+		int idx = m_ai_ex_play_idx - 1;
+		if(idx < 0){
+			idx = 0;
+		}
+		return ex_data.action_data[idx].move;
 	}
 
 	//距離AIがその場で向きだけ変えるロック型か
@@ -554,7 +656,9 @@ public class CActEnemyBoss : CActCharaBase
 		}
 
 		int ai_move = (int)ACT_MOTION_ENB_STATE_SP.AI_IDLE;
-		if(!m_ai_stop && m_wait_time <= 0f && !IsKyoriAiLock(ai_data)){
+		if(m_ai_ex_play == ACT_EX_PLAY_STATE.PLAY){
+			ai_move = GetAiExMove(ai_data);
+		}else if(!m_ai_stop && m_wait_time <= 0f && !IsKyoriAiLock(ai_data)){
 			ActAiKyoriMoveSetData move_set = GetActAiKyoriMoveSetData((ACT_ENB_AI_MOVE)ai_data.kyori_ai_id);
 			ai_move = move_set.kyori_data[(int)m_ai_kyori_type].action_data[m_ai_act_no].move;
 		}
@@ -606,14 +710,7 @@ public class CActEnemyBoss : CActCharaBase
 			return;
 		}
 		ActAiEnbData ai_data = GetActEnbAiData((ACT_ENB_AI)m_ai);
-		int action = -1;
-		if(IsKyoriAiLock(ai_data)){
-			ActAiKyoriLockSetData lock_set = GetActAiKyoriLockSetData((ACT_ENB_AI_LOCK)ai_data.kyori_ai_id);
-			action = lock_set.kyori_data[(int)m_ai_kyori_type].action_data[m_ai_act_no].action;
-		}else{
-			ActAiKyoriMoveSetData move_set = GetActAiKyoriMoveSetData((ACT_ENB_AI_MOVE)ai_data.kyori_ai_id);
-			action = move_set.kyori_data[(int)m_ai_kyori_type].action_data[m_ai_act_no].action;
-		}
+		int action = GetAiAction(ai_data);
 		m_ai_act_end = 1;
 		if(action < 0){
 			return;
@@ -912,18 +1009,6 @@ public class CActEnemyBoss : CActCharaBase
 			}
 		}else{
 			m_next_motion_state = (int)mot_state;
-		}
-	}
-	//割り込みモーションを予約する(優先度が低いものは上書きしない)
-	public void SetWarikomiMotionState(ACT_MOTION_ENB_STATE mot_state){
-		if(m_warikomi_motion_state != -1){
-			ActMotionEnemyBossState new_state_data = GetActMotionEnemyBossState(mot_state);
-			ActMotionEnemyBossState state_data = GetActMotionEnemyBossState((ACT_MOTION_ENB_STATE)m_warikomi_motion_state);
-			if(new_state_data.prio >= state_data.prio){
-				m_warikomi_motion_state = (int)mot_state;
-			}
-		}else{
-			m_warikomi_motion_state = (int)mot_state;
 		}
 	}
 
@@ -1225,6 +1310,10 @@ public class CActEnemyBoss : CActCharaBase
 			ActDef.DEBUG_BREAK();
 			return;
 		}
+		//ヒット待ちの特殊行動は次の手順へ
+		if(m_ai_ex_play == ACT_EX_PLAY_STATE.PLAY && m_ai_ex_counter == AI_EX_COUNTER_HIT){
+			m_ai_ex_counter = 0f;
+		}
 	}
 
 	//HP割合取得(HPが390で最大HPが500なら 78 が帰ってくる)
@@ -1268,6 +1357,7 @@ public class CActEnemyBoss : CActCharaBase
 
 	//特殊攻撃のキャンセル
 	public void ClearAiEx(){
+		EndAiEx();
 		m_mani_attack_req.Init();
 		m_ai_act_end = 0;
 		m_ai_think_timer = 0f;
@@ -1380,6 +1470,10 @@ public class CActEnemyBoss : CActCharaBase
 		m_ai_act_no = data.ai_act_no;
 		m_ai_act_end = data.ai_act_end;
 		m_think_player_id = data.think_player_id;
+		m_ai_ex_play = data.ai_ex_play;
+		m_ai_ex_no = data.ai_ex_no;
+		m_ai_ex_play_idx = data.ai_ex_play_idx;
+		m_ai_ex_counter = data.ai_ex_counter;
 	}
 
 	//ターゲット変更
@@ -1482,6 +1576,25 @@ public class CActEnemyBoss : CActCharaBase
 		ACT_AI_HP hp_at = CheckHpAttack();
 		if(hp_at != ACT_AI_HP.OK){
 			m_hp_state = hp_at;
+			SetHpAction(ai_data);
+		}
+
+		//レイドボスを倒した攻撃は、倒したプレイヤーが全員に死亡を確定させる
+		if(ev_data.is_raid_dead && ev_base.send_player_id == ActDef.m_self_id){
+			ActEventBase raid_event = new ActEventBase();
+			raid_event.id = ACT_EVENT.RAID_DEAD_OK;
+			raid_event.flag = ACT_EVENT_FLAG.SEND;
+			raid_event.send_player_id = ActDef.m_self_id;
+			raid_event.unique_id = 10;
+			int raid_size = CActEventMgr.s_act_event_size_tbl[(int)raid_event.id];
+			System.IntPtr raid_ptr = Marshal.AllocHGlobal(raid_size);
+			ActEvent_RAID_DEAD_OK raid_param = new ActEvent_RAID_DEAD_OK();
+			raid_param.chara_idx = m_index;
+			Marshal.StructureToPtr(raid_param ,raid_ptr , false);
+			CActEventMgr.PushEvent(raid_event , raid_ptr);
+			if(System.IntPtr.Zero != raid_ptr){
+				Marshal.FreeHGlobal(raid_ptr);
+			}
 		}
 
 		//ダメージを喰らったら起きます
@@ -1525,8 +1638,8 @@ public class CActEnemyBoss : CActCharaBase
 				ActMainCore.m_camera.ResetAddCamera(ACT_CHARA_TYPE.ENEMY_BOSS , m_index);
 				SetForceActMotionState(ACT_MOTION_ENB_STATE.DEAD);
 			}
-		}else{
-			SetDamageYarareBossMotion(ev_base , ev_data);
+		}else if(SetDamageYarareBossMotion(ev_base , ev_data) == 0){
+			SetChanceMotion(ev_data , st_param_info);
 		}
 
 		//エンチャントダメージ取得
@@ -1565,12 +1678,61 @@ public class CActEnemyBoss : CActCharaBase
 		EndEffectPlayAll();
 	}
 
-	//汎用イベント
+	//汎用イベント(HAIDOで何をするかはコードに無い: README)
 	public void Event_HANYOU(ActEventBase ev_base , ActEvent_HANYOU data){
 	}
 
-	//レイドボスの死亡確認
+	//レイドボスの死亡確認: 倒したプレイヤーの側で死んだので、こちらのHPが残っていても倒れる
+	//(レイドボスのHPは残っている人数で計算しなおすので、各クライアントで違うことがある)
 	public void Event_RAID_DEAD_OK(ActEventBase ev_base , ActEvent_RAID_DEAD_OK data){
+		if(m_motion_state == (int)ACT_MOTION_ENB_STATE.DEAD){
+			return;
+		}
+		m_hp = 0;
+		StatusChangeAllClear();
+		CActFlyManager.ClearFlyData(ACT_CHARA_TYPE.ENEMY_BOSS , m_index);
+		ClearEffectPlay();
+		ActMainCore.m_camera.ResetAddCamera(ACT_CHARA_TYPE.ENEMY_BOSS , m_index);
+		SetForceActMotionState(ACT_MOTION_ENB_STATE.DEAD);
+	}
+
+	//HP状態が変わった時の行動: hp_actは特殊行動(EX1-EX10)か攻撃モーション、hp_shoukan_idxは召喚テーブル
+	public void SetHpAction(ActAiEnbData ai_data){
+		int hp_act = ai_data.hp_act[(int)m_hp_state];
+		if(hp_act >= (int)ACT_MOTION_ENB_STATE_SP.EX1 && hp_act <= (int)ACT_MOTION_ENB_STATE_SP.EX10){
+			m_mani_attack_req.Init();
+			m_sync_attack_state = ACT_SYNC_ATTACK_STATE.NONE;
+			StartAiEx(hp_act - (int)ACT_MOTION_ENB_STATE_SP.EX1);
+		}else if(hp_act >= 0){
+			SetNextMotionState((ACT_MOTION_ENB_STATE)hp_act);
+		}
+		if(ai_data.hp_shoukan_idx[(int)m_hp_state] >= 0){
+			m_shoukan_idx = ai_data.hp_shoukan_idx[(int)m_hp_state];
+		}
+	}
+
+	//ひるみ耐性: chance_idの属性(FIRE-THUNDER、エンチャント)か状態異常(STAGGER-CURSE)をval回受けたらyarare_mot_stateになる
+	public void SetChanceMotion(ActEvent_DAMAGE_BOSS ev_data , byte[] st_param_info){
+		ActAiEnbData ai_data = GetActEnbAiData((ACT_ENB_AI)m_ai);
+		for(int i=0;i<ai_data.chance.Length;i++){
+			ActAiEnbChanceData chance = ai_data.chance[i];
+			int st_idx = (int)chance.chance_id - (int)ACT_CHANCE_BOSS_ID.STAGGER;
+			bool hit = false;
+			if(st_idx >= 0){
+				hit = st_param_info[st_idx] == 1;
+			}else if(chance.chance_id != ACT_CHANCE_BOSS_ID.NONE){
+				hit = (int)ev_data.enchant_hit == (int)chance.chance_id;
+			}
+			if(!hit){
+				continue;
+			}
+			m_chance_count[i]++;
+			if(m_chance_count[i] >= chance.val){
+				m_chance_count[i] = 0;
+				SetForceActMotionState(chance.yarare_mot_state);
+				return;
+			}
+		}
 	}
 
 	//AIが使用するエフェクトを計算する	ロード時に使用
