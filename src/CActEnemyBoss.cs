@@ -4,9 +4,11 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// Base of the boss characters (CActEnemyBoss*). It runs like CActEnemy: the AI fills the move
 /// manipulation and an attack request, Exec applies the manipulations, then drives the model and
-/// the motion state. An attack request is shared with the other players through the
-/// ATTACK_BOSS event before it is played, so m_sync_attack_state tells whether a request is being
-/// chosen (NONE) or is waiting to be sent (READY).
+/// the motion state. An attack request is played by every player together (m_sync_attack_state,
+/// ACT_SYNC_ATTACK_STATE): the client that moves the boss chooses it (NONE), sends it as ATTACK_BOSS
+/// (READY) and waits (READY_WAIT) until every player answered ATTACK_BOSS_SYNC (READY on their side),
+/// then sends ATTACK_BOSS_SYNC_OK and all play it (READY_OK); when the attack motion is over each
+/// player sends ATTACK_BOSS_SYNC_END_OK and the mover waits for all (END_WAIT) before the next (END).
 /// </summary>
 public class CActEnemyBoss : CActCharaBase
 {
@@ -36,6 +38,8 @@ public class CActEnemyBoss : CActCharaBase
 	public int m_ai_ex_play_idx;
 	public float m_ai_ex_counter;
 	public int[] m_chance_count;			//ひるみ耐性(ActAiEnbData.chance)ごとの回数
+	public int m_sync_attack_mot;			//同期して実行中の攻撃モーション
+	public bool m_sync_attack_play;			//そのモーションに入った
 
 	public static int ENB_MOVE_SEND_TIME = 10;
 	private const float AI_EX_COUNTER_HIT = -999f;			//ヒット待ち(CActEnemyと同じ)
@@ -72,6 +76,8 @@ public class CActEnemyBoss : CActCharaBase
 		m_ai_ex_play_idx = 0;
 		m_ai_ex_counter = 0f;
 		m_chance_count = new int[ai_data.chance.Length];
+		m_sync_attack_mot = -1;
+		m_sync_attack_play = false;
 	}
 
 	public void Load(ACT_MDL_ID mdl_id){
@@ -335,7 +341,107 @@ public class CActEnemyBoss : CActCharaBase
 			m_mani_attack.Init();
 		}
 
+		ExecSyncAttack();
 		ExecNoEvent();
+	}
+
+	//攻撃同期の手順を進める
+	public void ExecSyncAttack(){
+		switch(m_sync_attack_state){
+		case ACT_SYNC_ATTACK_STATE.READY_WAIT:	//全プレイヤーのリクエスト準備完了を待つ
+			if(IsSyncAttackOkAll()){
+				ActEventBase send_event = new ActEventBase();
+				send_event.id = ACT_EVENT.ATTACK_BOSS_SYNC_OK;
+				send_event.flag = ACT_EVENT_FLAG.SEND;
+				send_event.send_player_id = ActDef.m_self_id;
+				send_event.unique_id = 10;
+				int size = CActEventMgr.s_act_event_size_tbl[(int)send_event.id];
+				System.IntPtr ptr = Marshal.AllocHGlobal(size);
+				ActEvent_ATTACK_BOSS_SYNC_OK send_param = new ActEvent_ATTACK_BOSS_SYNC_OK();
+				send_param.chara_idx = m_index;
+				Marshal.StructureToPtr(send_param ,ptr , false);
+				CActEventMgr.PushEvent(send_event , ptr);
+				if(System.IntPtr.Zero != ptr){
+					Marshal.FreeHGlobal(ptr);
+				}
+				PlaySyncAttack();
+			}
+			break;
+		case ACT_SYNC_ATTACK_STATE.READY_OK:	//攻撃中(モーションが終わるか、入らなかったら完了)
+			if(m_motion_state == m_sync_attack_mot){
+				m_sync_attack_play = true;
+			}else if(m_sync_attack_play || m_next_motion_state != m_sync_attack_mot){
+				if(IsSyncAttackOwner()){
+					for(int i=0;i<6;i++){
+						m_sync_attack_ok[i] = 0;
+					}
+					m_sync_attack_ok[ActDef.m_self_id] = 1;
+					m_sync_attack_state = ACT_SYNC_ATTACK_STATE.END_WAIT;
+				}else{
+					ActEventBase send_event = new ActEventBase();
+					send_event.id = ACT_EVENT.ATTACK_BOSS_SYNC_END_OK;
+					send_event.flag = ACT_EVENT_FLAG.SEND;
+					send_event.send_player_id = ActDef.m_self_id;
+					send_event.unique_id = 10;
+					int size = CActEventMgr.s_act_event_size_tbl[(int)send_event.id];
+					System.IntPtr ptr = Marshal.AllocHGlobal(size);
+					ActEvent_ATTACK_BOSS_SYNC_END_OK send_param = new ActEvent_ATTACK_BOSS_SYNC_END_OK();
+					send_param.chara_idx = m_index;
+					Marshal.StructureToPtr(send_param ,ptr , false);
+					CActEventMgr.PushEvent(send_event , ptr);
+					if(System.IntPtr.Zero != ptr){
+						Marshal.FreeHGlobal(ptr);
+					}
+					m_sync_attack_state = ACT_SYNC_ATTACK_STATE.NONE;
+				}
+			}
+			break;
+		case ACT_SYNC_ATTACK_STATE.END_WAIT:	//全プレイヤーの演出完了を待つ
+			if(IsSyncAttackOkAll()){
+				m_sync_attack_state = ACT_SYNC_ATTACK_STATE.END;
+			}
+			break;
+		case ACT_SYNC_ATTACK_STATE.END:
+			m_sync_attack_state = ACT_SYNC_ATTACK_STATE.NONE;
+			//攻撃リクエスト中に予約されたターゲット変更
+			if(m_tgt_player_yoyaku != -1){
+				m_tgt_player_id = m_tgt_player_yoyaku;
+				m_tgt_player_yoyaku = -1;
+			}
+			break;
+		}
+	}
+
+	//ボスを動かしているクライアントか(ActMainCoreがExecAiを呼ぶ条件)
+	public bool IsSyncAttackOwner(){
+		return m_tgt_player_id == ActDef.m_self_id || ActMainCore.m_player[m_tgt_player_id].m_think_player_id == ActDef.m_self_id;
+	}
+
+	//戦っている全プレイヤーの通知がそろったか
+	public bool IsSyncAttackOkAll(){
+		for(int i=0;i<6;i++){
+			if(ActMainCore.m_player[i] != null && ActMainCore.m_player[i].IsCalc() && !ActDef.IsPlayerDefenseIdx(i) && ActMainCore.m_setudan_end[i] == 0){
+				if(m_sync_attack_ok[i] == 0){
+					return false;
+				}
+			}
+		}
+		return true;
+	}
+
+	//リクエストの攻撃を実行する
+	public void PlaySyncAttack(){
+		m_mani_attack.Init();
+		m_mani_attack.type = m_mani_attack_req.type;
+		m_mani_attack.rot_y = m_rot_y;
+		m_mani_attack.attack_uniq = m_mani_attack_req.attack_uniq;
+		for(int i=0;i<m_mani_attack.hanyou.Length;i++){
+			m_mani_attack.hanyou[i] = m_mani_attack_req.hanyou[i];
+		}
+		m_sync_attack_mot = m_mani_attack_req.type;
+		m_sync_attack_play = false;
+		m_mani_attack_req.Init();
+		m_sync_attack_state = ACT_SYNC_ATTACK_STATE.READY_OK;
 	}
 
 	//ステータス異常変化をゲームとして実行する
@@ -835,15 +941,15 @@ public class CActEnemyBoss : CActCharaBase
 				Marshal.FreeHGlobal(ptr);
 			}
 
-			Event_ATTACK_BOSS(send_param);	//自分にも適用する
-		}
-		mani_attack.Init();
-		m_sync_attack_state = ACT_SYNC_ATTACK_STATE.NONE;
-
-		//攻撃リクエスト中に予約されたターゲット変更
-		if(m_tgt_player_yoyaku != -1){
-			m_tgt_player_id = m_tgt_player_yoyaku;
-			m_tgt_player_yoyaku = -1;
+			//全プレイヤーの準備完了を待つ(自分は準備できている)
+			for(int i=0;i<6;i++){
+				m_sync_attack_ok[i] = 0;
+			}
+			m_sync_attack_ok[ActDef.m_self_id] = 1;
+			m_sync_attack_state = ACT_SYNC_ATTACK_STATE.READY_WAIT;
+			ExecSyncAttack();
+		}else{
+			m_sync_attack_state = ACT_SYNC_ATTACK_STATE.NONE;
 		}
 	}
 
@@ -1411,26 +1517,43 @@ public class CActEnemyBoss : CActCharaBase
 	 *	イベント受信関数
 	 */
 
-	//攻撃リクエスト受信
+	//攻撃リクエスト受信(動かしているクライアントからの攻撃は、準備完了を返して実行の合図を待つ)
 	public void Event_ATTACK_BOSS(ActEvent_ATTACK_BOSS data){
-		m_mani_attack.Init();
-		m_mani_attack.type = data.attack_type;
-		m_mani_attack.rot_y = m_rot_y;
-		m_mani_attack.attack_uniq = data.attack_uniq;
-		m_mani_attack.hanyou[0] = data.hanyou_0;
-		m_mani_attack.hanyou[1] = data.hanyou_1;
-		m_mani_attack.hanyou[2] = data.hanyou_2;
-		m_mani_attack.hanyou[3] = data.hanyou_3;
-		m_mani_attack.hanyou[4] = data.hanyou_4;
-		m_mani_attack.hanyou[5] = data.hanyou_5;
-		m_mani_attack.hanyou[6] = data.hanyou_6;
-		m_mani_attack.hanyou[7] = data.hanyou_7;
-		m_mani_attack.hanyou[8] = data.hanyou_8;
-		m_mani_attack.hanyou[9] = data.hanyou_9;
+		m_mani_attack_req.Init();
+		m_mani_attack_req.type = data.attack_type;
+		m_mani_attack_req.rot_y = m_rot_y;
+		m_mani_attack_req.attack_uniq = data.attack_uniq;
+		m_mani_attack_req.hanyou[0] = data.hanyou_0;
+		m_mani_attack_req.hanyou[1] = data.hanyou_1;
+		m_mani_attack_req.hanyou[2] = data.hanyou_2;
+		m_mani_attack_req.hanyou[3] = data.hanyou_3;
+		m_mani_attack_req.hanyou[4] = data.hanyou_4;
+		m_mani_attack_req.hanyou[5] = data.hanyou_5;
+		m_mani_attack_req.hanyou[6] = data.hanyou_6;
+		m_mani_attack_req.hanyou[7] = data.hanyou_7;
+		m_mani_attack_req.hanyou[8] = data.hanyou_8;
+		m_mani_attack_req.hanyou[9] = data.hanyou_9;
 		if(m_attack_uniq < data.attack_uniq){
 			m_attack_uniq = data.attack_uniq;
 		}
 		m_no_event_timer = 0;
+		m_sync_attack_state = ACT_SYNC_ATTACK_STATE.READY;
+
+		ActEventBase send_event = new ActEventBase();
+		send_event.id = ACT_EVENT.ATTACK_BOSS_SYNC;
+		send_event.flag = ACT_EVENT_FLAG.SEND;
+		send_event.send_player_id = ActDef.m_self_id;
+		send_event.unique_id = 10;
+		int size = CActEventMgr.s_act_event_size_tbl[(int)send_event.id];
+		System.IntPtr ptr = Marshal.AllocHGlobal(size);
+		ActEvent_ATTACK_BOSS_SYNC send_param = new ActEvent_ATTACK_BOSS_SYNC();
+		send_param.chara_idx = m_index;
+		send_param.attack_uniq = data.attack_uniq;
+		Marshal.StructureToPtr(send_param ,ptr , false);
+		CActEventMgr.PushEvent(send_event , ptr);
+		if(System.IntPtr.Zero != ptr){
+			Marshal.FreeHGlobal(ptr);
+		}
 	}
 
 	//攻撃同期の受信(送ってきたプレイヤーの準備完了)
@@ -1439,14 +1562,16 @@ public class CActEnemyBoss : CActCharaBase
 			m_sync_attack_ok[ev_base.send_player_id] = 1;
 		}
 	}
+	//全員の準備完了: 待っていたリクエストを実行する
 	public void Event_ATTACK_BOSS_SYNC_OK(ActEventBase ev_base , ActEvent_ATTACK_BOSS_SYNC_OK data){
-		if(ev_base.send_player_id >= 0 && ev_base.send_player_id < 6){
-			m_sync_attack_ok[ev_base.send_player_id] = 1;
+		if(m_sync_attack_state == ACT_SYNC_ATTACK_STATE.READY){
+			PlaySyncAttack();
 		}
 	}
+	//送ってきたプレイヤーの演出完了
 	public void Event_ATTACK_BOSS_SYNC_END_OK(ActEventBase ev_base , ActEvent_ATTACK_BOSS_SYNC_END_OK data){
 		if(ev_base.send_player_id >= 0 && ev_base.send_player_id < 6){
-			m_sync_attack_ok[ev_base.send_player_id] = 0;
+			m_sync_attack_ok[ev_base.send_player_id] = 1;
 		}
 	}
 	public void Event_ATTACK_BOSS_SKIP(ActEventBase ev_base , ActEvent_ATTACK_BOSS_SKIP data){
