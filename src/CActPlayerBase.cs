@@ -820,12 +820,10 @@ public class CActPlayer : CActCharaBase
 			}
 		}
 
-		//モーション終了次第処理
+		//モーション終了次第処理(割り込みが無ければモーションの次の状態へ: CActEnemyと同じ)
 		if( m_model.IsMotionEnd() ){
 			if( m_warikomi_motion_state != -1 ){
 				SetForceActMotionState( (ACT_MOTION_PL_STATE)m_warikomi_motion_state );
-			}else if( m_next_motion_state != -1 && m_next_motion_state != m_motion_state ){
-				SetForceActMotionState( (ACT_MOTION_PL_STATE)m_next_motion_state );
 			}else{
 				ActMotionPlayerState state_data_mot = GetActMotionPlayerState( (ACT_MOTION_PL_STATE)m_motion_state );
 				ACT_MOTION_PL_STATE next_mot = state_data_mot.next_state[m_job];
