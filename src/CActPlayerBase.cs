@@ -608,7 +608,7 @@ public class CActPlayer : CActCharaBase
 		if( m_now_skill_waku == (ACT_SKILL_WAKU)slot ){
 			int next_idx = m_now_skill_at_idx + 1;
 			ACT_MOTION_PL_STATE combo_mot = GetSkillNextMotion( skill_data, m_now_skill_at_idx, 0 );
-			if( combo_mot != ACT_MOTION_PL_STATE.NONE && !IsSkillLvLock( skill_data.lv_lock, next_idx ) ){
+			if( combo_mot != ACT_MOTION_PL_STATE.NONE && m_next_motion_state != (int)combo_mot && !IsSkillLvLock( skill_data.lv_lock, next_idx ) ){
 				m_now_skill_at_idx = next_idx;
 				SetNextMotionState( combo_mot );
 			}
