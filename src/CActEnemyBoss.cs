@@ -392,7 +392,7 @@ public class CActEnemyBoss : CActCharaBase
 					if(System.IntPtr.Zero != ptr){
 						Marshal.FreeHGlobal(ptr);
 					}
-					m_sync_attack_state = ACT_SYNC_ATTACK_STATE.NONE;
+					m_sync_attack_state = ACT_SYNC_ATTACK_STATE.END;
 				}
 			}
 			break;
@@ -704,8 +704,7 @@ public class CActEnemyBoss : CActCharaBase
 		}
 		ActAiEnbData ai_data = GetActEnbAiData((ACT_ENB_AI)m_ai);
 		ActAiExData ex_data = GetActEnbAiExData(ai_data.ex_id[m_ai_ex_no]);
-		if(m_ai_ex_play_idx >= CActCharaBase.ACT_AI_ACT_EX_COUNT_MAX || m_ai_ex_play_idx >= ex_data.action_data.Length
-			|| (ex_data.action_data[m_ai_ex_play_idx].action == -1 && ex_data.action_data[m_ai_ex_play_idx].move == -1)){
+		if(m_ai_ex_play_idx >= CActCharaBase.ACT_AI_ACT_EX_COUNT_MAX || (ex_data.action_data[m_ai_ex_play_idx].action == -1 && ex_data.action_data[m_ai_ex_play_idx].move == -1)){
 			EndAiEx();
 			m_ai_think_timer = 0f;
 			m_ai_act_end = 0;

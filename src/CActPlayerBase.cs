@@ -719,9 +719,6 @@ public class CActPlayer : CActCharaBase
 		}else if( m_now_atk_type == ACT_MOVE_ATK_TYPE.VERNIER ){
 			next_mot = skill_data.vernier_next_mot;
 		}
-		if( at_idx >= next_mot.GetLength( 0 ) ){
-			return ACT_MOTION_PL_STATE.NONE;
-		}
 		return next_mot[at_idx, next_idx];
 	}
 
