@@ -325,4 +325,35 @@ public class ActionBehaviourTests
 			EndBattle();
 		}
 	}
+
+	// With a second player in the battle, the boss's attack waits (READY_WAIT) until that player
+	// answers the request with ATTACK_BOSS_SYNC; then it is played.
+	[Fact]
+	public void BossAttackWaitsForEveryPlayersSync()
+	{
+		TestGame.Boot();
+		CActPlayerSelf player;
+		CActEnemyBoss boss;
+		StartBattle(out player, out boss);
+		try
+		{
+			var friend = new CActPlayerFriend(1);
+			friend.m_exist = ACT_EXIST.ON;
+			ActMainCore.m_player[1] = friend;
+			for (int f = 0; f < 10; f++) BossFrame(boss);
+			Assert.Equal(ACT_SYNC_ATTACK_STATE.READY_WAIT, boss.m_sync_attack_state);
+			Assert.NotEqual((int)ENB_ATTACK_A, boss.m_motion_state);
+
+			var ev = new ActEventBase { id = ACT_EVENT.ATTACK_BOSS_SYNC, send_player_id = 1 };
+			boss.Event_ATTACK_BOSS_SYNC(ev, new ActEvent_ATTACK_BOSS_SYNC { chara_idx = 0, attack_uniq = boss.m_attack_uniq });
+			BossFrame(boss);	// the mover sends ATTACK_BOSS_SYNC_OK and hands the request to its attack
+			BossFrame(boss);
+			Assert.Equal((int)ENB_ATTACK_A, boss.m_motion_state);
+			Assert.Equal(ACT_SYNC_ATTACK_STATE.READY_OK, boss.m_sync_attack_state);
+		}
+		finally
+		{
+			EndBattle();
+		}
+	}
 }
