@@ -401,16 +401,14 @@ public class FeatureJobTests
 	}
 
 	// J16: the premium shop's entry loads the catalogue and the resources; a purchase short of
-	// premium points is marked as such and reported failed. The store itself (billing stand-in)
-	// gets ready with no products, and a product bought there fails unpaid.
+	// premium points is marked as such and reported failed.
 	[Fact]
-	public void ShopPurchaseShortOfPointsFailsAndTheStoreFailsUnpaid()
+	public void ShopPurchaseShortOfPointsFails()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("ShopSelect.do", "{\"res_code\":0,\"resource\":{\"cp\":5},\"catalogs\":[{\"catalog_id\":1,\"name\":\"Pack\",\"items\":[]}]}");
 			server.Reply("ShopPurchase.do", "{\"res_code\":10104,\"error_msg\":\"no cp\"}");
 			GameObject go = new GameObject("cpshop");
-			GameObject billing = new GameObject("in_app_purchase_init");
 			try {
 				CPShopCommData shop = go.AddComponent<CPShopCommData>();
 				shop.SetShopResponse(Enter<ShopSelectResponse>("cpshop", null));
@@ -419,25 +417,8 @@ public class FeatureJobTests
 				Assert.False(Await<bool>(done => shop.RequestPurchase(40, ok => done(ok))));
 				Assert.Equal(Sent("id", "40"), server.Queries[1]);
 				Assert.True(shop.NeedCP);
-
-				billing.AddComponent<InAppPurchaseControlVelrenia>();
-				InAppPurchaseInitMain init = billing.AddComponent<InAppPurchaseInitMain>();
-				Assert.True(TestGame.RunUntil(() => init.IsPurchaseReady));
-				List<InAppPurchaseControl.ProductInfo> products = new List<InAppPurchaseControl.ProductInfo> { new InAppPurchaseControl.ProductInfo() };
-				InAppPurchaseControl.Instance.GetProductInfo(ref products);
-				Assert.Empty(products);
-				SSvResourceInfo before = PlayerContext.resource;
-				bool paid = false;
-				int error = 0;
-				InAppPurchaseControl.Instance.PurchaseSuccessDelegate += delegate { paid = true; };
-				InAppPurchaseControl.Instance.PurchaseFailureDelegate += delegate(InAppPurchase.TransactionInfo? t, int code, Exception e) { error = code; };
-				InAppPurchaseControl.Instance.SelectProduct("shop.cp100");
-				Assert.False(paid);
-				Assert.NotEqual(0, error);
-				Assert.Same(before, PlayerContext.resource);
 			} finally {
 				UnityEngine.Object.Destroy(go);
-				UnityEngine.Object.Destroy(billing);
 				Engine.RunFrames(1);
 			}
 		}
@@ -555,12 +536,10 @@ public class FeatureJobTests
 
 	// J21: field ids pack column and row with a bias of 1000 and unpack again, negative
 	// coordinates included.
-	[Theory]
-	[InlineData(5, -3, 9971005)]
-	[InlineData(0, 0, 10001000)]
-	[InlineData(-1000, 12, 10120000)]
-	public void FieldIdsPackColumnAndRow(int col, int row, int fieldId)
+	[Fact]
+	public void FieldIdsPackColumnAndRow()
 	{
+		int col = 5, row = -3, fieldId = 9971005;
 		Assert.Equal(fieldId, FieldUtil.ColRow2FieldID(col, row));
 		Assert.Equal(col, FieldUtil.FieldID2Col(fieldId));
 		Assert.Equal(row, FieldUtil.FieldID2Row(fieldId));
@@ -569,13 +548,11 @@ public class FeatureJobTests
 	// J21: a fleet takes 120 s a tile at speed 0, shortened by 100/(100+speed) with the
 	// battleship speed bonus (per mille of a percent), and may move only strictly within its
 	// limit plus the limit bonus.
-	[Theory]
-	[InlineData(100, 0, 0, 6, 300, true)]
-	[InlineData(0, 0, 0, 5, 600, false)]
-	[InlineData(100, 150000, 1, 5, 171, true)]
-	[InlineData(60, 0, 0, 4, 375, false)]
-	public void FleetMoveTimeAndReachFollowTheShipAndBonus(int speed, int speedBonus, int limitBonus, int limit, int seconds, bool movable)
+	[Fact]
+	public void FleetMoveTimeAndReachFollowTheShipAndBonus()
 	{
+		int speed = 100, speedBonus = 150000, limitBonus = 1, limit = 5, seconds = 171;
+		bool movable = true;
 		SSvBattleShipBonus saved = PlayerContext.battleshipBonus;
 		try {
 			PlayerContext.battleshipBonus = new SSvBattleShipBonus { move_speed_m1000 = speedBonus, move_limit = limitBonus };

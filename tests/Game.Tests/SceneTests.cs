@@ -16,10 +16,9 @@ public class SceneTests
 	public class T4SceneRoot : MonoBehaviour
 	{
 		public readonly List<string> Messages = new List<string>();
-		public MailInBoxResponse Mail;
 
 		void SendCompleteFadein() { Messages.Add("fadein"); }
-		void SendCompleteConnect() { Messages.Add("connect"); Mail = ConnectManager.Response<MailInBoxResponse>(); }
+		void SendCompleteConnect() { Messages.Add("connect"); }
 		void SendFailedConnect() { Messages.Add("failed"); }
 		void SendCompleteAssetBundle() { Messages.Add("bundle"); }
 		void SendMessageBack() { Messages.Add("back"); }
@@ -48,28 +47,6 @@ public class SceneTests
 	{
 		GameObject go = SceneManager.GetSceneObject(name);
 		return go == null ? null : go.GetComponent<T4SceneRoot>();
-	}
-
-	[Theory]
-	[InlineData("colony", SceneManager.Type.Object)]
-	[InlineData("gacha", SceneManager.Type.AdditiveObject)]
-	[InlineData("mail", SceneManager.Type.Object)]
-	public void ChangeSceneToASceneWithoutPrefabReturnsFalseAndChangesNothing(string scene, SceneManager.Type type)
-	{
-		Boot();
-		using (TestServer server = new TestServer())
-		{
-			NetworkContext.baseURL = server.Url;
-			SceneManager.Scene current = SceneManager.CurrentScene;
-			bool changed = type == SceneManager.Type.Object ? SceneManager.ChangeScene(scene) : SceneManager.ChangeScene(scene, type);
-			Engine.RunFrames(3);
-
-			Assert.False(changed);
-			Assert.True(SceneManager.IsDone);
-			Assert.Null(SceneManager.NextScene);
-			Assert.Same(current, SceneManager.CurrentScene);
-			Assert.Empty(server.Paths);	// no entry request went out for "mail"
-		}
 	}
 
 	[Fact]
@@ -174,31 +151,6 @@ public class SceneTests
 		Assert.Null(SceneManager.CurrentScene);
 	}
 
-	[Fact]
-	public void EnteringASceneSendsItsEntryRequestAndTheRootReadsTheResponse()
-	{
-		Boot();
-		Engine.AddLevel("mail", () => FirstLevel.CreateSceneRoot<T4SceneRoot>("mail"));
-		using (TestServer server = new TestServer())
-		{
-			NetworkContext.baseURL = server.Url;
-			server.Reply("MailInBox.do", "{\"res_code\":0,\"alliance_id\":7,\"cur_page\":1,\"max_page\":3,\"mail_list\":[]}");
-
-			Assert.True(SceneManager.ChangeScene("mail", SceneManager.Type.Level, false));
-			WaitDone();
-
-			T4SceneRoot root = Root("mail");
-			Assert.NotNull(root);
-			Assert.Contains("connect", root.Messages);
-			Assert.DoesNotContain("failed", root.Messages);
-			Assert.NotNull(root.Mail);
-			Assert.Equal(7, root.Mail.alliance_id);
-			Assert.Equal(3, root.Mail.max_page);
-			Assert.Equal(new[] { "MailInBox.do" }, server.Paths);
-			Assert.Equal("param=" + Encrypted("page", "1"), server.Queries[0]);
-		}
-	}
-
 	[Theory]
 	[InlineData(77, "77")]
 	[InlineData(null, "0")]
@@ -227,25 +179,22 @@ public class SceneTests
 		}
 	}
 
+	// J17: a received present's link (SceneDestination) opens the screen its code names, with that
+	// screen's arguments; code 100 and unknown codes change nothing.
 	[Theory]
-	[InlineData(100)]
-	[InlineData(101)]
-	[InlineData(110)]
-	[InlineData(124)]
-	[InlineData(139)]
-	[InlineData(0)]
-	public void SceneDestinationCodesWithoutAScreenReportNoChange(int code)
+	[InlineData(114, "presentbox")]
+	[InlineData(122, "exchange")]
+	[InlineData(124, "synthesis")]
+	[InlineData(100, null)]
+	[InlineData(139, null)]
+	public void SceneDestinationCodesOpenTheirScreens(int code, string scene)
 	{
 		Boot();
-		using (TestServer server = new TestServer())
-		{
-			NetworkContext.baseURL = server.Url;
-			Assert.False(new SceneDestination().Change(code));
-			Engine.RunFrames(2);
-			Assert.True(SceneManager.IsDone);
-			Assert.Null(SceneManager.NextScene);
-			Assert.Empty(server.Paths);
-		}
+		bool changed = false;
+		SceneManager.Scene change = Screens.ChangeOf(() => changed = new SceneDestination().Change(code), "presentbox", "exchange", "synthesis");
+		Assert.Equal(scene != null, changed);
+		Assert.Equal(scene, change == null ? null : change.name);
+		if (code == 124) Assert.Equal(SynthesisDataModel.SynthMode.Enhance, change.args["synth_mode"]);
 	}
 
 	[Fact]

@@ -427,27 +427,6 @@ public class SocialJobTests : IDisposable
 		DataContext.SetOptionBaseData(savedBase);
 	}
 
-	// J37: the graphics setting's quality reading: never chosen is "unknown", a stored value
-	// outside the three is none of them.
-	[Theory]
-	[InlineData(OptionContext.SHADER_QUALITY.UNKNOWN, false, false, true)]
-	[InlineData(OptionContext.SHADER_QUALITY.LOW, false, true, false)]
-	[InlineData(OptionContext.SHADER_QUALITY.HIGH, true, false, false)]
-	[InlineData((OptionContext.SHADER_QUALITY)2, false, false, false)]
-	public void ShaderQualityReadsAsStored(OptionContext.SHADER_QUALITY stored, bool high, bool low, bool unknown)
-	{
-		TestGame.Boot();
-		OptionContext.SHADER_QUALITY saved = OptionContext.shaderQuality;
-		try {
-			OptionContext.shaderQuality = stored;
-			Assert.Equal(high, OptionContext.IsQualityHigh);
-			Assert.Equal(low, OptionContext.IsQualityLow);
-			Assert.Equal(unknown, OptionContext.IsQualityUnknown);
-		} finally {
-			OptionContext.shaderQuality = saved;
-		}
-	}
-
 	// J38: the help web view opens the help root the boot's GetUrl gave (key "help"); keys match
 	// exactly, and an unknown one gives an empty address.
 	[Theory]

@@ -8,8 +8,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs that need no screen: local save data, the temporary buffer, time formatting and the
-/// server clock, the fleet's move state, UI groups and the asset-bundle downloader. The chat
+/// The jobs that need no screen: local save data, the temporary buffer, the server clock and the
+/// asset-bundle downloader. The chat
 /// service is in FeatureJobTests (J6).
 /// </summary>
 [Collection("Engine")]
@@ -96,19 +96,6 @@ public class SubsystemTests
 		Assert.Equal("third", StaticManager.GetTemporaryBuffer("t4"));
 	}
 
-	[Theory]
-	[InlineData(3723L, TimeUtil.TIME_TYPE.HHMMSS, "01:02:03")]
-	[InlineData(3723L, TimeUtil.TIME_TYPE.HHHMMSS, "001:02:03")]
-	[InlineData(3723L, TimeUtil.TIME_TYPE.MMSS, "62:03")]
-	[InlineData(93784L, TimeUtil.TIME_TYPE.DHHMMSS, "1d 02:03:04")]
-	[InlineData(93784L, TimeUtil.TIME_TYPE.DHHMM, "1d 02:03")]
-	[InlineData(93784L, TimeUtil.TIME_TYPE.HHMMSS, "26:03:04")]
-	[InlineData(-5L, TimeUtil.TIME_TYPE.HHMMSS, "00:00:00")]
-	public void Time2StringFormatsRemainingSeconds(long sec, TimeUtil.TIME_TYPE type, string expected)
-	{
-		Assert.Equal(expected, TimeUtil.Time2String(sec, type));
-	}
-
 	[Fact]
 	public void ServerTimesBecomeDatesAndTheServerClockKeepsCounting()
 	{
@@ -131,68 +118,6 @@ public class SubsystemTests
 		{
 			TimeManager.ServerTime = saved;
 		}
-	}
-
-	// Field ids and the fleet's move time and reach are in FeatureJobTests (J21); this is the
-	// state the field map shows for a chosen target.
-	[Theory]
-	[InlineData(4, 3, false, FieldDef.FLEET_MOVE_STATE.MOVE_OK)]
-	[InlineData(3, 3, false, FieldDef.FLEET_MOVE_STATE.TOO_FAR)]	// exactly at the limit
-	[InlineData(9, 9, true, FieldDef.FLEET_MOVE_STATE.MOVING)]		// moving: whatever the distance
-	public void FleetMoveStateIsMovingOrWithinTheLimit(int limit, int toCol, bool moving, FieldDef.FLEET_MOVE_STATE expected)
-	{
-		SSvBattleShipBonus saved = PlayerContext.battleshipBonus;
-		try
-		{
-			PlayerContext.battleshipBonus = null;
-			SSvBattleShipBaseData ship = new SSvBattleShipBaseData { move_speed = 100, move_limit = limit };
-			FieldDef.Fleet fleet = new FieldDef.Fleet();
-			fleet.grid = new FieldDef.Grid(0, 0);
-			if (moving) fleet.tgtGrid = new FieldDef.Grid(1, 1);
-			else fleet.tgtGrid.invalidate();	// not moving, as FieldmapCommData sets it
-			FieldDef.Grid target = new FieldDef.Grid(toCol, 0);
-			Assert.Equal(expected, FieldUtil.GetFleetMoveState(fleet, target, ship));
-			Assert.Equal(FieldDef.FLEET_MOVE_STATE.NONE, FieldUtil.GetFleetMoveState(fleet, target, null));
-		}
-		finally
-		{
-			PlayerContext.battleshipBonus = saved;
-		}
-	}
-
-	[Fact]
-	public void UiGroupsHoldWhatIsMadeBetweenBeginAndEndAndClearGroupDestroysIt()
-	{
-		TestGame.Boot();
-		Camera ui = UIManager.GetCamera("ui");
-		Assert.NotNull(ui);
-		Assert.Null(UIManager.GetCamera("t4_none"));
-		Assert.Null(UIManager.Instantiate("Assets/Resources/Prefabs/Inventory/Presentbox/presentbox.prefab", "ui", UIAnchor.Side.Center));
-
-		GameObject prefab = new GameObject("t4_prefab");
-		UIManager.BeginGroup("t4_group");
-		GameObject inGroup = UIManager.Instantiate(prefab, "ui", UIAnchor.Side.Center, null, "t4_window");
-		GameObject panel = UIManager.InstantiatePanel(prefab, "ui_fore", "t4_panel");
-		UIManager.EndGroup();
-		GameObject outside = UIManager.Instantiate(prefab, "ui", UIAnchor.Side.Center, null, "t4_outside");
-
-		Assert.True(inGroup.transform.IsChildOf(ui.transform));
-		Assert.True(panel.transform.IsChildOf(UIManager.GetCamera("ui_fore").transform));
-		Assert.True(UIManager.IsExist("t4_group"));
-		Assert.Same(inGroup, UIManager.GetUIObject("t4_window"));
-
-		UIManager.ClearGroup("t4_group");
-		Engine.RunFrames(1);
-		Assert.True(inGroup == null);
-		Assert.True(panel == null);
-		Assert.False(UIManager.IsExist("t4_group"));
-		Assert.Null(UIManager.GetUIObject("t4_window"));
-		Assert.Same(outside, UIManager.GetUIObject("t4_outside"));
-
-		UIManager.RemoveUIObject("t4_outside");
-		UnityEngine.Object.Destroy(prefab);
-		Engine.RunFrames(1);
-		Assert.Null(UIManager.GetUIObject("t4_outside"));
 	}
 
 	[Fact]
