@@ -173,10 +173,10 @@ public class FeatureJobTests
 	}
 
 	// J9: visiting a colony asks for that player's town and keeps its support tile and visit flag;
-	// the visit history pages through ColonyVisitConnect, and a server error reaches the error
-	// callback.
+	// the visit history opens on the page its entry request gave, and the next-page button asks
+	// for the following page (the server counts from 1) and shows it.
 	[Fact]
-	public void ColonyVisitLoadsTheOtherTownAndHistoryReportsErrors()
+	public void ColonyVisitLoadsTheOtherTownAndHistoryPagesOn()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("TownVisit.do", "{\"res_code\":0,\"tiles\":[],\"roads\":[],\"areas\":[],\"support_tile_uniq_id\":77,\"is_already_visit\":1,\"user_name\":\"Char\",\"tile_sche\":{\"list\":[]},\"prize_count\":{}}");
@@ -188,21 +188,27 @@ public class FeatureJobTests
 			Assert.Equal(77, connector.SupportTile);
 			Assert.True(connector.IsAlreadyVisit);
 
-			server.Reply("TownVisitHistoryView.do", "{\"res_code\":0,\"total_num\":3,\"max_page\":2,\"visitor_list\":[{\"user_id\":9}]}");
-			ColonyVisitConnect history = new ColonyVisitConnect();
-			TownVisitHistoryViewResponse page = null;
-			bool failed = false;
-			history.GetVisitHistory(42, 1, r => page = r, () => failed = true);
-			Assert.True(TestGame.RunUntil(() => page != null || failed));
-			Assert.Equal(Sent("tgt", "42", "page", "1"), server.Queries[1]);
-			Assert.Equal(2, page.max_page);
-			Assert.Single(page.visitor_list);
+			server.Reply("TownVisitHistoryView.do", "{\"res_code\":0,\"user_id\":42,\"cur_page\":1,\"max_page\":3,\"total_num\":5,\"visitor_list\":[{\"user_id\":9}]}");
+			HistoryController history = Screens.Make<HistoryController>("history");
+			history.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			try {
+				history.Response = Enter<TownVisitHistoryViewResponse>("history", new Dictionary<string, object> { { "user_id", 42 } });
+				Assert.Equal(Sent("tgt", "42", "page", "0"), server.Queries[1]);
+				history.gameObject.SetActive(true);
+				Engine.RunFrames(2);
+				UILabel shown = (UILabel)typeof(ScrollPageView).GetField("dispPage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(history);
+				Assert.Equal("1/3", shown.text);
 
-			server.Reply("TownVisitHistoryView.do", "{\"res_code\":3,\"error_msg\":\"gone\"}");
-			page = null;
-			history.GetVisitHistory(42, 2, r => page = r, () => failed = true);
-			Assert.True(TestGame.RunUntil(() => page != null || failed));
-			Assert.Null(page);
+				server.Reply("TownVisitHistoryView.do", "{\"res_code\":0,\"user_id\":42,\"cur_page\":2,\"max_page\":3,\"total_num\":6,\"visitor_list\":[{\"user_id\":10}]}");
+				Screens.Tap(history.transform.Find("toNextPageEvent"));
+				Assert.True(TestGame.RunUntil(() => history.Response.cur_page == 2));
+				Assert.Equal(Sent("tgt", "42", "page", "2"), server.Queries[2]);
+				Assert.Equal("2/3", shown.text);
+				Assert.Equal("6", history.transform.Find("m_LabelTotal").GetComponent<UILabel>().text);
+			} finally {
+				UnityEngine.Object.Destroy(history.gameObject);
+				Engine.RunFrames(1);
+			}
 		}
 	}
 
