@@ -406,6 +406,40 @@ public class FeatureJobTests
 		}
 	}
 
+	// J15: a box reset replaces that one pack (its remaining count) and keeps the tab; the history
+	// gives its page and page count in that order; in the tutorial a draw asks for the tutorial's
+	// own draw whatever the pack.
+	[Fact]
+	public void GachaBoxResetHistoryAndTheTutorialDraw()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("Gacha.do", "{\"res_code\":0,\"packs\":[{\"id\":1,\"category\":1,\"box_remain\":0},{\"id\":2,\"category\":1,\"box_remain\":3}]}");
+			server.Reply("GachaBoxReset.do", "{\"res_code\":0,\"pack\":{\"id\":2,\"category\":1,\"box_remain\":50}}");
+			server.Reply("GachaHistoryList.do", "{\"res_code\":0,\"cur_page\":2,\"max_page\":5,\"history\":[{}]}");
+			server.Reply("Tutorial2GachaExec.do", "{\"res_code\":0,\"is_use_present_box\":0,\"monster_list\":[{\"uid\":90}],\"supporter_list\":[],\"pilot_list\":[]}");
+			GachaDataModel model = new GachaDataModel(Enter<GachaResponse>("gacha", null));
+			model.GachaCategory = GameDef.GACHA_CATEGORY_GOLD;
+
+			Assert.Equal(50, Await<int>(done => model.ResetBox(2, (ok, remain) => done(ok ? remain : -1))));
+			Assert.Equal(Sent("id", "2"), server.Queries[1]);
+			Assert.Equal(0, model.GetPackById(1).box_remain);
+			Assert.Equal(50, model.GetPackById(2).box_remain);
+			Assert.Equal(2, model.GachaCount);
+
+			Assert.Equal("2/5", Await<string>(done => model.GetHistory(2, (ok, page, max, list) => done(page + "/" + max))));
+			Assert.Equal(Sent("page", "2"), server.Queries[2]);
+
+			TutorialManager.Sequence = 5;
+			try {
+				Assert.True(Await<bool>(done => model.PlayGacha(2, 1, (ok, ms, sp, pl, order, multi, res, box) => done(ok))));
+			} finally {
+				TutorialManager.Sequence = 0;
+			}
+			Assert.Equal("Tutorial2GachaExec.do", server.Paths[3]);
+			Assert.Equal(1, model.HasMSNum);
+		}
+	}
+
 	// J16: the premium shop's entry loads the catalogue and the resources; a purchase short of
 	// premium points is marked as such and reported failed.
 	[Fact]
