@@ -574,6 +574,47 @@ public class FeatureJobTests
 		}
 	}
 
+	// J21: the field map loads the area around a grid (its field id, and the report setting); the
+	// reply sets the map's bounds, the player's resources, the shortcuts and the captain's bonus.
+	[Fact]
+	public void FieldMapLoadsTheAreaAroundAGrid()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("FieldMap.do", "{\"res_code\":0,\"map_info\":{\"lx_max\":10,\"ly_max\":8},\"resource\":{\"coin\":33},\"field_base\":{},"
+				+ "\"field_data\":[],\"field_group\":[],\"ruin\":[],\"container\":[],\"own_unit_sortie_task\":[],\"team_unit_sortie_task\":[],\"enemy_unit_sortie_task\":[],"
+				+ "\"reinforce_list\":[],\"unit_assign_info\":[],\"own_commander_task_list\":[],\"team_commander_task\":[],\"commander_task\":[],\"own_field_list\":[],"
+				+ "\"hold_commander_list\":[],\"users\":[],\"alliances\":[],\"bookmarks\":[{\"slot_id\":2,\"field_id\":10021003,\"name\":\"home\"}],\"tower_imp_list\":[],"
+				+ "\"al_castle_list\":[],\"field_report\":[],\"req_unit_active_set\":1,\"is_commander_bonus\":1,\"commander_bonus\":{\"move_limit\":2}}");
+			SSvBattleShipBonus bonus = PlayerContext.battleshipBonus;
+			// the map's manager and resources, as the field map scene holds them (not woken here)
+			GameObject scene = new GameObject("fieldmap");
+			scene.SetActive(false);
+			FieldmapManager manager = scene.AddComponent<FieldmapManager>();
+			manager.m_Resources = scene.AddComponent<FieldmapResources>();
+			FieldmapCommData map = new GameObject("comm").AddComponent<FieldmapCommData>();
+			map.m_Manager = manager;
+			PlayerContext.warInfo = new SSvWarInfo { castle_field_id = 10001000 };
+			try {
+				Engine.RunFrames(1);
+				Assert.True(Await<bool>(done => map.RequestFieldMap(new FieldDef.Grid(5, -3), 0, done)));
+				Assert.Equal(Sent("field_id", "9971005", "report_disp", map.IsReportDisp ? "1" : "0"), server.Queries[0]);
+				Assert.True(map.IsInField(-10, 8));
+				Assert.False(map.IsInField(0, 9));
+				Assert.Equal(33, PlayerContext.resource.coin);
+				Assert.Equal("home", map.getJumpGridShortcuts()[2].name);
+				Assert.Equal(3, map.getJumpGridShortcuts()[2].grid.col);
+				Assert.True(map.IsAssignUnitNecessary());
+				Assert.Equal(2, PlayerContext.battleshipBonus.move_limit);
+			} finally {
+				PlayerContext.battleshipBonus = bonus;
+				StopChat();
+				UnityEngine.Object.Destroy(map.gameObject);
+				UnityEngine.Object.Destroy(scene);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
 	// J21: field ids pack column and row with a bias of 1000 and unpack again, negative
 	// coordinates included.
 	[Fact]
