@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The battle result, arena, event and action mobile-suit screens (J24, J26, J27, J30), the web
+/// pages (help, invite) and the debug tools (J39).
+/// </summary>
+[Collection("Engine")]
+public class EventJobTests
+{
+	private static TestServer Serve()
+	{
+		TestGame.Boot();
+		TestServer server = new TestServer();
+		NetworkContext.rootURL = server.Url;
+		NetworkContext.commonURL = server.Url;
+		NetworkContext.baseURL = server.Url;
+		SaveContext.loginAccount = "t7account";
+		return server;
+	}
+
+	private static string Sent(params string[] fields)
+	{
+		if (fields.Length == 0) return "";
+		WWWForm form = new WWWForm();
+		for (int i = 0; i < fields.Length; i += 2) form.AddField(fields[i], fields[i + 1]);
+		return "param=" + ServerParamsUtil.Encrypt(Encoding.ASCII.GetString(form.data), true);
+	}
+
+	// J24, J26, J27, J30: entering each screen sends its own request, built from the scene's
+	// arguments ("key=value;…"), and its reply comes back as that request's response.
+	[Theory]
+	[InlineData("fin_result", "battle_id=8", "BattleFinResult", "battle_id", "8")]
+	[InlineData("fin_result", "battle_id=8;battle_type=5", "BattleQuickFinResult", "battle_id", "8")]
+	[InlineData("colosseum_top", "", "ArenaSelect")]
+	[InlineData("colosseum_portal", "", "EventArenaList")]
+	[InlineData("colosseum_exam", "tab_type=1", "PracticeArenaList", "type", "0")]
+	[InlineData("colosseum_exam", "", "PracticeArenaList", "type", "2")]
+	[InlineData("colosseum_report", "event_id=4;page=0", "EventArenaReportList", "event_id", "4", "page", "1")]
+	[InlineData("colosseum_report", "event_id=4;page=2;report_type=1", "PracticeArenaReportList", "page", "3")]
+	[InlineData("colosseum_result", "event_id=4;name=Jaburo", "EventArenaLastSortieResult", "id", "4")]
+	[InlineData("event_passive", "", "EventRaidNpcMenu")]
+	[InlineData("event_passive_raid", "", "EventAllianceRaidNpcMenu")]
+	[InlineData("event_passive_ranking", "", "EventAllianceRaidRanking")]
+	[InlineData("action_ms_purchase", "", "ActplayMsPurchaseMenu")]
+	public void ScreensSendTheirEntryRequest(string scene, string args, string request, params string[] fields)
+	{
+		using (TestServer server = Serve()) {
+			server.Reply(request + ".do", "{\"res_code\":0}");
+			Dictionary<string, object> sceneArgs = new Dictionary<string, object>();
+			foreach (string pair in args.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
+				string[] kv = pair.Split('=');
+				int number;
+				sceneArgs[kv[0]] = int.TryParse(kv[1], out number) ? (object)number : kv[1];
+			}
+			Assert.True(ConnectManager.Request(scene, sceneArgs));
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			Assert.Equal(request + ".do", server.Paths[0]);
+			Assert.Equal(Sent(fields), server.Queries[0]);
+			ServerWebResponse response = ConnectManager.Response<ServerWebResponse>();
+			Assert.Equal(request + "Response", response.GetType().Name);
+			// the last sortie's result names the event and stage asked for when the server leaves them out
+			EventArenaLastSortieResultResponse result = response as EventArenaLastSortieResultResponse;
+			if (result != null) Assert.Equal("4 Jaburo", result.event_id + " " + result.name);
+		}
+	}
+}
