@@ -67,4 +67,47 @@ public class EventJobTests
 			if (result != null) Assert.Equal("4 Jaburo", result.event_id + " " + result.name);
 		}
 	}
+
+	// J38: the help page opens the help root the boot's GetUrl gave (the prefab's key "help") with
+	// the folder of the screen it was opened from; its close button closes it.
+	[Fact]
+	public void HelpPageOpensTheScreensFolderAndCloses()
+	{
+		TestGame.Boot();
+		Screens.ToTestLevel();
+		NetworkContext.helpWebURL = "http://help.test/";
+		HelpWebView help = Screens.Make<HelpWebView>("help_view");
+		Screens.Set(help, "m_URLKey", "help");
+		help.FolderName = "colony/";
+		bool closed = false;
+		help.ButtonCloseDelegate = () => closed = true;
+		try {
+			Assert.Contains("would open http://help.test/colony/", Screens.Log(() => { help.gameObject.SetActive(true); Engine.RunFrames(1); }));
+			Screens.Tap(help.EventCloseButton);
+			Assert.True(closed);
+		} finally {
+			UnityEngine.Object.Destroy(help.gameObject);
+			Engine.RunFrames(1);
+		}
+	}
+
+	// J34: the invite page (invite_code_display) shows the address the login kept, which carries
+	// the code and count only when the server enables it.
+	[Theory]
+	[InlineData(1, "would open http://invite.test/page?invite_code=AB12&invite_num=3")]
+	[InlineData(0, "would open \n")]
+	public void InvitePageShowsTheCodeOnlyWhenEnabled(int enable, string opened)
+	{
+		TestGame.Boot();
+		string saved = PlayerContext.invitePageURL;
+		PlayerContext.invitePageURL = InviteUtil.GetInvitePageURL(new SSvInviteDispInfo { enable = enable, url = "http://invite.test/page", code = "AB12", num = 3 });
+		InviteCodeDisplayView view = Screens.Make<InviteCodeDisplayView>("invite_code_display");
+		try {
+			Assert.Contains(opened, Screens.Log(() => { view.gameObject.SetActive(true); Engine.RunFrames(1); }).Replace("\r", ""));
+		} finally {
+			PlayerContext.invitePageURL = saved;
+			UnityEngine.Object.Destroy(view.gameObject);
+			Engine.RunFrames(1);
+		}
+	}
 }

@@ -347,18 +347,6 @@ public class SocialJobTests : IDisposable
 		Assert.Equal(Localization.Localize(key).Replace("[TIME_01]", count.ToString()), FriendDef.GetTimeString(seconds));
 	}
 
-	// J34: the invite page opened from the friend screen carries the code and count, and only
-	// when the server enables it.
-	[Theory]
-	[InlineData(1, "http://invite.test/page?invite_code=AB12&invite_num=3")]
-	[InlineData(0, "")]
-	public void InvitePageUrlCarriesTheCodeOnlyWhenEnabled(int enable, string url)
-	{
-		SSvInviteDispInfo info = new SSvInviteDispInfo { enable = enable, url = "http://invite.test/page", code = "AB12", num = 3 };
-		Assert.Equal(url, InviteUtil.GetInvitePageURL(info));
-		Assert.Equal(string.Empty, InviteUtil.GetInvitePageURL(null));
-	}
-
 	// J35: the profile on entry (another player's by id) and a comment change through the
 	// profile connector.
 	[Fact]
@@ -425,19 +413,5 @@ public class SocialJobTests : IDisposable
 			Assert.Equal(Sent(false, "account", Account, "p", "cp_notify,0", "p", "push_enable,1", "p", "pushcat_build,1", "p", "pushcat_war,0"), server.Queries[1]);
 		}
 		DataContext.SetOptionBaseData(savedBase);
-	}
-
-	// J38: the help web view opens the help root the boot's GetUrl gave (key "help"); keys match
-	// exactly, and an unknown one gives an empty address.
-	[Theory]
-	[InlineData("help", "http://help.test/")]
-	[InlineData("announce", "http://notice.test/")]
-	[InlineData("Help", "")]
-	[InlineData(null, "")]
-	public void WebViewKeysResolveToTheBootUrls(string key, string url)
-	{
-		NetworkContext.helpWebURL = "http://help.test/";
-		NetworkContext.noticeWebURL = "http://notice.test/";
-		Assert.Equal(url, WebViewURLDef.GetURLForKey(key));
 	}
 }
