@@ -35,7 +35,6 @@ public class EventJobTests
 	[Theory]
 	[InlineData("fin_result", "battle_id=8", "BattleFinResult", "battle_id", "8")]
 	[InlineData("fin_result", "battle_id=8;battle_type=5", "BattleQuickFinResult", "battle_id", "8")]
-	[InlineData("colosseum_top", "", "ArenaSelect")]
 	[InlineData("colosseum_portal", "", "EventArenaList")]
 	[InlineData("colosseum_exam", "tab_type=1", "PracticeArenaList", "type", "0")]
 	[InlineData("colosseum_exam", "", "PracticeArenaList", "type", "2")]
@@ -108,6 +107,41 @@ public class EventJobTests
 			PlayerContext.invitePageURL = saved;
 			UnityEngine.Object.Destroy(view.gameObject);
 			Engine.RunFrames(1);
+		}
+	}
+
+	// J26: the arena's top screen shows the sorties left ("free+paid") and the rank, shuts a locked
+	// entry with its condition, and its buttons lead to the duel list and to the arena's shop page.
+	[Fact]
+	public void ColosseumTopShowsTheEntriesAndLeadsOn()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("ArenaSelect.do", "{\"res_code\":0,\"energy\":{\"now_free\":3,\"max_free\":3,\"now_cp\":2},\"rank\":4,\"event_info\":\"Duel\",\"is_lock_practice\":1,\"practice_unlock\":\"Lv 10\"}");
+			Assert.True(ConnectManager.Request("colosseum_top", null));
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			Assert.Equal("", server.Queries[0]);
+			ColosseumTopView view = Screens.Make<ColosseumTopView>("select");
+			try {
+				view.gameObject.SetActive(true);
+				ColosseumTopController top = view.gameObject.AddComponent<ColosseumTopController>();
+				top.Setup(new ColosseumTopDataModel(ConnectManager.Response<ArenaSelectResponse>()), view);
+				Engine.RunFrames(1);
+				Assert.Equal("3+2", view.SortieCount);
+				Assert.Equal(Localization.Localize("COLOSSEUM_LABEL_PRACTICE_RANK_4"), view.DispRank);
+				Assert.True(view.ExamLock.activeSelf);
+				Assert.False(view.ExamEntry.collider.enabled);
+				Assert.Equal("Lv 10", view.ExamLockCond);
+				Assert.False(view.DuelLock.activeSelf);
+				Assert.Equal("Duel", view.DuelInfo);
+
+				Assert.Equal("colosseum_portal", Screens.ChangeOf(() => Screens.Tap(view.transform.Find("m_DuelEvent")), "colosseum_portal").name);
+				SceneManager.Scene shop = Screens.ChangeOf(() => Screens.Tap(view.transform.Find("m_ShopEvent")), "cpshop");
+				Assert.Equal("cpshop", shop.name);
+				Assert.Equal(5003000, shop.args["catalog_id"]);
+			} finally {
+				UnityEngine.Object.Destroy(view.gameObject);
+				Engine.RunFrames(1);
+			}
 		}
 	}
 }
