@@ -41,7 +41,6 @@ public class EventJobTests
 	[InlineData("colosseum_report", "event_id=4;page=0", "EventArenaReportList", "event_id", "4", "page", "1")]
 	[InlineData("colosseum_report", "event_id=4;page=2;report_type=1", "PracticeArenaReportList", "page", "3")]
 	[InlineData("colosseum_result", "event_id=4;name=Jaburo", "EventArenaLastSortieResult", "id", "4")]
-	[InlineData("event_passive", "", "EventRaidNpcMenu")]
 	[InlineData("event_passive_raid", "", "EventAllianceRaidNpcMenu")]
 	[InlineData("event_passive_ranking", "", "EventAllianceRaidRanking")]
 	[InlineData("action_ms_purchase", "", "ActplayMsPurchaseMenu")]
@@ -119,7 +118,7 @@ public class EventJobTests
 			server.Reply("ArenaSelect.do", "{\"res_code\":0,\"energy\":{\"now_free\":3,\"max_free\":3,\"now_cp\":2},\"rank\":4,\"event_info\":\"Duel\",\"is_lock_practice\":1,\"practice_unlock\":\"Lv 10\"}");
 			Assert.True(ConnectManager.Request("colosseum_top", null));
 			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
-			Assert.Equal("", server.Queries[0]);
+			Assert.Equal("ArenaSelect.do", server.Paths[0]);
 			ColosseumTopView view = Screens.Make<ColosseumTopView>("select");
 			try {
 				view.gameObject.SetActive(true);
@@ -140,6 +139,46 @@ public class EventJobTests
 				Assert.Equal(5003000, shop.args["catalog_id"]);
 			} finally {
 				UnityEngine.Object.Destroy(view.gameObject);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
+	// J27: the raid-NPC event screen shows the enemy, the points still needed for the next prize
+	// and the energy; attacking leads to the sortie with the enemy's grade, and with an alliance
+	// raid on, its button leads to the raid.
+	[Fact]
+	public void PassiveEventShowsTheEnemyAndLeadsToTheSortieAndTheRaid()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("EventRaidNpcMenu.do", "{\"res_code\":0,\"event_id\":31,\"event_al_raid_active\":1,\"next_al_raid\":{\"is_raid\":0,\"next_point\":70},"
+				+ "\"npc\":{\"uniq_id\":5,\"ace_pilot_id\":7,\"grade\":2,\"limit_tm\":9999999999,\"unit_hp_now\":30,\"unit_hp_max\":120,\"ace_pilot_lv\":12},"
+				+ "\"energy\":{\"now\":2,\"max\":5},\"point\":{\"cur_point\":320,\"next_index\":0,\"item\":[{\"need_point\":500,\"prize\":{\"name\":\"Medal\",\"num\":3}}]}}");
+			Assert.True(ConnectManager.Request("event_passive", null));
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			Assert.Equal("EventRaidNpcMenu.do", server.Paths[0]);
+			DataContext.SetPlayerIconBaseData(new SSvPlayerIconBaseData[0]);
+			DataContext.SetPilotBaseData(new[] { new SSvPilotBaseData { id = 7, name = "Ramba" } });
+			PassiveEventController screen = Screens.Make<PassiveEventController>("event_passive");
+			try {
+				screen.Response = ConnectManager.Response<EventRaidNpcMenuResponse>();
+				screen.gameObject.SetActive(true);
+				Engine.RunFrames(2);
+				Func<string, string> label = name => screen.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.Equal("Ramba (Lv12)", label("m_LabelEnemyName"));
+				Assert.Equal("30/120", label("m_LabelEnemyHpNow") + "/" + label("m_LabelEnemyHpMax"));
+				Assert.Equal(0.25f, screen.transform.Find("m_SliderHp").GetComponent<UISlider>().sliderValue);
+				Assert.Equal("180 Medal 3", label("m_LabelNextPrizePoint") + " " + label("m_LabelNextPrizeName") + " " + label("m_LabelNextPrizeNum"));
+				Assert.Equal("2 / 5", label("m_LabelEnergy"));
+				Assert.Equal("70", label("m_LabelRaidNextPoint"));
+
+				SceneManager.Scene sortie = Screens.ChangeOf(() => Screens.Tap(screen.transform.Find("m_EventAttack")), "unit_compose");
+				Assert.Equal(UnitComposeDataModel.Type.EventRaid, sortie.args["type"]);
+				Assert.Equal(2, sortie.args["grade"]);
+				Assert.Equal(31, sortie.args["event_id"]);
+				Assert.Equal("event_passive_raid", Screens.ChangeOf(() => Screens.Tap(screen.transform.Find("m_EventRaid")), "event_passive_raid").name);
+			} finally {
+				UnityEngine.Object.Destroy(screen.gameObject);
 				Engine.RunFrames(1);
 			}
 		}
