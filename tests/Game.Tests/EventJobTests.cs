@@ -41,8 +41,6 @@ public class EventJobTests
 	[InlineData("colosseum_report", "event_id=4;page=0", "EventArenaReportList", "event_id", "4", "page", "1")]
 	[InlineData("colosseum_report", "event_id=4;page=2;report_type=1", "PracticeArenaReportList", "page", "3")]
 	[InlineData("colosseum_result", "event_id=4;name=Jaburo", "EventArenaLastSortieResult", "id", "4")]
-	[InlineData("event_passive_raid", "", "EventAllianceRaidNpcMenu")]
-	[InlineData("event_passive_ranking", "", "EventAllianceRaidRanking")]
 	[InlineData("action_ms_purchase", "", "ActplayMsPurchaseMenu")]
 	public void ScreensSendTheirEntryRequest(string scene, string args, string request, params string[] fields)
 	{
@@ -179,6 +177,57 @@ public class EventJobTests
 				Assert.Equal("event_passive_raid", Screens.ChangeOf(() => Screens.Tap(screen.transform.Find("m_EventRaid")), "event_passive_raid").name);
 			} finally {
 				UnityEngine.Object.Destroy(screen.gameObject);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
+	// J27: the alliance raid screen with no enemy out shows the points towards the next raid and
+	// the raids beaten; its ranking button opens the raid ranking of this event, whose rows show
+	// each player and lead to their profile.
+	[Fact]
+	public void AllianceRaidShowsTheNextRaidAndItsRankingLeadsToProfiles()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("EventAllianceRaidNpcMenu.do", "{\"res_code\":0,\"event_id\":32,\"npc\":{\"uniq_id\":0},\"energy\":{\"now\":5,\"max\":5},"
+				+ "\"point\":{\"cur_point\":40,\"next_point\":100,\"total_point\":900,\"cur_raid\":1,\"max_raid\":4},\"combo\":{}}");
+			server.Reply("EventAllianceRaidRanking.do", "{\"res_code\":0,\"update_tm\":0,\"own\":{\"user_id\":8,\"user_name\":\"Me\",\"rank\":0},"
+				+ "\"ranking\":[{\"user_id\":51,\"user_name\":\"Garma\",\"rank\":1,\"sortie_num\":6,\"total_damage\":4000}]}");
+			Assert.True(ConnectManager.Request("event_passive_raid", null));
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			Assert.Equal("EventAllianceRaidNpcMenu.do", server.Paths[0]);
+			PassiveRaidEventController raid = Screens.Make<PassiveRaidEventController>("event_passive_raid");
+			PassiveRaidEventRankingController ranking = Screens.Make<PassiveRaidEventRankingController>("event_passive_ranking");
+			PassiveRaidEventRankingItem row = Screens.Make<PassiveRaidEventRankingItem>("row");
+			try {
+				raid.Response = ConnectManager.Response<EventAllianceRaidNpcMenuResponse>();
+				raid.gameObject.SetActive(true);
+				Engine.RunFrames(2);
+				Func<Component, string, string> label = (screen, name) => screen.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.Equal("40 / 100", label(raid, "m_LabelNextRaidPoint"));
+				Assert.Equal(0.4f, raid.transform.Find("m_SliderNextRaid").GetComponent<UISlider>().sliderValue);
+				Assert.Equal("1 / 4", label(raid, "m_LabelDefeatNum"));
+				Assert.Equal("900", label(raid, "m_LabelCurrentPoint"));
+				SceneManager.Scene next = Screens.ChangeOf(() => Screens.Tap(raid.transform.Find("m_EventRanking")), "event_passive_ranking");
+				Assert.Equal("event_passive_ranking", next.name);
+				Assert.Equal(32, next.args["event_id"]);
+
+				Assert.True(ConnectManager.Request(next.name, next.args));
+				Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+				Assert.Equal("EventAllianceRaidRanking.do", server.Paths[1]);
+				ranking.Response = ConnectManager.Response<EventAllianceRaidRankingResponse>();
+				Screens.Set(ranking, "m_OtherItem", new[] { row });
+				ranking.gameObject.SetActive(true);
+				Engine.RunFrames(2);
+				Assert.True(row.gameObject.activeSelf);
+				Assert.Equal("1 Garma 6 4000", label(row, "m_LabelRank") + " " + label(row, "m_LabelName") + " " + label(row, "m_LabelNum") + " " + label(row, "m_LabelDamage"));
+				Assert.Equal("-", label(ranking, "m_OwnItem/m_LabelRank"));
+				SceneManager.Scene profile = Screens.ChangeOf(() => Screens.Tap(row.transform.Find("m_EventPlayer")), "profile");
+				Assert.Equal(51, profile.args["user_id"]);
+			} finally {
+				UnityEngine.Object.Destroy(raid.gameObject);
+				UnityEngine.Object.Destroy(ranking.gameObject);
+				UnityEngine.Object.Destroy(row.gameObject);
 				Engine.RunFrames(1);
 			}
 		}
