@@ -35,10 +35,8 @@ public class EventJobTests
 	[Theory]
 	[InlineData("fin_result", "battle_id=8", "BattleFinResult", "battle_id", "8")]
 	[InlineData("fin_result", "battle_id=8;battle_type=5", "BattleQuickFinResult", "battle_id", "8")]
-	[InlineData("colosseum_portal", "", "EventArenaList")]
 	[InlineData("colosseum_exam", "tab_type=1", "PracticeArenaList", "type", "0")]
 	[InlineData("colosseum_exam", "", "PracticeArenaList", "type", "2")]
-	[InlineData("colosseum_report", "event_id=4;page=0", "EventArenaReportList", "event_id", "4", "page", "1")]
 	[InlineData("colosseum_report", "event_id=4;page=2;report_type=1", "PracticeArenaReportList", "page", "3")]
 	[InlineData("colosseum_result", "event_id=4;name=Jaburo", "EventArenaLastSortieResult", "id", "4")]
 	[InlineData("action_ms_purchase", "", "ActplayMsPurchaseMenu")]
@@ -228,6 +226,40 @@ public class EventJobTests
 				UnityEngine.Object.Destroy(raid.gameObject);
 				UnityEngine.Object.Destroy(ranking.gameObject);
 				UnityEngine.Object.Destroy(row.gameObject);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
+	// J26: the duel arena's portal shows the current event, its record and rank; its report button
+	// opens that event's fight history on its first page (sent as the server's page 1).
+	[Fact]
+	public void ColosseumPortalShowsTheEventAndOpensItsReports()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("EventArenaList.do", "{\"res_code\":0,\"rank\":2,\"energy\":{\"now_free\":1,\"max_free\":3},\"arena_list\":[{\"event_id\":12,\"name\":\"Side 7\",\"total_num\":9,\"total_win\":5}]}");
+			server.Reply("EventArenaReportList.do", "{\"res_code\":0}");
+			Assert.True(ConnectManager.Request("colosseum_portal", null));
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			Assert.Equal("EventArenaList.do", server.Paths[0]);
+			ColosseumPortalView view = Screens.Make<ColosseumPortalView>("portal");
+			try {
+				view.gameObject.SetActive(true);
+				ColosseumPortalController portal = view.gameObject.AddComponent<ColosseumPortalController>();
+				portal.Setup(new ColosseumPortalDataModel(ConnectManager.Response<EventArenaListResponse>()), view);
+				Engine.RunFrames(1);
+				Assert.Equal("Side 7", view.StageName);
+				Assert.Equal(Localization.Localize("COUNT_BATTLE").Replace("[VALUE_01]", "9"), view.TotalMatch);
+				Assert.Equal(Localization.Localize("COLOSSEUM_LABEL_PRACTICE_RANK_2"), view.Rank);
+
+				SceneManager.Scene reports = Screens.ChangeOf(() => Screens.Tap(view.transform.Find("reportEvent")), "colosseum_report");
+				Assert.Equal("colosseum_report", reports.name);
+				Assert.True(ConnectManager.Request(reports.name, reports.args));
+				Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+				Assert.Equal("EventArenaReportList.do", server.Paths[1]);
+				Assert.Equal(Sent("event_id", "12", "page", "1"), server.Queries[1]);
+			} finally {
+				UnityEngine.Object.Destroy(view.gameObject);
 				Engine.RunFrames(1);
 			}
 		}
