@@ -39,7 +39,6 @@ public class EventJobTests
 	[InlineData("colosseum_exam", "", "PracticeArenaList", "type", "2")]
 	[InlineData("colosseum_report", "event_id=4;page=2;report_type=1", "PracticeArenaReportList", "page", "3")]
 	[InlineData("colosseum_result", "event_id=4;name=Jaburo", "EventArenaLastSortieResult", "id", "4")]
-	[InlineData("action_ms_purchase", "", "ActplayMsPurchaseMenu")]
 	public void ScreensSendTheirEntryRequest(string scene, string args, string request, params string[] fields)
 	{
 		using (TestServer server = Serve()) {
@@ -262,6 +261,33 @@ public class EventJobTests
 				UnityEngine.Object.Destroy(view.gameObject);
 				Engine.RunFrames(1);
 			}
+		}
+	}
+
+	// J30: the mobile-suit shop opens on its menu; buying sends the suit chosen, and a refused
+	// purchase runs the screen's abort (which gives the buttons back) instead of its finish.
+	[Fact]
+	public void MobileSuitShopOpensOnItsMenuAndBuysTheChosenSuit()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("ActplayMsPurchaseMenu.do", "{\"res_code\":0}");
+			server.Reply("ActplayMsPurchaseExec.do", "{\"res_code\":0}");
+			Assert.True(ConnectManager.Request("action_ms_purchase", null));
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			Assert.Equal("ActplayMsPurchaseMenu.do", server.Paths[0]);
+			Assert.NotNull(ConnectManager.Response<ActplayMsPurchaseMenuResponse>());
+
+			string outcome = null;
+			Assert.True(new ActionConnect().PurchaseMobileSuit(203, r => outcome = "bought", () => outcome = "abort"));
+			Assert.True(TestGame.RunUntil(() => outcome != null));
+			Assert.Equal("bought", outcome);
+			Assert.Equal(Sent("ms_id", "203"), server.Queries[1]);
+
+			server.Reply("ActplayMsPurchaseExec.do", "{\"res_code\":4,\"error_msg\":\"short\"}");
+			outcome = null;
+			Assert.True(new ActionConnect().PurchaseMobileSuit(203, r => outcome = "bought", () => outcome = "abort"));
+			Assert.True(TestGame.RunUntil(() => outcome != null));
+			Assert.Equal("abort", outcome);
 		}
 	}
 }
