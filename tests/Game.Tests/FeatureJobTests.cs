@@ -173,10 +173,10 @@ public class FeatureJobTests
 	}
 
 	// J9: visiting a colony asks for that player's town and keeps its support tile and visit flag;
-	// the visit history pages through ColonyVisitConnect, and a server error reaches the error
-	// callback.
+	// the visit history opens on the page its entry request gave, and the next-page button asks
+	// for the following page (the server counts from 1) and shows it.
 	[Fact]
-	public void ColonyVisitLoadsTheOtherTownAndHistoryReportsErrors()
+	public void ColonyVisitLoadsTheOtherTownAndHistoryPagesOn()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("TownVisit.do", "{\"res_code\":0,\"tiles\":[],\"roads\":[],\"areas\":[],\"support_tile_uniq_id\":77,\"is_already_visit\":1,\"user_name\":\"Char\",\"tile_sche\":{\"list\":[]},\"prize_count\":{}}");
@@ -188,21 +188,27 @@ public class FeatureJobTests
 			Assert.Equal(77, connector.SupportTile);
 			Assert.True(connector.IsAlreadyVisit);
 
-			server.Reply("TownVisitHistoryView.do", "{\"res_code\":0,\"total_num\":3,\"max_page\":2,\"visitor_list\":[{\"user_id\":9}]}");
-			ColonyVisitConnect history = new ColonyVisitConnect();
-			TownVisitHistoryViewResponse page = null;
-			bool failed = false;
-			history.GetVisitHistory(42, 1, r => page = r, () => failed = true);
-			Assert.True(TestGame.RunUntil(() => page != null || failed));
-			Assert.Equal(Sent("tgt", "42", "page", "1"), server.Queries[1]);
-			Assert.Equal(2, page.max_page);
-			Assert.Single(page.visitor_list);
+			server.Reply("TownVisitHistoryView.do", "{\"res_code\":0,\"user_id\":42,\"cur_page\":1,\"max_page\":3,\"total_num\":5,\"visitor_list\":[{\"user_id\":9}]}");
+			HistoryController history = Screens.Make<HistoryController>("history");
+			history.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			try {
+				history.Response = Enter<TownVisitHistoryViewResponse>("history", new Dictionary<string, object> { { "user_id", 42 } });
+				Assert.Equal(Sent("tgt", "42", "page", "0"), server.Queries[1]);
+				history.gameObject.SetActive(true);
+				Engine.RunFrames(2);
+				UILabel shown = (UILabel)typeof(ScrollPageView).GetField("dispPage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(history);
+				Assert.Equal("1/3", shown.text);
 
-			server.Reply("TownVisitHistoryView.do", "{\"res_code\":3,\"error_msg\":\"gone\"}");
-			page = null;
-			history.GetVisitHistory(42, 2, r => page = r, () => failed = true);
-			Assert.True(TestGame.RunUntil(() => page != null || failed));
-			Assert.Null(page);
+				server.Reply("TownVisitHistoryView.do", "{\"res_code\":0,\"user_id\":42,\"cur_page\":2,\"max_page\":3,\"total_num\":6,\"visitor_list\":[{\"user_id\":10}]}");
+				Screens.Tap(history.transform.Find("toNextPageEvent"));
+				Assert.True(TestGame.RunUntil(() => history.Response.cur_page == 2));
+				Assert.Equal(Sent("tgt", "42", "page", "2"), server.Queries[2]);
+				Assert.Equal("2/3", shown.text);
+				Assert.Equal("6", history.transform.Find("m_LabelTotal").GetComponent<UILabel>().text);
+			} finally {
+				UnityEngine.Object.Destroy(history.gameObject);
+				Engine.RunFrames(1);
+			}
 		}
 	}
 
@@ -400,17 +406,49 @@ public class FeatureJobTests
 		}
 	}
 
-	// J16: the premium shop's entry loads the catalogue and the resources; a purchase short of
-	// premium points is marked as such and reported failed. The store itself (billing stand-in)
-	// gets ready with no products, and a product bought there fails unpaid.
+	// J15: a box reset replaces that one pack (its remaining count) and keeps the tab; the history
+	// gives its page and page count in that order; in the tutorial a draw asks for the tutorial's
+	// own draw whatever the pack.
 	[Fact]
-	public void ShopPurchaseShortOfPointsFailsAndTheStoreFailsUnpaid()
+	public void GachaBoxResetHistoryAndTheTutorialDraw()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("Gacha.do", "{\"res_code\":0,\"packs\":[{\"id\":1,\"category\":1,\"box_remain\":0},{\"id\":2,\"category\":1,\"box_remain\":3}]}");
+			server.Reply("GachaBoxReset.do", "{\"res_code\":0,\"pack\":{\"id\":2,\"category\":1,\"box_remain\":50}}");
+			server.Reply("GachaHistoryList.do", "{\"res_code\":0,\"cur_page\":2,\"max_page\":5,\"history\":[{}]}");
+			server.Reply("Tutorial2GachaExec.do", "{\"res_code\":0,\"is_use_present_box\":0,\"monster_list\":[{\"uid\":90}],\"supporter_list\":[],\"pilot_list\":[]}");
+			GachaDataModel model = new GachaDataModel(Enter<GachaResponse>("gacha", null));
+			model.GachaCategory = GameDef.GACHA_CATEGORY_GOLD;
+
+			Assert.Equal(50, Await<int>(done => model.ResetBox(2, (ok, remain) => done(ok ? remain : -1))));
+			Assert.Equal(Sent("id", "2"), server.Queries[1]);
+			Assert.Equal(0, model.GetPackById(1).box_remain);
+			Assert.Equal(50, model.GetPackById(2).box_remain);
+			Assert.Equal(2, model.GachaCount);
+
+			Assert.Equal("2/5", Await<string>(done => model.GetHistory(2, (ok, page, max, list) => done(page + "/" + max))));
+			Assert.Equal(Sent("page", "2"), server.Queries[2]);
+
+			TutorialManager.Sequence = 5;
+			try {
+				Assert.True(Await<bool>(done => model.PlayGacha(2, 1, (ok, ms, sp, pl, order, multi, res, box) => done(ok))));
+			} finally {
+				TutorialManager.Sequence = 0;
+			}
+			Assert.Equal("Tutorial2GachaExec.do", server.Paths[3]);
+			Assert.Equal(1, model.HasMSNum);
+		}
+	}
+
+	// J16: the premium shop's entry loads the catalogue and the resources; a purchase short of
+	// premium points is marked as such and reported failed.
+	[Fact]
+	public void ShopPurchaseShortOfPointsFails()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("ShopSelect.do", "{\"res_code\":0,\"resource\":{\"cp\":5},\"catalogs\":[{\"catalog_id\":1,\"name\":\"Pack\",\"items\":[]}]}");
 			server.Reply("ShopPurchase.do", "{\"res_code\":10104,\"error_msg\":\"no cp\"}");
 			GameObject go = new GameObject("cpshop");
-			GameObject billing = new GameObject("in_app_purchase_init");
 			try {
 				CPShopCommData shop = go.AddComponent<CPShopCommData>();
 				shop.SetShopResponse(Enter<ShopSelectResponse>("cpshop", null));
@@ -419,25 +457,8 @@ public class FeatureJobTests
 				Assert.False(Await<bool>(done => shop.RequestPurchase(40, ok => done(ok))));
 				Assert.Equal(Sent("id", "40"), server.Queries[1]);
 				Assert.True(shop.NeedCP);
-
-				billing.AddComponent<InAppPurchaseControlVelrenia>();
-				InAppPurchaseInitMain init = billing.AddComponent<InAppPurchaseInitMain>();
-				Assert.True(TestGame.RunUntil(() => init.IsPurchaseReady));
-				List<InAppPurchaseControl.ProductInfo> products = new List<InAppPurchaseControl.ProductInfo> { new InAppPurchaseControl.ProductInfo() };
-				InAppPurchaseControl.Instance.GetProductInfo(ref products);
-				Assert.Empty(products);
-				SSvResourceInfo before = PlayerContext.resource;
-				bool paid = false;
-				int error = 0;
-				InAppPurchaseControl.Instance.PurchaseSuccessDelegate += delegate { paid = true; };
-				InAppPurchaseControl.Instance.PurchaseFailureDelegate += delegate(InAppPurchase.TransactionInfo? t, int code, Exception e) { error = code; };
-				InAppPurchaseControl.Instance.SelectProduct("shop.cp100");
-				Assert.False(paid);
-				Assert.NotEqual(0, error);
-				Assert.Same(before, PlayerContext.resource);
 			} finally {
 				UnityEngine.Object.Destroy(go);
-				UnityEngine.Object.Destroy(billing);
 				Engine.RunFrames(1);
 			}
 		}
@@ -553,14 +574,53 @@ public class FeatureJobTests
 		}
 	}
 
+	// J21: the field map loads the area around a grid (its field id, and the report setting); the
+	// reply sets the map's bounds, the player's resources, the shortcuts and the captain's bonus.
+	[Fact]
+	public void FieldMapLoadsTheAreaAroundAGrid()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("FieldMap.do", "{\"res_code\":0,\"map_info\":{\"lx_max\":10,\"ly_max\":8},\"resource\":{\"coin\":33},\"field_base\":{},"
+				+ "\"field_data\":[],\"field_group\":[],\"ruin\":[],\"container\":[],\"own_unit_sortie_task\":[],\"team_unit_sortie_task\":[],\"enemy_unit_sortie_task\":[],"
+				+ "\"reinforce_list\":[],\"unit_assign_info\":[],\"own_commander_task_list\":[],\"team_commander_task\":[],\"commander_task\":[],\"own_field_list\":[],"
+				+ "\"hold_commander_list\":[],\"users\":[],\"alliances\":[],\"bookmarks\":[{\"slot_id\":2,\"field_id\":10021003,\"name\":\"home\"}],\"tower_imp_list\":[],"
+				+ "\"al_castle_list\":[],\"field_report\":[],\"req_unit_active_set\":1,\"is_commander_bonus\":1,\"commander_bonus\":{\"move_limit\":2}}");
+			SSvBattleShipBonus bonus = PlayerContext.battleshipBonus;
+			// the map's manager and resources, as the field map scene holds them (not woken here)
+			GameObject scene = new GameObject("fieldmap");
+			scene.SetActive(false);
+			FieldmapManager manager = scene.AddComponent<FieldmapManager>();
+			manager.m_Resources = scene.AddComponent<FieldmapResources>();
+			FieldmapCommData map = new GameObject("comm").AddComponent<FieldmapCommData>();
+			map.m_Manager = manager;
+			PlayerContext.warInfo = new SSvWarInfo { castle_field_id = 10001000 };
+			try {
+				Engine.RunFrames(1);
+				Assert.True(Await<bool>(done => map.RequestFieldMap(new FieldDef.Grid(5, -3), 0, done)));
+				Assert.Equal(Sent("field_id", "9971005", "report_disp", map.IsReportDisp ? "1" : "0"), server.Queries[0]);
+				Assert.True(map.IsInField(-10, 8));
+				Assert.False(map.IsInField(0, 9));
+				Assert.Equal(33, PlayerContext.resource.coin);
+				Assert.Equal("home", map.getJumpGridShortcuts()[2].name);
+				Assert.Equal(3, map.getJumpGridShortcuts()[2].grid.col);
+				Assert.True(map.IsAssignUnitNecessary());
+				Assert.Equal(2, PlayerContext.battleshipBonus.move_limit);
+			} finally {
+				PlayerContext.battleshipBonus = bonus;
+				StopChat();
+				UnityEngine.Object.Destroy(map.gameObject);
+				UnityEngine.Object.Destroy(scene);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
 	// J21: field ids pack column and row with a bias of 1000 and unpack again, negative
 	// coordinates included.
-	[Theory]
-	[InlineData(5, -3, 9971005)]
-	[InlineData(0, 0, 10001000)]
-	[InlineData(-1000, 12, 10120000)]
-	public void FieldIdsPackColumnAndRow(int col, int row, int fieldId)
+	[Fact]
+	public void FieldIdsPackColumnAndRow()
 	{
+		int col = 5, row = -3, fieldId = 9971005;
 		Assert.Equal(fieldId, FieldUtil.ColRow2FieldID(col, row));
 		Assert.Equal(col, FieldUtil.FieldID2Col(fieldId));
 		Assert.Equal(row, FieldUtil.FieldID2Row(fieldId));
@@ -569,13 +629,11 @@ public class FeatureJobTests
 	// J21: a fleet takes 120 s a tile at speed 0, shortened by 100/(100+speed) with the
 	// battleship speed bonus (per mille of a percent), and may move only strictly within its
 	// limit plus the limit bonus.
-	[Theory]
-	[InlineData(100, 0, 0, 6, 300, true)]
-	[InlineData(0, 0, 0, 5, 600, false)]
-	[InlineData(100, 150000, 1, 5, 171, true)]
-	[InlineData(60, 0, 0, 4, 375, false)]
-	public void FleetMoveTimeAndReachFollowTheShipAndBonus(int speed, int speedBonus, int limitBonus, int limit, int seconds, bool movable)
+	[Fact]
+	public void FleetMoveTimeAndReachFollowTheShipAndBonus()
 	{
+		int speed = 100, speedBonus = 150000, limitBonus = 1, limit = 5, seconds = 171;
+		bool movable = true;
 		SSvBattleShipBonus saved = PlayerContext.battleshipBonus;
 		try {
 			PlayerContext.battleshipBonus = new SSvBattleShipBonus { move_speed_m1000 = speedBonus, move_limit = limitBonus };

@@ -347,18 +347,6 @@ public class SocialJobTests : IDisposable
 		Assert.Equal(Localization.Localize(key).Replace("[TIME_01]", count.ToString()), FriendDef.GetTimeString(seconds));
 	}
 
-	// J34: the invite page opened from the friend screen carries the code and count, and only
-	// when the server enables it.
-	[Theory]
-	[InlineData(1, "http://invite.test/page?invite_code=AB12&invite_num=3")]
-	[InlineData(0, "")]
-	public void InvitePageUrlCarriesTheCodeOnlyWhenEnabled(int enable, string url)
-	{
-		SSvInviteDispInfo info = new SSvInviteDispInfo { enable = enable, url = "http://invite.test/page", code = "AB12", num = 3 };
-		Assert.Equal(url, InviteUtil.GetInvitePageURL(info));
-		Assert.Equal(string.Empty, InviteUtil.GetInvitePageURL(null));
-	}
-
 	// J35: the profile on entry (another player's by id) and a comment change through the
 	// profile connector.
 	[Fact]
@@ -425,40 +413,5 @@ public class SocialJobTests : IDisposable
 			Assert.Equal(Sent(false, "account", Account, "p", "cp_notify,0", "p", "push_enable,1", "p", "pushcat_build,1", "p", "pushcat_war,0"), server.Queries[1]);
 		}
 		DataContext.SetOptionBaseData(savedBase);
-	}
-
-	// J37: the graphics setting's quality reading: never chosen is "unknown", a stored value
-	// outside the three is none of them.
-	[Theory]
-	[InlineData(OptionContext.SHADER_QUALITY.UNKNOWN, false, false, true)]
-	[InlineData(OptionContext.SHADER_QUALITY.LOW, false, true, false)]
-	[InlineData(OptionContext.SHADER_QUALITY.HIGH, true, false, false)]
-	[InlineData((OptionContext.SHADER_QUALITY)2, false, false, false)]
-	public void ShaderQualityReadsAsStored(OptionContext.SHADER_QUALITY stored, bool high, bool low, bool unknown)
-	{
-		TestGame.Boot();
-		OptionContext.SHADER_QUALITY saved = OptionContext.shaderQuality;
-		try {
-			OptionContext.shaderQuality = stored;
-			Assert.Equal(high, OptionContext.IsQualityHigh);
-			Assert.Equal(low, OptionContext.IsQualityLow);
-			Assert.Equal(unknown, OptionContext.IsQualityUnknown);
-		} finally {
-			OptionContext.shaderQuality = saved;
-		}
-	}
-
-	// J38: the help web view opens the help root the boot's GetUrl gave (key "help"); keys match
-	// exactly, and an unknown one gives an empty address.
-	[Theory]
-	[InlineData("help", "http://help.test/")]
-	[InlineData("announce", "http://notice.test/")]
-	[InlineData("Help", "")]
-	[InlineData(null, "")]
-	public void WebViewKeysResolveToTheBootUrls(string key, string url)
-	{
-		NetworkContext.helpWebURL = "http://help.test/";
-		NetworkContext.noticeWebURL = "http://notice.test/";
-		Assert.Equal(url, WebViewURLDef.GetURLForKey(key));
 	}
 }

@@ -1,0 +1,293 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The battle result, arena, event and action mobile-suit screens (J24, J26, J27, J30), the web
+/// pages (help, invite) and the debug tools (J39).
+/// </summary>
+[Collection("Engine")]
+public class EventJobTests
+{
+	private static TestServer Serve()
+	{
+		TestGame.Boot();
+		TestServer server = new TestServer();
+		NetworkContext.rootURL = server.Url;
+		NetworkContext.commonURL = server.Url;
+		NetworkContext.baseURL = server.Url;
+		SaveContext.loginAccount = "t7account";
+		return server;
+	}
+
+	private static string Sent(params string[] fields)
+	{
+		if (fields.Length == 0) return "";
+		WWWForm form = new WWWForm();
+		for (int i = 0; i < fields.Length; i += 2) form.AddField(fields[i], fields[i + 1]);
+		return "param=" + ServerParamsUtil.Encrypt(Encoding.ASCII.GetString(form.data), true);
+	}
+
+	// J24, J26, J27, J30: entering each screen sends its own request, built from the scene's
+	// arguments ("key=value;…"), and its reply comes back as that request's response.
+	[Theory]
+	[InlineData("fin_result", "battle_id=8", "BattleFinResult", "battle_id", "8")]
+	[InlineData("fin_result", "battle_id=8;battle_type=5", "BattleQuickFinResult", "battle_id", "8")]
+	[InlineData("colosseum_exam", "tab_type=1", "PracticeArenaList", "type", "0")]
+	[InlineData("colosseum_exam", "", "PracticeArenaList", "type", "2")]
+	[InlineData("colosseum_report", "event_id=4;page=2;report_type=1", "PracticeArenaReportList", "page", "3")]
+	[InlineData("colosseum_result", "event_id=4;name=Jaburo", "EventArenaLastSortieResult", "id", "4")]
+	public void ScreensSendTheirEntryRequest(string scene, string args, string request, params string[] fields)
+	{
+		using (TestServer server = Serve()) {
+			server.Reply(request + ".do", "{\"res_code\":0}");
+			Dictionary<string, object> sceneArgs = new Dictionary<string, object>();
+			foreach (string pair in args.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
+				string[] kv = pair.Split('=');
+				int number;
+				sceneArgs[kv[0]] = int.TryParse(kv[1], out number) ? (object)number : kv[1];
+			}
+			Assert.True(ConnectManager.Request(scene, sceneArgs));
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			Assert.Equal(request + ".do", server.Paths[0]);
+			Assert.Equal(Sent(fields), server.Queries[0]);
+			ServerWebResponse response = ConnectManager.Response<ServerWebResponse>();
+			Assert.Equal(request + "Response", response.GetType().Name);
+			// the last sortie's result names the event and stage asked for when the server leaves them out
+			EventArenaLastSortieResultResponse result = response as EventArenaLastSortieResultResponse;
+			if (result != null) Assert.Equal("4 Jaburo", result.event_id + " " + result.name);
+		}
+	}
+
+	// J38: the help page opens the help root the boot's GetUrl gave (the prefab's key "help") with
+	// the folder of the screen it was opened from; its close button closes it.
+	[Fact]
+	public void HelpPageOpensTheScreensFolderAndCloses()
+	{
+		TestGame.Boot();
+		Screens.ToTestLevel();
+		NetworkContext.helpWebURL = "http://help.test/";
+		HelpWebView help = Screens.Make<HelpWebView>("help_view");
+		Screens.Set(help, "m_URLKey", "help");
+		help.FolderName = "colony/";
+		bool closed = false;
+		help.ButtonCloseDelegate = () => closed = true;
+		try {
+			Assert.Contains("would open http://help.test/colony/", Screens.Log(() => { help.gameObject.SetActive(true); Engine.RunFrames(1); }));
+			Screens.Tap(help.EventCloseButton);
+			Assert.True(closed);
+		} finally {
+			UnityEngine.Object.Destroy(help.gameObject);
+			Engine.RunFrames(1);
+		}
+	}
+
+	// J34: the invite page (invite_code_display) shows the address the login kept, which carries
+	// the code and count only when the server enables it.
+	[Theory]
+	[InlineData(1, "would open http://invite.test/page?invite_code=AB12&invite_num=3")]
+	[InlineData(0, "would open \n")]
+	public void InvitePageShowsTheCodeOnlyWhenEnabled(int enable, string opened)
+	{
+		TestGame.Boot();
+		string saved = PlayerContext.invitePageURL;
+		PlayerContext.invitePageURL = InviteUtil.GetInvitePageURL(new SSvInviteDispInfo { enable = enable, url = "http://invite.test/page", code = "AB12", num = 3 });
+		InviteCodeDisplayView view = Screens.Make<InviteCodeDisplayView>("invite_code_display");
+		try {
+			Assert.Contains(opened, Screens.Log(() => { view.gameObject.SetActive(true); Engine.RunFrames(1); }).Replace("\r", ""));
+		} finally {
+			PlayerContext.invitePageURL = saved;
+			UnityEngine.Object.Destroy(view.gameObject);
+			Engine.RunFrames(1);
+		}
+	}
+
+	// J26: the arena's top screen shows the sorties left ("free+paid") and the rank, shuts a locked
+	// entry with its condition, and its buttons lead to the duel list and to the arena's shop page.
+	[Fact]
+	public void ColosseumTopShowsTheEntriesAndLeadsOn()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("ArenaSelect.do", "{\"res_code\":0,\"energy\":{\"now_free\":3,\"max_free\":3,\"now_cp\":2},\"rank\":4,\"event_info\":\"Duel\",\"is_lock_practice\":1,\"practice_unlock\":\"Lv 10\"}");
+			Assert.True(ConnectManager.Request("colosseum_top", null));
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			Assert.Equal("ArenaSelect.do", server.Paths[0]);
+			ColosseumTopView view = Screens.Make<ColosseumTopView>("select");
+			try {
+				view.gameObject.SetActive(true);
+				ColosseumTopController top = view.gameObject.AddComponent<ColosseumTopController>();
+				top.Setup(new ColosseumTopDataModel(ConnectManager.Response<ArenaSelectResponse>()), view);
+				Engine.RunFrames(1);
+				Assert.Equal("3+2", view.SortieCount);
+				Assert.Equal(Localization.Localize("COLOSSEUM_LABEL_PRACTICE_RANK_4"), view.DispRank);
+				Assert.True(view.ExamLock.activeSelf);
+				Assert.False(view.ExamEntry.collider.enabled);
+				Assert.Equal("Lv 10", view.ExamLockCond);
+				Assert.False(view.DuelLock.activeSelf);
+				Assert.Equal("Duel", view.DuelInfo);
+
+				Assert.Equal("colosseum_portal", Screens.ChangeOf(() => Screens.Tap(view.transform.Find("m_DuelEvent")), "colosseum_portal").name);
+				SceneManager.Scene shop = Screens.ChangeOf(() => Screens.Tap(view.transform.Find("m_ShopEvent")), "cpshop");
+				Assert.Equal("cpshop", shop.name);
+				Assert.Equal(5003000, shop.args["catalog_id"]);
+			} finally {
+				UnityEngine.Object.Destroy(view.gameObject);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
+	// J27: the raid-NPC event screen shows the enemy, the points still needed for the next prize
+	// and the energy; attacking leads to the sortie with the enemy's grade, and with an alliance
+	// raid on, its button leads to the raid.
+	[Fact]
+	public void PassiveEventShowsTheEnemyAndLeadsToTheSortieAndTheRaid()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("EventRaidNpcMenu.do", "{\"res_code\":0,\"event_id\":31,\"event_al_raid_active\":1,\"next_al_raid\":{\"is_raid\":0,\"next_point\":70},"
+				+ "\"npc\":{\"uniq_id\":5,\"ace_pilot_id\":7,\"grade\":2,\"limit_tm\":9999999999,\"unit_hp_now\":30,\"unit_hp_max\":120,\"ace_pilot_lv\":12},"
+				+ "\"energy\":{\"now\":2,\"max\":5},\"point\":{\"cur_point\":320,\"next_index\":0,\"item\":[{\"need_point\":500,\"prize\":{\"name\":\"Medal\",\"num\":3}}]}}");
+			Assert.True(ConnectManager.Request("event_passive", null));
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			Assert.Equal("EventRaidNpcMenu.do", server.Paths[0]);
+			DataContext.SetPlayerIconBaseData(new SSvPlayerIconBaseData[0]);
+			DataContext.SetPilotBaseData(new[] { new SSvPilotBaseData { id = 7, name = "Ramba" } });
+			PassiveEventController screen = Screens.Make<PassiveEventController>("event_passive");
+			try {
+				screen.Response = ConnectManager.Response<EventRaidNpcMenuResponse>();
+				screen.gameObject.SetActive(true);
+				Engine.RunFrames(2);
+				Func<string, string> label = name => screen.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.Equal("Ramba (Lv12)", label("m_LabelEnemyName"));
+				Assert.Equal("30/120", label("m_LabelEnemyHpNow") + "/" + label("m_LabelEnemyHpMax"));
+				Assert.Equal(0.25f, screen.transform.Find("m_SliderHp").GetComponent<UISlider>().sliderValue);
+				Assert.Equal("180 Medal 3", label("m_LabelNextPrizePoint") + " " + label("m_LabelNextPrizeName") + " " + label("m_LabelNextPrizeNum"));
+				Assert.Equal("2 / 5", label("m_LabelEnergy"));
+				Assert.Equal("70", label("m_LabelRaidNextPoint"));
+
+				SceneManager.Scene sortie = Screens.ChangeOf(() => Screens.Tap(screen.transform.Find("m_EventAttack")), "unit_compose");
+				Assert.Equal(UnitComposeDataModel.Type.EventRaid, sortie.args["type"]);
+				Assert.Equal(2, sortie.args["grade"]);
+				Assert.Equal(31, sortie.args["event_id"]);
+				Assert.Equal("event_passive_raid", Screens.ChangeOf(() => Screens.Tap(screen.transform.Find("m_EventRaid")), "event_passive_raid").name);
+			} finally {
+				UnityEngine.Object.Destroy(screen.gameObject);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
+	// J27: the alliance raid screen with no enemy out shows the points towards the next raid and
+	// the raids beaten; its ranking button opens the raid ranking of this event, whose rows show
+	// each player and lead to their profile.
+	[Fact]
+	public void AllianceRaidShowsTheNextRaidAndItsRankingLeadsToProfiles()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("EventAllianceRaidNpcMenu.do", "{\"res_code\":0,\"event_id\":32,\"npc\":{\"uniq_id\":0},\"energy\":{\"now\":5,\"max\":5},"
+				+ "\"point\":{\"cur_point\":40,\"next_point\":100,\"total_point\":900,\"cur_raid\":1,\"max_raid\":4},\"combo\":{}}");
+			server.Reply("EventAllianceRaidRanking.do", "{\"res_code\":0,\"update_tm\":0,\"own\":{\"user_id\":8,\"user_name\":\"Me\",\"rank\":0},"
+				+ "\"ranking\":[{\"user_id\":51,\"user_name\":\"Garma\",\"rank\":1,\"sortie_num\":6,\"total_damage\":4000}]}");
+			Assert.True(ConnectManager.Request("event_passive_raid", null));
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			Assert.Equal("EventAllianceRaidNpcMenu.do", server.Paths[0]);
+			PassiveRaidEventController raid = Screens.Make<PassiveRaidEventController>("event_passive_raid");
+			PassiveRaidEventRankingController ranking = Screens.Make<PassiveRaidEventRankingController>("event_passive_ranking");
+			PassiveRaidEventRankingItem row = Screens.Make<PassiveRaidEventRankingItem>("row");
+			try {
+				raid.Response = ConnectManager.Response<EventAllianceRaidNpcMenuResponse>();
+				raid.gameObject.SetActive(true);
+				Engine.RunFrames(2);
+				Func<Component, string, string> label = (screen, name) => screen.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.Equal("40 / 100", label(raid, "m_LabelNextRaidPoint"));
+				Assert.Equal(0.4f, raid.transform.Find("m_SliderNextRaid").GetComponent<UISlider>().sliderValue);
+				Assert.Equal("1 / 4", label(raid, "m_LabelDefeatNum"));
+				Assert.Equal("900", label(raid, "m_LabelCurrentPoint"));
+				SceneManager.Scene next = Screens.ChangeOf(() => Screens.Tap(raid.transform.Find("m_EventRanking")), "event_passive_ranking");
+				Assert.Equal("event_passive_ranking", next.name);
+				Assert.Equal(32, next.args["event_id"]);
+
+				Assert.True(ConnectManager.Request(next.name, next.args));
+				Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+				Assert.Equal("EventAllianceRaidRanking.do", server.Paths[1]);
+				ranking.Response = ConnectManager.Response<EventAllianceRaidRankingResponse>();
+				Screens.Set(ranking, "m_OtherItem", new[] { row });
+				ranking.gameObject.SetActive(true);
+				Engine.RunFrames(2);
+				Assert.True(row.gameObject.activeSelf);
+				Assert.Equal("1 Garma 6 4000", label(row, "m_LabelRank") + " " + label(row, "m_LabelName") + " " + label(row, "m_LabelNum") + " " + label(row, "m_LabelDamage"));
+				Assert.Equal("-", label(ranking, "m_OwnItem/m_LabelRank"));
+				SceneManager.Scene profile = Screens.ChangeOf(() => Screens.Tap(row.transform.Find("m_EventPlayer")), "profile");
+				Assert.Equal(51, profile.args["user_id"]);
+			} finally {
+				UnityEngine.Object.Destroy(raid.gameObject);
+				UnityEngine.Object.Destroy(ranking.gameObject);
+				UnityEngine.Object.Destroy(row.gameObject);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
+	// J26: the duel arena's portal shows the current event, its record and rank; its report button
+	// opens that event's fight history on its first page (sent as the server's page 1).
+	[Fact]
+	public void ColosseumPortalShowsTheEventAndOpensItsReports()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("EventArenaList.do", "{\"res_code\":0,\"rank\":2,\"energy\":{\"now_free\":1,\"max_free\":3},\"arena_list\":[{\"event_id\":12,\"name\":\"Side 7\",\"total_num\":9,\"total_win\":5}]}");
+			server.Reply("EventArenaReportList.do", "{\"res_code\":0}");
+			Assert.True(ConnectManager.Request("colosseum_portal", null));
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			Assert.Equal("EventArenaList.do", server.Paths[0]);
+			ColosseumPortalView view = Screens.Make<ColosseumPortalView>("portal");
+			try {
+				view.gameObject.SetActive(true);
+				ColosseumPortalController portal = view.gameObject.AddComponent<ColosseumPortalController>();
+				portal.Setup(new ColosseumPortalDataModel(ConnectManager.Response<EventArenaListResponse>()), view);
+				Engine.RunFrames(1);
+				Assert.Equal("Side 7", view.StageName);
+				Assert.Equal(Localization.Localize("COUNT_BATTLE").Replace("[VALUE_01]", "9"), view.TotalMatch);
+				Assert.Equal(Localization.Localize("COLOSSEUM_LABEL_PRACTICE_RANK_2"), view.Rank);
+
+				SceneManager.Scene reports = Screens.ChangeOf(() => Screens.Tap(view.transform.Find("reportEvent")), "colosseum_report");
+				Assert.Equal("colosseum_report", reports.name);
+				Assert.True(ConnectManager.Request(reports.name, reports.args));
+				Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+				Assert.Equal("EventArenaReportList.do", server.Paths[1]);
+				Assert.Equal(Sent("event_id", "12", "page", "1"), server.Queries[1]);
+			} finally {
+				UnityEngine.Object.Destroy(view.gameObject);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
+	// J30: the mobile-suit shop opens on its menu; buying sends the suit chosen, and a refused
+	// purchase runs the screen's abort (which gives the buttons back) instead of its finish.
+	[Fact]
+	public void MobileSuitShopOpensOnItsMenuAndBuysTheChosenSuit()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("ActplayMsPurchaseMenu.do", "{\"res_code\":0}");
+			server.Reply("ActplayMsPurchaseExec.do", "{\"res_code\":0}");
+			Assert.True(ConnectManager.Request("action_ms_purchase", null));
+			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+			Assert.Equal("ActplayMsPurchaseMenu.do", server.Paths[0]);
+			Assert.NotNull(ConnectManager.Response<ActplayMsPurchaseMenuResponse>());
+
+			string outcome = null;
+			Assert.True(new ActionConnect().PurchaseMobileSuit(203, r => outcome = "bought", () => outcome = "abort"));
+			Assert.True(TestGame.RunUntil(() => outcome != null));
+			Assert.Equal("bought", outcome);
+			Assert.Equal(Sent("ms_id", "203"), server.Queries[1]);
+
+			server.Reply("ActplayMsPurchaseExec.do", "{\"res_code\":4,\"error_msg\":\"short\"}");
+			outcome = null;
+			Assert.True(new ActionConnect().PurchaseMobileSuit(203, r => outcome = "bought", () => outcome = "abort"));
+			Assert.True(TestGame.RunUntil(() => outcome != null));
+			Assert.Equal("abort", outcome);
+		}
+	}
+}
