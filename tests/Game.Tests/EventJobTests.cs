@@ -196,6 +196,7 @@ public class EventJobTests
 			PassiveRaidEventController raid = Screens.Make<PassiveRaidEventController>("event_passive_raid");
 			PassiveRaidEventRankingController ranking = Screens.Make<PassiveRaidEventRankingController>("event_passive_ranking");
 			PassiveRaidEventRankingItem row = Screens.Make<PassiveRaidEventRankingItem>("row");
+			PlayerContext.warInfo = new SSvWarInfo();	// the war the login gave: a profile loads its map
 			try {
 				raid.Response = ConnectManager.Response<EventAllianceRaidNpcMenuResponse>();
 				raid.gameObject.SetActive(true);
@@ -225,6 +226,7 @@ public class EventJobTests
 				UnityEngine.Object.Destroy(raid.gameObject);
 				UnityEngine.Object.Destroy(ranking.gameObject);
 				UnityEngine.Object.Destroy(row.gameObject);
+				PlayerContext.warInfo = null;
 				Engine.RunFrames(1);
 			}
 		}
