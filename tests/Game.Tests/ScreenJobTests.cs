@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -49,27 +48,6 @@ public class ScreenJobTests
 			info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		}
 		info.SetValue(target, value);
-	}
-
-	/// <summary>
-	/// The scenes asked for while act runs: a scene change first looks its prefab up with
-	/// Resources.Load, which names the path on standard output.
-	/// </summary>
-	private static List<string> ScenesAskedFor(Action act)
-	{
-		System.IO.TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try {
-			act();
-		} finally {
-			Console.SetOut(console);
-		}
-		List<string> scenes = new List<string>();
-		foreach (Match m in Regex.Matches(log.ToString(), "Resources\\.Load\\(\"Prefabs/Scenes/([^\"]*)\"\\)")) {
-			scenes.Add(m.Groups[1].Value);
-		}
-		return scenes;
 	}
 
 	private static T Widget<T>(Transform parent, string name) where T : Component
@@ -225,7 +203,7 @@ public class ScreenJobTests
 				ServerWebRequestFacade.Request(t => { }, t => failed = true, CommonGetUrlRequest.Create("2.0.0", 1), null, r => false);
 				Assert.True(TestGame.RunUntil(() => failed));
 				ErrorDialogManager.Data dialog = Assert.Single(queue);
-				Assert.Equal(new[] { scene }, ScenesAskedFor(() => dialog.closed()));
+				Assert.Equal(new[] { scene }, LoginTests.ScenesAskedFor(() => dialog.closed()));
 			} finally {
 				queue.Clear();
 				openedField.SetValue(null, opened);
