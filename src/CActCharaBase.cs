@@ -1,4 +1,5 @@
 using System;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Shared base for player, enemy and boss characters. The static tables are filled once by
@@ -3926,5 +3927,73 @@ public abstract class CActCharaBase
 	public void ExecAiNone(){
 		m_mani_move.Init();
 		m_mani_attack.Init();
+	}
+
+	//今の位置でidleを強制する
+	public void ExecAiForceIdle(){
+		m_mani_move.Init();
+		
+		m_mani_move.type = MANI_MOVE_TYPE.FORCE_IDLE;
+		m_mani_move.speed = 0f;
+		m_mani_move.tgt_pos = m_model.m_pos;
+		m_mani_move.rot_y = m_rot_y;
+		m_mani_move.hosei_pos = m_model.m_pos;
+		
+		m_mani_attack.Init();
+	}
+
+	//ダメージ時受付ユニークを進めて、ヒットした時のイベントで書き換えるのを待つ
+	public void ExecDamage(){
+		for(int i=0;i<CActCharaBase.ACT_CHARA_PLAY_COUNT_MAX_6;i++){
+			//フレーム数カウントはモーションの速さに依存
+			if(m_damage_pl[i].timer > 0){
+				m_damage_pl[i].timer--;
+			}
+		}
+		for(int i=0;i<40;i++){
+			//フレーム数カウントはモーションの速さに依存
+			if(m_damage_en[i].timer > 0){
+				m_damage_en[i].timer--;
+			}
+		}
+		
+		for(int i=0;i<5;i++){
+			//フレーム数カウントはモーションの速さに依存
+			if(m_damage_enb[i].timer > 0){
+				m_damage_enb[i].timer--;
+			}
+		}	
+	}
+
+	//HP割合取得(HPが390で最大HPが500なら 78 が帰ってくる)
+	public int GetHpFrame(){
+		if(m_param.hp == 0){
+			ActDef.DEBUG_BREAK();
+			return 0;
+		}
+		float rate = ((float)m_hp/(float)m_param.hp);
+		int hp_frame = (int)(rate*ActDef.ACT_HUNDRED);
+		return hp_frame;
+	}
+
+	//ターゲットから指定距離手前の位置を取得
+	public Vector3 CalcTgtPosRange(Vector3 start_pos , Vector3 end_pos , float range){
+		
+		Vector3 out_pos;
+		
+		float dis_x = end_pos.x - start_pos.x;
+		float dis_z = end_pos.z - start_pos.z;
+		
+		float tgt_r = range;
+		
+		float tan_ang =(ActDef. ActATan2(dis_x, dis_z));
+		float dis_x_tmp = (ActDef.ActSin(tan_ang));
+		float dis_z_tmp = (ActDef.ActCos(tan_ang));
+		
+		out_pos.x = end_pos.x - dis_z_tmp*tgt_r;
+		out_pos.y = end_pos.y;
+		out_pos.z = end_pos.z - dis_x_tmp*tgt_r;
+		
+		return out_pos;
 	}
 }

@@ -285,16 +285,8 @@ public class CActEnemyBoss : CActCharaBase
 		// Each boss thinks in its own way.
 	}
 	//今の位置でidleを強制する
-	public virtual void ExecAiForceIdle(){
-		m_mani_move.Init();
-
-		m_mani_move.type = MANI_MOVE_TYPE.FORCE_IDLE;
-		m_mani_move.speed = 0f;
-		m_mani_move.tgt_pos = m_model.m_pos;
-		m_mani_move.rot_y = m_rot_y;
-		m_mani_move.hosei_pos = m_model.m_pos;
-
-		m_mani_attack.Init();
+	public new virtual void ExecAiForceIdle(){
+		base.ExecAiForceIdle();
 	}
 	//デバッグ表示
 	public virtual void DrawGUI(){
@@ -860,24 +852,6 @@ public class CActEnemyBoss : CActCharaBase
 		}
 	}
 
-	//ターゲットから指定距離手前の位置を取得
-	public Vector3 CalcTgtPosRange(Vector3 start_pos , Vector3 end_pos , float range){
-		Vector3 out_pos;
-
-		float dis_x = end_pos.x - start_pos.x;
-		float dis_z = end_pos.z - start_pos.z;
-
-		float tan_ang = ActDef.ActATan2(dis_x , dis_z);
-		float dis_x_tmp = ActDef.ActSin(tan_ang);
-		float dis_z_tmp = ActDef.ActCos(tan_ang);
-
-		out_pos.x = end_pos.x - dis_z_tmp*range;
-		out_pos.y = end_pos.y;
-		out_pos.z = end_pos.z - dis_x_tmp*range;
-
-		return out_pos;
-	}
-
 	//ボス移動
 	public void ExecEventMove(ActManipulateMove mani_move){
 		if(m_move_send_timer > 0){
@@ -1034,25 +1008,6 @@ public class CActEnemyBoss : CActCharaBase
 		}
 		if(add_se_frame != -1){
 			m_se_end_frame = add_se_frame;
-		}
-	}
-
-	//ダメージ時受付ユニークのタイマーを進める
-	public void ExecDamage(){
-		for(int i=0;i<6;i++){
-			if(m_damage_pl[i].timer > 0){
-				m_damage_pl[i].timer--;
-			}
-		}
-		for(int i=0;i<40;i++){
-			if(m_damage_en[i].timer > 0){
-				m_damage_en[i].timer--;
-			}
-		}
-		for(int i=0;i<5;i++){
-			if(m_damage_enb[i].timer > 0){
-				m_damage_enb[i].timer--;
-			}
 		}
 	}
 
@@ -1419,16 +1374,6 @@ public class CActEnemyBoss : CActCharaBase
 		if(m_ai_ex_play == ACT_EX_PLAY_STATE.PLAY && m_ai_ex_counter == AI_EX_COUNTER_HIT){
 			m_ai_ex_counter = 0f;
 		}
-	}
-
-	//HP割合取得(HPが390で最大HPが500なら 78 が帰ってくる)
-	public int GetHpFrame(){
-		if(m_param.hp == 0){
-			ActDef.DEBUG_BREAK();
-			return 0;
-		}
-		float rate = ((float)m_hp/(float)m_param.hp);
-		return (int)(rate*ActDef.ACT_HUNDRED);
 	}
 
 	//HP変化抽選(一度出たHP状態は出ないようにする)

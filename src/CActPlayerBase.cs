@@ -857,23 +857,9 @@ public class CActPlayer : CActCharaBase
 	}
 
 	// ダメージ時受付ユニークのタイマーを進める
-	public void ExecDamage()
+	public new void ExecDamage()
 	{
-		for( int i = 0; i < 6; i++ ){
-			if( m_damage_pl[i].timer > 0 ){
-				m_damage_pl[i].timer--;
-			}
-		}
-		for( int i = 0; i < 40; i++ ){
-			if( m_damage_en[i].timer > 0 ){
-				m_damage_en[i].timer--;
-			}
-		}
-		for( int i = 0; i < 5; i++ ){
-			if( m_damage_enb[i].timer > 0 ){
-				m_damage_enb[i].timer--;
-			}
-		}
+		base.ExecDamage();
 		if( m_damage_my.timer > 0 ){
 			m_damage_my.timer--;
 		}
