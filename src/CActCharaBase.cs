@@ -3996,4 +3996,38 @@ public abstract class CActCharaBase
 		
 		return out_pos;
 	}
+
+	//無敵でなければ、このアタックのヒット回数と時間経過でダメージを与えられるか
+	public bool IsDamageHitCount(ACT_CHARA_TYPE chara_type , int ch_idx , int attack_uniq , int at_id){
+		ActDamageData damage = null;
+		ActAttackData attack_data = null;
+		switch(chara_type){
+		case ACT_CHARA_TYPE.PLAYER:
+			damage = m_damage_pl[ch_idx];
+			attack_data = GetActAttackPlayerData((ACT_ATTACK_PL)at_id);
+			break;
+		case ACT_CHARA_TYPE.ENEMY:
+			damage = m_damage_en[ch_idx];
+			attack_data = GetActAttackEnemyData((ACT_ATTACK_EN)at_id);
+			break;
+		case ACT_CHARA_TYPE.ENEMY_BOSS:
+			damage = m_damage_enb[ch_idx];
+			attack_data = GetActAttackEnemyBossData((ACT_ATTACK_ENB)at_id);
+			break;
+		case ACT_CHARA_TYPE.MY_ENEMY:
+			damage = m_damage_my;
+			attack_data = GetActAttackEnemyData((ACT_ATTACK_EN)at_id);
+			break;
+		default:
+			ActDef.DEBUG_BREAK();
+			return false;
+		}
+
+		if(damage.attack_uniq != attack_uniq){
+			//新規ヒット
+			return damage.timer <= 0;
+		}
+		//ヒット回数と時間経過
+		return damage.count < attack_data.hit_count && damage.timer <= 0;
+	}
 }

@@ -1335,33 +1335,7 @@ public class CActPlayer : CActCharaBase
 			return false;
 		}
 
-		ActDamageData damage = null;
-		ActAttackData attack_data = null;
-		switch( chara_type ){
-		case ACT_CHARA_TYPE.PLAYER:
-			damage = m_damage_pl[ch_idx];
-			attack_data = GetActAttackPlayerData( (ACT_ATTACK_PL)at_id );
-			break;
-		case ACT_CHARA_TYPE.ENEMY:
-			damage = m_damage_en[ch_idx];
-			attack_data = GetActAttackEnemyData( (ACT_ATTACK_EN)at_id );
-			break;
-		case ACT_CHARA_TYPE.ENEMY_BOSS:
-			damage = m_damage_enb[ch_idx];
-			attack_data = GetActAttackEnemyBossData( (ACT_ATTACK_ENB)at_id );
-			break;
-		case ACT_CHARA_TYPE.MY_ENEMY:
-			damage = m_damage_my;
-			attack_data = GetActAttackEnemyData( (ACT_ATTACK_EN)at_id );
-			break;
-		default:
-			ActDef.DEBUG_BREAK();
-			return false;
-		}
-		if( damage.attack_uniq != attack_uniq ){
-			return damage.timer <= 0;	//新規ヒット
-		}
-		return damage.count < attack_data.hit_count && damage.timer <= 0;
+		return IsDamageHitCount( chara_type, ch_idx, attack_uniq, at_id );
 	}
 
 	// アーマー中か
