@@ -4030,4 +4030,19 @@ public abstract class CActCharaBase
 		//ヒット回数と時間経過
 		return damage.count < attack_data.hit_count && damage.timer <= 0;
 	}
+
+	//キャラが使用するエフェクト数をロード時の数に加算する(持続数の3倍か今の数までの上限付き)
+	public static void AddUseEffectCount(int[] out_eff_count , int[] use_effect){
+		for(int i=0;i<(int)ACT_EFFECT.MAX;i++){
+			//超えそうだった場合の上限
+			int new_eff_counter = use_effect[i]*3;
+			if(new_eff_counter < out_eff_count[i]){
+				new_eff_counter = out_eff_count[i];
+			}
+			out_eff_count[i] += use_effect[i];
+			if(out_eff_count[i] > new_eff_counter){
+				out_eff_count[i] = new_eff_counter;
+			}
+		}
+	}
 }

@@ -1820,16 +1820,6 @@ public class CActEnemyBoss : CActCharaBase
 			}
 		}
 
-		for(int i=0;i<(int)ACT_EFFECT.MAX;i++){
-			//超えそうだった場合の上限
-			int new_eff_counter = use_effect[i]*3;
-			if(new_eff_counter < out_eff_count[i]){
-				new_eff_counter = out_eff_count[i];
-			}
-			out_eff_count[i] += use_effect[i];
-			if(out_eff_count[i] > new_eff_counter){
-				out_eff_count[i] = new_eff_counter;
-			}
-		}
+		AddUseEffectCount(out_eff_count , use_effect);
 	}
 }
