@@ -151,6 +151,13 @@ public class CActPlayer : CActCharaBase
 		m_last_en_idx = -1;
 
 		m_move_send_timer = 0;
+		InitMoveCatchAi();
+		m_ikari = new int[40];
+	}
+
+	// 移動、捕獲、AIの初期値(コンストラクタとInitで同じ)
+	private void InitMoveCatchAi()
+	{
 		m_min_vernier_flag = false;
 		m_min_vernier_time = 0f;
 		m_vernier_flag = false;
@@ -167,7 +174,6 @@ public class CActPlayer : CActCharaBase
 		m_ai_tgt_chara_type = ACT_CHARA_TYPE.NONE;
 		m_ai_tgt_chara_idx = -1;
 		m_at_wait_time = 0f;
-		m_ikari = new int[40];
 	}
 
 	//--------------------------------------
@@ -320,22 +326,7 @@ public class CActPlayer : CActCharaBase
 		m_skill_control_skill_waku = ACT_SKILL_WAKU.NONE;
 		m_skill_control_wait_time = 0f;
 
-		m_min_vernier_flag = false;
-		m_min_vernier_time = 0f;
-		m_vernier_flag = false;
-		m_catch_enemy_idx = -1;
-		m_catch_gekiha_point = 0;
-
-		//AI
-		m_ai_think_timer = 0f;
-		m_ai_kyori_type = ACT_AI_KYORI_TYPE.CLOSE;
-		m_ai_act_no = 0;
-		m_ai_act_end = 0;
-		m_ai_tgt_move_flag = false;
-		m_ai_tgt_pos_idx = 0;
-		m_ai_tgt_chara_type = ACT_CHARA_TYPE.NONE;
-		m_ai_tgt_chara_idx = -1;
-		m_at_wait_time = 0f;
+		InitMoveCatchAi();
 		for( int i = 0; i < m_ikari.Length; i++ ){
 			m_ikari[i] = 0;
 		}
