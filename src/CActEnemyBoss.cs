@@ -71,10 +71,7 @@ public class CActEnemyBoss : CActCharaBase
 		m_sync_attack_ok = new int[6];
 		m_tgt_player_yoyaku = -1;
 
-		m_ai_ex_play = ACT_EX_PLAY_STATE.NONE;
-		m_ai_ex_no = 0;
-		m_ai_ex_play_idx = 0;
-		m_ai_ex_counter = 0f;
+		EndAiEx();
 		m_chance_count = new int[ai_data.chance.Length];
 		m_sync_attack_mot = -1;
 		m_sync_attack_play = false;
