@@ -1,6 +1,7 @@
 // The stand-in engine's own part (not a Unity API): the world of live objects and the frame loop
 // that Unity itself would run. start/ and the tests call AddLevel, RunFrames, RunUntilQuit and the
-// folders PersistentDataPath and ResourcesRoot; the rest serves the other stand-ins.
+// folders PersistentDataPath and ResourcesRoot, and the tests PressButton; the rest serves the other
+// stand-ins.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -104,6 +105,13 @@ namespace UnityEngine
 			return true;
 		}
 
+		/// <summary>Presses the immediate-mode GUI button (GUI.Button, GUILayout.Button) of that text in
+		/// the next GUI pass, as a click would; no button is pressed otherwise.</summary>
+		public static void PressButton(string text)
+		{
+			GUI.s_pressed = text;
+		}
+
 		// OnApplicationQuit to every script, and PlayerPrefs saved, as Unity does on quitting
 		static void SendApplicationQuit()
 		{
@@ -137,6 +145,8 @@ namespace UnityEngine
 			RunInvokes();
 			RunCoroutines(false);
 			RunCallback("LateUpdate");
+			RunCallback("OnGUI");
+			GUI.s_pressed = null;
 			RunCoroutines(true);
 			RunDestroys();
 			RunLevels();

@@ -1,17 +1,25 @@
 // Stand-in for the Unity engine (UnityEngine.GUI, GUILayout, GUILayoutOption): the immediate-mode
-// GUI draws nothing and no button is ever pressed; a text field gives back its text unchanged and a
-// scroll view its position.
+// GUI draws nothing; a button is pressed only in the GUI pass after Engine.PressButton named its text.
+// A text field gives back its text unchanged and a scroll view its position.
 namespace UnityEngine
 {
 	public static class GUI
 	{
+		// the text of the button pressed in this GUI pass (Engine.PressButton), or null
+		internal static string s_pressed;
+
+		internal static bool Pressed(string text)
+		{
+			return s_pressed != null && s_pressed == text;
+		}
+
 		public static void Label(Rect position, string text)
 		{
 		}
 
 		public static bool Button(Rect position, string text)
 		{
-			return false;
+			return Pressed(text);
 		}
 	}
 
@@ -21,7 +29,7 @@ namespace UnityEngine
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
 
 		public static void Label(string text, params GUILayoutOption[] options) { }
-		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
+		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Pressed(text); }
 		public static string TextField(string text, params GUILayoutOption[] options) { return text; }
 		public static void FlexibleSpace() { }
 
