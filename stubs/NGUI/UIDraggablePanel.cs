@@ -1,7 +1,8 @@
 // Stands in for NGUI 2.x UIDraggablePanel: scrolls the content of a clipped UIPanel. Scrolling moves
 // the panel's transform and its clip area the opposite way, so the clip stays where it is on screen
 // while the content passes under it. The scroll bars show where the clip stands over the content, and
-// moving a bar scrolls. Without device input no drag arrives; Press stands for a press and its release.
+// moving a bar scrolls; a bar shows only while the content is longer than the clip. Without device
+// input no drag arrives; Press stands for a press and its release.
 using UnityEngine;
 
 public class UIDraggablePanel : MonoBehaviour
@@ -90,15 +91,18 @@ public class UIDraggablePanel : MonoBehaviour
 		ContentSpan(out min, out max);
 		Vector4 clip = panel.clipRange;
 		m_barsMoving = true;
-		if (horizontalScrollBar != null && bounds.size.x > 0f)
+		// a bar is shown while the content (with the soft edge) is longer than the clip on its axis
+		if (horizontalScrollBar != null)
 		{
+			horizontalScrollBar.alpha = max.x - min.x > clip.z ? 1f : 0f;
 			// left to right
-			ShowOnBar(horizontalScrollBar, max.x - min.x, (clip.x - clip.z * 0.5f) - min.x, max.x - (clip.x + clip.z * 0.5f));
+			if (bounds.size.x > 0f) ShowOnBar(horizontalScrollBar, max.x - min.x, (clip.x - clip.z * 0.5f) - min.x, max.x - (clip.x + clip.z * 0.5f));
 		}
-		if (verticalScrollBar != null && bounds.size.y > 0f)
+		if (verticalScrollBar != null)
 		{
+			verticalScrollBar.alpha = max.y - min.y > clip.w ? 1f : 0f;
 			// top to bottom
-			ShowOnBar(verticalScrollBar, max.y - min.y, max.y - (clip.y + clip.w * 0.5f), (clip.y - clip.w * 0.5f) - min.y);
+			if (bounds.size.y > 0f) ShowOnBar(verticalScrollBar, max.y - min.y, max.y - (clip.y + clip.w * 0.5f), (clip.y - clip.w * 0.5f) - min.y);
 		}
 		m_barsMoving = false;
 	}

@@ -1,6 +1,6 @@
 // Stands in for NGUI 2.x UIScrollBar: a scroll position and a bar size, each from 0 to 1; a change
-// of either is reported to onChange. The bar has no sprites here (the editor links them), so its
-// alpha reads 0 and setting it changes nothing.
+// of either is reported to onChange. Its alpha keeps what it is given: the draggable panel that owns
+// the bar shows it (1) or hides it (0); it draws nothing.
 using UnityEngine;
 
 public class UIScrollBar : MonoBehaviour
@@ -13,6 +13,7 @@ public class UIScrollBar : MonoBehaviour
 
 	float m_position;
 	float m_barSize = 1f;
+	float m_alpha;
 
 	public float scrollValue
 	{
@@ -28,8 +29,8 @@ public class UIScrollBar : MonoBehaviour
 
 	public float alpha
 	{
-		get { return 0f; }
-		set { }
+		get { return m_alpha; }
+		set { m_alpha = value; }
 	}
 
 	void Change(ref float field, float value)

@@ -574,6 +574,40 @@ public class FeatureJobTests
 		}
 	}
 
+	// J20: the prize window's scroll arrows follow its list (as its prefab links the list's panel
+	// to the bar): a list longer than its view shows the bar and, scrolled to the middle, both
+	// arrows; a list that fits hides the bar and the arrows.
+	[Theory]
+	[InlineData(300f, true)]
+	[InlineData(150f, false)]
+	public void WarPrizeWindowShowsItsScrollArrowsOnlyForAListLongerThanItsView(float length, bool shown)
+	{
+		TestGame.Boot();
+		WarSelectionPrize prize = Screens.Make<WarSelectionPrize>("ui_prize");
+		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+		Func<string, object> part = name => typeof(WarSelectionPrize).GetField(name, own).GetValue(prize);
+		try {
+			UIDraggablePanel list = (UIDraggablePanel)part("m_Panel");
+			UIPanel view = list.gameObject.AddComponent<UIPanel>();
+			view.clipping = UIDrawCall.Clipping.AlphaClip;
+			view.clipRange = new Vector4(0f, 0f, 200f, 200f);
+			list.scale = new Vector3(0f, 1f, 0f);
+			list.verticalScrollBar = (UIScrollBar)part("m_ScrollBar");
+			GameObject rows = new GameObject("rows");
+			rows.transform.parent = list.transform;
+			rows.transform.localScale = new Vector3(200f, length, 1f);
+			rows.AddComponent<UISprite>();
+			prize.gameObject.SetActive(true);
+			Engine.RunFrames(2);
+			Assert.Equal(shown ? 1f : 0f, list.verticalScrollBar.alpha);
+			Assert.Equal(shown, ((GameObject)part("m_ObjCurUp")).activeSelf);
+			Assert.Equal(shown, ((GameObject)part("m_ObjCurDown")).activeSelf);
+		} finally {
+			UnityEngine.Object.Destroy(prize.gameObject);
+			Engine.RunFrames(1);
+		}
+	}
+
 	// J21: the field map loads the area around a grid (its field id, and the report setting); the
 	// reply sets the map's bounds, the player's resources, the shortcuts and the captain's bonus.
 	[Fact]
