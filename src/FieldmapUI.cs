@@ -78,6 +78,9 @@ public class FieldmapUI : FieldmapUIBase
 		SORTIE_SKIT5_PLAY_START,
 		SORTIE_SKIT5_PLAYING,
 		SORTIE_SKIT5_PLAY_END,
+		// The steps from here on reload the map after the battle as map type 5
+		// (FieldmapManager.tutorial2MapType); no step is set to it.
+		SORTIE_COMP_BUY_REINFORCE,
 
 		SORTIE_WAIT_FADEOUT2,
 		SORTIE_WAIT_RELOAD_MAP,
@@ -92,9 +95,6 @@ public class FieldmapUI : FieldmapUIBase
 		SORTIE_SKIT7_PLAY_END,
 
 		SORTIE_WAIT_BACK_TO_COLONY,
-
-		// No step of this tutorial reaches it, so it sits after them all.
-		SORTIE_COMP_BUY_REINFORCE,
 	}
 
 //  FieldmapUI メンバ変数操作系アクセサ
