@@ -181,22 +181,22 @@ public class InAppPurchaseControl : SingletonBase<InAppPurchaseControl>
 			string uniq_id = (google != null) ? google.uniq_id : apple.uniq_id;
 			if (confirm && ConfirmPurchaseDelegate != null)
 			{
-				ConfirmPurchaseDelegate(pinfo, uniq_id, AcceptPurchase, DenyPurchase);
+				ConfirmPurchaseDelegate(pinfo, uniq_id, (id) => AcceptPurchase(productID, id), DenyPurchase);
 			}
 			else
 			{
-				AcceptPurchase(uniq_id);
+				AcceptPurchase(productID, uniq_id);
 			}
 		}, true);
 	}
 
 	/// <summary>
 	/// 購入の続行: the purchase is the store's from here; the store reports it through
-	/// PurchaseCompleted (the bridge of this build sells nothing, so no purchase gets here).
+	/// PurchaseCompleted, or its failure.
 	/// </summary>
-	private void AcceptPurchase(string uniq_id)
+	private void AcceptPurchase(string productID, string uniq_id)
 	{
-		Debug.Log("InAppPurchaseControl: purchase " + uniq_id + " goes to the store");
+		InAppPurchase.Purchase(productID, uniq_id, PurchaseCompleted, (message) => Failure(null, InAppPurchaseException.ERRCODE_IAP_FAILEDMESSAGE, message));
 	}
 
 	/// <summary>

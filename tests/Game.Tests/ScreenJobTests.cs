@@ -181,6 +181,44 @@ public class ScreenJobTests
 		}
 	}
 
+	// J16: a product the store sells (the test's own call sets it) is started at the server and
+	// bought at the store. Unpaid, the store's refusal ends the purchase; paid, the store's receipt
+	// goes to the server, whose answer becomes the player's resources.
+	[Fact]
+	public void BillingControlSendsThePaidReceipt()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("StartPurchaseGoogle.do", "{\"res_code\":0,\"uniq_id\":\"U1\",\"need_parental_confirm\":0}");
+			server.Reply("CpBuyGoogle.do", "{\"res_code\":0,\"resource\":{\"cp\":150},\"cp_destination\":1}");
+			InAppPurchase.ProductInfo product = new InAppPurchase.ProductInfo { productID = "shop.cp100", name = "100 CP", price = "120 JPY" };
+			GameObject billing = new GameObject("in_app_purchase_init");
+			try {
+				billing.AddComponent<InAppPurchaseControlVelrenia>();
+				int error = 0;
+				InAppPurchaseControl.Instance.PurchaseFailureDelegate += delegate(InAppPurchase.TransactionInfo? t, int code, Exception e) { error = code; };
+				InAppPurchase.SetStore(product, null, null);
+				InAppPurchaseControl.Instance.SelectProduct("shop.cp100");
+				Assert.True(InAppPurchaseControl.Instance.IsWaitingForPurchase());
+				Assert.True(TestGame.RunUntil(() => !InAppPurchaseControl.Instance.IsWaitingForPurchase()));
+				Assert.Equal(3, error);	// ERRCODE_IAP_FAILEDMESSAGE
+				Assert.Equal(new[] { "StartPurchaseGoogle.do" }, server.Paths);
+
+				InAppPurchase.SetStore(product, "T1", "R1");
+				InAppPurchaseControl.Instance.SelectProduct("shop.cp100");
+				Assert.True(TestGame.RunUntil(() => PlayerContext.resource != null));
+				Assert.Equal(new[] { "StartPurchaseGoogle.do", "StartPurchaseGoogle.do", "CpBuyGoogle.do" }, server.Paths);
+				Assert.Equal(Sent("lang", SaveContext.language.ToString(), "platform", "2", "store", "2", "transaction_id", "T1", "receipt_data", "R1", "presentbox", "0", "bundle_id", BundleInfo.GetBundleIdentifier()), server.Queries[2]);
+				Assert.Equal(150, PlayerContext.resource.cp);
+				Assert.Equal(0, InAppPurchaseControl.Instance.GetTransactionNum());
+			} finally {
+				InAppPurchase.SetStore(null, null, null);
+				PlayerContext.resource = null;
+				UnityEngine.Object.Destroy(billing);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
 	// Server errors: maintenance (-4) and a data version update (-7) that no handler takes end in
 	// the re-download scene once their dialog is closed; another fatal code goes to the title.
 	[Theory]
