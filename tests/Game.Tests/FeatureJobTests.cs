@@ -138,16 +138,15 @@ public class FeatureJobTests
 	}
 
 	// J8: entering the colony loads the town; the colony's connector fills the player's contexts
-	// from it, and a trade through the connector replaces the resources the header shows.
+	// from it.
 	[Fact]
-	public void ColonyTownFillsThePlayerAndATradeReplacesTheResources()
+	public void ColonyTownFillsThePlayer()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("Town.do", "{\"res_code\":0,\"server_tm\":1700000000,\"nation_id\":2,\"battle_sche_info\":{\"battle_id\":5},"
 				+ "\"tiles\":[],\"roads\":[7],\"areas\":[{\"id\":1,\"flag_opened\":0,\"area\":[{\"x\":0,\"y\":0,\"w\":4,\"h\":4}]},{\"id\":2,\"flag_opened\":1,\"area\":[{\"x\":4,\"y\":0,\"w\":6,\"h\":4}]}],"
 				+ "\"resource\":{\"coin\":500,\"iron\":40,\"oil\":30},\"build\":[],\"popup_message\":[\"welcome\"],\"is_login_stamp\":1,"
 				+ "\"tile_sche\":{\"active_max\":1,\"reserve_max\":1,\"list\":[{\"tile_uid\":3},{\"tile_uid\":4}]}}");
-			server.Reply("TradeExec.do", "{\"res_code\":0,\"resource\":{\"coin\":400,\"iron\":140,\"oil\":30}}");
 			TownResponse town = Enter<TownResponse>("colony", null);
 			Assert.Equal("Town.do", server.Paths[0]);
 			ColonyConnector connector = new ColonyConnector();
@@ -165,10 +164,6 @@ public class FeatureJobTests
 			// this test.
 			Assert.True(ChatManager.Instance.Enable);
 			StopChat();
-
-			Assert.True(Await<bool>(done => connector.RequestTrade(1, 100, 0, 0, done)));
-			Assert.Equal(Sent("type", "1", "coin", "100", "iron", "0", "oil", "0"), server.Queries[1]);
-			Assert.Equal(140, PlayerContext.resource.iron);
 		}
 	}
 

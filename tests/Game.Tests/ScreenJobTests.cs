@@ -63,7 +63,7 @@ public class ScreenJobTests
 	public void TradeWindowSendsTheTradeAndShowsTheAnswer()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("TradeExec.do", "{\"res_code\":0,\"resource\":{\"coin\":400,\"iron\":140,\"oil\":30}}");
+			server.Reply("TradeExec.do", "{\"res_code\":0,\"resource\":{\"coin\":400,\"iron\":140,\"oil\":23}}");
 			GameObject colony = new GameObject("colony");
 			GameObject go = new GameObject("main");
 			try {
@@ -95,13 +95,14 @@ public class ScreenJobTests
 				types[0].isChecked = false;
 				types[1].isChecked = true;
 				coin.text = "100";
-				iron.text = "0";
-				oil.text = "0";
+				iron.text = "25";
+				oil.text = "7";
 				button.onClick(button.gameObject);
 				Assert.True(TestGame.RunUntil(() => labels[0].text == "400"));
 				Assert.Equal("TradeExec.do", server.Paths[0]);
-				Assert.Equal(Sent("type", "1", "coin", "100", "iron", "0", "oil", "0"), server.Queries[0]);
+				Assert.Equal(Sent("type", "1", "coin", "100", "iron", "25", "oil", "7"), server.Queries[0]);
 				Assert.Equal("140", labels[1].text);
+				Assert.Equal("23", labels[2].text);
 				Assert.False(window.Locked);
 			} finally {
 				UnityEngine.Object.Destroy(go);
