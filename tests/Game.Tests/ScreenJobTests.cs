@@ -113,34 +113,49 @@ public class ScreenJobTests
 		}
 	}
 
-	// J11: the synthesis controller sends the synthesis in the currency chosen at the payment
-	// confirmation (here DP, the free one) for the skill chosen on the base. The server refuses it
-	// here: the result's effects and dialogs are prefabs, which this build does not have.
+	// J11: the synthesis controller sends the enhancement in the currency chosen at the payment
+	// confirmation (here CP) for the skill chosen on the base, with its materials; on success the
+	// model takes the updated base and drops the materials the server used, and the controller
+	// keeps the resources of the answer, then fetches the lists again. The confirmation dialogs and
+	// the result's effects are prefabs, which this build does not have: the test calls what the
+	// payment's OK calls.
 	[Fact]
-	public void SynthesisSendsThePriceTypeChosen()
+	public void SynthesisSendsTheEnhancementAndDropsTheMaterialsUsed()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("MixListView.do", "{\"res_code\":0,\"monster_max\":50,\"monster_list\":[{\"uid\":1,\"mid\":1,\"skl\":[{\"id\":7,\"lv\":1}]},{\"uid\":2,\"mid\":1,\"skl\":[]}],\"pilot_list\":[],\"supporter_list\":[]}");
-			server.Reply("MixMonsterSkillGrow.do", "{\"res_code\":4,\"error_msg\":\"stop here\"}");
+			server.Reply("MixListView.do", "{\"res_code\":0,\"monster_max\":50,\"monster_list\":[{\"uid\":11,\"mid\":1,\"skl\":[{\"id\":5,\"lv\":1},{\"id\":6,\"lv\":1},{\"id\":7,\"lv\":1}]},"
+				+ "{\"uid\":12,\"mid\":1,\"skl\":[]},{\"uid\":13,\"mid\":1,\"skl\":[]},{\"uid\":14,\"mid\":1,\"skl\":[]}],\"pilot_list\":[],\"supporter_list\":[]}");
+			server.Reply("MixMonsterSkillGrow.do", "{\"res_code\":0,\"add_exp\":30,\"add_uniqid\":[12,13],\"resource\":{\"coin\":9,\"cp\":40,\"dp\":60},"
+				+ "\"monster\":{\"uid\":11,\"mid\":1,\"skl\":[{\"id\":5,\"lv\":1},{\"id\":6,\"lv\":1},{\"id\":7,\"lv\":2}]},\"old_lv_info\":{\"lv\":1},\"new_lv_info\":{\"lv\":2}}");
 			DataContext.SetNationBaseData(new SSvNationBaseData[0]);
 			ConnectManager.Request("synthesis", null);
 			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
 			SynthesisDataModel model = new SynthesisDataModel(ConnectManager.Response<MixListViewResponse>());
 			model.SetBaseCard(0, SynthesisDataModel.SynthType.MS, model.GetMS(0));
-			model.SetTargetSkill(0);
+			model.SetTargetSkill(2);
 			Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, 1));
+			Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, 2));
 			GameObject go = new GameObject("synthesis");
+			SynthesisController controller = go.AddComponent<SynthesisController>();
 			try {
-				SynthesisController controller = go.AddComponent<SynthesisController>();
 				Set(controller, "dataModel", model);
-				// What OK of the payment confirmation calls, with the currency the player chose.
-				typeof(SynthesisController).GetMethod("ExecEnhance", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { GameDef.SKILLMIX_PRICE_TYPE_DP });
+				typeof(SynthesisController).GetMethod("ExecEnhance", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { GameDef.SKILLMIX_PRICE_TYPE_CP });
 				Assert.True(controller.LockBack);
-				Assert.True(TestGame.RunUntil(() => !controller.LockBack));
+				// The answer, as the result starts to play.
+				Assert.True(TestGame.RunUntil(() => PlayerContext.resource != null && PlayerContext.resource.cp == 40));
 				Assert.Equal("MixMonsterSkillGrow.do", server.Paths[1]);
-				Assert.Equal(Sent("base_uniq_id", "1", "add_uniq_id_list", "2", "add_type", "0", "skill_id", "7", "skill_pos", "0", "price_type", "0"), server.Queries[1]);
+				Assert.Equal(Sent("base_uniq_id", "11", "add_uniq_id_list", "12", "add_uniq_id_list", "13", "add_type", "0", "skill_id", "7", "skill_pos", "2", "price_type", "1"), server.Queries[1]);
+				Assert.Equal(2, model.GetMSById(11).Item2.skl[2].lv);
+				Assert.Null(model.GetMSById(12));
+				Assert.Null(model.GetMSById(13));
+				Assert.Equal(2, model.HasMSNum);
+				// Then the lists are fetched again.
+				Assert.True(TestGame.RunUntil(() => !controller.LockBack));
+				Assert.Equal("MixListView.do", server.Paths[2]);
 			} finally {
+				TestGame.RunUntil(() => !controller.LockBack);	// no request left for the next test
 				UnityEngine.Object.Destroy(go);
+				PlayerContext.resource = null;
 				Engine.RunFrames(1);
 			}
 		}
