@@ -85,6 +85,45 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
+	// J33: a mail the player sent (box 1) opens in the sent mail's view, which shows it; its
+	// delete, once confirmed, sends that mail's box and id, and on success the mail screen goes
+	// back to its box tabs. The view is put together as its prefab would hold it; the
+	// confirmation is a prefab, not in this build, so the test calls what its OK calls.
+	[Fact]
+	public void SentMailShowsAndItsDeleteSendsItsBoxAndId()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("MailShowMessage.do", "{\"res_code\":0,\"mail_id\":21,\"mail_box_id\":1,\"subject\":\"Hi\",\"body\":\"At Jaburo\",\"send_to_list\":[{\"u_name\":\"Amuro\"},{\"u_name\":\"Sayla\"}]}");
+			server.Reply("MailDel.do", "{\"res_code\":0}");
+			MailManager manager = Screens.Make<MailManager>("ui_mail");
+			MailSendTo view = Screens.Make<MailSendTo>("ui_mail_send");
+			foreach (Component part in new Component[] { view.m_ProtectOn, view.m_ProtectOff, view.m_BtnDel }) part.gameObject.AddComponent<NGUIWidgetSwitch>();
+			try {
+				manager.gameObject.SetActive(true);
+				view.gameObject.SetActive(true);
+				// The mail screen asks for the mail tapped in the sent box, hides its tabs and opens
+				// the view on it.
+				Assert.True(Await(done => MailMain.Connector.RequestMailShowMessage(1, 21, 1, done)));
+				manager.SetTab = false;
+				MailSendTo.Create(21, 1);
+				Assert.Equal("Hi", view.m_Title.text);
+				Assert.Equal("At Jaburo", view.m_Body.text);
+				Assert.Equal("Amuro;Sayla", view.m_To.text);
+
+				Screens.Tap(view.m_BtnDel);
+				typeof(MailSendTo).GetMethod("OnClickMailDelOk", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(view, null);
+				Assert.True(TestGame.RunUntil(() => manager.m_ObjRec.activeSelf));
+				Assert.Equal("MailDel.do", server.Paths[1]);
+				Assert.Equal(Sent(true, "mail_box_id", "1", "delete_mail_id", "21"), server.Queries[1]);
+			} finally {
+				MailMain.Connector.MailShowMessage = null;
+				UnityEngine.Object.Destroy(view.gameObject);
+				UnityEngine.Object.Destroy(manager.gameObject);
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
 	// J33: the mail body's line limit (MailMain.Validate, the input validator of the new-mail body):
 	// a 20th newline is refused, and with 20 lines nothing more may be typed.
 	[Theory]
