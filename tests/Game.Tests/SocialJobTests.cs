@@ -252,21 +252,43 @@ public class SocialJobTests : IDisposable
 
 	// J24: the report screen's entry request follows its tab: quest, daily and quick lists by
 	// tab, the battle list by alliance flag, and with no tab nor id the first battle-list page.
+	// The screen (ReportMain, told by SceneManager that its request is done) keeps the list of its
+	// tab and takes the tab and page from its arguments; the list's view is a prefab, not here.
 	[Theory]
 	[InlineData(2, "BattleReportQuestBattleList.do", "page", "3")]
 	[InlineData(3, "BattleReportDailyBattleList.do", "page", "3")]
 	[InlineData(4, "BattleReportQuickBattleList.do", "page", "3")]
 	[InlineData(0, "BattleReportBattleList.do", "flag_view_alliance", "1", "page", "3")]
 	[InlineData(-1, "BattleReportBattleList.do", "flag_view_alliance", "0", "page", "1")]
-	public void ReportEntryRequestFollowsTheTab(int tab, string path, params string[] fields)
+	public void ReportEntryRequestFollowsTheTabAndTheScreenKeepsItsList(int tab, string path, params string[] fields)
 	{
 		using (TestServer server = Serve()) {
-			server.Reply(path, "{\"res_code\":0}");
-			Dictionary<string, object> args = new Dictionary<string, object> { { "page", 3 }, { "flag_view_alliance", 1 } };
-			if (tab != -1) args["tab"] = tab;
-			Assert.NotNull(Enter<ServerWebResponse>("report", args));
-			Assert.Equal(path, server.Paths[0]);
-			Assert.Equal(Sent(true, fields), server.Queries[0]);
+			server.Reply(path, "{\"res_code\":0,\"cur_page\":3,\"max_page\":5,\"battle_list\":[]}");
+			List<KeyValuePair<string, object>> args = new List<KeyValuePair<string, object>> { new KeyValuePair<string, object>("page", 3), new KeyValuePair<string, object>("flag_view_alliance", 1) };
+			if (tab != -1) args.Add(new KeyValuePair<string, object>("tab", tab));
+			Engine.AddLevel("report", () => FirstLevel.CreateSceneRoot<ReportMain>("report"));
+			ReportTop top = Screens.Make<ReportTop>("ui_report");	// the list's view, open already
+			top.gameObject.SetActive(true);
+			ReportConnector kept = ReportMain.Connector;
+			try {
+				Assert.True(SceneManager.ChangeScene("report", SceneManager.Type.Level, false, args.ToArray()));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone));
+				Assert.Equal(path, server.Paths[0]);
+				Assert.Equal(Sent(true, fields), server.Queries[0]);
+				object list = tab == 2 ? kept.BattleReportQuestBattleList : tab == 3 ? kept.BattleReportDailyBattleList
+					: tab == 4 ? (object)kept.BattleReportQuickBattleList : kept.BattleReportBattleList;
+				Assert.Same(ConnectManager.Response<ServerWebResponse>(), list);
+				Assert.Equal(tab == -1 ? ReportMain.ReportTab.ENTRY : (ReportMain.ReportTab)tab, ReportMain.Instance.Tab);
+				Assert.Equal(3, ReportMain.Instance.Page);
+			} finally {
+				Screens.ToTestLevel();
+				UnityEngine.Object.Destroy(top.gameObject);
+				kept.BattleReportBattleList = null;
+				kept.BattleReportQuestBattleList = null;
+				kept.BattleReportDailyBattleList = null;
+				kept.BattleReportQuickBattleList = null;
+				Engine.RunFrames(1);
+			}
 		}
 	}
 
