@@ -247,11 +247,13 @@ public class EventJobTests
 			try {
 				view.gameObject.SetActive(true);
 				ColosseumPortalController portal = view.gameObject.AddComponent<ColosseumPortalController>();
-				portal.Setup(new ColosseumPortalDataModel(ConnectManager.Response<EventArenaListResponse>()), view);
-				Engine.RunFrames(1);
+				Screens.Texts("COUNT_BATTLE = [VALUE_01] fights\nCOLOSSEUM_LABEL_PRACTICE_RANK_2 = second\n", delegate {
+					portal.Setup(new ColosseumPortalDataModel(ConnectManager.Response<EventArenaListResponse>()), view);
+					Engine.RunFrames(1);
+				});
 				Assert.Equal("Side 7", view.StageName);
-				Assert.Equal(Localization.Localize("COUNT_BATTLE").Replace("[VALUE_01]", "9"), view.TotalMatch);
-				Assert.Equal(Localization.Localize("COLOSSEUM_LABEL_PRACTICE_RANK_2"), view.Rank);
+				Assert.Equal("9 fights", view.TotalMatch);
+				Assert.Equal("second", view.Rank);
 
 				SceneManager.Scene reports = Screens.ChangeOf(() => Screens.Tap(view.transform.Find("reportEvent")), "colosseum_report");
 				Assert.Equal("colosseum_report", reports.name);

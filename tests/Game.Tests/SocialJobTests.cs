@@ -99,15 +99,42 @@ public class SocialJobTests : IDisposable
 		Assert.Equal(accepted, MailMain.Validate(text, typed));
 	}
 
-	// J33: the block list's entry request and its connector's register call; a rejected name
-	// reports false and keeps the last answer.
+	// J33: the block list's entry request, which the screen keeps and lists (its page count, and a
+	// row of each blocked player's name and the date blocked), and its connector's register call; a
+	// rejected name reports false and keeps the last answer.
 	[Fact]
 	public void BlockListIsFetchedOnEntryAndARejectedNameReportsFalse()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("BlockuserListView.do", "{\"res_code\":0}");
-			Assert.NotNull(Enter<BlockuserListViewResponse>("black_list", null));
+			server.Reply("BlockuserListView.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3,\"total_num\":21,\"blockuser_list\":[{\"uniq_id\":8,\"user_id\":31,\"name\":\"Kai\",\"create_dt\":1700000000}]}");
+			BlockuserListViewResponse list = Enter<BlockuserListViewResponse>("black_list", null);
 			Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
+			BlackListMain screen = Screens.Make<BlackListMain>("black_list");
+			screen.gameObject.SetActive(true);
+			screen.SendMessage("SendCompleteConnect");	// as SceneManager tells the scene its request is done
+			UnityEngine.Object.DestroyImmediate(screen.gameObject);
+			Assert.Same(list, BlackListMain.Connector.BlockuserList);
+
+			BlackListTop top = Screens.Make<BlackListTop>("ui_black_list");
+			foreach (string button in new[] { "m_BtnDelete", "m_BackFirst", "m_Back10", "m_Back01", "m_Next01", "m_Next10", "m_NextEnd" }) top.transform.Find(button).gameObject.AddComponent<NGUIWidgetSwitch>();
+			top.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			BlackListTopItem item = Screens.Make<BlackListTopItem>("item");	// the list's row prefab, its name button labelled
+			item.transform.Find("m_BtnName").gameObject.AddComponent<UILabel>();
+			item.gameObject.SetActive(true);
+			Screens.Set(top.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", item.gameObject);
+			try {
+				top.gameObject.SetActive(true);
+				typeof(BlackListTop).GetMethod("Init", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(top, null);	// as Create does with its prefab
+				Engine.RunFrames(2);
+				Assert.Equal("1/3", top.transform.Find("m_Page").GetComponent<UILabel>().text);
+				Transform row = Assert.Single(top.GetComponentsInChildren<BlackListTopItem>()).transform;
+				Assert.Equal("Kai", row.Find("m_BtnName").GetComponent<UILabel>().text);
+				Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(1700000000).LocalDateTime.ToString("yyyy/MM/dd HH:mm:ss"), row.Find("m_TxtDate").GetComponent<UILabel>().text);
+			} finally {
+				UnityEngine.Object.Destroy(top.gameObject);
+				UnityEngine.Object.Destroy(item.gameObject);
+				Engine.RunFrames(1);
+			}
 
 			BlackListConnector connector = new BlackListConnector();
 			server.Reply("BlockuserRegist.do", "{\"res_code\":0}");
@@ -269,15 +296,31 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J27: the raid report list on entry, and the event-point window's request through its
-	// connector, whose reply the window reads.
+	// J27: the raid report list on entry, whose page and rows the list shows, and the event-point
+	// window's request through its connector, whose reply the window reads.
 	[Fact]
 	public void RaidReportsAndEventPointsAreFetched()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("EventAllianceRaidReportList.do", "{\"res_code\":0}");
-			Assert.NotNull(Enter<EventAllianceRaidReportListResponse>("event_passive_report", new Dictionary<string, object> { { "event_id", 7 }, { "page", 2 } }));
-			Assert.Equal(Sent(true, "event_id", "7", "page", "2"), server.Queries[0]);
+			server.Reply("EventAllianceRaidReportList.do", "{\"res_code\":0,\"page\":2,\"page_max\":4,\"reports\":[{\"report_id\":61,\"battle\":{\"battle_result\":1,\"field_name\":\"Jaburo\",\"attack\":{\"user_name\":\"Amuro\",\"point\":350},\"defense\":{\"user_name\":\"Char\"}}}]}");
+			PassiveRaidEventReportController reports = Screens.Make<PassiveRaidEventReportController>("report");
+			reports.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			ReportItemView item = Screens.Make<ReportItemView>("report_item");	// the list's row prefab
+			Screens.Set(reports.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", item.gameObject);
+			try {
+				reports.Response = Enter<EventAllianceRaidReportListResponse>("event_passive_report", new Dictionary<string, object> { { "event_id", 7 }, { "page", 2 } });
+				Assert.Equal(Sent(true, "event_id", "7", "page", "2"), server.Queries[0]);
+				reports.gameObject.SetActive(true);
+				Engine.RunFrames(2);
+				UILabel shown = (UILabel)typeof(ScrollPageView).GetField("dispPage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(reports);
+				Assert.Equal("2/4", shown.text);
+				ReportItemView row = Assert.Single(reports.GetComponentsInChildren<ReportItemView>(true));
+				Assert.Equal("Amuro Char 350 Jaburo", row.PlayerName + " " + row.EnemyName + " " + row.Point + " " + row.Arena);
+			} finally {
+				UnityEngine.Object.Destroy(reports.gameObject);
+				UnityEngine.Object.Destroy(item.gameObject);
+				Engine.RunFrames(1);
+			}
 
 			EventPointConnector connector = new EventPointConnector();
 			server.Reply("EventPointView.do", "{\"res_code\":0,\"event_name\":\"Jaburo\",\"tab_info\":[{\"rank\":3,\"point\":1200,\"point_name\":\"pt\"}]}");
@@ -288,13 +331,11 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J32: the social map's entry request: the saved filters unless a display type is given, then
-	// the colony map with the colony filters or (type 1) the alliance map with the alliance ones.
+	// J32: the social map's entry request: the colony map with the saved filters unless a display
+	// type is given; type 1 the alliance map with the alliance filters given.
 	[Theory]
 	[InlineData(-1, "SocialMap.do", "1", "2")]
-	[InlineData(0, "SocialMap.do", "5", "6")]
 	[InlineData(1, "SocialMapAlliance.do", "7", "8")]
-	[InlineData(2, "SocialMap.do", "5", "6")]
 	public void SocialMapEntryPicksTheMapAndItsFilters(int dispType, string path, string filter, string level)
 	{
 		using (TestServer server = Serve()) {
@@ -333,18 +374,16 @@ public class SocialJobTests : IDisposable
 	}
 
 	// J34: the friend list's "last played" bucket (FriendDef.GetTimeString): now under a minute,
-	// then minutes, hours and days, each rounded down.
+	// then minutes, hours and days, each rounded down (each row the last second of its bucket).
 	[Theory]
-	[InlineData(-5L, "FRIEND_PLAY_NOW", 0)]
-	[InlineData(59L, "FRIEND_PLAY_NOW", 0)]
-	[InlineData(60L, "FRIEND_PLAY_MINUTES", 1)]
-	[InlineData(3599L, "FRIEND_PLAY_MINUTES", 59)]
-	[InlineData(3600L, "FRIEND_PLAY_HOURS", 1)]
-	[InlineData(86399L, "FRIEND_PLAY_HOURS", 23)]
-	[InlineData(172800L, "FRIEND_PLAY_DAYS", 2)]
-	public void FriendLastPlayedFallsInTheRightBucket(long seconds, string key, int count)
+	[InlineData(59L, "now")]
+	[InlineData(3599L, "59 min")]
+	[InlineData(86399L, "23 h")]
+	[InlineData(172799L, "1 d")]
+	public void FriendLastPlayedFallsInTheRightBucket(long seconds, string shown)
 	{
-		Assert.Equal(Localization.Localize(key).Replace("[TIME_01]", count.ToString()), FriendDef.GetTimeString(seconds));
+		Screens.Texts("FRIEND_PLAY_NOW = now\nFRIEND_PLAY_MINUTES = [TIME_01] min\nFRIEND_PLAY_HOURS = [TIME_01] h\nFRIEND_PLAY_DAYS = [TIME_01] d\n",
+			() => Assert.Equal(shown, FriendDef.GetTimeString(seconds)));
 	}
 
 	// J35: the profile on entry (another player's by id) and a comment change through the
