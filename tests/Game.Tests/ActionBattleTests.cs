@@ -26,46 +26,6 @@ public class ActionBattleTests
 		"\"stage_list\":[11,12,13,14,15],\"enemy_list\":[21,22,23,24,25],\"time_limit_list\":[60,61,62,63,64]," +
 		"\"treasure_box_random\":3,\"treasure_box_list\":[{\"floor\":1,\"rank\":2,\"num\":4},{\"floor\":1,\"rank\":2,\"num\":9}]}";
 
-	// J28 -> J29: at game start the briefing room asks for the regulation (ActionConnect.GetRegulation,
-	// as ActionBriefingMain.changeScene does); the parsed response is what Sim2Actplay.Setup reads.
-	[Fact]
-	public void RegulationFromTheServerIsParsedForTheBattleSetup()
-	{
-		TestGame.Boot();
-		using (var server = new TestServer())
-		{
-			NetworkContext.baseURL = server.Url;
-			server.Reply("ActplayRegulation.do", Regulation);
-
-			ActplayRegulationResponse got = null;
-			bool failed = false;
-			new ActionConnect().GetRegulation((ActplayRegulationResponse r) => got = r, () => failed = true);
-			Assert.True(TestGame.RunUntil(() => got != null || failed));
-
-			Assert.False(failed);
-			Assert.Equal("ActplayRegulation.do", server.Paths.Single());
-			Assert.Equal(9999, got.mission_id);
-			Assert.Equal(new[] { 11, 12, 13, 14, 15 }, got.stage_list);
-			Assert.Equal(new[] { 21, 22, 23, 24, 25 }, got.enemy_list);
-			Assert.Equal(new[] { 60, 61, 62, 63, 64 }, got.time_limit_list);
-			Assert.Equal(3, got.treasure_box_random);
-			Assert.Equal(new[] { 4, 9 }, got.treasure_box_list.Select(t => t.num));
-			Assert.Equal(2, got.treasure_box_list[0].rank);
-			SSvActRegulationPlayerData player = got.player_list.Single();
-			Assert.Equal(2, player.player_no);
-			Assert.Equal(1020, player.nation_id);
-			Assert.Equal("pilot", player.user_name);
-			Assert.Equal(7010601, player.ms.id);
-			Assert.Equal(1500, player.ms.hp);
-			Assert.Equal(8, player.ms.stagger_defense);
-			SSvActRegulationPlayerMsSkillData skill = player.ms.skill_list.Single();
-			Assert.Equal(123456, skill.id);
-			Assert.Equal(5, skill.effect_level);
-			Assert.Equal(30, skill.use_sp);
-			Assert.Equal(50, skill.attack_power);
-		}
-	}
-
 	// The result scene sends its request on entry (ConnectManager.Request, as SceneManager does); the
 	// parsed response is what the scene reads.
 	[Fact]
@@ -145,6 +105,7 @@ public class ActionBattleTests
 				Assert.Equal(123456, self.skill_server_id[0]);
 				Assert.Equal((ACT_SKILL_EFF_LV)2, self.skill_eff_lv[0]);
 				Assert.Equal(30, self.skill_cool_down[0]);
+				Assert.Equal(50, self.skill_attack_power[0]);
 				// treasure boxes: a grid of 5 floors by 3 ranks; the first box of a floor and rank counts
 				Assert.Equal(3, p.item_drop_rand);
 				Assert.Equal(4, p.item_drop_count[1, 2]);

@@ -6,9 +6,8 @@ using LogRow = BattleLogScript.ParseResult;
 using ResultRow = BattleResultScript.ParseResult;
 
 /// <summary>
-/// The three battle text parsers over a report fetched as the report_detail scene fetches it
-/// (ConnectManager's entry request to a TestServer), then parsed as BattleLogView,
-/// BattleSceneDataModel and ReportDetail do.
+/// The three battle text parsers over a report as the report_detail scene's entry request gets it
+/// (sent in SocialJobTests), parsed as BattleLogView, BattleSceneDataModel and ReportDetail do.
 /// </summary>
 [Collection("Engine")]
 public class BattleTextParserTests
@@ -55,54 +54,41 @@ public class BattleTextParserTests
 	}
 
 	[Fact]
-	public void ReportDetailIsFetchedAndItsScriptsBecomeLogCutsAndResultLines()
+	public void ReportDetailScriptsBecomeLogCutsAndResultLines()
 	{
 		SetUnits();
-		using (var server = new TestServer())
-		{
-			NetworkContext.baseURL = server.Url + "sim/";
-			SaveContext.loginAccount = "4711";
-			server.Reply("sim/ReportBattleDetail.do", ReportJson(Script, Result, 1, 1));
-			var args = new Dictionary<string, object> { { "type", 1 }, { "filter", 0 }, { "battle_id", 7 }, { "id", 9000000001L }, { "daily_begin_day_id", 3 } };
+		var response = Parse(ReportJson(Script, Result, 1, 1));
 
-			Assert.True(ConnectManager.Request("report_detail", null, args));
-			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+		// battle_log_window (BattleLogView)
+		bool ok;
+		var log = Log(response, out ok);
+		Assert.True(ok);
+		Assert.Equal(new[] { "BATTLE_SCRIPT_BATTLE", "[A][B][FC][00ffff][FFD700]BATTLE_WORD_RARITY_R[-]Zaku[-]" }, log.Take(2).Select(r => r.String1));
+		Assert.Equal(new[] { "10", "1500" }, new[] { log[1].String2, log[1].String3 });
+		Assert.Equal("[D][R][BC][ff0000][FFD700]BATTLE_WORD_RARITY_SR[-]Gouf[-]", log[2].String1);
+		Assert.Equal("BATTLE_SCRIPT_STARTUP", log[3].String1);
+		var damage = log.Single(r => r.String1 == "  BATTLE_SCRIPT_DAMAGE");
+		Assert.Equal("(3400)", damage.String2);
+		Assert.Contains(log, r => r.String1 == "  BATTLE_SCRIPT_DODGE");
+		Assert.Contains(log, r => r.String1 == "  Fortress\nbreached ");
+		int report = log.FindIndex(r => r.String1 == "BATTLE_SCRIPT_REPORT");
+		Assert.Equal(new[] { "RESULT_SCRIPT_BATTLE_WIN", "RESULT_SCRIPT_ATTACK_SHIP_DAMAGE_BREAK", "RESULT_SCRIPT_GET_COIN", "RESULT_SCRIPT_MOBILESUIT_EXP", "  RESULT_SCRIPT_MOBILESUIT_LV_UP", "RESULT_SCRIPT_PILOT_EXP" },
+			log.Skip(report + 1).Select(r => r.String1).Take(6));
 
-			Assert.Equal("param=" + ServerDataTests.Encrypted("type=1&filter=0&battle_id=7&id=9000000001&daily_begin_day_id=3&report_disp_type=0", "4711"), server.Queries.Single());
-			var response = ConnectManager.Response<ReportBattleDetailResponse>();
-			Assert.NotNull(response);
+		// battle_scene (BattleSceneDataModel)
+		var model = new BattleSceneDataModel(response);
+		Assert.True(model.Parse());
+		var actions = model.Scene.CutList.SelectMany(c => c.ActionList).ToList();
+		Assert.Equal(BattleSceneScript.Result.Win, actions.OfType<BattleSceneScript.ActionCaptionResult>().Single().Result);
+		Assert.Contains(actions.OfType<BattleSceneScript.ActionMessage>(), m => m.String1 == "BATTLE_SCRIPT_REPORT");
 
-			// battle_log_window (BattleLogView)
-			bool ok;
-			var log = Log(response, out ok);
-			Assert.True(ok);
-			Assert.Equal(new[] { "BATTLE_SCRIPT_BATTLE", "[A][B][FC][00ffff][FFD700]BATTLE_WORD_RARITY_R[-]Zaku[-]" }, log.Take(2).Select(r => r.String1));
-			Assert.Equal(new[] { "10", "1500" }, new[] { log[1].String2, log[1].String3 });
-			Assert.Equal("[D][R][BC][ff0000][FFD700]BATTLE_WORD_RARITY_SR[-]Gouf[-]", log[2].String1);
-			Assert.Equal("BATTLE_SCRIPT_STARTUP", log[3].String1);
-			var damage = log.Single(r => r.String1 == "  BATTLE_SCRIPT_DAMAGE");
-			Assert.Equal("(3400)", damage.String2);
-			Assert.Contains(log, r => r.String1 == "  BATTLE_SCRIPT_DODGE");
-			Assert.Contains(log, r => r.String1 == "  Fortress\nbreached ");
-			int report = log.FindIndex(r => r.String1 == "BATTLE_SCRIPT_REPORT");
-			Assert.Equal(new[] { "RESULT_SCRIPT_BATTLE_WIN", "RESULT_SCRIPT_ATTACK_SHIP_DAMAGE_BREAK", "RESULT_SCRIPT_GET_COIN", "RESULT_SCRIPT_MOBILESUIT_EXP", "  RESULT_SCRIPT_MOBILESUIT_LV_UP", "RESULT_SCRIPT_PILOT_EXP" },
-				log.Skip(report + 1).Select(r => r.String1).Take(6));
-
-			// battle_scene (BattleSceneDataModel)
-			var model = new BattleSceneDataModel(response);
-			Assert.True(model.Parse());
-			var actions = model.Scene.CutList.SelectMany(c => c.ActionList).ToList();
-			Assert.Equal(BattleSceneScript.Result.Win, actions.OfType<BattleSceneScript.ActionCaptionResult>().Single().Result);
-			Assert.Contains(actions.OfType<BattleSceneScript.ActionMessage>(), m => m.String1 == "BATTLE_SCRIPT_REPORT");
-
-			// report_detail (ReportDetail)
-			ResultRow[] lines = new BattleResultScript.Parser().Parse(response);
-			Assert.Equal(7, lines.Length);
-			Assert.Equal(101, lines[3].MobileSuit.Id);
-			Assert.Equal(BattleResultScript.TeamSide.Attack, lines[3].MobileSuit.Side);
-			Assert.Equal(1, lines[4].Indent);
-			Assert.Equal(501, lines[5].Pilot.Id);
-		}
+		// report_detail (ReportDetail)
+		ResultRow[] lines = new BattleResultScript.Parser().Parse(response);
+		Assert.Equal(7, lines.Length);
+		Assert.Equal(101, lines[3].MobileSuit.Id);
+		Assert.Equal(BattleResultScript.TeamSide.Attack, lines[3].MobileSuit.Side);
+		Assert.Equal(1, lines[4].Indent);
+		Assert.Equal(501, lines[5].Pilot.Id);
 	}
 
 	[Theory]

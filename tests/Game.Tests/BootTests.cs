@@ -35,7 +35,7 @@ public class BootTests
 		{
 			string firstData = "first bundle bytes";
 			string md5 = BitConverter.ToString(Utility.GetMD5Value(Encoding.UTF8.GetBytes(firstData))).Replace("-", "");
-			server.Reply("common/GetUrl.do", "{\"res_code\":0,\"asset_bundle_url\":\"" + server.Url + "assets/\",\"base_data_url\":\"" + server.Url + "base/\",\"notice_url\":\"http://notice/\",\"help_url\":\"http://help/\",\"enquete_url\":\"http://enquete/\",\"flag_dbrec_cl_err\":0}");
+			server.Reply("common/GetUrl.do", "{\"res_code\":0,\"asset_bundle_url\":\"" + server.Url + "assets/\",\"base_data_url\":\"" + server.Url + "base/\",\"notice_url\":\"http://notice/\",\"help_url\":\"http://help/\",\"enquete_url\":\"http://enquete/\",\"flag_dbrec_cl_err\":1}");
 			server.Reply("base/GetBaseData.do", "{\"res_code\":0,\"sv_data_ver\":\"sv7\",\"cl_data_ver\":\"cl3\",\"monster\":[{\"id\":1001,\"name\":\"MS-1001\",\"rarity\":4}],\"nation\":[{\"id\":2,\"name\":\"N2\"}],\"quest_tree_cell\":[],\"quest_map_stage\":[],\"quest_tree_arrow\":[]}");
 			server.Reply("assets/download_data.txt", "1.0.0\nui/first.unity3d\tui\tfirst_data\t" + firstData.Length + "\t" + md5 + "\nui/later.unity3d\tui\tother\t5\t00000000000000000000000000000000\n");
 			server.Reply("assets/ui/first.unity3d", firstData);
@@ -61,6 +61,7 @@ public class BootTests
 				Assert.Equal("http://notice/", NetworkContext.noticeWebURL);
 				Assert.Equal("http://help/", NetworkContext.helpWebURL);
 				Assert.Equal("http://enquete/", NetworkContext.enqueteURL);
+				Assert.True(NetworkExceptionDialog.RecordExceptionEnable);
 
 				Assert.Equal("sv7", DataContext.svDataVer);
 				Assert.Equal("cl3", DataContext.clDataVer);
@@ -82,6 +83,7 @@ public class BootTests
 				SceneManager.RemoveScene("get_url");
 				SceneManager.RemoveScene("download");
 				SceneManager.RemoveScene("basedata");
+				NetworkExceptionDialog.RecordExceptionEnable = false;
 				Engine.RunFrames(1);
 			}
 		}

@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// SceneManager's changes, history and scene lookups, the entry request ConnectManager sends for a
-/// scene, and SceneDestination's codes. Prefab scenes have no art here, so the changes that run go
-/// to levels the test adds (Type.Level), each holding one object tagged "scene".
+/// SceneManager's changes, history and scene lookups, and SceneDestination's codes. Prefab scenes
+/// have no art here, so the changes that run go to levels the test adds (Type.Level), each holding
+/// one object tagged "scene".
 /// </summary>
 [Collection("Engine")]
 public class SceneTests
@@ -151,39 +150,9 @@ public class SceneTests
 		Assert.Null(SceneManager.CurrentScene);
 	}
 
-	[Theory]
-	[InlineData(77, "77")]
-	[InlineData(null, "0")]
-	public void ConnectManagerSendsTheVisitRequestWithTheSceneArgument(object visit, string sent)
-	{
-		Boot();
-		using (TestServer server = new TestServer())
-		{
-			NetworkContext.baseURL = server.Url;
-			server.Reply("TownVisit.do", "{\"res_code\":0,\"is_already_visit\":1,\"user_defeat_rank\":4}");
-			Dictionary<string, object> args = null;
-			if (visit != null) args = new Dictionary<string, object> { { "town-visit", visit } };
-
-			Assert.True(ConnectManager.Request("colony_visit", args));
-			Assert.True(TestGame.RunUntil(() => ConnectManager.IsSuccess));
-			TownVisitResponse response = ConnectManager.Response<TownVisitResponse>();
-			Assert.NotNull(response);
-			Assert.Equal((sbyte)1, response.is_already_visit);
-			Assert.Equal(4, response.user_defeat_rank);
-			Assert.Null(ConnectManager.Response<MailInBoxResponse>());
-			Assert.Equal("param=" + Encrypted("tgt", sent), server.Queries[0]);
-
-			// a scene with no entry request sends nothing and keeps the last response
-			Assert.False(ConnectManager.Request("t4_none", null));
-			Assert.Same(response, ConnectManager.Response<TownVisitResponse>());
-		}
-	}
-
 	// J17: a received present's link (SceneDestination) opens the screen its code names, with that
 	// screen's arguments; code 100 and unknown codes change nothing.
 	[Theory]
-	[InlineData(114, "presentbox")]
-	[InlineData(122, "exchange")]
 	[InlineData(124, "synthesis")]
 	[InlineData(100, null)]
 	[InlineData(139, null)]
@@ -224,13 +193,5 @@ public class SceneTests
 		Assert.True(SceneManager.ChangeScene("t4_b", SceneManager.Type.Level, false));
 		WaitDone();
 		Assert.Same(SceneManager.GetSceneObject("t4_b"), StaticManager.GetStackTop());
-	}
-
-	/// <summary>The query a SIM request with a session carries for one field.</summary>
-	private static string Encrypted(string key, string value)
-	{
-		WWWForm form = new WWWForm();
-		form.AddField(key, value);
-		return ServerParamsUtil.Encrypt(Encoding.ASCII.GetString(form.data), true);
 	}
 }

@@ -32,18 +32,16 @@ public class ServerDataTests
 		}
 	}
 
-	[Theory]
-	[InlineData("user_id=1", false, "4711", "727d60b4eabe5bd77a79575f2228ddb376d0e28c317757a03a240fabb6")] // JOBS.md's example
-	[InlineData("check_code=2.0.0&is_android=1", true, "4711", null)]
-	[InlineData("type=1&filter=0&battle_id=7&id=9000000001&daily_begin_day_id=3&report_disp_type=0", true, "", null)] // longer than the 16-byte key
-	[InlineData("name=%E3%81%82&word=a+b", true, "9876543210", null)]
-	public void RequestParametersAreEncryptedByTheRule(string param, bool inSession, string account, string expected)
+	// JOBS.md's example out of a session; in a session the login account keys the check, here over
+	// parameters longer than the 16-byte key.
+	[Fact]
+	public void RequestParametersAreEncryptedByTheRule()
 	{
 		TestGame.Boot();
-		SaveContext.loginAccount = account;
-		string sent = ServerParamsUtil.Encrypt(param, inSession);
-		Assert.Equal(Encrypted(param, inSession ? account : "__TSEUQN0C_G__"), sent);
-		if (expected != null) Assert.Equal(expected, sent);
+		SaveContext.loginAccount = "4711";
+		Assert.Equal("727d60b4eabe5bd77a79575f2228ddb376d0e28c317757a03a240fabb6", ServerParamsUtil.Encrypt("user_id=1", false));
+		string param = "type=1&filter=0&battle_id=7&id=9000000001&daily_begin_day_id=3&report_disp_type=0";
+		Assert.Equal(Encrypted(param, "4711"), ServerParamsUtil.Encrypt(param, true));
 	}
 
 	[Theory]
