@@ -1,6 +1,6 @@
 // The stand-in engine's own part (not a Unity API): the world of live objects and the frame loop
-// that Unity itself would run. start/ and the tests call AddLevel, RunFrames, RunUntilQuit and the
-// folders PersistentDataPath and ResourcesRoot; the rest serves the other stand-ins.
+// that Unity itself would run. start/ and the tests call AddLevel, AddPrefab, RunFrames, RunUntilQuit
+// and the folders PersistentDataPath and ResourcesRoot; the rest serves the other stand-ins.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,6 +51,7 @@ namespace UnityEngine
 		static readonly List<Object> s_destroyQueue = new List<Object>();
 		static readonly Dictionary<string, Action> s_levels = new Dictionary<string, Action>();
 		static readonly List<PendingLevel> s_pendingLevels = new List<PendingLevel>();
+		static readonly Dictionary<string, GameObject> s_prefabs = new Dictionary<string, GameObject>();
 
 		class PendingLevel
 		{
@@ -86,6 +87,20 @@ namespace UnityEngine
 		public static void AddLevel(string name, Action load)
 		{
 			s_levels[name] = load;
+		}
+
+		/// <summary>Registers a prefab that Resources.Load(path) gives (the game's own are not in this
+		/// build). The host keeps it inactive, as an asset is out of the scene; a copy made with
+		/// Instantiate is active.</summary>
+		public static void AddPrefab(string path, GameObject prefab)
+		{
+			s_prefabs[path] = prefab;
+		}
+
+		internal static GameObject Prefab(string path)
+		{
+			GameObject prefab;
+			return s_prefabs.TryGetValue(path, out prefab) ? prefab : null;
 		}
 
 		/// <summary>Runs the given number of frames.</summary>
@@ -742,6 +757,7 @@ namespace UnityEngine
 
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject clone = CloneTree(srcGo, null, map);
+			if (s_prefabs.ContainsValue(srcGo)) clone.m_activeSelf = true;
 			foreach (KeyValuePair<Object, Object> kv in map)
 			{
 				Component from = kv.Key as Component;

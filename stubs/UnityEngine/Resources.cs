@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine.Resources, UnityEngine.TextAsset): Load reads the files
 // under the resources folder (Engine.ResourcesRoot). A data file (.txt, .json, .bytes, .csv, .xml,
-// .tsv, .html, .htm, .yaml, .fnt) comes back as a TextAsset; anything else (a prefab, a scene, a
-// texture) is not made up and gives null, as a missing asset does.
+// .tsv, .html, .htm, .yaml, .fnt) comes back as a TextAsset, a prefab the host added
+// (Engine.AddPrefab) as itself; anything else (another prefab, a scene, a texture) is not made up
+// and gives null, as a missing asset does.
 using System;
 using System.IO;
 using System.Text;
@@ -24,6 +25,8 @@ namespace UnityEngine
 
 		public static Object Load(string path, Type systemTypeInstance)
 		{
+			GameObject prefab = path == null ? null : Engine.Prefab(path);
+			if (prefab != null && systemTypeInstance.IsAssignableFrom(typeof(GameObject))) return prefab;
 			if (string.IsNullOrEmpty(path) || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return Missing(path);
 			string full = Path.Combine(Engine.ResourcesRoot, path.Replace('/', Path.DirectorySeparatorChar));
 			string dir = Path.GetDirectoryName(full);

@@ -90,15 +90,30 @@ public class ActionBattleTests
 		}
 	}
 
-	// The lobby's hand-off to the battle, through the co-op room of the NetAct stand-in (a room with
-	// only this player): the room is made and started (ActionManager, as ActionRoomMain and
-	// ActionBriefingMain do), and on the start the regulation from the server is set up for the
-	// battle (ActionBriefingMain.changeScene: ActionConnect.GetRegulation, then Sim2Actplay.Setup).
+	// The lobby's hand-off to the battle, in the co-op room of the NetAct stand-in (a room with only
+	// this player, made as ActionRoomMain makes it): the briefing room (ActionBriefingMain, beside
+	// the action_manager scene, with its panels as their prefabs give them) takes the game start;
+	// the host's sortie starts it, the regulation from the server is set up for the battle and,
+	// after the fade, the battle scene is asked for.
 	[Fact]
-	public void GameStartInTheRoomSetsUpTheBattleFromTheRegulation()
+	public void SortieInTheBriefingSetsUpTheBattleFromTheRegulationAndAsksForIt()
 	{
 		TestGame.Boot();
-		var manager = new GameObject("action_manager").AddComponent<ActionManager>();
+		GameObject scene = new GameObject("action_manager");
+		scene.transform.parent = SceneManager.Instance.transform.Find("additive");
+		scene.AddComponent<ActionManager>();
+		ActionBriefingView view = Screens.Make<ActionBriefingView>("panel_main");
+		Func<string, Transform, GameObject> child = (name, parent) => { var go = new GameObject(name); go.transform.parent = parent; return go; };
+		Screens.Set(view, "m_UserPlateArray", new[] { new ActionBriefingView.UserPlate {
+			UserName = child("name", view.transform).AddComponent<UILabel>(), MsLevel = child("ms_lv", view.transform).AddComponent<UILabel>(),
+			PilotLevel = child("pilot_lv", view.transform).AddComponent<UILabel>(), MsIcon = child("ms_icon", view.transform).AddComponent<UITexture>(),
+			MsChangePlate = child("ms_change", view.transform) } });
+		UIEventListener.Get(child("btn_sortie", child("room_master", child("anc_bottom_right", view.transform).transform).transform));
+		ActionBgView bg = Screens.Make<ActionBgView>("panel_bg");
+		Engine.AddPrefab("Prefabs/ActionUI/Briefing/panel_main", view.gameObject);
+		Engine.AddPrefab("Prefabs/ActionUI/Bg/panel_bg", bg.gameObject);
+		GameObject briefing = new GameObject("action_briefing");
+		briefing.SetActive(false);
 		using (var server = new TestServer())
 		{
 			try
@@ -109,21 +124,22 @@ public class ActionBattleTests
 				ActDef.m_self_id = 5;
 				Engine.RunFrames(1);
 
-				NetActMng.UserData[] users = null;
-				bool created = false, setUp = false;
+				bool created = false;
 				ActionManager.SetupUserInfo(3, 77, "pilot", 7010601, 12, 40, 5);
-				ActionManager.SetUpdateRoomAction(u => users = u);
+				ActionManager.SetMissionData(new ActionDataModel.MissionData(new SSvActMissionData(), null));
 				ActionManager.CreateRoom(() => created = true, code => Assert.Fail("room not made: " + code));
-				Assert.True(TestGame.RunUntil(() => created && users != null));
-				Assert.Equal(new[] { 77, 0, 0, 0 }, users.Select(u => u.m_UserId));
-				Assert.Equal("pilot", users[0].m_UserName);
+				Assert.True(TestGame.RunUntil(() => created));
+				briefing.AddComponent<ActionBriefingMain>();
+				briefing.SetActive(true);
 
-				ActionManager.SetGameStartAction(() => new ActionConnect().GetRegulation((ActplayRegulationResponse r) => { Sim2Actplay.Setup(r); setUp = true; }, () => Assert.Fail("no regulation")));
-				ActionManager.Dispatch();
-				Assert.True(TestGame.RunUntil(() => setUp));
+				List<string> asked = LoginTests.ScenesAskedFor(delegate {
+					Screens.Tap(UIManager.GetUIObject("panel_main/anc_bottom_right/room_master/btn_sortie").transform);
+					Assert.True(TestGame.RunUntil(() => ActDef.act_load_param.flag && Fade.IsDone));
+				});
+				Assert.Equal(new[] { "action" }, asked);
+				Assert.Equal(new[] { "ActplayRegulation.do" }, server.Paths);
 
 				ActLoadParam p = ActDef.act_load_param;
-				Assert.True(p.flag);
 				Assert.Equal(0, p.self_id);
 				Assert.Equal(0, ActDef.m_self_id);
 				Assert.Equal(ACT_TUTORIAL_MODE.OFF, p.tutorial_mode);
@@ -152,9 +168,10 @@ public class ActionBattleTests
 			}
 			finally
 			{
+				UnityEngine.Object.DestroyImmediate(briefing);
 				ActionManager.FinalizeRequest();
 				TestGame.RunUntil(() => !NetActMng.IsBoot());
-				UnityEngine.Object.DestroyImmediate(manager.gameObject);
+				foreach (GameObject go in new[] { scene, view.gameObject, bg.gameObject }) UnityEngine.Object.DestroyImmediate(go);
 			}
 		}
 	}
