@@ -5,9 +5,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The action battle's own behaviour of a player and a boss (issue 16): a player and a boss run on
-/// the stand-in engine's frames with the battle's tables loaded as the battle loads them
-/// (ActTables.Load), their models stood in by objects with one animation clip per motion.
+/// The action battle's own behaviour of a player and a boss (issue 16) and their hits (issue 24): a
+/// player and a boss run on the stand-in engine's frames with the battle's tables loaded as the
+/// battle loads them (ActTables.Load), their models stood in by objects with one animation clip per
+/// motion.
 /// </summary>
 [Collection("Engine")]
 public class ActionBehaviourTests
@@ -83,14 +84,26 @@ public class ActionBehaviourTests
 				r.fly = new ActFlyCntData[0];
 			}) },
 			{ ACT_LOAD_DATA.ATTACK_PL_DATA, Tables<ActAttackData>(2, (r, i) => { r.hit_se = (short)-1; }) },
-			{ ACT_LOAD_DATA.ATTACK_PL_HIT_DATA, Tables<ActAttackHitData>(2, (r, i) => { r.damage_eff = (short)CActCharaBase.ACT_EFFECT_PLAY_NONE; r.status_change = ACT_STATUS_CHANGE.NONE; }) },
+			{ ACT_LOAD_DATA.ATTACK_ENB_DATA, Tables<ActAttackData>(2, (r, i) => { r.hit_se = (short)-1; }) },
+			// Hit 1 of the player is physical at 1.5 times, hit 1 of a boss beam at 2.5 times.
+			{ ACT_LOAD_DATA.ATTACK_PL_HIT_DATA, Tables<ActAttackHitData>(2, (r, i) => {
+				r.damage_eff = (short)CActCharaBase.ACT_EFFECT_PLAY_NONE; r.status_change = ACT_STATUS_CHANGE.NONE;
+				r.at_damage_type = ACT_AT_DAMAGE_TYPE.PHYSICS; r.front_damage = r.back_damage = 1.5f * i;
+			}) },
+			{ ACT_LOAD_DATA.ATTACK_ENB_HIT_DATA, Tables<ActAttackHitData>(2, (r, i) => {
+				r.damage_eff = (short)CActCharaBase.ACT_EFFECT_PLAY_NONE; r.status_change = ACT_STATUS_CHANGE.NONE;
+				r.at_damage_type = ACT_AT_DAMAGE_TYPE.BEAM; r.front_damage = r.back_damage = 2.5f * i;
+			}) },
 			{ ACT_LOAD_DATA.EFFECT_PLAY_PL_DATA, Tables<ActEffectPlayData>(1, (r, i) => { r.eff_id = ACT_EFFECT.NONE; }) },
+			{ ACT_LOAD_DATA.EFFECT_PLAY_ENB_DATA, Tables<ActEffectPlayData>(1, (r, i) => { r.eff_id = ACT_EFFECT.NONE; }) },
 			{ ACT_LOAD_DATA.ENB_DATA, Tables<ActEnemyBossData>((int)ACT_ENB_JOB.MAX, (r, i) => { r.scale = 1f; r.shadow = 1f; r.speed = 0f; }) },
 			// The boss AI: at any distance it plays its first special action (EX1), and its HP falling
 			// to half plays the second (EX2).
 			{ ACT_LOAD_DATA.ENEMY_BOSS_AI_DATA, Tables<ActAiEnbData>((int)ACT_ENB_AI.MAX, (r, i) => {
 				r.job_id = (short)ACT_ENB_JOB.QUB_1;
-				r.base_param = new ActParamData { hp = 1000 };
+				// its beam hits the player; no defence against the player's physical attack (its
+				// physical attack and beam defence would show a hit taking the wrong side's values)
+				r.base_param = new ActParamData { hp = 1000, physical_at = 90, beam_at = 120, beam_df = 60 };
 				r.st_durability = new short[10]; r.st_recover = new short[10]; r.st_time = new short[10];
 				r.attribute_week = new short[4];
 				r.chance = new ActAiEnbChanceData[0];
@@ -161,12 +174,14 @@ public class ActionBehaviourTests
 		core.AddComponent<ActDebugParam>();
 		core.AddComponent<ActControlParam>();
 		ActMainCore.Create();
+		CActFlyManager.Create(core);	// as the battle's load makes it
 		var cam = new GameObject("camera");
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
 		ActMainCore.m_camera = cam.AddComponent<ActCamera>();
 		ActMainCore.m_camera.enabled = false;	// the camera data table is not part of these tests
 		ActMainCore.m_camera.m_target_chara_type = ACT_CHARA_TYPE.NONE;
+		ActMainCore.m_ui = Screens.Make<ActUIScript>("ui_action");	// the HUD's widgets; its Start does not run
 		ActMainCore.m_player = new CActPlayer[6];
 		ActMainCore.m_boss = new CActEnemyBoss[5];
 		ActMainCore.m_is_raid_boss = false;
@@ -178,6 +193,11 @@ public class ActionBehaviourTests
 		load.lv = 1;
 		load.param.hp = 500;
 		load.param.sp = 100;
+		// the player's physical attack hits the boss; it has no defence against the boss's beam (its
+		// beam attack and physical defence would show a hit taking the wrong side's values)
+		load.param.physical_at = 200;
+		load.param.beam_at = 70;
+		load.param.physical_df = 80;
 		for (int i = 0; i < 7; i++) load.skill_id[i] = ACT_PL_SKILL.NONE;
 		load.skill_id[0] = (ACT_PL_SKILL)1;
 		load.skill_id[1] = (ACT_PL_SKILL)2;
@@ -198,7 +218,7 @@ public class ActionBehaviourTests
 
 	static void EndBattle()
 	{
-		foreach (string name in new[] { "ActMainCore", "camera", "model", "shadow" })
+		foreach (string name in new[] { "ActMainCore", "camera", "model", "shadow", "ui_action" })
 			for (GameObject go = GameObject.Find(name); go != null; go = GameObject.Find(name)) UnityEngine.Object.DestroyImmediate(go);
 		CActEventMgr.Release();
 		ActLoadData.ReleaseTable();
@@ -206,6 +226,7 @@ public class ActionBehaviourTests
 		ActMainCore.m_player = null;
 		ActMainCore.m_boss = null;
 		ActMainCore.m_camera = null;
+		ActMainCore.m_ui = null;
 	}
 
 	// One frame of the player as the battle runs it (CActPlayerSelf.Exec) with button b of the pad
@@ -272,11 +293,11 @@ public class ActionBehaviourTests
 	}
 
 	// A boss thinks with its distance AI; the action EX1 it draws plays the first row of its ex_id
-	// (the special action's attack, sent as its attack request through the attack handshake); a hit
-	// lowers its HP, and its HP falling to half plays the action hp_act gives for it (EX2: the second
-	// ex_id row).
+	// (the special action's attack, sent as its attack request through the attack handshake); a
+	// peer's hit taking its HP to half plays the action hp_act gives for it (EX2: the second ex_id
+	// row).
 	[Fact]
-	public void BossTakesItsSpecialActionsFromItsDataAndDamageLowersItsHp()
+	public void BossTakesItsSpecialActionsFromItsData()
 	{
 		TestGame.Boot();
 		CActPlayerSelf player;
@@ -308,7 +329,6 @@ public class ActionBehaviourTests
 				damage_chara_idx = 0, attack_char_id = 1, attack_hit_id = 1, damage = 600, damage_type = ACT_DAMAGE_TYPE.NORMAL,
 				enchant_hit = ACT_BUKI_ENC.NONE };
 			boss.Event_DAMAGE_BOSS(ev, hit);
-			Assert.Equal(400, boss.m_hp);
 			Assert.Equal(ACT_AI_HP.HP_50, boss.m_hp_state);
 			Assert.Equal(ACT_EX_PLAY_STATE.PLAY, boss.m_ai_ex_play);
 			Assert.Equal(1, boss.m_ai_ex_no);
@@ -319,6 +339,52 @@ public class ActionBehaviourTests
 				attacked = boss.m_motion_state == (int)ENB_ATTACK_B;
 			}
 			Assert.True(attacked);
+		}
+		finally
+		{
+			EndBattle();
+		}
+	}
+
+	// A hit works its damage out in the SetDamage of the one hit (CActEnemyBoss on the boss,
+	// CActPlayerBase on the player) from the attacker's attack, the defender's defence and the hit's
+	// row: with no defence against it, no critical and no element, that is the attack times the
+	// row's rate, within a tenth either way. Hits that take the rest of the HP kill: the boss plays
+	// its death and is gone when it ends, the player waits for its continue.
+	[Fact]
+	public void HitsLowerHpByTheirTableRowsAndKill()
+	{
+		TestGame.Boot();
+		CActPlayerSelf player;
+		CActEnemyBoss boss;
+		StartBattle(out player, out boss);
+		try
+		{
+			ActDef.act_sim_data.revival_count[0] = 1;	// a revival left: the continue waits without its window
+			player.ExecBaseAfter();	// a character's frame (ActMainCore.ExecAction) ends setting its buffs
+			boss.ExecBaseAfter();
+			ACT_DAMAGE_TYPE type = ACT_DAMAGE_TYPE.MISS;
+			int uniq = 0;
+
+			float to_boss = player.m_param.physical_at * CActCharaBase.GetActAttackPlHitData((ACT_ATTACK_PL_HIT)1).front_damage;
+			boss.SetDamage(ref type, 0, ACT_CHARA_TYPE.PLAYER, 0, 1, 1, ++uniq, 0f, 0, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE, 0f, 1f);
+			Assert.Equal(ACT_DAMAGE_TYPE.NORMAL, type);
+			Assert.InRange(boss.m_param.hp - boss.m_hp, to_boss * 0.9f, to_boss * 1.1f);
+			float to_player = boss.m_param.beam_at * CActCharaBase.GetActAttackEnbHitData((ACT_ATTACK_ENB_HIT)1).front_damage;
+			player.SetDamage(ref type, ACT_CHARA_TYPE.ENEMY_BOSS, 0, 1, 1, ++uniq, 0f, false, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE, 0f, 1f);
+			Assert.Equal(ACT_DAMAGE_TYPE.NORMAL, type);
+			Assert.InRange(player.m_param.hp - player.m_hp, to_player * 0.9f, to_player * 1.1f);
+
+			while (boss.m_hp > 0 && uniq < 20) boss.SetDamage(ref type, 0, ACT_CHARA_TYPE.PLAYER, 0, 1, 1, ++uniq, 0f, 0, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE, 0f, 1f);
+			Assert.Equal((int)ACT_MOTION_ENB_STATE.DEAD, boss.m_motion_state);
+			for (int f = 0; f < 10 && boss.m_exist == ACT_EXIST.ON; f++)
+			{
+				Engine.RunFrames(1);
+				boss.Exec(ActDef.m_self_id);
+			}
+			Assert.Equal(ACT_EXIST.END, boss.m_exist);
+			while (player.m_hp > 0 && uniq < 40) player.SetDamage(ref type, ACT_CHARA_TYPE.ENEMY_BOSS, 0, 1, 1, ++uniq, 0f, false, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE, 0f, 1f);
+			Assert.Equal(ACT_EXIST.DEAD_WAIT, player.m_exist);
 		}
 		finally
 		{
