@@ -1,14 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The action battle's own behaviour of a player and a boss (issue 16) and their hits (issue 24): a
-/// player and a boss run on the stand-in engine's frames with the battle's tables loaded as the
-/// battle loads them (ActTables.Load), their models stood in by objects with one animation clip per
-/// motion.
+/// The action battle's own behaviour of a player and a boss (issue 16), their hits and the end of a
+/// battle (issue 24): a player and a boss run on the stand-in engine's frames with the battle's
+/// tables loaded as the battle loads them (ActTables.Load), their models stood in by objects with
+/// one animation clip per motion.
 /// </summary>
 [Collection("Engine")]
 public class ActionBehaviourTests
@@ -389,6 +390,50 @@ public class ActionBehaviourTests
 		finally
 		{
 			EndBattle();
+		}
+	}
+
+	// The end of a battle that is lost, from its game-over fade on, as ActMainCore runs its frames in
+	// the action scene (under the scene manager's additive scenes, as SceneManager.LoadAdditive puts
+	// it): the game over goes out, the co-op room is left (the NetAct stand-in's termination), the
+	// battle is released, the act_end level loads and the result scene is asked for, whose request
+	// goes to the server. ActMainCore.Start stops at its waiting scene (no prefab here; logged), so
+	// its Create and Init are called as it would; the modes before the fade call the HUD's windows,
+	// which ActUIScript.Start makes from prefabs loaded by path (none here), so they cannot run.
+	[Fact]
+	public void GameOverEndsTheBattleWithTheResultRequest()
+	{
+		TestGame.Boot();
+		var action = new GameObject("action");
+		action.transform.parent = SceneManager.Instance.transform.Find("additive");
+		try
+		{
+			using (var server = new TestServer())
+			{
+				NetworkContext.baseURL = server.Url;
+				server.Reply("ActplayResult.do", "{\"res_code\":0,\"result\":{}}");
+				Engine.AddLevel("act_end", delegate { });
+				var core = new GameObject("ActMainCore");
+				core.transform.parent = action.transform;
+				core.AddComponent<ActDebugParam>();
+				core.AddComponent<ActControlParam>();
+				ActDef.act_load_param = new ActLoadParam();
+				ActDef.act_load_param.flag = true;	// set up by the lobby, played with the co-op server
+				ActMainCore.Create();
+				ActMainCore.Init();
+				typeof(ActMainCore).GetMethod("ChangeMode", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { ACT_MODE.GAME_OVER_FADE });
+				core.AddComponent<ActMainCore>();
+
+				SceneManager.Scene change = Screens.ChangeOf(() => TestGame.RunUntil(() => server.Paths.Contains("ActplayResult.do")), "action_result");
+				Assert.Contains("ActplayResult.do", server.Paths);
+				Assert.Equal("action_result", change.name);
+				Assert.Equal(ACT_MODE.END, ActMainCore.m_mode);
+				Assert.False(ActDef.act_load_param.flag);	// released: the next battle waits for the lobby's set-up
+			}
+		}
+		finally
+		{
+			if (action != null) UnityEngine.Object.DestroyImmediate(action);
 		}
 	}
 
