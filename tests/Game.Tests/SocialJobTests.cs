@@ -148,12 +148,10 @@ public class SocialJobTests : IDisposable
 			server.Reply("BlockuserListView.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3,\"total_num\":21,\"blockuser_list\":[{\"uniq_id\":8,\"user_id\":31,\"name\":\"Kai\",\"create_dt\":1700000000}]}");
 			BlockuserListViewResponse list = Enter<BlockuserListViewResponse>("black_list", null);
 			Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
+			// The screen, on its request's answer, sets up its background and makes its list from
+			// their prefabs.
 			BlackListMain screen = Screens.Make<BlackListMain>("black_list");
-			screen.gameObject.SetActive(true);
-			screen.SendMessage("SendCompleteConnect");	// as SceneManager tells the scene its request is done
-			UnityEngine.Object.DestroyImmediate(screen.gameObject);
-			Assert.Same(list, BlackListMain.Connector.BlockuserList);
-
+			BgCommon bg = Screens.Make<BgCommon>("bg_common");
 			BlackListTop top = Screens.Make<BlackListTop>("ui_black_list");
 			foreach (string button in new[] { "m_BtnDelete", "m_BackFirst", "m_Back10", "m_Back01", "m_Next01", "m_Next10", "m_NextEnd" }) top.transform.Find(button).gameObject.AddComponent<NGUIWidgetSwitch>();
 			top.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
@@ -161,17 +159,24 @@ public class SocialJobTests : IDisposable
 			item.transform.Find("m_BtnName").gameObject.AddComponent<UILabel>();
 			item.gameObject.SetActive(true);
 			Screens.Set(top.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", item.gameObject);
+			Engine.AddPrefab("Prefabs/Common/bg_common", bg.gameObject);
+			Engine.AddPrefab("Prefabs/BlackList/ui_black_list", top.gameObject);
 			try {
-				top.gameObject.SetActive(true);
-				typeof(BlackListTop).GetMethod("Init", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(top, null);	// as Create does with its prefab
+				screen.gameObject.SetActive(true);
+				screen.SendMessage("SendCompleteConnect");	// as SceneManager tells the scene its request is done
+				Assert.Same(list, BlackListMain.Connector.BlockuserList);
+				Assert.True(TestGame.RunUntil(() => BlackListTop.Instance != null));
 				Engine.RunFrames(2);
-				Assert.Equal("1/3", top.transform.Find("m_Page").GetComponent<UILabel>().text);
-				Transform row = Assert.Single(top.GetComponentsInChildren<BlackListTopItem>()).transform;
+				Transform shown = BlackListTop.Instance.transform;
+				Assert.Equal("1/3", shown.Find("m_Page").GetComponent<UILabel>().text);
+				Transform row = Assert.Single(shown.GetComponentsInChildren<BlackListTopItem>()).transform;
 				Assert.Equal("Kai", row.Find("m_BtnName").GetComponent<UILabel>().text);
 				Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(1700000000).LocalDateTime.ToString("yyyy/MM/dd HH:mm:ss"), row.Find("m_TxtDate").GetComponent<UILabel>().text);
 			} finally {
-				UnityEngine.Object.Destroy(top.gameObject);
-				UnityEngine.Object.Destroy(item.gameObject);
+				UnityEngine.Object.Destroy(screen.gameObject);	// and with it its list
+				Engine.AddPrefab("Prefabs/Common/bg_common", null);
+				Engine.AddPrefab("Prefabs/BlackList/ui_black_list", null);
+				foreach (Component prefab in new Component[] { bg, top, item }) UnityEngine.Object.Destroy(prefab.gameObject);
 				Engine.RunFrames(1);
 			}
 
