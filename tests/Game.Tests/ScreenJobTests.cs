@@ -10,8 +10,8 @@ using Xunit;
 /// Screens' own classes as the program calls them (issue 17): the colony trade window, the
 /// synthesis controller's payment, the billing control and the server's maintenance and
 /// data-update codes. No prefab is in this build, so a window is put together here from its
-/// widgets as its prefab would hold them, and a dialog's buttons are stood in for by the method
-/// they call.
+/// widgets as its prefab would hold them (and given to Engine.AddPrefab where the game loads it
+/// by path); the error dialog's close is stood in for by the callback it calls.
 /// </summary>
 [Collection("Engine")]
 public class ScreenJobTests
@@ -113,36 +113,77 @@ public class ScreenJobTests
 		}
 	}
 
-	// J11: the synthesis controller sends the enhancement in the currency chosen at the payment
-	// confirmation (here CP) for the skill chosen on the base, with its materials; on success the
-	// model takes the updated base and drops the materials the server used, and the controller
-	// keeps the resources of the answer, then fetches the lists again. The confirmation dialogs and
-	// the result's effects are prefabs, which this build does not have: the test calls what the
-	// payment's OK calls.
+	// J11: the synthesis screen, opened on a mobile suit's skill, with two materials chosen: its
+	// synthesis button opens the enhancement's confirmation, whose CP button opens the payment's,
+	// whose OK sends the enhancement in CP for that skill with its materials; on success the model
+	// takes the updated base and drops the materials the server used, and the screen keeps the
+	// resources of the answer, then fetches the lists again. The scene, its panels and the dialogs
+	// are put together as their prefabs would hold them. Materials are dragged onto the base, and
+	// no finger reaches this build, so the test gives the screen's model the two a drag would add;
+	// the result's effects are a prefab this build does not have.
 	[Fact]
 	public void SynthesisSendsTheEnhancementAndDropsTheMaterialsUsed()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("MixListView.do", "{\"res_code\":0,\"monster_max\":50,\"monster_list\":[{\"uid\":11,\"mid\":1,\"skl\":[{\"id\":5,\"lv\":1},{\"id\":6,\"lv\":1},{\"id\":7,\"lv\":1}]},"
-				+ "{\"uid\":12,\"mid\":1,\"skl\":[]},{\"uid\":13,\"mid\":1,\"skl\":[]},{\"uid\":14,\"mid\":1,\"skl\":[]}],\"pilot_list\":[],\"supporter_list\":[]}");
+				+ "{\"uid\":12,\"mid\":1,\"skl\":[{\"id\":5,\"lv\":1}]},{\"uid\":13,\"mid\":1,\"skl\":[{\"id\":6,\"lv\":1}]},{\"uid\":14,\"mid\":1,\"skl\":[{\"id\":7,\"lv\":1}]}],\"pilot_list\":[],\"supporter_list\":[]}");
 			server.Reply("MixMonsterSkillGrow.do", "{\"res_code\":0,\"add_exp\":30,\"add_uniqid\":[12,13],\"resource\":{\"coin\":9,\"cp\":40,\"dp\":60},"
 				+ "\"monster\":{\"uid\":11,\"mid\":1,\"skl\":[{\"id\":5,\"lv\":1},{\"id\":6,\"lv\":1},{\"id\":7,\"lv\":2}]},\"old_lv_info\":{\"lv\":1},\"new_lv_info\":{\"lv\":2}}");
 			DataContext.SetNationBaseData(new SSvNationBaseData[0]);
-			ConnectManager.Request("synthesis", null);
-			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
-			SynthesisDataModel model = new SynthesisDataModel(ConnectManager.Response<MixListViewResponse>());
-			model.SetBaseCard(0, SynthesisDataModel.SynthType.MS, model.GetMS(0));
-			model.SetTargetSkill(2);
-			Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, 1));
-			Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, 2));
-			GameObject go = new GameObject("synthesis");
-			SynthesisController controller = go.AddComponent<SynthesisController>();
+			DataContext.SetMobileSuitBaseData(new[] { new SSvMobileSuitBaseData { id = 1, name = "Zaku", rarity = 2 } });
+			PlayerContext.resource = new SSvResourceInfo { cp = 25, dp = 5 };
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/synthesis"] = Screens.Make<SynthesisMain>("synthesis");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			AuxRoot2d aux = Screens.Make<AuxRoot2d>("aux0_root_2d");	// the card browser's pages
+			aux.uiLayerName = "ui";
+			foreach (string name in new[] { "ms_root", "pilot_root", "support_root" }) {
+				NGUIScrollPanel pages = Screens.Make<NGUIScrollPanel>(name);
+				pages.transform.parent = aux.container;
+				pages.gameObject.SetActive(true);
+				pages.transform.Find("m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			}
+			prefabs["Unit/Compose/aux0_root_2d"] = aux;
+			prefabs["View/drag_drop"] = Screens.Make<DragDropView>("drag_drop");
+			SynthesisView view = Screens.Make<SynthesisView>("synthesis");
+			MSSkillCardView card = Screens.Make<MSSkillCardView>("card");
+			Screens.Set(view.MSDeckPrefab, "cardPrefab", card);
+			foreach (string part in new[] { "enhance", "acquire", "enhanceView/synthEvent", "acquireView/synthEvent" }) view.transform.Find(part).gameObject.AddComponent<NGUIWidgetSwitch>();
+			foreach (string part in new[] { "msTab", "pilotTab", "supportTab", "enhance", "acquire" }) view.transform.Find(part).gameObject.AddComponent<BoxCollider>();
+			foreach (string part in new[] { "msAccent", "plAccent", "spAccent" }) view.transform.Find(part).gameObject.AddComponent<TweenAlpha>();
+			prefabs["Synthesis/synthesis"] = view;
+			SkillEnhanceConfirmDialog enhance = Screens.Make<SkillEnhanceConfirmDialog>("skill_enhance_confirm");
+			PaymentConfirmDialog payment = Screens.Make<PaymentConfirmDialog>("payment_confirm");
+			Screens.Set(payment, "dispIcons", new UISprite[0]);
+			SkillEnhanceAddCard row = Screens.Make<SkillEnhanceAddCard>("add_card");	// the row of the materials' list
+			row.gameObject.SetActive(true);
+			enhance.transform.Find("scrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			Screens.Set(enhance.transform.Find("scrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", row.gameObject);
+			foreach (ModalDialog dialog in new ModalDialog[] { enhance, payment }) dialog.Window.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			foreach (UIEventListener button in new[] { enhance.execGpEvent, enhance.execCpEvent }) button.gameObject.AddComponent<NGUIWidgetSwitch>();
+			prefabs["Synthesis/SkillEnhance/skill_enhance_confirm"] = enhance;
+			prefabs["View/payment_confirm"] = payment;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			SynthesisController controller = null;
 			try {
-				Set(controller, "dataModel", model);
-				typeof(SynthesisController).GetMethod("ExecEnhance", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { GameDef.SKILLMIX_PRICE_TYPE_CP });
+				// as the mobile suit's detail asks for its skill's enhancement (no history kept here)
+				Assert.True(SceneManager.ChangeScene("synthesis", SceneManager.Type.Object, false, new KeyValuePair<string, object>("synth_type", SynthesisDataModel.SynthType.MS),
+					new KeyValuePair<string, object>("synth_card", 11L), new KeyValuePair<string, object>("synth_mode", SynthesisDataModel.SynthMode.Enhance), new KeyValuePair<string, object>("synth_skill_idx", 2)));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && (controller = SynthesisMain.Instance.GetComponent<SynthesisController>()) != null));
+				SynthesisDataModel model = (SynthesisDataModel)typeof(SynthesisMain).GetField("m_DataModel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(SynthesisMain.Instance);
+				Assert.Equal(11L, model.GetMS(model.BaseCardId).uid);
+				Assert.Equal(2, model.TargetSkill);
+				Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, 1));
+				Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, 2));
+
+				Screens.Tap(UIManager.GetUIObject("synthesis/enhanceView/synthEvent").transform);
+				Engine.RunFrames(2);
+				Screens.Tap(UIManager.GetUIObject("skill_enhance_confirm").GetComponent<SkillEnhanceConfirmDialog>().execCpEvent);
+				Engine.RunFrames(2);
+				Screens.Tap(UIManager.GetUIObject("payment_confirm").GetComponent<PaymentConfirmDialog>().okEvent);
 				Assert.True(controller.LockBack);
 				// The answer, as the result starts to play.
-				Assert.True(TestGame.RunUntil(() => PlayerContext.resource != null && PlayerContext.resource.cp == 40));
+				Assert.True(TestGame.RunUntil(() => PlayerContext.resource.cp == 40));
 				Assert.Equal("MixMonsterSkillGrow.do", server.Paths[1]);
 				Assert.Equal(Sent("base_uniq_id", "11", "add_uniq_id_list", "12", "add_uniq_id_list", "13", "add_type", "0", "skill_id", "7", "skill_pos", "2", "price_type", "1"), server.Queries[1]);
 				Assert.Equal(2, model.GetMSById(11).Item2.skl[2].lv);
@@ -151,12 +192,18 @@ public class ScreenJobTests
 				Assert.Equal(2, model.HasMSNum);
 				// Then the lists are fetched again.
 				Assert.True(TestGame.RunUntil(() => !controller.LockBack));
-				Assert.Equal("MixListView.do", server.Paths[2]);
+				Assert.Equal(new[] { "MixListView.do", "MixMonsterSkillGrow.do", "MixListView.do" }, server.Paths);
 			} finally {
-				TestGame.RunUntil(() => !controller.LockBack);	// no request left for the next test
-				UnityEngine.Object.Destroy(go);
+				if (controller != null) TestGame.RunUntil(() => !controller.LockBack);	// no request left for the next test
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(card.gameObject);
+				UnityEngine.Object.Destroy(row.gameObject);
+				Screens.ToTestLevel();
+				DataContext.SetMobileSuitBaseData(null);
 				PlayerContext.resource = null;
-				Engine.RunFrames(1);
 			}
 		}
 	}
