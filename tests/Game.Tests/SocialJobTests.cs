@@ -85,10 +85,11 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J33: a mail the player sent (box 1) opens in the sent mail's view, which shows it; its
-	// delete, once confirmed, sends that mail's box and id, and on success the mail screen goes
-	// back to its box tabs. The view is put together as its prefab would hold it; the
-	// confirmation is a prefab, not in this build, so the test calls what its OK calls.
+	// J33: a mail the player sent (box 1), tapped in the sent box's list, is asked for and opens
+	// in the sent mail's view, which the mail screen makes from its prefab and which shows it; its
+	// delete, confirmed with the OK of the dialog it opens, sends that mail's box and id, and on
+	// success the mail screen goes back to its box tabs. The view, the row and the dialog are put
+	// together as their prefabs would hold them.
 	[Fact]
 	public void SentMailShowsAndItsDeleteSendsItsBoxAndId()
 	{
@@ -96,29 +97,43 @@ public class SocialJobTests : IDisposable
 			server.Reply("MailShowMessage.do", "{\"res_code\":0,\"mail_id\":21,\"mail_box_id\":1,\"subject\":\"Hi\",\"body\":\"At Jaburo\",\"send_to_list\":[{\"u_name\":\"Amuro\"},{\"u_name\":\"Sayla\"}]}");
 			server.Reply("MailDel.do", "{\"res_code\":0}");
 			MailManager manager = Screens.Make<MailManager>("ui_mail");
+			BgCommon bg = Screens.Make<BgCommon>("bg_common");	// the mail screen's background, which its views size
+			MailListItem row = Screens.Make<MailListItem>("item");
 			MailSendTo view = Screens.Make<MailSendTo>("ui_mail_send");
 			foreach (Component part in new Component[] { view.m_ProtectOn, view.m_ProtectOff, view.m_BtnDel }) part.gameObject.AddComponent<NGUIWidgetSwitch>();
+			view.m_ProtectOn.startsChecked = false;	// of the protect toggles, "off" starts checked
+			ConfirmDialog confirm = Screens.Make<ConfirmDialog>("dialog_confirm");
+			confirm.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			Engine.AddPrefab("Prefabs/Mail/ui_mail_send", view.gameObject);
+			Engine.AddPrefab("Prefabs/System/dialog_confirm", confirm.gameObject);
 			try {
-				manager.gameObject.SetActive(true);
-				view.gameObject.SetActive(true);
-				// The mail screen asks for the mail tapped in the sent box, hides its tabs and opens
-				// the view on it.
-				Assert.True(Await(done => MailMain.Connector.RequestMailShowMessage(1, 21, 1, done)));
-				manager.SetTab = false;
-				MailSendTo.Create(21, 1);
-				Assert.Equal("Hi", view.m_Title.text);
-				Assert.Equal("At Jaburo", view.m_Body.text);
-				Assert.Equal("Amuro;Sayla", view.m_To.text);
+				foreach (Component part in new Component[] { manager, bg, row }) part.gameObject.SetActive(true);
+				row.Setup(new SSvMailSentList { mail_id = 21, subject = "Hi", send_to = "Amuro", timestamp_send = "2026-01-02 03:04:05" });	// as the sent box's list fills its row
+				Screens.Tap(row.transform.Find("m_BtnOpen"));
+				Assert.True(TestGame.RunUntil(() => MailSendTo.Instance != null));
+				Assert.Equal("MailShowMessage.do", server.Paths[0]);
+				Assert.Equal(Sent(true, "mail_box_id", "1", "mail_id", "21", "mail_view_type", "1"), server.Queries[0]);
+				MailSendTo shown = MailSendTo.Instance;
+				Assert.NotSame(view, shown);
+				Assert.False(manager.m_ObjRec.activeSelf);
+				Assert.Equal("Hi", shown.m_Title.text);
+				Assert.Equal("At Jaburo", shown.m_Body.text);
+				Assert.Equal("Amuro;Sayla", shown.m_To.text);
 
-				Screens.Tap(view.m_BtnDel);
-				typeof(MailSendTo).GetMethod("OnClickMailDelOk", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(view, null);
+				Screens.Tap(shown.m_BtnDel);
+				ConfirmDialog dialog = UIManager.GetUIObject("dialog_confirm").GetComponent<ConfirmDialog>();
+				Assert.True(TestGame.RunUntil(() => !dialog.IsPlaying));
+				Screens.Tap(dialog.transform.Find("m_EventOk"));
 				Assert.True(TestGame.RunUntil(() => manager.m_ObjRec.activeSelf));
 				Assert.Equal("MailDel.do", server.Paths[1]);
 				Assert.Equal(Sent(true, "mail_box_id", "1", "delete_mail_id", "21"), server.Queries[1]);
+				Assert.Null(MailSendTo.Instance);
 			} finally {
+				Engine.AddPrefab("Prefabs/Mail/ui_mail_send", null);
+				Engine.AddPrefab("Prefabs/System/dialog_confirm", null);
 				MailMain.Connector.MailShowMessage = null;
-				UnityEngine.Object.Destroy(view.gameObject);
-				UnityEngine.Object.Destroy(manager.gameObject);
+				UIManager.ClearGroup("mail_child");
+				foreach (Component part in new Component[] { view, confirm, row, bg, manager }) UnityEngine.Object.Destroy(part.gameObject);
 				Engine.RunFrames(1);
 			}
 		}
