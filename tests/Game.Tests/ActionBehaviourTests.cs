@@ -97,7 +97,11 @@ public class ActionBehaviourTests
 			}) },
 			{ ACT_LOAD_DATA.EFFECT_PLAY_PL_DATA, Tables<ActEffectPlayData>(1, (r, i) => { r.eff_id = ACT_EFFECT.NONE; }) },
 			{ ACT_LOAD_DATA.EFFECT_PLAY_ENB_DATA, Tables<ActEffectPlayData>(1, (r, i) => { r.eff_id = ACT_EFFECT.NONE; }) },
-			{ ACT_LOAD_DATA.ENB_DATA, Tables<ActEnemyBossData>((int)ACT_ENB_JOB.MAX, (r, i) => { r.scale = 1f; r.shadow = 1f; r.speed = 0f; }) },
+			{ ACT_LOAD_DATA.STATUS_CHANGE_DATA, Tables<ActStatusChangeData>((int)ACT_STATUS_CHANGE.MAX, (r, i) => { r.type = ACT_ST_ICON_TYPE.NONE; }) },
+			{ ACT_LOAD_DATA.ENB_DATA, Tables<ActEnemyBossData>((int)ACT_ENB_JOB.MAX, (r, i) => {
+				r.scale = 1f; r.shadow = 1f; r.speed = 0f;
+				r.oidasi = r.hit = Enumerable.Range(0, CActCharaBase.ACT_ENB_PARTS_MAX).Select(n => new ActEnemyBossParts(ACT_NODE.NONE, 0f)).ToArray();
+			}) },
 			// The boss AI: at any distance it plays its first special action (EX1), and its HP falling
 			// to half plays the second (EX2).
 			{ ACT_LOAD_DATA.ENEMY_BOSS_AI_DATA, Tables<ActAiEnbData>((int)ACT_ENB_AI.MAX, (r, i) => {
@@ -134,6 +138,25 @@ public class ActionBehaviourTests
 				r.prio = (ACT_PRIO_EN)(i == (int)ENB_ATTACK_A || i == (int)ENB_ATTACK_B ? 2 : 1);
 				r.next_state = Enumerable.Repeat(ACT_MOTION_ENB_STATE.IDLE01, (int)ACT_ENB_JOB.MAX).ToArray();
 			}) },
+			// The battle's one floor, the last of its mission: placement 0 puts the boss (BOSS_QUB) in
+			// slot 0, the goal is the boss, and the operator has a line for the start and the end.
+			{ ACT_LOAD_DATA.MISSION_DATA, Tables<ActMissionData>(1, (r, i) => { r.kaisou = 1; r.floor_set_id = new[] { (ACT_FLOOR_SET)0, ACT_FLOOR_SET.NONE, ACT_FLOOR_SET.NONE, ACT_FLOOR_SET.NONE, ACT_FLOOR_SET.NONE }; }) },
+			{ ACT_LOAD_DATA.FLOOR_SET_DATA, Tables<ActFloorSetData>(1, (r, i) => { r.floor_id = new[] { (ACT_FLOOR)0, ACT_FLOOR.NONE, ACT_FLOOR.NONE, ACT_FLOOR.NONE, ACT_FLOOR.NONE }; }) },
+			{ ACT_LOAD_DATA.FLOOR_DATA, Tables<ActFloorData>(1, (r, i) => {
+				r.placement_id = new[] { (ACT_PLACEMENT)0, ACT_PLACEMENT.NONE, ACT_PLACEMENT.NONE, ACT_PLACEMENT.NONE, ACT_PLACEMENT.NONE };
+				r.camera = ACT_CAMERA.NORMAL;
+				r.goal_type = ACT_GOAL_TYPE.ATTACK;
+				r.start_text[(int)ACT_NATION_DEF.EFSF, 0] = "ACT_TEST_START";
+				r.end_text[(int)ACT_NATION_DEF.EFSF, 0] = "ACT_TEST_END";
+			}) },
+			{ ACT_LOAD_DATA.PLACEMENT_DATA, Tables<ActPlacementData>(1, (r, i) => {
+				r.player = ActTables.Rows<ActPlacePlayer>(6, (p, k) => { }).Cast<ActPlacePlayer>().ToArray();
+				r.pl_def = new[] { ACT_PL_DEF.NONE, ACT_PL_DEF.NONE };
+				r.boss = ActTables.Rows<ActPlaceEnemyBoss>(5, (b, k) => { b.ai_id = k == 0 ? ACT_ENB_AI.BOSS_QUB : ACT_ENB_AI.NONE; b.z = 5f; b.ang = 180; }).Cast<ActPlaceEnemyBoss>().ToArray();
+				r.place_stage = ActTables.Rows<ActPlaceStageData>(20, (p, k) => { p.place_en = ACT_PLACEMENT_EN.NONE; }).Cast<ActPlaceStageData>().ToArray();
+				r.en_talk_place_stage_idx = r.en_talk_idx = r.enb_talk_idx = -1;
+			}) },
+			{ ACT_LOAD_DATA.CAMERA_DATA, Tables<ActCameraData>(2, (r, i) => { r.rate = 1f; r.dist = 10f; r.next_id = ACT_CAMERA.NORMAL; }) },
 			{ ACT_LOAD_DATA.MOTION_ENB_DATA, Tables<ActMotionEnemyBossData>(enb_count, (r, i) => {
 				r.lock_data = Enumerable.Repeat(0, (int)ACT_ENB_JOB.MAX).Select(x => Unlocked()).ToArray();
 				r.at_job_id = new ACT_ATTACK_ENB_JOB[CActCharaBase.ACT_ATTACK_JOB_SET_COUNT_MAX];
@@ -165,9 +188,9 @@ public class ActionBehaviourTests
 		chara.m_model_shadow.m_renderer = shadow.AddComponent<MeshRenderer>();
 	}
 
-	// The battle's statics that a player's and a boss's frame read (ActMainCore.Create and the
-	// objects of the battle scene: ActMainCore with its parameters, the camera), the player at
-	// slot 0 and the boss at 0.
+	// The battle's statics that a player's and a boss's frame read (ActMainCore.Create and Init and
+	// the objects of the battle scene: ActMainCore with its parameters, the camera, the HUD), the
+	// player at slot 0 and the boss at 0.
 	static void StartBattle(out CActPlayerSelf player, out CActEnemyBoss boss)
 	{
 		LoadBattleTables();
@@ -179,16 +202,16 @@ public class ActionBehaviourTests
 		var cam = new GameObject("camera");
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
+		cam.AddComponent<Animation>();	// the camera's motions
 		ActMainCore.m_camera = cam.AddComponent<ActCamera>();
-		ActMainCore.m_camera.enabled = false;	// the camera data table is not part of these tests
+		ActMainCore.m_camera.enabled = false;	// it runs only with the battle's own frames (ActMainCore)
 		ActMainCore.m_camera.m_target_chara_type = ACT_CHARA_TYPE.NONE;
-		ActMainCore.m_ui = Screens.Make<ActUIScript>("ui_action");	// the HUD's widgets; its Start does not run
+		ActMainCore.m_ui = Widgets<ActUIScript>("ui_action", new Dictionary<string, int> {	// the HUD, as its prefab gives it
+			{ "m_SkillIcon", 3 }, { "m_FillSkill", 3 }, { "m_SkillMaxAnim", 3 }, { "m_Telop", 3 }, { "m_TelopAnim", 3 }, { "m_PlayerNoPlate", 4 } });
 		ActMainCore.m_player = new CActPlayer[6];
 		ActMainCore.m_boss = new CActEnemyBoss[5];
-		ActMainCore.m_is_raid_boss = false;
 		ActDef.m_self_id = 0;
-		ActDef.m_act_pad.Init();
-		ActDef.act_sim_data.Init();
+		ActMainCore.Init();	// as its Start: the battle's flags, the pad and the play data afresh
 
 		ActLoadParamPlayer load = ActDef.act_load_param.player[0];
 		load.lv = 1;
@@ -215,6 +238,30 @@ public class ActionBehaviourTests
 		ActMainCore.m_boss[0] = boss;
 		boss.Init(0, 0f, 0f, 5f, 180f, 0, -1);
 		boss.m_exist = ACT_EXIST.ON;
+	}
+
+	// A screen part as its prefab gives it: Screens.Make's widgets, and its lists of widgets at the
+	// lengths given (the others empty, as a list left unfilled in a prefab is).
+	static T Widgets<T>(string name, IDictionary<string, int> lengths = null) where T : MonoBehaviour
+	{
+		lengths = lengths ?? new Dictionary<string, int>();
+		T part = Screens.Make<T>(name);
+		foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
+		{
+			Type element = field.FieldType.GetElementType();
+			if (element == null || field.GetValue(part) != null || (element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element))) continue;
+			int length;
+			lengths.TryGetValue(field.Name, out length);
+			Array list = Array.CreateInstance(element, length);
+			for (int i = 0; i < length; i++)
+			{
+				var child = new GameObject(field.Name + i);
+				child.transform.parent = part.transform;
+				list.SetValue(element == typeof(GameObject) ? (object)child : child.AddComponent(element), i);
+			}
+			field.SetValue(part, list);
+		}
+		return part;
 	}
 
 	static void EndBattle()
@@ -393,19 +440,51 @@ public class ActionBehaviourTests
 		}
 	}
 
-	// The end of a battle that is lost, from its game-over fade on, as ActMainCore runs its frames in
-	// the action scene (under the scene manager's additive scenes, as SceneManager.LoadAdditive puts
-	// it): the game over goes out, the co-op room is left (the NetAct stand-in's termination), the
-	// battle is released, the act_end level loads and the result scene is asked for, whose request
-	// goes to the server. ActMainCore.Start stops at its waiting scene (no prefab here; logged), so
-	// its Create and Init are called as it would; the modes before the fade call the HUD's windows,
-	// which ActUIScript.Start makes from prefabs loaded by path (none here), so they cannot run.
+	// The end of a battle won, as ActMainCore runs its frames in the action scene (under the scene
+	// manager's additive scenes, as SceneManager.LoadAdditive puts it). Its start and loads need
+	// prefabs and models this build has not (its Start stops at its waiting scene, logged; models
+	// come only from asset bundles): Create and Init are called as its Start would (StartBattle),
+	// and the test gives what the loads make (the stage of the floor, the characters with stand-in models, the
+	// camera, and the act_ui scene, whose ActUIMain makes the HUD from its prefab; the HUD's Start
+	// makes its four windows from theirs). From the end of the loads (SYNC_START) the battle goes on
+	// by itself: the characters are placed and the floor starts with the operator's line; hits
+	// kill the boss, which clears the last floor (the operator's closing line, waited for), the
+	// co-op room is left (the NetAct stand-in's termination), the battle is released, the act_end
+	// level loads and the result scene is asked for, whose request goes to the server.
 	[Fact]
-	public void GameOverEndsTheBattleWithTheResultRequest()
+	public void KilledBossClearsTheLastFloorAndTheBattleEndsWithTheResultRequest()
 	{
 		TestGame.Boot();
+		ActDef.act_load_param = new ActLoadParam();
+		ActDef.act_load_param.flag = true;	// set up by the lobby, played with the co-op server
+		ActDef.act_load_param.floor_time[0] = 60;
+		ActDef.act_load_param.start_time = DateTime.Now;	// the battle's clock, set by its start past the waiting scene
+		CActPlayerSelf player;
+		CActEnemyBoss boss;
+		StartBattle(out player, out boss);
+		var prefabs = new Dictionary<string, GameObject> {
+			{ "Scenes/act_ui", Screens.Make<ActUIMain>("act_ui").gameObject },
+			{ "ActionUI/Action/ui_action", ActMainCore.m_ui.gameObject },
+			{ "ActionUI/Action/chat_window", Widgets<ChatWindow>("chat_window", new Dictionary<string, int> { { "chatBtn", 8 } }).gameObject },
+			{ "ActionUI/Action/exit_window", Widgets<ExitWindow>("exit_window").gameObject },
+			{ "ActionUI/Action/rebone_window", Widgets<ReboneWindow>("rebone_window").gameObject },
+			{ "ActionUI/Action/rebone_friend_window", Widgets<ReboneWindow>("rebone_friend_window").gameObject },
+			{ "ActionUI/Action/appear_area", Screens.Make<AppearArea>("appear_area").gameObject } };
+		prefabs["ActionUI/Action/appear_area"].AddComponent<BoxCollider>();
+		foreach (var prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value);
 		var action = new GameObject("action");
 		action.transform.parent = SceneManager.Instance.transform.Find("additive");
+		GameObject core = GameObject.Find("ActMainCore");
+		core.transform.parent = action.transform;
+		var stage_set = new GameObject("ActStageSet").AddComponent<ActStageSet>();
+		stage_set.transform.parent = core.transform;
+		stage_set.m_floor_idx = new int[5];
+		stage_set.m_placement_idx = new int[5];
+		var modes = new List<ACT_MODE>();
+		Func<ACT_MODE, bool> runTo = mode => TestGame.RunUntil(() => {
+			if (modes.Count == 0 || modes[modes.Count - 1] != ActMainCore.m_mode) modes.Add(ActMainCore.m_mode);
+			return ActMainCore.m_mode == mode;
+		});
 		try
 		{
 			using (var server = new TestServer())
@@ -413,27 +492,50 @@ public class ActionBehaviourTests
 				NetworkContext.baseURL = server.Url;
 				server.Reply("ActplayResult.do", "{\"res_code\":0,\"result\":{}}");
 				Engine.AddLevel("act_end", delegate { });
-				var core = new GameObject("ActMainCore");
-				core.transform.parent = action.transform;
-				core.AddComponent<ActDebugParam>();
-				core.AddComponent<ActControlParam>();
-				ActDef.act_load_param = new ActLoadParam();
-				ActDef.act_load_param.flag = true;	// set up by the lobby, played with the co-op server
-				ActMainCore.Create();
-				ActMainCore.Init();
-				typeof(ActMainCore).GetMethod("ChangeMode", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { ACT_MODE.GAME_OVER_FADE });
+				ActMainCore.m_mode = ACT_MODE.START;	// waits, as before its start, while the loads' part is given
 				core.AddComponent<ActMainCore>();
+				Engine.RunFrames(1);
+				ActMainCore.m_stage_set = stage_set;
+				ActMainCore.m_stage = new CActStage();
+				ActMainCore.m_enemy = new CActEnemy[40];
+				ActMainCore.m_stage.Load(stage_set, stage_set.m_mission_id);
+				ActMainCore.m_camera.enabled = true;
+				ActMainCore.m_camera.m_targetTransform = player.m_model.m_mdl.transform;
+				SceneManager.LoadAdditive("act_ui");
+				ActMainCore.m_mode = ACT_MODE.SYNC_START;
 
-				SceneManager.Scene change = Screens.ChangeOf(() => TestGame.RunUntil(() => server.Paths.Contains("ActplayResult.do")), "action_result");
+				Assert.True(runTo(ACT_MODE.PLAY));
+				Assert.True(ActMainCore.m_ui.IsLoadComplete);
+				Assert.Equal("ACT_TEST_START", ActMainCore.m_ui.m_OperatorCommentLabel.text);
+				int uniq = 0;
+				ACT_DAMAGE_TYPE type = ACT_DAMAGE_TYPE.MISS;
+				while (boss.m_hp > 0 && uniq < 20)
+				{
+					boss.SetDamage(ref type, 0, ACT_CHARA_TYPE.PLAYER, 0, 1, 1, ++uniq, 0f, 0, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE, 0f, 1f);
+					Engine.RunFrames(1);
+				}
+				Assert.True(runTo(ACT_MODE.TOWER_CLEAR_WAIT));
+				Assert.Equal(ACT_EXIST.END, boss.m_exist);
+				Assert.Equal("ACT_TEST_END", ActMainCore.m_ui.m_OperatorCommentLabel.text);
+				SceneManager.Scene change = Screens.ChangeOf(() => { runTo(ACT_MODE.END); TestGame.RunUntil(() => server.Paths.Contains("ActplayResult.do")); }, "action_result");
+				Assert.Equal(new[] { ACT_MODE.SYNC_START, ACT_MODE.FADE_IN, ACT_MODE.STAGE_START, ACT_MODE.PLAY, ACT_MODE.TOWER_CLEAR_WAIT,
+					ACT_MODE.TOWER_CLEAR_FADE, ACT_MODE.TERM_WAIT, ACT_MODE.RELEASE, ACT_MODE.END_SCENE_CHANGE, ACT_MODE.END }, modes);
 				Assert.Contains("ActplayResult.do", server.Paths);
 				Assert.Equal("action_result", change.name);
-				Assert.Equal(ACT_MODE.END, ActMainCore.m_mode);
+				Assert.True(ActDef.act_result_param.is_clear);
 				Assert.False(ActDef.act_load_param.flag);	// released: the next battle waits for the lobby's set-up
+				Assert.Null(ActMainCore.m_ui);	// the act_ui scene went with the release
 			}
 		}
 		finally
 		{
-			if (action != null) UnityEngine.Object.DestroyImmediate(action);
+			foreach (var prefab in prefabs)
+			{
+				Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+				UnityEngine.Object.DestroyImmediate(prefab.Value);
+			}
+			UnityEngine.Object.DestroyImmediate(action);
+			EndBattle();
 		}
 	}
 
