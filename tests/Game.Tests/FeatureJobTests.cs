@@ -73,29 +73,41 @@ public class FeatureJobTests
 		PlayerContext.resource = null;
 	}
 
-	// J5: the hub's input masks: every screen masks menu buttons through SimMain, and a button
-	// counts as masked only when all the bits asked for are set.
+	// J5: the hub's input masks: every screen masks menu buttons through SimMain, which hands the
+	// mask to the menu (a masked button takes no touch, and the chat pane follows its bit); a
+	// button counts as masked only when all the bits asked for are set.
 	[Fact]
 	public void HubMasksKeepOnlyTheButtonsLeftOpen()
 	{
 		TestGame.Boot();
 		SimMain hub = new GameObject("sim_main").AddComponent<SimMain>();
+		SimMainMenu menu = Screens.Make<SimMainMenu>("main_menu");
+		Screens.Set(menu, "m_ChatViewController", menu.gameObject.AddComponent<ChatViewController>());	// as the menu's set-up adds it for its chat pane
+		Func<string, bool> open = name => ((NGUIWidgetSwitch)typeof(SimMainMenu).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(menu)).Collider.enabled;
 		try {
+			menu.gameObject.SetActive(true);
+			ChatViewController chat = menu.GetComponent<ChatViewController>();
 			hub.SetExceptMask(SimMain.MaskMenuBtnChat | SimMain.MaskUiBtnQuest);
 			Assert.True(hub.IsMask(SimMain.MaskMenuBtnWarehouse | SimMain.MaskUiPopCapital));
 			Assert.False(hub.IsMask(SimMain.MaskMenuBtnChat));
 			Assert.False(hub.IsMask(SimMain.MaskMenuBtnMain | SimMain.MaskUiBtnQuest));
+			Assert.False(open("m_SwitchWarehouse"));
+			Assert.True(chat.IsEnable);
 
 			hub.UnsetMask(SimMain.MaskMenuBtnWarehouse);
 			Assert.False(hub.IsMask(SimMain.MaskMenuBtnWarehouse));
 			Assert.True(hub.IsMask(SimMain.MaskMenuBtnSynthesis));
+			Assert.Equal(new[] { true, false }, new[] { open("m_SwitchWarehouse"), open("m_SwitchSynthesis") });
 
 			hub.UnsetExceptMask(SimMain.MaskMenuBtnField);
 			Assert.True(hub.IsMask(SimMain.MaskMenuBtnField));
 			Assert.False(hub.IsMask(SimMain.MaskMenuBtnSynthesis));
-			hub.SetMask(SimMain.MaskMenuBtnDuel);
+			hub.SetMask(SimMain.MaskMenuBtnDuel | SimMain.MaskMenuBtnChat);
 			Assert.True(hub.IsMask(SimMain.MaskMenuBtnField | SimMain.MaskMenuBtnDuel));
+			Assert.Equal(new[] { false, false, true }, new[] { open("m_SwitchField"), open("m_SwitchDuel"), open("m_SwitchSynthesis") });
+			Assert.False(chat.IsEnable);
 		} finally {
+			UnityEngine.Object.Destroy(menu.gameObject);
 			UnityEngine.Object.Destroy(hub.gameObject);
 			Engine.RunFrames(1);
 		}
