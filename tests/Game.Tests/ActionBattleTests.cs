@@ -117,7 +117,10 @@ public class ActionBattleTests
 				Assert.Equal(77, self.user_id);
 				Assert.Equal(ACT_NATION_DEF.ZEON, self.act_nation);
 				Assert.Equal(1500, self.param.hp);
+				Assert.Equal(new float[] { 100, 6, 31, 32, 33, 34, 35, 36, 37, 38, 39 }, new[] { self.param.sp, self.param.sp_rcv, self.param.physical_at, self.param.beam_at,
+					self.param.physical_df, self.param.beam_df, self.param.run_speed, self.param.hit, self.param.dodge, self.param.critical, self.param.endurance });
 				Assert.Equal(8, self.slot_data.st_param.durability[0]);
+				Assert.Equal(7, self.slot_data.st_param.attack[0]);
 				Assert.Equal(123456, self.skill_server_id[0]);
 				Assert.Equal((ACT_SKILL_EFF_LV)2, self.skill_eff_lv[0]);
 				Assert.Equal(30, self.skill_cool_down[0]);

@@ -81,6 +81,8 @@ public class BattleTextParserTests
 		var actions = model.Scene.CutList.SelectMany(c => c.ActionList).ToList();
 		Assert.Equal(BattleSceneScript.Result.Win, actions.OfType<BattleSceneScript.ActionCaptionResult>().Single().Result);
 		Assert.Contains(actions.OfType<BattleSceneScript.ActionMessage>(), m => m.String1 == "BATTLE_SCRIPT_REPORT");
+		var hit = actions.OfType<BattleSceneScript.ActionDamageReaction>().Single();
+		Assert.Equal("1200 3400", hit.Damage + " " + hit.HitPoint);
 
 		// report_detail (ReportDetail)
 		ResultRow[] lines = new BattleResultScript.Parser().Parse(response);

@@ -377,8 +377,9 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J27: the raid report list on entry, whose page and rows the list shows, and the event-point
-	// window's request through its connector, whose reply the window reads.
+	// J27: the raid report list on entry, whose page and rows the list shows and whose row opens
+	// its report's detail, and the event-point window's request through its connector, whose reply
+	// the window reads.
 	[Fact]
 	public void RaidReportsAndEventPointsAreFetched()
 	{
@@ -387,26 +388,46 @@ public class SocialJobTests : IDisposable
 			PassiveRaidEventReportController reports = Screens.Make<PassiveRaidEventReportController>("report");
 			reports.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
 			ReportItemView item = Screens.Make<ReportItemView>("report_item");	// the list's row prefab
+			item.gameObject.SetActive(true);	// active, as a prefab is: its rows wake as they are made
 			Screens.Set(reports.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", item.gameObject);
+			GameObject battleManager = new GameObject("battle_manager");
+			battleManager.AddComponent<BattleManager>();
 			try {
 				reports.Response = Enter<EventAllianceRaidReportListResponse>("event_passive_report", new Dictionary<string, object> { { "event_id", 7 }, { "page", 2 } });
 				Assert.Equal(Sent(true, "event_id", "7", "page", "2"), server.Queries[0]);
+				reports.EventID = 7;	// as PassiveRaidEventReportMain gives it from the scene's arguments
 				reports.gameObject.SetActive(true);
 				Engine.RunFrames(2);
 				UILabel shown = (UILabel)typeof(ScrollPageView).GetField("dispPage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(reports);
 				Assert.Equal("2/4", shown.text);
 				ReportItemView row = Assert.Single(reports.GetComponentsInChildren<ReportItemView>(true));
 				Assert.Equal("Amuro Char 350 Jaburo", row.PlayerName + " " + row.EnemyName + " " + row.Point + " " + row.Arena);
+
+				// the row's tap asks for its report's detail (the player's own raids), leaves it with the
+				// battle_manager scene (its prefab, loaded additively, the one BattleManager) and opens it
+				Engine.AddPrefab("Prefabs/Scenes/battle_manager", battleManager);
+				server.Reply("EventAllianceRaidReportDetail.do", "{\"res_code\":0,\"battle_script\":\"TURN 0 1\",\"cur_report\":{\"report_id\":61}}");
+				SceneManager.Scene detail = Screens.ChangeOf(() => {
+					Screens.Tap(row.transform.Find("confirmEvent"));
+					TestGame.RunUntil(() => server.Paths.Count == 2 && SceneManager.NextScene != null && SceneManager.NextScene.name == "report_detail");
+				}, "report_detail");
+				Assert.Equal(Sent(true, "event_id", "7", "id", "61", "flg_own", "1"), server.Queries[1]);
+				Assert.Equal("report_detail", detail.name);
+				Assert.Equal("TURN 0 1", ((ReportBattleDetailResponse)detail.args["event_detail"]).battle_script);
+				Assert.Equal(ReportDetail.ReportEventType.RAID_ALLIANCE, detail.args["event_mode"]);
+				Assert.Same(detail.args["event_detail"], BattleManager.ReportBattleDetailResponse);
 			} finally {
 				UnityEngine.Object.Destroy(reports.gameObject);
 				UnityEngine.Object.Destroy(item.gameObject);
+				Engine.AddPrefab("Prefabs/Scenes/battle_manager", null);
+				UnityEngine.Object.Destroy(battleManager);
 				Engine.RunFrames(1);
 			}
 
 			EventPointConnector connector = new EventPointConnector();
 			server.Reply("EventPointView.do", "{\"res_code\":0,\"event_name\":\"Jaburo\",\"tab_info\":[{\"rank\":3,\"point\":1200,\"point_name\":\"pt\"}]}");
 			Assert.True(Await(done => connector.RequestEventPoint(7, -1, done)));
-			Assert.Equal(Sent(true, "event_id", "7", "page", "-1"), server.Queries[1]);
+			Assert.Equal(Sent(true, "event_id", "7", "page", "-1"), server.Queries[2]);
 			Assert.Equal("Jaburo", connector.m_EventPointViewResponse.event_name);
 			Assert.Equal(1200, Assert.Single(connector.m_EventPointViewResponse.tab_info).point);
 		}
