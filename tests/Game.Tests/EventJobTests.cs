@@ -268,8 +268,9 @@ public class EventJobTests
 		}
 	}
 
-	// J30: the mobile-suit shop opens on its menu; buying sends the suit chosen, and a refused
-	// purchase runs the screen's abort (which gives the buttons back) instead of its finish.
+	// J30: the mobile-suit shop opens on its menu; buying through the connector the screen calls
+	// (ActionConnect) sends the suit chosen, and a refused purchase takes the abort callback
+	// instead of the finish.
 	[Fact]
 	public void MobileSuitShopOpensOnItsMenuAndBuysTheChosenSuit()
 	{

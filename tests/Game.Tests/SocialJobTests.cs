@@ -339,6 +339,43 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
+	// J24: the battle-end result (FinResultMain, told by SceneManager that its request is done)
+	// keeps the result of its battle type, and its panel (FinResultManager, or QuickFinResultManager
+	// for a quick battle, given as their prefabs, over the common background) shows the end time
+	// and the war's name.
+	[Theory]
+	[InlineData(0, "BattleFinResult.do", "ui_fin_result", "Odessa")]
+	[InlineData(5, "BattleQuickFinResult.do", "ui_fin_result_quick", "Duel")]
+	public void FinResultKeepsTheResultOfItsBattleTypeAndShowsIt(int battleType, string path, string prefab, string warName)
+	{
+		using (TestServer server = Serve()) {
+			server.Reply(path, "{\"res_code\":0,\"time\":\"2024-05-06 12:00\",\"battle_name\":\"Duel\",\"nation_result\":[{},{}]}");
+			Engine.AddLevel("fin_result", () => FirstLevel.CreateSceneRoot<FinResultMain>("fin_result"));
+			BgCommon bg = Screens.Make<BgCommon>("bg_common");
+			MonoBehaviour panel = battleType == 5 ? (MonoBehaviour)Screens.Make<QuickFinResultManager>(prefab) : Screens.Make<FinResultManager>(prefab);
+			Engine.AddPrefab("Prefabs/Report/" + prefab, panel.gameObject);
+			try {
+				bg.gameObject.SetActive(true);
+				Assert.True(SceneManager.ChangeScene("fin_result", SceneManager.Type.Level, false, new KeyValuePair<string, object>("battle_id", 8),
+					new KeyValuePair<string, object>("battle_type", battleType), new KeyValuePair<string, object>("SelectBattleReportBattleList", new SSvBattleReportBattleList { name = "Odessa" })));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone));
+				Engine.RunFrames(2);
+				Assert.Equal(path, server.Paths[0]);
+				Assert.Same(ConnectManager.Response<ServerWebResponse>(), battleType == 5 ? (object)FinResultMain.Connector.BattleQuickFinResult : FinResultMain.Connector.BattleFinResult);
+				Transform shown = UIManager.GetUIObject(prefab).transform;
+				Assert.Equal("2024/05/06 12:00 " + warName, shown.Find("m_FinTime").GetComponent<UILabel>().text + " " + shown.Find("m_WarName").GetComponent<UILabel>().text);
+			} finally {
+				Screens.ToTestLevel();
+				Engine.AddPrefab("Prefabs/Report/" + prefab, null);
+				UnityEngine.Object.Destroy(panel.gameObject);
+				UnityEngine.Object.Destroy(bg.gameObject);
+				FinResultMain.Connector.BattleFinResult = null;
+				FinResultMain.Connector.BattleQuickFinResult = null;
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
 	// J25: the quick-battle room list on entry, then entering a room through the connector; a
 	// refused entry clears the stored answer and reports false.
 	[Fact]
