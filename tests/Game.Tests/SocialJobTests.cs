@@ -339,6 +339,43 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
+	// J24: the battle-end result (FinResultMain, told by SceneManager that its request is done)
+	// keeps the result of its battle type, and its panel (FinResultManager, or QuickFinResultManager
+	// for a quick battle, given as their prefabs, over the common background) shows the end time
+	// and the war's name.
+	[Theory]
+	[InlineData(0, "BattleFinResult.do", "ui_fin_result", "Odessa")]
+	[InlineData(5, "BattleQuickFinResult.do", "ui_fin_result_quick", "Duel")]
+	public void FinResultKeepsTheResultOfItsBattleTypeAndShowsIt(int battleType, string path, string prefab, string warName)
+	{
+		using (TestServer server = Serve()) {
+			server.Reply(path, "{\"res_code\":0,\"time\":\"2024-05-06 12:00\",\"battle_name\":\"Duel\",\"nation_result\":[{},{}]}");
+			Engine.AddLevel("fin_result", () => FirstLevel.CreateSceneRoot<FinResultMain>("fin_result"));
+			BgCommon bg = Screens.Make<BgCommon>("bg_common");
+			MonoBehaviour panel = battleType == 5 ? (MonoBehaviour)Screens.Make<QuickFinResultManager>(prefab) : Screens.Make<FinResultManager>(prefab);
+			Engine.AddPrefab("Prefabs/Report/" + prefab, panel.gameObject);
+			try {
+				bg.gameObject.SetActive(true);
+				Assert.True(SceneManager.ChangeScene("fin_result", SceneManager.Type.Level, false, new KeyValuePair<string, object>("battle_id", 8),
+					new KeyValuePair<string, object>("battle_type", battleType), new KeyValuePair<string, object>("SelectBattleReportBattleList", new SSvBattleReportBattleList { name = "Odessa" })));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone));
+				Engine.RunFrames(2);
+				Assert.Equal(path, server.Paths[0]);
+				Assert.Same(ConnectManager.Response<ServerWebResponse>(), battleType == 5 ? (object)FinResultMain.Connector.BattleQuickFinResult : FinResultMain.Connector.BattleFinResult);
+				Transform shown = UIManager.GetUIObject(prefab).transform;
+				Assert.Equal("2024/05/06 12:00 " + warName, shown.Find("m_FinTime").GetComponent<UILabel>().text + " " + shown.Find("m_WarName").GetComponent<UILabel>().text);
+			} finally {
+				Screens.ToTestLevel();
+				Engine.AddPrefab("Prefabs/Report/" + prefab, null);
+				UnityEngine.Object.Destroy(panel.gameObject);
+				UnityEngine.Object.Destroy(bg.gameObject);
+				FinResultMain.Connector.BattleFinResult = null;
+				FinResultMain.Connector.BattleQuickFinResult = null;
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
 	// J25: the quick-battle room list on entry, then entering a room through the connector; a
 	// refused entry clears the stored answer and reports false.
 	[Fact]
@@ -377,8 +414,9 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J27: the raid report list on entry, whose page and rows the list shows, and the event-point
-	// window's request through its connector, whose reply the window reads.
+	// J27: the raid report list on entry, whose page and rows the list shows and whose row opens
+	// its report's detail, and the event-point window's request through its connector, whose reply
+	// the window reads.
 	[Fact]
 	public void RaidReportsAndEventPointsAreFetched()
 	{
@@ -387,26 +425,46 @@ public class SocialJobTests : IDisposable
 			PassiveRaidEventReportController reports = Screens.Make<PassiveRaidEventReportController>("report");
 			reports.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
 			ReportItemView item = Screens.Make<ReportItemView>("report_item");	// the list's row prefab
+			item.gameObject.SetActive(true);	// active, as a prefab is: its rows wake as they are made
 			Screens.Set(reports.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", item.gameObject);
+			GameObject battleManager = new GameObject("battle_manager");
+			battleManager.AddComponent<BattleManager>();
 			try {
 				reports.Response = Enter<EventAllianceRaidReportListResponse>("event_passive_report", new Dictionary<string, object> { { "event_id", 7 }, { "page", 2 } });
 				Assert.Equal(Sent(true, "event_id", "7", "page", "2"), server.Queries[0]);
+				reports.EventID = 7;	// as PassiveRaidEventReportMain gives it from the scene's arguments
 				reports.gameObject.SetActive(true);
 				Engine.RunFrames(2);
 				UILabel shown = (UILabel)typeof(ScrollPageView).GetField("dispPage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(reports);
 				Assert.Equal("2/4", shown.text);
 				ReportItemView row = Assert.Single(reports.GetComponentsInChildren<ReportItemView>(true));
 				Assert.Equal("Amuro Char 350 Jaburo", row.PlayerName + " " + row.EnemyName + " " + row.Point + " " + row.Arena);
+
+				// the row's tap asks for its report's detail (the player's own raids), leaves it with the
+				// battle_manager scene (its prefab, loaded additively, the one BattleManager) and opens it
+				Engine.AddPrefab("Prefabs/Scenes/battle_manager", battleManager);
+				server.Reply("EventAllianceRaidReportDetail.do", "{\"res_code\":0,\"battle_script\":\"TURN 0 1\",\"cur_report\":{\"report_id\":61}}");
+				SceneManager.Scene detail = Screens.ChangeOf(() => {
+					Screens.Tap(row.transform.Find("confirmEvent"));
+					TestGame.RunUntil(() => server.Paths.Count == 2 && SceneManager.NextScene != null && SceneManager.NextScene.name == "report_detail");
+				}, "report_detail");
+				Assert.Equal(Sent(true, "event_id", "7", "id", "61", "flg_own", "1"), server.Queries[1]);
+				Assert.Equal("report_detail", detail.name);
+				Assert.Equal("TURN 0 1", ((ReportBattleDetailResponse)detail.args["event_detail"]).battle_script);
+				Assert.Equal(ReportDetail.ReportEventType.RAID_ALLIANCE, detail.args["event_mode"]);
+				Assert.Same(detail.args["event_detail"], BattleManager.ReportBattleDetailResponse);
 			} finally {
 				UnityEngine.Object.Destroy(reports.gameObject);
 				UnityEngine.Object.Destroy(item.gameObject);
+				Engine.AddPrefab("Prefabs/Scenes/battle_manager", null);
+				UnityEngine.Object.Destroy(battleManager);
 				Engine.RunFrames(1);
 			}
 
 			EventPointConnector connector = new EventPointConnector();
 			server.Reply("EventPointView.do", "{\"res_code\":0,\"event_name\":\"Jaburo\",\"tab_info\":[{\"rank\":3,\"point\":1200,\"point_name\":\"pt\"}]}");
 			Assert.True(Await(done => connector.RequestEventPoint(7, -1, done)));
-			Assert.Equal(Sent(true, "event_id", "7", "page", "-1"), server.Queries[1]);
+			Assert.Equal(Sent(true, "event_id", "7", "page", "-1"), server.Queries[2]);
 			Assert.Equal("Jaburo", connector.m_EventPointViewResponse.event_name);
 			Assert.Equal(1200, Assert.Single(connector.m_EventPointViewResponse.tab_info).point);
 		}
