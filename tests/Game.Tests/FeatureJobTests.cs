@@ -376,7 +376,7 @@ public class FeatureJobTests
 	public void GachaTabsListTheirPacksAndADrawCountsTheNewCards()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("Gacha.do", "{\"res_code\":0,\"monster_now\":10,\"monster_max\":50,\"pilot_now\":3,\"packs\":[{\"id\":1,\"category\":0},{\"id\":2,\"category\":1},{\"id\":3,\"category\":1}]}");
+			server.Reply("Gacha.do", "{\"res_code\":0,\"monster_now\":10,\"monster_max\":50,\"pilot_now\":3,\"supporter_now\":6,\"packs\":[{\"id\":1,\"category\":0},{\"id\":2,\"category\":1},{\"id\":3,\"category\":1}]}");
 			GachaDataModel model = new GachaDataModel(Enter<GachaResponse>("gacha", null));
 			Assert.Equal(1, model.GachaCount);
 			model.GachaCategory = GameDef.GACHA_CATEGORY_GOLD;
@@ -384,7 +384,7 @@ public class FeatureJobTests
 			Assert.Equal(2, model.GetPackIndex(1));
 			Assert.Equal(1, model.GetGoldPackIndexForGachaId(3));
 
-			server.Reply("GachaExec.do", "{\"res_code\":0,\"is_use_present_box\":0,\"next_multi_num\":10,\"monster_list\":[{\"uid\":90},{\"uid\":91}],\"pilot_list\":[{\"uid\":92}],"
+			server.Reply("GachaExec.do", "{\"res_code\":0,\"is_use_present_box\":0,\"next_multi_num\":10,\"monster_list\":[{\"uid\":90},{\"uid\":91}],\"pilot_list\":[{\"uid\":92}],\"supporter_list\":[{\"uid\":94}],"
 				+ "\"packs\":[{\"id\":2,\"category\":1},{\"id\":4,\"category\":6}]}");
 			int next = -1;
 			Assert.True(Await<bool>(done => model.PlayGacha(3, 1, (ok, ms, sp, pl, order, multi, res, box) => { next = multi; done(ok); })));
@@ -392,6 +392,7 @@ public class FeatureJobTests
 			Assert.Equal(10, next);
 			Assert.Equal(12, model.HasMSNum);
 			Assert.Equal(4, model.HasPilotNum);
+			Assert.Equal(7, model.HasSupportNum);
 			Assert.Equal(1, model.GachaCount);
 			Assert.True(model.LimitCheck);
 
@@ -401,28 +402,33 @@ public class FeatureJobTests
 		}
 	}
 
-	// J15: a box reset replaces that one pack (its remaining count) and keeps the tab; the history
+	// J15: a pack's lineup hands on its machines, supporters, pilots and remaining counts in that
+	// order; a box reset replaces that one pack (its remaining count) and keeps the tab; the history
 	// gives its page and page count in that order; in the tutorial a draw asks for the tutorial's
 	// own draw whatever the pack.
 	[Fact]
-	public void GachaBoxResetHistoryAndTheTutorialDraw()
+	public void GachaLineupBoxResetHistoryAndTheTutorialDraw()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("Gacha.do", "{\"res_code\":0,\"packs\":[{\"id\":1,\"category\":1,\"box_remain\":0},{\"id\":2,\"category\":1,\"box_remain\":3}]}");
 			server.Reply("GachaBoxReset.do", "{\"res_code\":0,\"pack\":{\"id\":2,\"category\":1,\"box_remain\":50}}");
 			server.Reply("GachaHistoryList.do", "{\"res_code\":0,\"cur_page\":2,\"max_page\":5,\"history\":[{}]}");
 			server.Reply("Tutorial2GachaExec.do", "{\"res_code\":0,\"is_use_present_box\":0,\"monster_list\":[{\"uid\":90}],\"supporter_list\":[],\"pilot_list\":[]}");
+			server.Reply("GachaList.do", "{\"res_code\":0,\"monster_list\":[{}],\"supporter_list\":[{},{}],\"pilot_list\":[{},{},{}],\"remain_list\":[{},{},{},{}]}");
 			GachaDataModel model = new GachaDataModel(Enter<GachaResponse>("gacha", null));
 			model.GachaCategory = GameDef.GACHA_CATEGORY_GOLD;
 
+			Assert.Equal("1 2 3 4", Await<string>(done => model.GetLineup(1, (ok, ms, sp, pl, remain) => done(ok ? ms.Length + " " + sp.Length + " " + pl.Length + " " + remain.Length : null))));
+			Assert.Equal(Sent("id", "1"), server.Queries[1]);
+
 			Assert.Equal(50, Await<int>(done => model.ResetBox(2, (ok, remain) => done(ok ? remain : -1))));
-			Assert.Equal(Sent("id", "2"), server.Queries[1]);
+			Assert.Equal(Sent("id", "2"), server.Queries[2]);
 			Assert.Equal(0, model.GetPackById(1).box_remain);
 			Assert.Equal(50, model.GetPackById(2).box_remain);
 			Assert.Equal(2, model.GachaCount);
 
 			Assert.Equal("2/5", Await<string>(done => model.GetHistory(2, (ok, page, max, list) => done(page + "/" + max))));
-			Assert.Equal(Sent("page", "2"), server.Queries[2]);
+			Assert.Equal(Sent("page", "2"), server.Queries[3]);
 
 			TutorialManager.Sequence = 5;
 			try {
@@ -430,29 +436,37 @@ public class FeatureJobTests
 			} finally {
 				TutorialManager.Sequence = 0;
 			}
-			Assert.Equal("Tutorial2GachaExec.do", server.Paths[3]);
+			Assert.Equal("Tutorial2GachaExec.do", server.Paths[4]);
 			Assert.Equal(1, model.HasMSNum);
 		}
 	}
 
-	// J16: the premium shop's entry loads the catalogue and the resources; a purchase short of
-	// premium points is marked as such and reported failed.
+	// J16: the premium shop's entry loads the catalogue and the resources; a purchase takes the
+	// catalogue and resources sent back; one short of premium points is marked as such and
+	// reported failed.
 	[Fact]
-	public void ShopPurchaseShortOfPointsFails()
+	public void ShopPurchaseKeepsTheCatalogueAndOneShortOfPointsFails()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("ShopSelect.do", "{\"res_code\":0,\"resource\":{\"cp\":5},\"catalogs\":[{\"catalog_id\":1,\"name\":\"Pack\",\"items\":[]}]}");
-			server.Reply("ShopPurchase.do", "{\"res_code\":10104,\"error_msg\":\"no cp\"}");
+			server.Reply("ShopPurchase.do", "{\"res_code\":0,\"resource\":{\"cp\":2},\"catalogs\":[{\"catalog_id\":3,\"name\":\"Sale\",\"items\":[]}]}");
 			GameObject go = new GameObject("cpshop");
 			try {
 				CPShopCommData shop = go.AddComponent<CPShopCommData>();
 				shop.SetShopResponse(Enter<ShopSelectResponse>("cpshop", null));
 				Assert.Equal("Pack", Assert.Single(shop.ShopCatalog).name);
 				Assert.Equal(5, PlayerContext.resource.cp);
+				Assert.True(Await<bool>(done => shop.RequestPurchase(30, ok => done(ok))));
+				Assert.Equal(Sent("id", "30"), server.Queries[1]);
+				Assert.Equal("Sale", Assert.Single(shop.ShopCatalog).name);
+				Assert.Equal(2, PlayerContext.resource.cp);
+
+				server.Reply("ShopPurchase.do", "{\"res_code\":10104,\"error_msg\":\"no cp\"}");
 				Assert.False(Await<bool>(done => shop.RequestPurchase(40, ok => done(ok))));
-				Assert.Equal(Sent("id", "40"), server.Queries[1]);
+				Assert.Equal(Sent("id", "40"), server.Queries[2]);
 				Assert.True(shop.NeedCP);
 			} finally {
+				StopChat();
 				UnityEngine.Object.Destroy(go);
 				Engine.RunFrames(1);
 			}
@@ -483,6 +497,7 @@ public class FeatureJobTests
 			Assert.Equal(124, Assert.Single(navi).dest_type);
 			Assert.Equal(9, PlayerContext.resource.coin);
 			Assert.Equal(2, model.WorldItemNum);
+			Assert.Equal(1, model.MaxWorldPage);
 			Assert.Equal(52, Assert.Single(model.WorldItemList).id);
 		}
 	}
@@ -521,16 +536,17 @@ public class FeatureJobTests
 	}
 
 	// J19: the auction starts with the player's bids and limits; listings go to the auction
-	// server with the search filters, bids to the game server, and a refused bid reaches the
-	// error callback.
+	// server with the search filters, bids and sales to the game server, and a refused bid
+	// reaches the error callback.
 	[Fact]
-	public void AuctionListsOnTheAuctionServerAndBidsOnTheGameServer()
+	public void AuctionListsOnTheAuctionServerAndBidsAndSellsOnTheGameServer()
 	{
 		using (TestServer server = Serve()) {
 			NetworkContext.auctionURL = server.Url + "auction/";
 			server.Reply("AuctionStart.do", "{\"res_code\":0,\"dp\":300,\"bid_list\":[8],\"auction_list\":[8,9],\"sell_max\":5,\"bid_max\":10}");
 			server.Reply("auction/AuctionList.do", "{\"res_code\":0,\"page\":1,\"page_max\":4,\"auction_list\":[{}]}");
 			server.Reply("AuctionBid.do", "{\"res_code\":2,\"error_msg\":\"outbid\"}");
+			server.Reply("AuctionSell.do", "{\"res_code\":0}");
 			AuctionConnector auction = new AuctionConnector();
 			AuctionStartResponse start = Await<AuctionStartResponse>(done => auction.RequestAuctionStart(done, () => done(null)));
 			Assert.Equal(new long[] { 8 }, start.bid_list);
@@ -544,6 +560,10 @@ public class FeatureJobTests
 			Assert.False(Await<bool>(done => auction.RequestAuctionBid(8, 120, r => done(true), () => done(false))));
 			Assert.Equal("AuctionBid.do", server.Paths[2]);
 			Assert.Equal(Sent("auction_id", "8", "bid_price", "120"), server.Queries[2]);
+
+			Assert.True(Await<bool>(done => auction.RequestAuctionSell((int)GUIAuction.CARD_TYPE.PILOT, 77, 500, r => done(r != null), () => done(false))));
+			Assert.Equal("AuctionSell.do", server.Paths[3]);
+			Assert.Equal(Sent("type", GameDef.CARD_TYPE_PILOT.ToString(), "uniq_id", "77", "price", "500"), server.Queries[3]);
 		}
 	}
 
@@ -571,7 +591,7 @@ public class FeatureJobTests
 
 	// J20: the prize window's scroll arrows follow its list (as its prefab links the list's panel
 	// to the bar): a list longer than its view shows the bar and, scrolled to the middle, both
-	// arrows; a list that fits hides the bar and the arrows.
+	// arrows, and at its top only the down arrow; a list that fits hides the bar and the arrows.
 	[Theory]
 	[InlineData(300f, true)]
 	[InlineData(150f, false)]
@@ -597,6 +617,10 @@ public class FeatureJobTests
 			Assert.Equal(shown ? 1f : 0f, list.verticalScrollBar.alpha);
 			Assert.Equal(shown, ((GameObject)part("m_ObjCurUp")).activeSelf);
 			Assert.Equal(shown, ((GameObject)part("m_ObjCurDown")).activeSelf);
+			list.verticalScrollBar.scrollValue = 0f;
+			Engine.RunFrames(1);
+			Assert.False(((GameObject)part("m_ObjCurUp")).activeSelf);
+			Assert.Equal(shown, ((GameObject)part("m_ObjCurDown")).activeSelf);
 		} finally {
 			UnityEngine.Object.Destroy(prize.gameObject);
 			Engine.RunFrames(1);
@@ -604,13 +628,14 @@ public class FeatureJobTests
 	}
 
 	// J21: the field map loads the area around a grid (its field id, and the report setting); the
-	// reply sets the map's bounds, the player's resources, the shortcuts and the captain's bonus.
+	// reply sets the map's bounds, its fields' owners and names, the player's resources, the
+	// shortcuts and the captain's bonus.
 	[Fact]
 	public void FieldMapLoadsTheAreaAroundAGrid()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("FieldMap.do", "{\"res_code\":0,\"map_info\":{\"lx_max\":10,\"ly_max\":8},\"resource\":{\"coin\":33},\"field_base\":{},"
-				+ "\"field_data\":[],\"field_group\":[],\"ruin\":[],\"container\":[],\"own_unit_sortie_task\":[],\"team_unit_sortie_task\":[],\"enemy_unit_sortie_task\":[],"
+				+ "\"field_data\":[{\"id\":10021003,\"user_id\":42,\"input_name\":\"Fort\"}],\"field_group\":[],\"ruin\":[],\"container\":[],\"own_unit_sortie_task\":[],\"team_unit_sortie_task\":[],\"enemy_unit_sortie_task\":[],"
 				+ "\"reinforce_list\":[],\"unit_assign_info\":[],\"own_commander_task_list\":[],\"team_commander_task\":[],\"commander_task\":[],\"own_field_list\":[],"
 				+ "\"hold_commander_list\":[],\"users\":[],\"alliances\":[],\"bookmarks\":[{\"slot_id\":2,\"field_id\":10021003,\"name\":\"home\"}],\"tower_imp_list\":[],"
 				+ "\"al_castle_list\":[],\"field_report\":[],\"req_unit_active_set\":1,\"is_commander_bonus\":1,\"commander_bonus\":{\"move_limit\":2}}");
@@ -629,6 +654,8 @@ public class FeatureJobTests
 				Assert.Equal(Sent("field_id", "9971005", "report_disp", map.IsReportDisp ? "1" : "0"), server.Queries[0]);
 				Assert.True(map.IsInField(-10, 8));
 				Assert.False(map.IsInField(0, 9));
+				FieldDef.Mapchip field = map.getMapchip(new FieldDef.Grid(3, 2));
+				Assert.Equal("Fort 42", field.customName + " " + field.ownerID);
 				Assert.Equal(33, PlayerContext.resource.coin);
 				Assert.Equal("home", map.getJumpGridShortcuts()[2].name);
 				Assert.Equal(3, map.getJumpGridShortcuts()[2].grid.col);
@@ -657,7 +684,7 @@ public class FeatureJobTests
 
 	// J21: a fleet takes 120 s a tile at speed 0, shortened by 100/(100+speed) with the
 	// battleship speed bonus (per mille of a percent), and may move only strictly within its
-	// limit plus the limit bonus.
+	// limit plus the limit bonus (5 tiles away: not with 4 + 1, but with 5 + 1).
 	[Fact]
 	public void FleetMoveTimeAndReachFollowTheShipAndBonus()
 	{
@@ -670,6 +697,8 @@ public class FeatureJobTests
 			FieldDef.Grid from = new FieldDef.Grid(0, 0), to = new FieldDef.Grid(3, 4);
 			Assert.Equal(seconds, FieldUtil.FleetMoveSec(from, to, ship));
 			Assert.Equal(movable, FieldUtil.IsFleetMovable(from, to, ship));
+			ship.move_limit = limit - limitBonus;
+			Assert.False(FieldUtil.IsFleetMovable(from, to, ship));
 		} finally {
 			PlayerContext.battleshipBonus = saved;
 		}
@@ -703,16 +732,18 @@ public class FeatureJobTests
 	public void QuestPrizeTurnsMenuFeaturesOnButNeverOff()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("QuestGetPrize.do", "{\"res_code\":0,\"is_auction\":1,\"auction_disable_msg\":\"\",\"is_arena\":0,\"arena_disable_msg\":\"closed\",\"resource\":{\"coin\":70},\"quest\":[{\"quest_id\":12,\"group_id\":3}]}");
+			server.Reply("QuestGetPrize.do", "{\"res_code\":0,\"is_auction\":1,\"auction_disable_msg\":\"\",\"is_arena\":0,\"arena_disable_msg\":\"closed\",\"is_battle_quick\":1,\"battle_quick_disable_msg\":\"\",\"resource\":{\"coin\":70},\"quest\":[{\"quest_id\":12,\"group_id\":3}]}");
 			SSvMenuInfo saved = PlayerContext.menuInfo;
 			try {
-				PlayerContext.menuInfo = new SSvMenuInfo { is_arena = 1, arena_disable_msg = "" };
+				PlayerContext.menuInfo = new SSvMenuInfo { is_arena = 1, arena_disable_msg = "", battle_quick_disable_msg = "locked" };
 				Assert.True(Await<bool>(done => QuestConnector.Instance.GetRewardPrize(new SSvQuest { quest_id = 11, group_id = 3 }, done)));
 				StopChat();
 				Assert.Equal(Sent("quest_id", "11"), server.Queries[0]);
 				Assert.Equal(1, PlayerContext.menuInfo.is_auction);
 				Assert.Equal(1, PlayerContext.menuInfo.is_arena);
 				Assert.Equal("", PlayerContext.menuInfo.arena_disable_msg);
+				Assert.Equal(1, PlayerContext.menuInfo.is_battle_quick);
+				Assert.Equal("", PlayerContext.menuInfo.battle_quick_disable_msg);
 				Assert.Equal(12, Assert.Single(PlayerContext.quest).quest_id);
 			} finally {
 				StopChat();

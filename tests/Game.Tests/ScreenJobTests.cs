@@ -244,13 +244,15 @@ public class ScreenJobTests
 		}
 	}
 
-	// J16: a product the store sells (the test's own call sets it) is started at the server and
-	// bought at the store. Unpaid, the store's refusal ends the purchase; paid, the store's receipt
-	// goes to the server, whose answer becomes the player's resources.
+	// J16: a product the store sells (the test's own call sets it) is listed with the store's name
+	// and price and the server's CP, started at the server and bought at the store. Unpaid, the
+	// store's refusal ends the purchase; paid, the store's receipt goes to the server, whose answer
+	// becomes the player's resources.
 	[Fact]
 	public void BillingControlSendsThePaidReceipt()
 	{
 		using (TestServer server = Serve()) {
+			server.Reply("CpProductList.do", "{\"res_code\":0,\"product_list\":[{\"product_id\":\"shop.cp50\",\"add_cp\":50},{\"product_id\":\"shop.cp100\",\"item_name\":\"CP\",\"add_cp\":100}]}");
 			server.Reply("StartPurchaseGoogle.do", "{\"res_code\":0,\"uniq_id\":\"U1\",\"need_parental_confirm\":0}");
 			server.Reply("CpBuyGoogle.do", "{\"res_code\":0,\"resource\":{\"cp\":150},\"cp_destination\":1}");
 			InAppPurchase.ProductInfo product = new InAppPurchase.ProductInfo { productID = "shop.cp100", name = "100 CP", price = "120 JPY" };
@@ -260,17 +262,24 @@ public class ScreenJobTests
 				int error = 0;
 				InAppPurchaseControl.Instance.PurchaseFailureDelegate += delegate(InAppPurchase.TransactionInfo? t, int code, Exception e) { error = code; };
 				InAppPurchase.SetStore(product, null, null);
+				InAppPurchaseControl.Instance.RequestProductsDataExternal();
+				Assert.True(TestGame.RunUntil(() => InAppPurchaseControl.Instance.IsPrepared()));
+				List<InAppPurchaseControl.ProductInfo> products = new List<InAppPurchaseControl.ProductInfo>();
+				InAppPurchaseControl.Instance.GetProductInfo(ref products);
+				InAppPurchaseControl.ProductInfo sold = Assert.Single(products);
+				Assert.Equal("shop.cp100 100 CP 120 JPY 100", sold.productID + " " + sold.name + " " + sold.price + " " + sold.addCp);
+
 				InAppPurchaseControl.Instance.SelectProduct("shop.cp100");
 				Assert.True(InAppPurchaseControl.Instance.IsWaitingForPurchase());
 				Assert.True(TestGame.RunUntil(() => !InAppPurchaseControl.Instance.IsWaitingForPurchase()));
 				Assert.Equal(3, error);	// ERRCODE_IAP_FAILEDMESSAGE
-				Assert.Equal(new[] { "StartPurchaseGoogle.do" }, server.Paths);
+				Assert.Equal(new[] { "CpProductList.do", "StartPurchaseGoogle.do" }, server.Paths);
 
 				InAppPurchase.SetStore(product, "T1", "R1");
 				InAppPurchaseControl.Instance.SelectProduct("shop.cp100");
 				Assert.True(TestGame.RunUntil(() => PlayerContext.resource != null));
-				Assert.Equal(new[] { "StartPurchaseGoogle.do", "StartPurchaseGoogle.do", "CpBuyGoogle.do" }, server.Paths);
-				Assert.Equal(Sent("lang", SaveContext.language.ToString(), "platform", "2", "store", "2", "transaction_id", "T1", "receipt_data", "R1", "presentbox", "0", "bundle_id", BundleInfo.GetBundleIdentifier()), server.Queries[2]);
+				Assert.Equal(new[] { "CpProductList.do", "StartPurchaseGoogle.do", "StartPurchaseGoogle.do", "CpBuyGoogle.do" }, server.Paths);
+				Assert.Equal(Sent("lang", SaveContext.language.ToString(), "platform", "2", "store", "2", "transaction_id", "T1", "receipt_data", "R1", "presentbox", "0", "bundle_id", BundleInfo.GetBundleIdentifier()), server.Queries[3]);
 				Assert.Equal(150, PlayerContext.resource.cp);
 				Assert.Equal(0, InAppPurchaseControl.Instance.GetTransactionNum());
 			} finally {
