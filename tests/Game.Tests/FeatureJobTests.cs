@@ -737,6 +737,7 @@ public class FeatureJobTests
 			try {
 				PlayerContext.menuInfo = new SSvMenuInfo { is_arena = 1, arena_disable_msg = "", battle_quick_disable_msg = "locked" };
 				Assert.True(Await<bool>(done => QuestConnector.Instance.GetRewardPrize(new SSvQuest { quest_id = 11, group_id = 3 }, done)));
+				Assert.Equal(70, PlayerContext.resource.coin);
 				StopChat();
 				Assert.Equal(Sent("quest_id", "11"), server.Queries[0]);
 				Assert.Equal(1, PlayerContext.menuInfo.is_auction);
