@@ -511,6 +511,7 @@ public class FeatureJobTests
 			Assert.Equal(2, model.WorldItemNum);
 			Assert.Equal(1, model.MaxWorldPage);
 			Assert.Equal(52, Assert.Single(model.WorldItemList).id);
+			StopChat();
 		}
 	}
 
