@@ -891,6 +891,16 @@ namespace UnityEngine
 			{
 				return Activator.CreateInstance(t, v);
 			}
+			// a [Serializable] class of the game's is copied with the component, as Unity does
+			if (t.IsClass && t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false))
+			{
+				object dst = Activator.CreateInstance(t, true);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					if (!f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))) f.SetValue(dst, CopyValue(f.GetValue(v), map));
+				}
+				return dst;
+			}
 			return v;
 		}
 	}
