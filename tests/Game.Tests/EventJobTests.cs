@@ -61,25 +61,33 @@ public class EventJobTests
 		}
 	}
 
-	// J38: the help page opens the help root the boot's GetUrl gave (the prefab's key "help") with
-	// the folder of the screen it was opened from; its close button closes it.
+	// J38: the help scene, loaded as the friend window loads it with its folder, opens its web
+	// view (its panel's prefab) on the help root the boot's GetUrl gave (the view's key "help")
+	// with that folder; the view's close button removes the scene.
 	[Fact]
 	public void HelpPageOpensTheScreensFolderAndCloses()
 	{
 		TestGame.Boot();
 		Screens.ToTestLevel();
 		NetworkContext.helpWebURL = "http://help.test/";
-		HelpWebView help = Screens.Make<HelpWebView>("help_view");
-		Screens.Set(help, "m_URLKey", "help");
-		help.FolderName = "colony/";
-		bool closed = false;
-		help.ButtonCloseDelegate = () => closed = true;
+		HelpWebView view = Screens.Make<HelpWebView>("help_view");
+		Screens.Set(view, "m_URLKey", "help");
+		HelpMain scene = Screens.Make<HelpMain>("help");
+		Engine.AddPrefab("Prefabs/Help/panel_help_webview", view.gameObject);
+		Engine.AddPrefab("Prefabs/Scenes/help", scene.gameObject);
 		try {
-			Assert.Contains("would open http://help.test/colony/", Screens.Log(() => { help.gameObject.SetActive(true); Engine.RunFrames(1); }));
-			Screens.Tap(help.EventCloseButton);
-			Assert.True(closed);
+			Assert.Contains("would open http://help.test/colony/", Screens.Log(() => {
+				SceneManager.LoadAdditive("help").GetComponent<HelpMain>().SetFolderName = "colony/";
+				Engine.RunFrames(2);
+			}));
+			Screens.Tap(UIManager.GetUIObject("panel_help_webview").GetComponent<HelpWebView>().EventCloseButton);
+			Assert.True(TestGame.RunUntil(() => HelpMain.Instance == null));
+			Assert.Null(UIManager.GetUIObject("panel_help_webview"));
 		} finally {
-			UnityEngine.Object.Destroy(help.gameObject);
+			Engine.AddPrefab("Prefabs/Help/panel_help_webview", null);
+			Engine.AddPrefab("Prefabs/Scenes/help", null);
+			UnityEngine.Object.Destroy(view.gameObject);
+			UnityEngine.Object.Destroy(scene.gameObject);
 			Engine.RunFrames(1);
 		}
 	}

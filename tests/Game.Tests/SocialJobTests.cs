@@ -69,6 +69,12 @@ public class SocialJobTests : IDisposable
 			server.Reply("MailInBox.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3,\"mail_list\":[{\"mail_id\":7,\"subject\":\"Hi\",\"from\":\"Amuro\",\"protect_flg\":1,\"open_flg\":0,\"is_system\":0,\"timestamp_rcv\":\"2026-01-02 03:04\"}]}");
 			MailInBoxResponse inbox = Enter<MailInBoxResponse>("mail", null);
 			Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
+			MailMain screen = Screens.Make<MailMain>("mail");	// told its request is done, it keeps the inbox
+			screen.gameObject.SetActive(true);
+			screen.SendMessage("SendCompleteConnect");
+			UnityEngine.Object.DestroyImmediate(screen.gameObject);
+			Assert.Same(inbox, MailMain.Connector.MailInBox);
+			MailMain.Connector.MailInBox = null;
 			Assert.Equal("MailInBox.do", server.Paths[0]);
 			Assert.Equal(3, inbox.max_page);
 			SSvMailRecList mail = Assert.Single(inbox.mail_list);
@@ -219,13 +225,20 @@ public class SocialJobTests : IDisposable
 		PlayerContext.resource = new SSvResourceInfo { alliance_id = 55 };
 		try {
 			using (TestServer server = Serve()) {
-				server.Reply("Alliance.do", "{\"res_code\":0,\"alliance_id\":55,\"name\":\"White Base\",\"member_num\":12,\"member_max\":30,\"donation_now\":5000000000,\"is_my_alliance\":1}");
+				server.Reply("Alliance.do", "{\"res_code\":0,\"alliance_id\":56,\"name\":\"White Base\",\"member_num\":12,\"member_max\":30,\"donation_now\":5000000000,\"is_my_alliance\":1}");
 				AllianceResponse alliance = Enter<AllianceResponse>("alliance", new Dictionary<string, object> { { "alliance_id", 55 } });
 				Assert.Equal(Sent(true, "alliance_id", "-1"), server.Queries[0]);
+				// The screen, told its request is done, keeps the alliance and, as it is the
+				// player's own, its id.
+				AllianceMain screen = Screens.Make<AllianceMain>("alliance");
+				screen.gameObject.SetActive(true);
+				screen.SendMessage("SendCompleteConnect");
+				UnityEngine.Object.DestroyImmediate(screen.gameObject);
+				Assert.Same(alliance, AllianceMain.Connector.Alliance);
+				Assert.Equal(56, PlayerContext.resource.alliance_id);
 				Assert.Equal("White Base", alliance.name);
 				Assert.Equal(12, alliance.member_num);
 				Assert.Equal(5000000000L, alliance.donation_now);
-				Assert.Equal(1, alliance.is_my_alliance);
 
 				Enter<AllianceResponse>("alliance", new Dictionary<string, object> { { "alliance_id", 77 } });
 				Assert.Equal(Sent(true, "alliance_id", "77"), server.Queries[1]);
@@ -249,6 +262,11 @@ public class SocialJobTests : IDisposable
 			server.Reply("AllianceBbs.do", "{\"res_code\":0,\"total_num\":1,\"page_cur\":1,\"page_max\":1,\"threads\":[{\"thread_id\":9,\"subject\":\"Plan\",\"response_num\":4,\"update_tm\":1700000000}]}");
 			AllianceBbsResponse bbs = Enter<AllianceBbsResponse>("board", null);
 			Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
+			BoardMain screen = Screens.Make<BoardMain>("board");	// told its request is done, it keeps the threads
+			screen.gameObject.SetActive(true);
+			screen.SendMessage("SendCompleteConnect");
+			Assert.Same(bbs, screen.Connector.AllianceBbs);
+			UnityEngine.Object.DestroyImmediate(screen.gameObject);
 			SSvBoardThread thread = Assert.Single(bbs.threads);
 			Assert.Equal(9, thread.thread_id);
 			Assert.Equal("Plan", thread.subject);
@@ -413,7 +431,8 @@ public class SocialJobTests : IDisposable
 	}
 
 	// J32: the social map's entry request: the colony map with the saved filters unless a display
-	// type is given; type 1 the alliance map with the alliance filters given.
+	// type is given; the social hub's alliance button's type the alliance map with the alliance
+	// filters given.
 	[Theory]
 	[InlineData(-1, "SocialMap.do", "1", "2")]
 	[InlineData(1, "SocialMapAlliance.do", "7", "8")]
@@ -426,7 +445,13 @@ public class SocialJobTests : IDisposable
 			SystemFunction.SaveUserInt(SocialMapMain.filterConditionSaveKeyAllianceRight, 4);
 			server.Reply(path, "{\"res_code\":0,\"filter\":" + filter + "}");
 			Dictionary<string, object> args = new Dictionary<string, object> { { "co_filter_l", 5 }, { "co_filter_r", 6 }, { "al_filter_l", 7 }, { "al_filter_r", 8 } };
-			if (dispType != -1) args["disp_type"] = dispType;
+			if (dispType != -1) {	// the social hub's alliance button gives the display type
+				SocialController hub = Screens.Make<SocialController>("main");
+				hub.gameObject.SetActive(true);
+				args["disp_type"] = Screens.ChangeOf(() => Screens.Tap(hub.transform.Find("m_EventSocialAlliance")), "social_map").args["disp_type"];
+				Assert.Equal(SocialMapMap.SocialMapType.Alliance, args["disp_type"]);
+				UnityEngine.Object.Destroy(hub.gameObject);
+			}
 			ServerWebResponse map = Enter<ServerWebResponse>("social_map", args);
 			Assert.Equal(path, server.Paths[0]);
 			Assert.Equal(Sent(true, "filter", filter, "filter_level", level), server.Queries[0]);
@@ -476,6 +501,11 @@ public class SocialJobTests : IDisposable
 			server.Reply("UserProfile.do", "{\"res_code\":0,\"user_id\":42,\"user_name\":\"Sayla\",\"level\":17,\"unlock_icon_list\":[1,4]}");
 			UserProfileResponse profile = Enter<UserProfileResponse>("profile", new Dictionary<string, object> { { "user_id", 42 } });
 			Assert.Equal(Sent(true, "id", "42"), server.Queries[0]);
+			ProfileMain screen = Screens.Make<ProfileMain>("profile");	// told its request is done, it keeps the profile
+			screen.gameObject.SetActive(true);
+			screen.SendMessage("SendCompleteConnect");
+			UnityEngine.Object.DestroyImmediate(screen.gameObject);
+			Assert.Same(profile, ProfileMain.Connector.UserProfile);
 			Assert.Equal("Sayla", profile.user_name);
 			Assert.Equal(17, profile.level);
 			Assert.Equal(new[] { 1, 4 }, profile.unlock_icon_list);
@@ -497,6 +527,11 @@ public class SocialJobTests : IDisposable
 			server.Reply("RankingViewPersonal.do", "{\"res_code\":0,\"rank\":5,\"ranking_item\":[{\"rank\":1,\"user_name\":\"Ramba\",\"total_score\":9000000000}]}");
 			RankingViewPersonalResponse ranking = Enter<RankingViewPersonalResponse>("ranking", null);
 			Assert.Equal(Sent(true, "war_planet_key", "0", "faction", "3", "focus", "0", "sort", "2", "page", "1", "is_search", "1", "search_word", ""), server.Queries[0]);
+			RankingMain screen = Screens.Make<RankingMain>("ranking");	// told its request is done, it keeps the first tab's list
+			screen.gameObject.SetActive(true);
+			screen.SendMessage("SendCompleteConnect");
+			Assert.Same(ranking, RankingMain.Connector.rankingPersonal);
+			UnityEngine.Object.DestroyImmediate(screen.gameObject);
 			Assert.Equal(5, ranking.rank);
 			SSvRankingPersonal top = Assert.Single(ranking.ranking_item);
 			Assert.Equal("Ramba", top.user_name);
@@ -518,17 +553,19 @@ public class SocialJobTests : IDisposable
 				new SSvOptionBaseData { id = 3, param_name = "sound" },
 			});
 			server.Reply("OptionGet.do", "{\"res_code\":0,\"param_array\":[{\"key\":\"cp_notify\",\"val\":\"0\"},{\"key\":\"push_enable\",\"val\":\"\"},{\"key\":\"pushcat_build\",\"val\":\"1\"},{\"key\":\"pushcat_war\",\"val\":\"0\"},{\"key\":\"sound\",\"val\":\"1\"}]}");
-			OptionGetResponse options = Enter<OptionGetResponse>("option_notification", null);
+			Enter<OptionGetResponse>("option_notification", null);
 			Assert.Equal(Sent(false, "account", Account), server.Queries[0]);
-			OptionConnector connector = new OptionConnector();
-			connector.UpdateOption(options.param_array);
+			OptionNotificationMain screen = Screens.Make<OptionNotificationMain>("option_notification");	// told its request is done, it reads the reply
+			screen.gameObject.SetActive(true);
+			screen.SendMessage("SendCompleteConnect");
+			UnityEngine.Object.DestroyImmediate(screen.gameObject);
 			Assert.False(OptionContext.notificationCPItem);
 			Assert.True(OptionContext.pushEnabled);
 			Assert.True(OptionContext.getPushNoticeTypeEnable("pushcat_build"));
 			Assert.False(OptionContext.getPushNoticeTypeEnable("sound"));
 
 			server.Reply("OptionSet.do", "{\"res_code\":0}");
-			Assert.True(Await(done => connector.RequestOptionSet(done)));
+			Assert.True(Await(done => new OptionConnector().RequestOptionSet(done)));
 			Assert.Equal("OptionSet.do", server.Paths[1]);
 			Assert.Equal(Sent(false, "account", Account, "p", "cp_notify,0", "p", "push_enable,1", "p", "pushcat_build,1", "p", "pushcat_war,0"), server.Queries[1]);
 		}
