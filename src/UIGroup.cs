@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Marks the node that holds the UI objects one UIManager group (BeginGroup..EndGroup) put on one
-/// camera. ClearGroup destroys these nodes, and with them their objects.
+/// Marks a UI object made inside a UIManager group (BeginGroup..EndGroup). ClearGroup destroys
+/// the objects of its group.
 /// </summary>
 public class UIGroup : MonoBehaviour
 {

@@ -8,8 +8,8 @@ using UnityEngine;
 /// layer ("ui_back", "ui", "ui_fore", "overlay", "system", and those made with CreateCamera such as
 /// "sim_ui"). Screens put their prefabs onto a layer with Instantiate / InstantiatePanel /
 /// InstantiateRoot; the objects are known by name to GetUIObject, IsExist and RemoveUIObject.
-/// Between BeginGroup and EndGroup every object made goes into that group (a UIGroup node under
-/// the camera), and ClearGroup destroys the group at once.
+/// Between BeginGroup and EndGroup every object made joins that group (a UIGroup on the object,
+/// which stays where it is made), and ClearGroup destroys the group's objects at once.
 /// A prefab path with no asset gives null, as Resources.Load does; the dialog openers check
 /// for that.
 /// </summary>
@@ -47,7 +47,7 @@ public class UIManager : SingletonBase<UIManager>
 	private static List<GameObject> s_UIObjects = new List<GameObject>();
 
 	/// <summary>
-	/// グループのノード.
+	/// グループのメンバー.
 	/// </summary>
 	private static List<UIGroup> s_Groups = new List<UIGroup>();
 
@@ -370,35 +370,6 @@ public class UIManager : SingletonBase<UIManager>
 		}
 	}
 
-	/// <summary>
-	/// The node of the open group under parent (made on first use), or parent itself when no
-	/// group is open.
-	/// </summary>
-	private static Transform GetGroupTransform(Transform parent)
-	{
-		if (s_GroupName == null)
-		{
-			return parent;
-		}
-		foreach (UIGroup group in s_Groups)
-		{
-			if (group != null && group.m_GroupName == s_GroupName && group.transform.parent == parent)
-			{
-				return group.transform;
-			}
-		}
-		GameObject go = new GameObject(s_GroupName);
-		if (parent != null)
-		{
-			go.transform.parent = parent;
-			go.layer = parent.gameObject.layer;
-		}
-		UIGroup node = go.AddComponent<UIGroup>();
-		node.m_GroupName = s_GroupName;
-		s_Groups.Add(node);
-		return go.transform;
-	}
-
 	//================================================================================
 	// 生成
 	//================================================================================
@@ -453,7 +424,7 @@ public class UIManager : SingletonBase<UIManager>
 	public static GameObject InstantiatePanel(GameObject prefab, string layer, string name = null)
 	{
 		Camera cam = GetCamera(layer);
-		Transform parent = GetGroupTransform((cam != null) ? cam.transform : null);
+		Transform parent = (cam != null) ? cam.transform : null;
 		return Create(prefab, layer, parent, name, 0);
 	}
 
@@ -472,7 +443,7 @@ public class UIManager : SingletonBase<UIManager>
 
 	public static GameObject InstantiateRoot(GameObject prefab, string name = null)
 	{
-		Transform parent = GetGroupTransform((Instance != null) ? Instance.transform : null);
+		Transform parent = (Instance != null) ? Instance.transform : null;
 		return Create(prefab, null, parent, name, 0);
 	}
 
@@ -586,7 +557,7 @@ public class UIManager : SingletonBase<UIManager>
 	private static Transform GetAnchorTransform(string layer, UIAnchor.Side side)
 	{
 		Camera cam = GetCamera(layer);
-		Transform parent = GetGroupTransform((cam != null) ? cam.transform : null);
+		Transform parent = (cam != null) ? cam.transform : null;
 		string name = "anchor_" + side.ToString().ToLower();
 		if (parent != null)
 		{
@@ -635,6 +606,12 @@ public class UIManager : SingletonBase<UIManager>
 			}
 		}
 		s_UIObjects.Add(go);
+		if (s_GroupName != null)
+		{
+			UIGroup member = go.AddComponent<UIGroup>();
+			member.m_GroupName = s_GroupName;
+			s_Groups.Add(member);
+		}
 		return go;
 	}
 }
