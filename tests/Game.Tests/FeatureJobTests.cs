@@ -219,26 +219,88 @@ public class FeatureJobTests
 		}
 	}
 
-	// J10: the composition screen's entry request carries the sortie type as a battle type; the
-	// model built from it sends a mobile suit to a slot and takes the server's rebuilt lists.
+	// J10: the composition screen (UnitComposeMain, its view as the prefab gives it) asks for its
+	// lists with the sortie type as a battle type; a squad opened from its row takes a mobile suit
+	// dropped from the card browser onto a slot: the suit is sent for that squad and slot, and the
+	// squads of the answer fill the slot and the squad's cost.
 	[Fact]
 	public void UnitComposeEntryAndSettingAMobileSuitRebuildTheSquads()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("UnitListView.do", "{\"res_code\":0,\"ground_type\":4,\"monster_max\":10,\"monster_list\":[{\"uid\":501,\"mid\":1},{\"uid\":502,\"mid\":2}],\"pilot_list\":[],\"supporter_list\":[],"
-				+ "\"unit_list\":[{\"unit_fid\":30,\"unit_idx\":0,\"monster_list\":[]}],\"unit_field\":[{\"field_id\":1,\"unit_field_id\":30}]}");
+				+ "\"unit_list\":[{\"unit_fid\":30,\"unit_idx\":0,\"monster_list\":[]},{\"unit_fid\":31,\"unit_idx\":1,\"monster_list\":[]}],\"unit_field\":[{\"field_id\":1,\"unit_field_id\":30}]}");
 			server.Reply("MonsterUnitSet.do", "{\"res_code\":0,\"monster_list\":[{\"uid\":501,\"mid\":1},{\"uid\":502,\"mid\":2}],\"pilot_list\":[],\"supporter_list\":[],"
-				+ "\"unit_list\":[{\"unit_fid\":30,\"unit_idx\":0,\"monster_list\":[{\"uid\":502,\"mid\":2,\"posmask\":4}]}]}");
-			UnitListViewResponse list = Enter<UnitListViewResponse>("unit_compose", new Dictionary<string, object> { { "type", (int)UnitComposeDataModel.Type.Colosseum }, { "event_id", 8 } });
-			Assert.Equal(Sent("view_type", "3", "event_id", "8", "practice_id", "0"), server.Queries[0]);
-
-			UnitComposeDataModel model = new UnitComposeDataModel(list, UnitComposeDataModel.Type.Colosseum, 8);
-			Assert.Equal(4, model.GroundType);
-			Assert.False(model.SetUnitMS(5, 1, 2));
-			Assert.True(Await<bool>(done => model.SetUnitMS(0, 1, 2, done)));
-			Assert.Equal(Sent("src_muid", "502", "tgt_ufid", "30", "tgt_uidx", "0", "tgt_pos", "2"), server.Queries[1]);
-			Assert.Equal(4, model.GetMSPosMask(0, 502));
-			Assert.Equal(502, model.GetMSRefInUnit(model.GetUnit(0), 2).uid);
+				+ "\"unit_list\":[{\"unit_fid\":30,\"unit_idx\":0,\"monster_list\":[]},{\"unit_fid\":31,\"unit_idx\":1,\"cost\":17,\"monster_list\":[{\"uid\":502,\"mid\":2,\"posmask\":4}]}]}");
+			DataContext.SetNationBaseData(new SSvNationBaseData[0]);
+			DataContext.SetMobileSuitBaseData(new[] { new SSvMobileSuitBaseData { id = 1 }, new SSvMobileSuitBaseData { id = 2, cost = 5 } });
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/unit_compose"] = Screens.Make<UnitComposeMain>("unit_compose");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			foreach (string name in new[] { "aux0_root_2d", "aux1_root_2d", "aux2_root_2d", "aux3_root_2d", "unit_list_root_2d" }) {
+				AuxRoot2d aux = Screens.Make<AuxRoot2d>(name);
+				aux.uiLayerName = "ui";
+				aux.viewport.gameObject.AddComponent<Camera>();
+				prefabs["Unit/Compose/" + name] = aux;
+			}
+			foreach (string name in new[] { "ms_root", "pilot_root", "support_root" }) {	// the card browser's pages
+				NGUIScrollPanel pages = Screens.Make<NGUIScrollPanel>(name);
+				pages.transform.parent = prefabs["Unit/Compose/aux0_root_2d"].GetComponent<AuxRoot2d>().container;
+				pages.gameObject.SetActive(true);
+				pages.transform.Find("m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			}
+			NGUIScrollCamera list = Screens.Make<NGUIScrollCamera>("unit_list");	// the squads' list
+			list.transform.parent = prefabs["Unit/Compose/unit_list_root_2d"].transform;
+			list.ScrollCamera.gameObject.AddComponent<UIDraggableCamera>();
+			UIViewport shown = list.ScrollCamera.gameObject.AddComponent<UIViewport>();
+			shown.topLeft = shown.bottomRight = list.ScrollCamera.transform;
+			list.gameObject.SetActive(true);
+			UnitComposeUnitListItem row = Screens.Make<UnitComposeUnitListItem>("unit_row");
+			row.gameObject.AddComponent<UIEventListener>();
+			Screens.Set(row, "m_Cards", new UnitComposeUnitListItem.Card[0]);
+			row.transform.Find("m_WallObject").gameObject.SetActive(false);	// the wall over a row that takes no tap
+			row.gameObject.SetActive(true);
+			Screens.Set(list, "m_ItemPrefab", row.gameObject);
+			prefabs["View/drag_drop"] = Screens.Make<DragDropView>("drag_drop");
+			UnitComposeView view = Screens.Make<UnitComposeView>("unit_compose");
+			MSCardView card = Screens.Make<MSCardView>("card");
+			card.gameObject.SetActive(true);
+			Screens.Set(view.MSDeckPrefab, "cardPrefab", card);
+			view.PilotTab.startsChecked = view.SupportTab.startsChecked = false;	// the mobile suits' tab is open
+			UnitDeckView deck = view.transform.Find("unitDeckPrefab").GetComponent<UnitDeckView>();
+			Screens.Set(deck, "placeList", new[] { deck.transform, deck.transform, deck.transform });
+			foreach (string slot in new[] { "unitDeckPrefab/slotPrefab", "supporterDeckPrefab/captianSlotPrefab" }) view.transform.Find(slot).gameObject.AddComponent<BoxCollider>();
+			prefabs["Unit/Compose/unit_compose"] = view;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				Assert.True(SceneManager.ChangeScene("unit_compose", SceneManager.Type.Object, false, new KeyValuePair<string, object>("type", (int)UnitComposeDataModel.Type.Colosseum), new KeyValuePair<string, object>("event_id", 8)));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && UnitComposeMain.Instance.GetComponent<UnitComposeController>() != null));
+				Assert.Equal(Sent("view_type", "3", "event_id", "8", "practice_id", "0"), server.Queries[0]);
+				view = UIManager.GetUIObject("unit_compose").GetComponent<UnitComposeView>();
+				UnitComposeDataModel model = (UnitComposeDataModel)typeof(UnitComposeMain).GetField("m_DataModel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(UnitComposeMain.Instance);
+				// The second squad's row opens it for editing; the suit's card from the browser is
+				// dropped on its third slot, raised as the view reports it (no finger reaches this
+				// build, and the drag view of a grouped panel finds no camera to start a drag with).
+				Screens.Tap(Array.Find(view.UnitList.GetItems(), item => item.GetComponent<UnitComposeUnitListItem>().Unit.unit_idx == 1));
+				Engine.RunFrames(2);
+				MSCardView suit = Array.Find(UIManager.GetUIObject("aux0_root_2d").GetComponentsInChildren<MSCardView>(), c => c.CardId >= 0 && model.GetMS(c.CardId).uid == 502);
+				SlotView slot = view.UnitPager.NowContainer.GetComponentInChildren<UnitDeckView>()[2];
+				Assert.Equal(-1, slot.MS.CardId);
+				view.onDropSlot(slot, slot.MS, suit);
+				Assert.True(TestGame.RunUntil(() => server.Queries.Count == 2 && !model.IsConnecting));
+				Assert.Equal(Sent("src_muid", "502", "tgt_ufid", "31", "tgt_uidx", "1", "tgt_pos", "2"), server.Queries[1]);
+				Engine.RunFrames(2);
+				Assert.Equal(suit.CardId, slot.MS.CardId);
+				Assert.Equal("17", view.transform.Find("dispCost").GetComponent<UILabel>().text);
+			} finally {
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(card.gameObject);
+				UnityEngine.Object.Destroy(row.gameObject);
+				Screens.ToTestLevel();
+				DataContext.SetMobileSuitBaseData(null);
+			}
 		}
 	}
 
