@@ -337,27 +337,81 @@ public class FeatureJobTests
 		}
 	}
 
-	// J13: the detail pop-up deletes a mobile suit from the deck or from the present box by its
-	// source; a lock answered with an error reaches the error callback.
+	// J13: the mobile suit's detail, opened as a unit list opens it (CardUtils.ShowMSDetail): its
+	// lock button sends the unit and the lock, and a refused lock gives the window back as it was;
+	// its sell button, confirmed, deletes the unit shown from the deck, and the answer's unit leaves
+	// the list and its resources become the player's as the window closes. The window, its panel,
+	// card and dialog are put together as their prefabs would hold them.
 	[Fact]
 	public void UnitDetailDeletesFromItsSourceAndReportsAFailedLock()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("MonsterDelete.do", "{\"res_code\":0,\"delete_uniq_id\":31}");
-			server.Reply("InventoryPresentBoxWorldMixSell.do", "{\"res_code\":0}");
 			server.Reply("MonsterLock.do", "{\"res_code\":4,\"error_msg\":\"locked\"}");
-			MobileSuitDetailConnect detail = new MobileSuitDetailConnect();
-			ServerWebResponse deleted = Await<ServerWebResponse>(done => detail.DeleteMobileSuit(31, 0, done, () => done(null)));
-			Assert.Equal(31, Assert.IsType<MonsterDeleteResponse>(deleted).delete_uniq_id);
-			Assert.Equal("MonsterDelete.do", server.Paths[0]);
-			Assert.Equal(Sent("uniq_id", "31"), server.Queries[0]);
+			server.Reply("MonsterDelete.do", "{\"res_code\":0,\"delete_uniq_id\":32,\"resource\":{\"coin\":9,\"cp\":40}}");
+			DataContext.SetMobileSuitBaseData(new[] { new SSvMobileSuitBaseData { id = 7, name = "Zaku", race = 2, wpn_s_name = "" } });
+			DataContext.SetRaceBaseData(new[] { new SSvRaceBaseData { id = 2, name = "Zeon" } });
+			MobileSuitDetailView panel = Screens.Make<MobileSuitDetailView>("panel_main");
+			Screens.Set(panel, "m_SkillInfoArray", new MobileSuitDetailView.SkillInfo[0]);
+			panel.m_CardRoot.AddComponent<BoxCollider>();
+			panel.m_ScrollPanel.ScrollPanel.gameObject.AddComponent<UIDraggablePanel>();
+			panel.m_ScrollPanel.Grid.transform.parent = panel.m_ScrollPanel.ScrollPanel.transform;
+			new GameObject("btn_ok").transform.parent = panel.m_GroupCommon.transform;
+			GameObject window = new GameObject("window");
+			window.transform.parent = panel.transform;
+			UnityEngine.Animation open = window.AddComponent<UnityEngine.Animation>();
+			open.AddClip(new AnimationClip(), "window_open");
+			open.playAutomatically = false;	// the window opens itself (Open)
+			window.AddComponent<WindowBase>();
+			foreach (string name in new[] { "btn_sell", "btn_lock", "btn_hp_repair", "btn_store" }) {
+				GameObject button = new GameObject(name);
+				button.transform.parent = window.transform;
+				button.AddComponent<UIButton>();
+				button.AddComponent<UIEventListener>();
+			}
+			new GameObject("txt_hp_repair").AddComponent<UILabel>().transform.parent = window.transform.Find("btn_hp_repair");
+			SellConfirmDialog confirm = Screens.Make<SellConfirmDialog>("dialog_sell_confirm");
+			confirm.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/mobile_suit_detail_window"] = Screens.Make<MobileSuitDetailWindow>("mobile_suit_detail_window");
+			prefabs["CardDetail/MobileSuit/panel_main"] = panel;
+			prefabs["Card/L/MobileSuit/card"] = Screens.Make<MobileSuitCardL>("card");
+			prefabs["System/dialog_sell_confirm"] = confirm;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			SSvMobileSuit[] list = { new SSvMobileSuit { uid = 31, mid = 7, skl = new SSvMobileSuitSkill[0] }, new SSvMobileSuit { uid = 32, mid = 7, skl = new SSvMobileSuitSkill[0] } };
+			CardBrowserDataModel model = new CardBrowserDataModel(list, new SSvPilot[0], new SSvSupporter[0]);
+			bool closed = false;
+			try {
+				MobileSuitDetailWindow shown = CardUtils.ShowMSDetail(list, 1, model, null, () => closed = true);
+				Assert.True(TestGame.RunUntil(() => shown.ContentView.m_MobileSuitName.text == "Zaku"));
 
-			Assert.NotNull(Await<ServerWebResponse>(done => detail.DeleteMobileSuit(32, 1, done, () => done(null))));
-			Assert.Equal("InventoryPresentBoxWorldMixSell.do", server.Paths[1]);
-			Assert.Equal(Sent("present_id", "32", "card_type", "0"), server.Queries[1]);
+				Screens.Tap(UIManager.GetUIObject("panel_main/window/btn_lock").transform);
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 1 && !shown.RootView.Locked));
+				Assert.Equal("MonsterLock.do", server.Paths[0]);
+				Assert.Equal(Sent("uniq_id", "32", "lock_type", "1"), server.Queries[0]);
 
-			Assert.False(Await<bool>(done => detail.LockMobileSuit(31, 1, r => done(true), () => done(false))));
-			Assert.Equal(Sent("uniq_id", "31", "lock_type", "1"), server.Queries[2]);
+				Screens.Tap(UIManager.GetUIObject("panel_main/window/btn_sell").transform);
+				SellConfirmDialog dialog = UIManager.GetUIObject("dialog_sell_confirm").GetComponent<SellConfirmDialog>();
+				Assert.True(TestGame.RunUntil(() => !dialog.IsPlaying));
+				Screens.Tap(dialog.transform.Find("m_EventOk"));
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 2));
+				Assert.Equal("MonsterDelete.do", server.Paths[1]);	// the deck's list type
+				Assert.Equal(Sent("uniq_id", "32"), server.Queries[1]);
+				Assert.True(TestGame.RunUntil(() => MobileSuitDetailWindow.Instance == null));
+				Assert.Null(model.GetMSById(32));
+				Assert.Equal(1, model.HasMSNum);
+				Assert.Equal(40, PlayerContext.resource.cp);
+				Assert.True(closed);
+			} finally {
+				MobileSuitDetailWindow.CloseWindow(false);
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				Engine.RunFrames(1);
+				DataContext.SetMobileSuitBaseData(null);
+				DataContext.SetRaceBaseData(null);
+				PlayerContext.resource = null;
+			}
 		}
 	}
 
