@@ -518,22 +518,70 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J34: the friend list through the friend connector, and its error path.
+	// J34: the friend screen entered as the program enters it (FriendMain, its window, list, row and
+	// dialog put together as their prefabs hold them): the friend list it asks for fills the count
+	// and a row per friend; a row's remove, confirmed, sends that friend's account and, its notice
+	// closed, asks for the list again, which the server refuses: the count stays and the tabs unlock.
 	[Fact]
-	public void FriendListIsFetchedAndAnErrorReachesTheErrorAction()
+	public void FriendListShowsItsFriendsAndARowsRemoveSendsThatFriend()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("FriendList.do", "{\"res_code\":0,\"friend_num\":1,\"max_friend_num\":50,\"friend_list\":[{\"uniq_id\":5,\"user_id\":31,\"name\":\"Kai\",\"last_access\":3700}]}");
-			FriendListResponse list = null;
-			Assert.True(Await(done => new FriendConnector().RequestFriendList(r => { list = r; done(true); }, () => done(false))));
-			Assert.Equal("", server.Queries[0]);
-			Assert.Equal(50, list.max_friend_num);
-			SSvFriendInfo friend = Assert.Single(list.friend_list);
-			Assert.Equal("Kai", friend.name);
-			Assert.Equal(3700L, friend.last_access);
+			server.Reply("FriendList.do", "{\"res_code\":0,\"friend_num\":2,\"max_friend_num\":50,\"world_id\":3,\"world_list\":[{\"world_id\":3,\"is_invite_enable\":1}],\"friend_list\":["
+				+ "{\"uniq_id\":5,\"account_id\":\"a31\",\"user_id\":31,\"name\":\"Kai\",\"grade\":\"B\",\"last_access\":7300},{\"uniq_id\":6,\"account_id\":\"a32\",\"user_id\":32,\"name\":\"Hayato\",\"grade\":\"C\",\"last_access\":180000}]}");
+			server.Reply("FriendCancel.do", "{\"res_code\":0}");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/friend"] = Screens.Make<FriendMain>("friend");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			FriendWindow window = Screens.Make<FriendWindow>("friend_window");
+			window.friendTabButton.eventReceiver = window.gameObject;
+			window.friendTabButton.functionName = "OnTabFriends";
+			window.checkboxRoot.AddComponent<BoxCollider>();	// the tabs' collider, off while a request runs
+			FriendScrolllistControl list = Screens.Make<FriendScrolllistControl>("friend_list");
+			list.transform.Find("scrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			FriendItem row = Screens.Make<FriendItem>("friend_item");
+			FriendItemControl details = Screens.Make<FriendItemControl>("friend_item_details");
+			row.detailsItemPrefab = details.gameObject;
+			Screens.Set(list.scrollPanel, "m_ItemPrefab", row.gameObject);
+			window.scrolllistControlPrefab = list.gameObject;
+			foreach (Component part in new Component[] { list, row, details }) part.gameObject.SetActive(true);	// active, as a prefab is
+			prefabs["Friend/friend_window"] = window;
+			FriendDialog dialog = Screens.Make<FriendDialog>("friend_dialog");
+			dialog.windowBase.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			prefabs["Friend/friend_dialog"] = dialog;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				Screens.Texts("FRIEND_PLAY_HOURS = [TIME_01] h\nFRIEND_PLAY_DAYS = [TIME_01] d\n", () => {
+					Assert.True(SceneManager.ChangeScene("friend", SceneManager.Type.Object, false));
+					FriendItemControl[] rows = null;
+					Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && UIManager.GetUIObject("friend_window") != null
+						&& (rows = UIManager.GetUIObject("friend_window").GetComponentsInChildren<FriendItemControl>()).Length == 2));
+					FriendWindow shown = UIManager.GetUIObject("friend_window").GetComponent<FriendWindow>();
+					Assert.Equal(new[] { "FriendList.do" }, server.Paths);
+					Assert.Equal("", server.Queries[0]);
+					Assert.Equal("2/50", shown.friendCountLabel.text);
+					Assert.Equal(new[] { "Kai B 2 h", "Hayato C 2 d" }, Array.ConvertAll(rows, r => r.playerNameLabel.text + " " + r.rankLabel.text + " " + r.lastPlayLabel.text));
 
-			server.Reply("FriendList.do", "{\"res_code\":2,\"error_msg\":\"later\"}");
-			Assert.False(Await(done => new FriendConnector().RequestFriendList(r => done(true), () => done(false))));
+					Screens.Tap(rows[1].removeButtonEvent);
+					FriendDialog confirm = UIManager.GetUIObject("friend_dialog").GetComponent<FriendDialog>();
+					server.Reply("FriendList.do", "{\"res_code\":2,\"error_msg\":\"later\"}");
+					Screens.Tap(confirm.rightButtonEvent);
+					FriendDialog notice = null;
+					Assert.True(TestGame.RunUntil(() => (notice = UIManager.GetUIObject("friend_dialog")?.GetComponent<FriendDialog>()) != null && notice != confirm));
+					Assert.Equal("FriendCancel.do", server.Paths[1]);
+					Assert.Equal(Sent(true, "friend_id", "a32"), server.Queries[1]);
+					Screens.Tap(notice.centerButtonEvent);
+					Assert.True(TestGame.RunUntil(() => server.Paths.Count == 3 && shown.checkboxRoot.GetComponent<BoxCollider>().enabled));
+					Assert.Equal("FriendList.do", server.Paths[2]);
+					Assert.Equal("2/50", shown.friendCountLabel.text);
+				});
+			} finally {
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				foreach (Component part in new Component[] { list, row, details }) UnityEngine.Object.Destroy(part.gameObject);
+				Screens.ToTestLevel();
+			}
 		}
 	}
 
