@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -170,6 +171,48 @@ public class ServerDataTests
 			Assert.IsType(exception, handled.exception);
 			Assert.Same(handled.exception, manager.Exception);
 			Assert.Equal(code, Code(handled));
+		}
+	}
+
+	// A screen's request that fails on the network (here an HTTP error status) and has no handler of
+	// its own is offered again: the OK of the retry dialog, which NetworkExceptionDialog opens from
+	// its prefab, sends the same query once more, and its success reaches the screen's callback.
+	// UIManager's Initialize empties the dialog queue as at the game's start (an earlier test's
+	// dialog had no prefab, so it never closed).
+	[Fact]
+	public void ANetworkFailureIsSentAgainWhenThePlayerRetries()
+	{
+		TestGame.Boot();
+		SimpleDialog prefab = Screens.Make<SimpleDialog>("dialog_simple");
+		prefab.gameObject.AddComponent<Animation>().AddClip(new AnimationClip(), "window_open");
+		Engine.AddPrefab("Prefabs/System/dialog_simple", prefab.gameObject);
+		UIManager.Instance.Initialize();
+		using (var server = new TestServer())
+		{
+			try
+			{
+				NetworkContext.baseURL = server.Url;
+				bool? done = null;
+				Assert.True(ConnectManager.Request("mail", ok => done = ok, null));	// no reply set yet: 404
+				Assert.True(TestGame.RunUntil(() => UIManager.GetUIObject("dialog_simple") != null));
+				SimpleDialog dialog = UIManager.GetUIObject("dialog_simple").GetComponent<SimpleDialog>();
+				Assert.True(TestGame.RunUntil(() => !dialog.IsPlaying));
+				server.Reply("MailInBox.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3}");
+				Screens.Tap(dialog.transform.Find("m_EventOk"));
+				Assert.True(TestGame.RunUntil(() => done.HasValue));
+
+				Assert.True(done.Value);
+				Assert.Equal(2, server.Queries.Count);
+				Assert.Equal(server.Queries[0], server.Queries[1]);
+				Assert.Equal(3, ConnectManager.Response<MailInBoxResponse>().max_page);
+			}
+			finally
+			{
+				ConnectManager.Abort();
+				Engine.AddPrefab("Prefabs/System/dialog_simple", null);
+				UnityEngine.Object.Destroy(prefab.gameObject);
+				Engine.RunFrames(1);
+			}
 		}
 	}
 
