@@ -102,4 +102,6 @@ public class FingerGestures
 	private static void Touched() { Instance.m_LastInputTime = Time.time; }
 
 	public static void RaiseTap(Vector2 fingerPos) { Touched(); if (OnTap != null) OnTap(fingerPos); }
+	public static void RaiseFingerDown(int fingerIndex, Vector2 fingerPos) { Touched(); if (OnFingerDown != null) OnFingerDown(fingerIndex, fingerPos); }
+	public static void RaiseFingerUp(int fingerIndex, Vector2 fingerPos) { Touched(); if (OnFingerUp != null) OnFingerUp(fingerIndex, fingerPos, 0f); }
 }

@@ -261,8 +261,10 @@ public class FeatureJobTests
 			row.gameObject.SetActive(true);
 			Screens.Set(list, "m_ItemPrefab", row.gameObject);
 			prefabs["View/drag_drop"] = Screens.Make<DragDropView>("drag_drop");
+			Screens.Set(prefabs["View/drag_drop"], "proxyPrefab", null);	// the proxy is a copy of the card
 			UnitComposeView view = Screens.Make<UnitComposeView>("unit_compose");
 			MSCardView card = Screens.Make<MSCardView>("card");
+			card.transform.Find("selector").gameObject.AddComponent<UISprite>();	// a dragged card shows it
 			card.gameObject.SetActive(true);
 			Screens.Set(view.MSDeckPrefab, "cardPrefab", card);
 			view.PilotTab.startsChecked = view.SupportTab.startsChecked = false;	// the mobile suits' tab is open
@@ -277,20 +279,24 @@ public class FeatureJobTests
 				Assert.Equal(Sent("view_type", "3", "event_id", "8", "practice_id", "0"), server.Queries[0]);
 				view = UIManager.GetUIObject("unit_compose").GetComponent<UnitComposeView>();
 				UnitComposeDataModel model = (UnitComposeDataModel)typeof(UnitComposeMain).GetField("m_DataModel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(UnitComposeMain.Instance);
-				// The second squad's row opens it for editing; the suit's card from the browser is
-				// dropped on its third slot, raised as the view reports it (no finger reaches this
-				// build, and the drag view of a grouped panel finds no camera to start a drag with).
+				// The second squad's row opens it for editing; a finger drags the suit's card from the
+				// browser (the drag controller's start, as its ray would find the card) and lifts on
+				// the third slot (NGUI's drop there).
 				Screens.Tap(Array.Find(view.UnitList.GetItems(), item => item.GetComponent<UnitComposeUnitListItem>().Unit.unit_idx == 1));
 				Engine.RunFrames(2);
 				MSCardView suit = Array.Find(UIManager.GetUIObject("aux0_root_2d").GetComponentsInChildren<MSCardView>(), c => c.CardId >= 0 && model.GetMS(c.CardId).uid == 502);
 				SlotView slot = view.UnitPager.NowContainer.GetComponentInChildren<UnitDeckView>()[2];
 				Assert.Equal(-1, slot.MS.CardId);
-				view.onDropSlot(slot, slot.MS, suit);
+				FingerGestures.RaiseFingerDown(0, Vector2.zero);
+				view.transform.Find("dragController").GetComponent<DragEvent>().onDragStart(suit.gameObject);
+				UIEventListener.Get(slot.MS.gameObject).onDrop(slot.MS.gameObject, suit.gameObject);
+				FingerGestures.RaiseFingerUp(0, Vector2.zero);
 				Assert.True(TestGame.RunUntil(() => server.Queries.Count == 2 && !model.IsConnecting));
 				Assert.Equal(Sent("src_muid", "502", "tgt_ufid", "31", "tgt_uidx", "1", "tgt_pos", "2"), server.Queries[1]);
 				Engine.RunFrames(2);
 				Assert.Equal(suit.CardId, slot.MS.CardId);
 				Assert.Equal("17", view.transform.Find("dispCost").GetComponent<UILabel>().text);
+				Assert.False(view.DragView.IsDragging);
 			} finally {
 				foreach (KeyValuePair<string, Component> prefab in prefabs) {
 					Engine.AddPrefab("Prefabs/" + prefab.Key, null);

@@ -118,9 +118,9 @@ public class ScreenJobTests
 	// whose OK sends the enhancement in CP for that skill with its materials; on success the model
 	// takes the updated base and drops the materials the server used, and the screen keeps the
 	// resources of the answer, then fetches the lists again. The scene, its panels and the dialogs
-	// are put together as their prefabs would hold them. Materials are dragged onto the base, and
-	// no finger reaches this build, so the test gives the screen's model the two a drag would add;
-	// the result's effects are a prefab this build does not have.
+	// are put together as their prefabs would hold them. The materials are dragged from the card
+	// browser onto the enhancement's material place; the result's effects are a prefab this build
+	// does not have.
 	[Fact]
 	public void SynthesisSendsTheEnhancementAndDropsTheMaterialsUsed()
 	{
@@ -131,12 +131,14 @@ public class ScreenJobTests
 				+ "\"monster\":{\"uid\":11,\"mid\":1,\"skl\":[{\"id\":5,\"lv\":1},{\"id\":6,\"lv\":1},{\"id\":7,\"lv\":2}]},\"old_lv_info\":{\"lv\":1},\"new_lv_info\":{\"lv\":2}}");
 			DataContext.SetNationBaseData(new SSvNationBaseData[0]);
 			DataContext.SetMobileSuitBaseData(new[] { new SSvMobileSuitBaseData { id = 1, name = "Zaku", rarity = 2 } });
+			DataContext.SkillGrowRarityBaseData = new SSvSkillGrowValueBaseData[0];	// a material shows the experience it adds
 			PlayerContext.resource = new SSvResourceInfo { cp = 25, dp = 5 };
 			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
 			prefabs["Scenes/synthesis"] = Screens.Make<SynthesisMain>("synthesis");
 			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
 			AuxRoot2d aux = Screens.Make<AuxRoot2d>("aux0_root_2d");	// the card browser's pages
 			aux.uiLayerName = "ui";
+			aux.viewport.gameObject.AddComponent<Camera>();
 			foreach (string name in new[] { "ms_root", "pilot_root", "support_root" }) {
 				NGUIScrollPanel pages = Screens.Make<NGUIScrollPanel>(name);
 				pages.transform.parent = aux.container;
@@ -145,9 +147,13 @@ public class ScreenJobTests
 			}
 			prefabs["Unit/Compose/aux0_root_2d"] = aux;
 			prefabs["View/drag_drop"] = Screens.Make<DragDropView>("drag_drop");
+			Screens.Set(prefabs["View/drag_drop"], "proxyPrefab", null);	// the proxy is a copy of the card
 			SynthesisView view = Screens.Make<SynthesisView>("synthesis");
 			MSSkillCardView card = Screens.Make<MSSkillCardView>("card");
 			Screens.Set(view.MSDeckPrefab, "cardPrefab", card);
+			Screens.Set(view.MSDeckPrefab, "columns", 4);	// a page of four cards
+			card.transform.Find("selector").gameObject.AddComponent<UISprite>();	// a dragged card shows it
+			card.gameObject.SetActive(true);
 			foreach (string part in new[] { "enhance", "acquire", "enhanceView/synthEvent", "acquireView/synthEvent" }) view.transform.Find(part).gameObject.AddComponent<NGUIWidgetSwitch>();
 			foreach (string part in new[] { "msTab", "pilotTab", "supportTab", "enhance", "acquire" }) view.transform.Find(part).gameObject.AddComponent<BoxCollider>();
 			foreach (string part in new[] { "msAccent", "plAccent", "spAccent" }) view.transform.Find(part).gameObject.AddComponent<TweenAlpha>();
@@ -173,8 +179,16 @@ public class ScreenJobTests
 				SynthesisDataModel model = (SynthesisDataModel)typeof(SynthesisMain).GetField("m_DataModel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(SynthesisMain.Instance);
 				Assert.Equal(11L, model.GetMS(model.BaseCardId).uid);
 				Assert.Equal(2, model.TargetSkill);
-				Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, 1));
-				Assert.True(model.SetAddCard(SynthesisDataModel.SynthType.MS, 2));
+				// A finger drags two cards from the browser (the drag controller's start, as its ray
+				// would find the card) and lifts on the material's place (NGUI's drop there).
+				GameObject add = UIManager.GetUIObject("synthesis/enhanceView/addEvent");
+				foreach (MSSkillCardView suit in Array.FindAll(UIManager.GetUIObject("aux0_root_2d").GetComponentsInChildren<MSSkillCardView>(), c => c.CardId == 1 || c.CardId == 2)) {
+					FingerGestures.RaiseFingerDown(0, Vector2.zero);
+					UIManager.GetUIObject("synthesis/dragController").GetComponent<DragEvent>().onDragStart(suit.gameObject);
+					UIEventListener.Get(add).onDrop(add, suit.gameObject);
+					FingerGestures.RaiseFingerUp(0, Vector2.zero);
+					Engine.RunFrames(2);
+				}
 
 				Screens.Tap(UIManager.GetUIObject("synthesis/enhanceView/synthEvent").transform);
 				Engine.RunFrames(2);
@@ -203,6 +217,7 @@ public class ScreenJobTests
 				UnityEngine.Object.Destroy(row.gameObject);
 				Screens.ToTestLevel();
 				DataContext.SetMobileSuitBaseData(null);
+				DataContext.SkillGrowRarityBaseData = null;
 				PlayerContext.resource = null;
 			}
 		}
