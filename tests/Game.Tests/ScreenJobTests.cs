@@ -244,51 +244,129 @@ public class ScreenJobTests
 		}
 	}
 
-	// J16: a product the store sells (the test's own call sets it) is listed with the store's name
-	// and price and the server's CP, started at the server and bought at the store. Unpaid, the
-	// store's refusal ends the purchase; paid, the store's receipt goes to the server, whose answer
-	// becomes the player's resources.
+	// J16: the CP buy screen, entered as the gacha's shop button enters it (the birth date known),
+	// lists the server's products that the store sells (the test's own call sets the store) and
+	// buys the row tapped: the server starts the purchase and asks for the parental confirmation,
+	// which holds the screen's buttons until it is answered. Paid, the store's receipt goes to the
+	// server, whose answer becomes the player's CP and the completion dialog; unpaid, the store's
+	// refusal shows its error and gives the buttons and Back back. The scene, its window, list row,
+	// confirmation and dialog are put together as their prefabs would hold them.
 	[Fact]
 	public void BillingControlSendsThePaidReceipt()
 	{
-		using (TestServer server = Serve()) {
-			server.Reply("CpProductList.do", "{\"res_code\":0,\"product_list\":[{\"product_id\":\"shop.cp50\",\"add_cp\":50},{\"product_id\":\"shop.cp100\",\"item_name\":\"CP\",\"add_cp\":100}]}");
-			server.Reply("StartPurchaseGoogle.do", "{\"res_code\":0,\"uniq_id\":\"U1\",\"need_parental_confirm\":0}");
-			server.Reply("CpBuyGoogle.do", "{\"res_code\":0,\"resource\":{\"cp\":150},\"cp_destination\":1}");
-			InAppPurchase.ProductInfo product = new InAppPurchase.ProductInfo { productID = "shop.cp100", name = "100 CP", price = "120 JPY" };
-			GameObject billing = new GameObject("in_app_purchase_init");
-			try {
-				billing.AddComponent<InAppPurchaseControlVelrenia>();
-				int error = 0;
-				InAppPurchaseControl.Instance.PurchaseFailureDelegate += delegate(InAppPurchase.TransactionInfo? t, int code, Exception e) { error = code; };
-				InAppPurchase.SetStore(product, null, null);
-				InAppPurchaseControl.Instance.RequestProductsDataExternal();
-				Assert.True(TestGame.RunUntil(() => InAppPurchaseControl.Instance.IsPrepared()));
-				List<InAppPurchaseControl.ProductInfo> products = new List<InAppPurchaseControl.ProductInfo>();
-				InAppPurchaseControl.Instance.GetProductInfo(ref products);
-				InAppPurchaseControl.ProductInfo sold = Assert.Single(products);
-				Assert.Equal("shop.cp100 100 CP 120 JPY 100", sold.productID + " " + sold.name + " " + sold.price + " " + sold.addCp);
+		Screens.Texts("SHOP_MESSAGE_CPBUY_COMPLETE = [ITEM_01]: [CP_01] CP\nCPBUY_ERROR_CPBUY = error [VALUE_01]\n", delegate {
+			using (TestServer server = Serve()) {
+				server.Reply("BirthdateCheckRegist.do", "{\"res_code\":0,\"registered\":1}");
+				server.Reply("CpShopView.do", "{\"res_code\":0}");
+				server.Reply("CpProductList.do", "{\"res_code\":0,\"product_list\":[{\"product_id\":\"shop.cp50\",\"add_cp\":50},{\"product_id\":\"shop.cp100\",\"item_name\":\"CP\",\"add_cp\":100}]}");
+				server.Reply("StartPurchaseGoogle.do", "{\"res_code\":0,\"uniq_id\":\"U1\",\"need_parental_confirm\":1}");
+				server.Reply("CpBuyGoogle.do", "{\"res_code\":0,\"resource\":{\"cp\":150},\"cp_destination\":1}");
+				InAppPurchase.ProductInfo product = new InAppPurchase.ProductInfo { productID = "shop.cp100", name = "100 CP", price = "120 JPY" };
+				PlayerContext.resource = new SSvResourceInfo { cp = 50 };
+				Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+				prefabs["Scenes/cpbuy"] = Screens.Make<CPBuyMain>("cpbuy");
+				prefabs["Common/bg_common_shop"] = Screens.Make<BgCommon>("bg_common_shop");
+				CPBuyUIMainVer2 ui = Screens.Make<CPBuyUIMainVer2>("cpbuy_ui_main_ver2");
+				Screens.Set(ui, "m_RecalcScaleTrans", new CPBuyUIMainVer2.RecalcScaleTrans[0]);
+				CPBuyUIMainVer2MainWindow window = Screens.Make<CPBuyUIMainVer2MainWindow>("main_window");
+				window.gameObject.AddComponent<UICompositionParts>();
+				window.m_DragPanel.ScrollPanel.gameObject.AddComponent<UIDraggablePanel>();
+				CPBuyUIItemVer2 row = Screens.Make<CPBuyUIItemVer2>("item");
+				row.gameObject.AddComponent<UICompositionBase>();
+				row.gameObject.AddComponent<BoxCollider>();
+				GameObject shelf = new GameObject("shelf");	// keeps the active row prefab out of play, as an asset is
+				shelf.SetActive(false);
+				UnityEngine.Object.DontDestroyOnLoad(shelf);
+				row.transform.parent = shelf.transform;
+				row.gameObject.SetActive(true);
+				CPBuyUIItemVer2MainPlate plate = Screens.Make<CPBuyUIItemVer2MainPlate>("main_plate");
+				CPBuyUIItemVer2Buttons buttons = Screens.Make<CPBuyUIItemVer2Buttons>("buttons");
+				foreach (Component part in new Component[] { plate, buttons }) part.gameObject.AddComponent<UICompositionParts>();
+				row.m_MainPlatePrefab = plate.gameObject;
+				row.m_ButtonPrefab = buttons.gameObject;
+				Screens.Set(window.m_DragPanel, "m_ItemPrefab", row.gameObject);
+				ui.m_MainWindowPrefab = window.gameObject;
+				prefabs["CPBuy/cpbuy_ui_main_ver2"] = ui;
+				CPBuyParentalConfirm confirm = Screens.Make<CPBuyParentalConfirm>("cpbuy_parental_confirm");
+				confirm.m_WindowBase.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+				prefabs["CPBuy/cpbuy_parental_confirm"] = confirm;
+				SimpleDialog dialog = Screens.Make<SimpleDialog>("dialog_simple");
+				dialog.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+				prefabs["System/dialog_simple"] = dialog;
+				foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+				GameObject billing = new GameObject("in_app_purchase_init");
+				try {
+					// An error dialog an earlier test asked for had no prefab and never closed, so none would open.
+					typeof(ErrorDialogManager).GetMethod("Initialize", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+					billing.AddComponent<InAppPurchaseControlVelrenia>();
+					InAppPurchase.SetStore(product, "T1", "R1");
+					Screens.ToTestLevel();
+					SceneManager.SetCurrentStack(true);	// kept in the history when left, as the gacha is
+					Assert.True(SceneManager.ChangeScene("cpbuy", SceneManager.Type.Object, true));
+					CPBuyUIMainVer2 screen = null;
+					Assert.True(TestGame.RunUntil(() => (screen = (CPBuyUIMainVer2)UnityEngine.Object.FindObjectOfType(typeof(CPBuyUIMainVer2))) != null && screen.GetComponentInChildren<CPBuyUIItemVer2>() != null));
+					Engine.RunFrames(2);
+					Assert.Equal(new[] { "BirthdateCheckRegist.do", "CpShopView.do", "CpProductList.do" }, server.Paths);
+					Assert.Equal("50", screen.m_LabelCPNum.text);
+					CPBuyUIItemVer2 shown = Assert.Single(screen.GetComponentsInChildren<CPBuyUIItemVer2>());
+					CPBuyUIItemVer2MainPlate shownPlate = shown.GetComponentInChildren<CPBuyUIItemVer2MainPlate>();
+					Assert.Equal("100 CP 100 120 JPY", shownPlate.m_LabelItemName.text + " " + shownPlate.m_LabelItemAddCP.text + " " + shownPlate.m_LabelItemPrice.text);
+					UIEventListener buy = shown.GetComponentInChildren<CPBuyUIItemVer2Buttons>().m_EventListener_BtnBuy;
+					Collider[] sceneButtons = { screen.m_EventListener_BtnCPShop.GetComponent<Collider>(), screen.m_EventListener_BtnGacha.GetComponent<Collider>() };
+					Func<bool> buttonsOn = () => sceneButtons[0].enabled && sceneButtons[1].enabled;
+					Assert.True(buttonsOn());
 
-				InAppPurchaseControl.Instance.SelectProduct("shop.cp100");
-				Assert.True(InAppPurchaseControl.Instance.IsWaitingForPurchase());
-				Assert.True(TestGame.RunUntil(() => !InAppPurchaseControl.Instance.IsWaitingForPurchase()));
-				Assert.Equal(3, error);	// ERRCODE_IAP_FAILEDMESSAGE
-				Assert.Equal(new[] { "CpProductList.do", "StartPurchaseGoogle.do" }, server.Paths);
+					// Paid: the confirmation holds the buttons; accepted, the store's receipt goes to the server.
+					CPBuyParentalConfirm asked = null;
+					Screens.Tap(buy);
+					Assert.True(TestGame.RunUntil(() => (asked = (CPBuyParentalConfirm)UnityEngine.Object.FindObjectOfType(typeof(CPBuyParentalConfirm))) != null));
+					Engine.RunFrames(2);
+					Assert.False(sceneButtons[0].enabled || sceneButtons[1].enabled);
+					Assert.Equal("100 CP (120 JPY)", asked.m_LabelPurchaseInfo.text);
+					Assert.Equal(Sent("lang", SaveContext.language.ToString(), "platform", "2", "store", "2", "product_id", "shop.cp100"), server.Queries[3]);
+					Assert.Null(Screens.ChangeOf(() => SceneManager.GetSceneObject("cpbuy").SendMessage("SendMessageBack"), "t_screen"));	// Back waits too
+					Screens.Tap(asked.m_EventListener_BtnOK);
+					Assert.True(TestGame.RunUntil(() => PlayerContext.resource.cp == 150 && buttonsOn()));
+					Assert.Equal(new[] { "BirthdateCheckRegist.do", "CpShopView.do", "CpProductList.do", "StartPurchaseGoogle.do", "CpBuyGoogle.do" }, server.Paths);
+					Assert.Equal(Sent("lang", SaveContext.language.ToString(), "platform", "2", "store", "2", "transaction_id", "T1", "receipt_data", "R1", "presentbox", "0", "bundle_id", BundleInfo.GetBundleIdentifier()), server.Queries[4]);
+					Assert.Equal(0, InAppPurchaseControl.Instance.GetTransactionNum());
+					SimpleDialog done = (SimpleDialog)UnityEngine.Object.FindObjectOfType(typeof(SimpleDialog));
+					Assert.Equal("100 CP: 150 CP", done.transform.Find("m_LabelMessage").GetComponent<UILabel>().text);
+					Engine.RunFrames(2);
+					Assert.Equal("150", screen.m_LabelCPNum.text);
+					Screens.Tap(done.transform.Find("m_EventOk"));
+					Assert.True(TestGame.RunUntil(() => (SimpleDialog)UnityEngine.Object.FindObjectOfType(typeof(SimpleDialog)) == null));
 
-				InAppPurchase.SetStore(product, "T1", "R1");
-				InAppPurchaseControl.Instance.SelectProduct("shop.cp100");
-				Assert.True(TestGame.RunUntil(() => PlayerContext.resource != null));
-				Assert.Equal(new[] { "CpProductList.do", "StartPurchaseGoogle.do", "StartPurchaseGoogle.do", "CpBuyGoogle.do" }, server.Paths);
-				Assert.Equal(Sent("lang", SaveContext.language.ToString(), "platform", "2", "store", "2", "transaction_id", "T1", "receipt_data", "R1", "presentbox", "0", "bundle_id", BundleInfo.GetBundleIdentifier()), server.Queries[3]);
-				Assert.Equal(150, PlayerContext.resource.cp);
-				Assert.Equal(0, InAppPurchaseControl.Instance.GetTransactionNum());
-			} finally {
-				InAppPurchase.SetStore(null, null, null);
-				PlayerContext.resource = null;
-				UnityEngine.Object.Destroy(billing);
-				Engine.RunFrames(1);
+					// Unpaid: the store refuses; its error is shown and the buttons and Back come back.
+					InAppPurchase.SetStore(product, null, null);
+					Screens.Tap(buy);
+					Assert.True(TestGame.RunUntil(() => (asked = (CPBuyParentalConfirm)UnityEngine.Object.FindObjectOfType(typeof(CPBuyParentalConfirm))) != null));
+					Engine.RunFrames(2);
+					Assert.False(sceneButtons[0].enabled || sceneButtons[1].enabled);
+					Screens.Tap(asked.m_EventListener_BtnOK);
+					SimpleDialog error = null;
+					Assert.True(TestGame.RunUntil(() => (error = (SimpleDialog)UnityEngine.Object.FindObjectOfType(typeof(SimpleDialog))) != null));
+					Assert.Equal("error 3", error.transform.Find("m_LabelMessage").GetComponent<UILabel>().text);	// ERRCODE_IAP_FAILEDMESSAGE
+					Assert.Equal(6, server.Paths.Count);
+					Assert.True(TestGame.RunUntil(() => !error.IsPlaying));	// opened
+					Screens.Tap(error.transform.Find("m_EventOk"));
+					Assert.True(TestGame.RunUntil(() => (SimpleDialog)UnityEngine.Object.FindObjectOfType(typeof(SimpleDialog)) == null && buttonsOn()));
+					Assert.Equal(150, PlayerContext.resource.cp);
+					Assert.Equal("t_screen", Screens.ChangeOf(StaticManager.Back, "t_screen").name);
+				} finally {
+					InAppPurchase.SetStore(null, null, null);
+					foreach (KeyValuePair<string, Component> prefab in prefabs) {
+						Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+						UnityEngine.Object.Destroy(prefab.Value.gameObject);
+					}
+					foreach (GameObject part in new[] { window.gameObject, shelf, plate.gameObject, buttons.gameObject }) UnityEngine.Object.Destroy(part);
+					Screens.ToTestLevel();
+					PlayerContext.resource = null;
+					UnityEngine.Object.Destroy(billing);
+					Engine.RunFrames(1);
+				}
 			}
-		}
+		});
 	}
 
 	// Server errors: maintenance (-4) and a data version update (-7) that no handler takes end in
