@@ -311,8 +311,9 @@ public class ScreenJobTests
 				foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
 				GameObject billing = new GameObject("in_app_purchase_init");
 				try {
-					// An error dialog an earlier test asked for had no prefab and never closed, so none would open.
-					typeof(ErrorDialogManager).GetMethod("Initialize", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+					// UIManager's Initialize empties the dialog queue as at the game's start (an error dialog an
+					// earlier test asked for had no prefab, so it never closed and none would open).
+					UIManager.Instance.Initialize();
 					billing.AddComponent<InAppPurchaseControlVelrenia>();
 					InAppPurchase.SetStore(product, "T1", "R1");
 					Screens.ToTestLevel();
