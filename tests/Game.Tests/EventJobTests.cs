@@ -268,31 +268,93 @@ public class EventJobTests
 		}
 	}
 
-	// J30: the mobile-suit shop opens on its menu; buying through the connector the screen calls
-	// (ActionConnect) sends the suit chosen, and a refused purchase takes the abort callback
-	// instead of the finish.
+	// J30: the mobile-suit shop (ActionMsPurchaseMain, its scene's root, with its panels as their
+	// prefabs give them) shows the menu it entered on; the right arrow turns the drum to the second
+	// suit, whose stats and price the panel shows; buying it, confirmed, sends its id and shows its
+	// name; a refused purchase gives the panel's buttons back.
 	[Fact]
 	public void MobileSuitShopOpensOnItsMenuAndBuysTheChosenSuit()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("ActplayMsPurchaseMenu.do", "{\"res_code\":0}");
-			server.Reply("ActplayMsPurchaseExec.do", "{\"res_code\":0}");
-			Assert.True(ConnectManager.Request("action_ms_purchase", null));
-			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
-			Assert.Equal("ActplayMsPurchaseMenu.do", server.Paths[0]);
-			Assert.NotNull(ConnectManager.Response<ActplayMsPurchaseMenuResponse>());
+			server.Reply("ActplayMsPurchaseMenu.do", "{\"res_code\":0,\"action_point\":900,\"pilot_level\":6,\"ms\":{\"id\":7010101,\"name\":\"Zaku\",\"level\":4},"
+				+ "\"ms_list\":[{\"id\":7010101,\"name\":\"Zaku\"},{\"id\":7010201,\"name\":\"Gouf\",\"hp\":12,\"attack\":7}],\"point_list\":[{\"id\":7010101,\"point\":50},{\"id\":7010201,\"point\":300}]}");
+			GameObject manager = new GameObject("action_manager");	// the shared action_manager scene, already there
+			manager.transform.parent = SceneManager.Instance.transform.Find("additive");
+			ActionMsPurchaseView view = Screens.Make<ActionMsPurchaseView>("panel_main");
+			Func<string, Transform, GameObject> child = (name, parent) => { var go = new GameObject(name); go.transform.parent = parent; return go; };
+			Transform center = child("anc_center", view.transform).transform;
+			view.m_BtnBuy.transform.parent = center;
+			view.m_BtnBuy.name = "btn_buy";
+			UIEventListener.Get(child("button", child("r", child("icon", center).transform).transform));	// the right arrow
+			view.m_DraggablePanel.gameObject.AddComponent<UIPanel>();
+			view.m_CenterOnChild.gameObject.AddComponent<BoxCollider>().size = new Vector3(200, 40, 1);	// a cell of the drum
+			view.m_Param = new ActionMsPurchaseView.Param[2];
+			for (int i = 0; i < 2; i++) {
+				view.m_Param[i] = new ActionMsPurchaseView.Param();
+				foreach (System.Reflection.FieldInfo f in typeof(ActionMsPurchaseView.Param).GetFields()) f.SetValue(view.m_Param[i], child(f.Name, view.transform).AddComponent(f.FieldType));
+			}
+			ActionBgView bg = Screens.Make<ActionBgView>("panel_bg");
+			ActionMsImage image = Screens.Make<ActionMsImage>("ms_image");
+			GameObject camera = new GameObject("camera_3d");	// its Camera is read at high shader quality only
+			camera.SetActive(false);
+			UnityEngine.Object.DontDestroyOnLoad(camera);
+			ConfirmDialog confirm = Screens.Make<ConfirmDialog>("dialog_confirm");
+			SimpleDialog done = Screens.Make<SimpleDialog>("dialog_simple");
+			foreach (DialogBase dialog in new DialogBase[] { confirm, done }) dialog.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject> {
+				{ "Prefabs/ActionUI/MsPurchase/panel_main", view.gameObject }, { "Prefabs/ActionUI/MsPurchase/camera_3d", camera },
+				{ "Prefabs/ActionUI/Bg/panel_bg", bg.gameObject }, { "Prefabs/ActionUI/MsImage/ms_image", image.gameObject },
+				{ "Prefabs/System/dialog_confirm", confirm.gameObject }, { "Prefabs/System/dialog_simple", done.gameObject } };
+			foreach (KeyValuePair<string, GameObject> prefab in prefabs) Engine.AddPrefab(prefab.Key, prefab.Value);
+			Engine.AddLevel("action_ms_purchase", () => FirstLevel.CreateSceneRoot<ActionMsPurchaseMain>("action_ms_purchase"));
+			try {
+				Screens.Texts("ACT_MS_DIALOG_BUY_MOBILESUIT = [MOBILESUIT_01] bought\n", delegate {
+					Assert.True(SceneManager.ChangeScene("action_ms_purchase", SceneManager.Type.Level, false));
+					Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && UIManager.GetUIObject("panel_main") != null));
+					Engine.RunFrames(2);
+					Assert.Equal("ActplayMsPurchaseMenu.do", server.Paths[0]);
+					ActionMsPurchaseView shown = UIManager.GetUIObject("panel_main").GetComponent<ActionMsPurchaseView>();
+					Assert.Equal("900 Zaku 50", shown.m_TotalPoint.text + " " + shown.m_Param[1].MsName.text + " " + shown.m_PricePoint.text);
 
-			string outcome = null;
-			Assert.True(new ActionConnect().PurchaseMobileSuit(203, r => outcome = "bought", () => outcome = "abort"));
-			Assert.True(TestGame.RunUntil(() => outcome != null));
-			Assert.Equal("bought", outcome);
-			Assert.Equal(Sent("ms_id", "203"), server.Queries[1]);
+					Screens.Tap(UIManager.GetUIObject("panel_main/anc_center/icon/r/button").transform);
+					Assert.True(TestGame.RunUntil(() => shown.SelectedMsId == 7010201));
+					Engine.RunFrames(10);
+					Assert.Equal("Gouf 120 70 300", shown.m_Param[1].MsName.text + " " + shown.m_Param[1].MsHp.text + " " + shown.m_Param[1].MsAttack.text + " " + shown.m_PricePoint.text);
 
-			server.Reply("ActplayMsPurchaseExec.do", "{\"res_code\":4,\"error_msg\":\"short\"}");
-			outcome = null;
-			Assert.True(new ActionConnect().PurchaseMobileSuit(203, r => outcome = "bought", () => outcome = "abort"));
-			Assert.True(TestGame.RunUntil(() => outcome != null));
-			Assert.Equal("abort", outcome);
+					// buying, confirmed: a refusal gives the buttons back (the server's message is the
+					// system's); a sale keeps them off and shows the suit bought
+					Func<SimpleDialog> said = () => UIManager.GetCamera("overlay").GetComponentInChildren<SimpleDialog>();
+					Action<string, Func<bool>> buy = (reply, answered) => {
+						server.Reply("ActplayMsPurchaseExec.do", reply);
+						Screens.Tap(UIManager.GetUIObject("panel_main/anc_center/btn_buy").transform);
+						ConfirmDialog dialog = UIManager.GetUIObject("dialog_confirm").GetComponent<ConfirmDialog>();
+						Assert.True(TestGame.RunUntil(() => !dialog.IsPlaying));
+						Screens.Tap(dialog.transform.Find("m_EventOk"));
+						Assert.False(shown.m_BtnBuy.collider.enabled);
+						Assert.True(TestGame.RunUntil(() => answered() && UIManager.GetUIObject("dialog_confirm") == null));
+						Assert.Equal("ActplayMsPurchaseExec.do", server.Paths[server.Paths.Count - 1]);
+						Assert.Equal(Sent("ms_id", "7010201"), server.Queries[server.Paths.Count - 1]);
+					};
+					buy("{\"res_code\":4,\"error_msg\":\"short\"}", () => shown.m_BtnBuy.collider.enabled);
+					Assert.Null(said());
+					buy("{\"res_code\":0}", () => said() != null && !said().IsPlaying);
+					Assert.Equal("Gouf bought", said().transform.Find("m_LabelMessage").GetComponent<UILabel>().text);
+					Assert.False(shown.m_BtnBuy.collider.enabled);
+					SceneManager.Scene change = Screens.ChangeOf(() => {
+						Screens.Tap(said().transform.Find("m_EventOk"));
+						TestGame.RunUntil(() => SceneManager.NextScene != null && SceneManager.NextScene.name == "action_ms_top");
+					}, "action_ms_top");
+					Assert.Equal("action_ms_top", change.name);	// its closing leads to the suits' details
+				});
+			} finally {
+				Screens.ToTestLevel();
+				foreach (KeyValuePair<string, GameObject> prefab in prefabs) {
+					Engine.AddPrefab(prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value);
+				}
+				UnityEngine.Object.Destroy(manager);
+				Engine.RunFrames(1);
+			}
 		}
 	}
 }
