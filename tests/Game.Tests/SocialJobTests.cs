@@ -376,27 +376,58 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J25: the quick-battle room list on entry, then entering a room through the connector; a
-	// refused entry clears the stored answer and reports false.
+	// J25: the quick battle (BattleQuickMain, its scene's root, with its lobby BattleQuickTop and
+	// its room rows as their prefabs give them, over the common background) shows the player and
+	// the rooms of its entry request; a row's entry button sends its room's id: an accepted entry
+	// shows the rooms it answers with; a refused one clears the stored answer; each leaves the
+	// reload button off for its countdown and gives the buttons back.
 	[Fact]
 	public void QuickBattleListsRoomsAndARefusedEntryClearsTheAnswer()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("BattleQuickRoomList.do", "{\"res_code\":0,\"room_list\":[{\"room_id\":3,\"need_en\":5,\"player_num\":\"4vs4\"}]}");
-			BattleQuickRoomListResponse rooms = Enter<BattleQuickRoomListResponse>("battle_quick", null);
-			Assert.Equal("", server.Queries[0]);
-			SSvBattleQuickRoom room = Assert.Single(rooms.room_list);
-			Assert.Equal(3, room.room_id);
-			Assert.Equal("4vs4", room.player_num);
+			server.Reply("BattleQuickRoomList.do", "{\"res_code\":0,\"info\":{\"matching_range\":\"Lv 10-20\",\"is_reload\":30},"
+				+ "\"personal\":{\"user_id\":41,\"user_name\":\"Amuro\",\"user_icon\":5},\"room_list\":[{\"room_id\":3,\"player_num\":\"4vs4\",\"view_state\":2}]}");
+			DataContext.SetPlayerIconBaseData(new[] { new SSvPlayerIconBaseData { icon_list = new[] { new SSvPlayerIconItem { id = 5, pic_id = "face_5" } } } });	// base data
+			Engine.AddLevel("battle_quick", () => FirstLevel.CreateSceneRoot<BattleQuickMain>("battle_quick"));
+			BgCommon bg = Screens.Make<BgCommon>("bg_common");
+			BattleQuickTop top = Screens.Make<BattleQuickTop>("battle_quick_top");
+			top.transform.Find("m_PanelRoom/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			BattleQuickTopRoomList row = Screens.Make<BattleQuickTopRoomList>("room");	// the list's row prefab
+			row.gameObject.SetActive(true);
+			Screens.Set(top.transform.Find("m_PanelRoom").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", row.gameObject);
+			Engine.AddPrefab("Prefabs/BattleQuick/battle_quick_top", top.gameObject);
+			try {
+				bg.gameObject.SetActive(true);
+				Assert.True(SceneManager.ChangeScene("battle_quick", SceneManager.Type.Level, false));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && BattleQuickMain.Instance.Response != null));
+				Engine.RunFrames(2);
+				Assert.Equal("BattleQuickRoomList.do", server.Paths[0]);
+				Assert.Equal("", server.Queries[0]);
+				Transform shown = BattleQuickMain.Instance.TopView.transform;
+				Assert.Equal("Amuro Lv 10-20", shown.Find("m_TxtPlayerName").GetComponent<UILabel>().text + " " + shown.Find("m_TxtRange").GetComponent<UILabel>().text);
+				Func<Transform> room = () => Assert.Single(shown.GetComponentsInChildren<BattleQuickTopRoomList>(true)).transform;
+				Assert.Equal("4vs4", room().Find("m_TxtPlayerNum").GetComponent<UILabel>().text);
 
-			BattleQuickConnector connector = new BattleQuickConnector();
-			server.Reply("BattleQuickEntry.do", "{\"res_code\":0}");
-			Assert.True(Await(done => connector.RequestBattleQuickEntry(room.room_id, done)));
-			Assert.Equal(Sent(true, "room_id", "3"), server.Queries[1]);
-			Assert.NotNull(connector.BattleQuickEntryResponse);
-			server.Reply("BattleQuickEntry.do", "{\"res_code\":4,\"error_msg\":\"full\"}");
-			Assert.False(Await(done => connector.RequestBattleQuickEntry(room.room_id, done)));
-			Assert.Null(connector.BattleQuickEntryResponse);
+				BattleQuickConnector connector = BattleQuickMain.Instance.Connector;
+				Func<Collider> entry = () => room().Find("m_BtnEntry").GetComponent<Collider>();
+				foreach (string reply in new[] { "{\"res_code\":0,\"personal\":{\"user_name\":\"Amuro\",\"user_icon\":5},\"room_list\":[{\"room_id\":3,\"player_num\":\"5vs4\",\"view_state\":2}]}", "{\"res_code\":4,\"error_msg\":\"full\"}" }) {
+					server.Reply("BattleQuickEntry.do", reply);
+					int asked = server.Paths.Count;
+					Screens.Tap(entry().transform);
+					Assert.False(entry().enabled);
+					Assert.True(TestGame.RunUntil(() => entry().enabled));
+					Assert.Equal("BattleQuickEntry.do", server.Paths[asked]);
+					Assert.Equal(Sent(true, "room_id", "3"), server.Queries[asked]);
+					Assert.Equal(asked == 2, connector.BattleQuickEntryResponse == null);
+					Assert.Equal("5vs4", room().Find("m_TxtPlayerNum").GetComponent<UILabel>().text);
+					Assert.False(BattleQuickMain.Instance.TopView.ButtonReload.isEnabled);	// reloading waits for its countdown
+				}
+			} finally {
+				Screens.ToTestLevel();
+				Engine.AddPrefab("Prefabs/BattleQuick/battle_quick_top", null);
+				foreach (Component part in new Component[] { top, row, bg }) UnityEngine.Object.Destroy(part.gameObject);
+				Engine.RunFrames(1);
+			}
 		}
 	}
 
