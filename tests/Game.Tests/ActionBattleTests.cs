@@ -26,27 +26,86 @@ public class ActionBattleTests
 		"\"stage_list\":[11,12,13,14,15],\"enemy_list\":[21,22,23,24,25],\"time_limit_list\":[60,61,62,63,64]," +
 		"\"treasure_box_random\":3,\"treasure_box_list\":[{\"floor\":1,\"rank\":2,\"num\":4},{\"floor\":1,\"rank\":2,\"num\":9}]}";
 
-	// The result scene sends its request on entry (ConnectManager.Request, as SceneManager does); the
-	// parsed response is what the scene reads.
+	// J29: the result scene (ActionResultMain, its scene's root beside the action_manager scene,
+	// with its panels and rows as their prefabs give them) sends its request on entry and shows its
+	// result: the points and exp gained, the bonus, the kills and the mission's success; the
+	// player's resources come from it. Its points reveal counts up to the total at a tap and closes
+	// at a second, the reveal's cover closes, and then the screen's buttons come back: the order
+	// list leads to the rooms.
 	[Fact]
-	public void ResultSceneSendsItsRequestAndTheResponseIsKept()
+	public void ResultSceneShowsItsResultAndGivesItsButtonsBackAfterTheReveal()
 	{
 		TestGame.Boot();
+		GameObject manager = new GameObject("action_manager");	// the shared action_manager scene, already there
+		manager.transform.parent = SceneManager.Instance.transform.Find("additive");
+		ActionResultView view = Screens.Make<ActionResultView>("panel_main");
+		GameObject corner = new GameObject("anc_bottom_right");
+		corner.transform.parent = view.transform;
+		GameObject orders = new GameObject("btn_order_list");
+		orders.transform.parent = corner.transform;
+		UIEventListener.Get(orders).gameObject.AddComponent<BoxCollider>();
+		ActionBgView bg = Screens.Make<ActionBgView>("panel_bg");
+		ActionResultListItem row = Screens.Make<ActionResultListItem>("scroll_list_item_top");
+		row.gameObject.AddComponent<BoxCollider>().size = new Vector3(600, 40, 1);
+		ActionEarnEffectBg cover = Screens.Make<ActionEarnEffectBg>("panel_earn_effect_bg");
+		ActionEarnPointEffect points = Screens.Make<ActionEarnPointEffect>("panel_earn_point_effect");
+		points.m_EarnCardNumLabelArray = new UILabel[0];
+		points.m_RankInfoArray = new ActionEarnPointEffect.RankInfo[0];
+		points.m_BarTransform.localScale = Vector3.zero;	// the bar's start pose
+		foreach (Animation animation in new[] { points.gameObject.AddComponent<Animation>(), points.m_BarAnimation }) {
+			animation.clip = new AnimationClip { name = "play", length = 1f };
+			animation.AddClip(animation.clip, "play");
+		}
+		Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject> {
+			{ "Prefabs/ActionUI/Result/panel_main", view.gameObject }, { "Prefabs/ActionUI/Bg/panel_bg", bg.gameObject },
+			{ "Prefabs/ActionUI/Result/scroll_list_item_top", row.gameObject }, { "Prefabs/ActionUI/Result/panel_earn_effect_bg", cover.gameObject },
+			{ "Prefabs/ActionUI/Result/panel_earn_point_effect", points.gameObject } };
+		foreach (KeyValuePair<string, GameObject> prefab in prefabs) Engine.AddPrefab(prefab.Key, prefab.Value);
+		Engine.AddLevel("action_result", () => FirstLevel.CreateSceneRoot<ActionResultMain>("action_result"));
 		using (var server = new TestServer())
 		{
-			NetworkContext.baseURL = server.Url;
-			server.Reply("ActplayResult.do", "{\"res_code\":0,\"result\":{\"kill_num\":17,\"ms_id\":7010601,\"ms_level_after\":3}}");
-			bool? done = null;
-			Assert.True(ConnectManager.Request("action_result", ok => done = ok, null));
-			Assert.True(TestGame.RunUntil(() => done.HasValue));
+			try
+			{
+				NetworkContext.baseURL = server.Url;
+				string lists = string.Join(",", new[] { "ms_exp_list", "ms_level_up_skill_list", "ms_new_skill_list", "pilot_exp_list", "pilot_level_up_skill_list",
+					"pilot_new_skill_list", "item_list", "ms_list", "pilot_list", "supporter_list" }.Select(list => "\"" + list + "\":[]"));
+				server.Reply("ActplayResult.do", "{\"res_code\":0,\"resource\":{\"coin\":4321},\"result\":{\"mission_result\":1,\"action_point_before\":100,\"action_point_after\":340,"
+					+ "\"base_point\":120,\"time_point\":60,\"kill_point\":30,\"combo_point\":20,\"cost_point\":10,\"kill_num\":17,\"ms_id\":7010601,"
+					+ "\"ms_exp_before\":10,\"ms_exp_after\":50,\"pilot_exp_before\":5,\"pilot_exp_after\":80,\"mission\":{\"order_rank\":3},"
+					+ "\"mission_rank_point_list\":[100,500],\"mission_rank_card_num_list\":[1,2]," + lists + "}}");
+				Assert.True(SceneManager.ChangeScene("action_result", SceneManager.Type.Level, false));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && UIManager.GetUIObject("panel_earn_point_effect") != null));
+				Assert.Equal("ActplayResult.do", server.Paths[0]);
+				ActionResultView shown = UIManager.GetUIObject("panel_main").GetComponent<ActionResultView>();
+				Assert.Equal("240 75 60 17", shown.m_GetPoint.text + " " + shown.m_GetExp.text + " " + shown.m_ExtraPoint.text + " " + shown.m_KillNum.text);
+				Assert.True(shown.m_MissionSuccess.activeSelf);
+				Assert.False(shown.m_MissionFailure.activeSelf);
+				Assert.Equal(4321, PlayerContext.resource.coin);
 
-			Assert.True(done.Value);
-			Assert.Equal("ActplayResult.do", server.Paths.Single());
-			Assert.True(ConnectManager.IsSuccess);
-			var result = ConnectManager.Response<ActplayResultResponse>();
-			Assert.Equal(17, result.result.kill_num);
-			Assert.Equal(7010601, result.result.ms_id);
-			Assert.Equal(3, result.result.ms_level_after);
+				Collider back = UIManager.GetUIObject("panel_main/anc_bottom_right/btn_order_list").GetComponent<Collider>();
+				Assert.False(back.enabled);	// not while the reveal plays
+				Transform tap = UIManager.GetUIObject("panel_earn_effect_bg").GetComponent<ActionEarnEffectBg>().EventListener.transform;
+				Screens.Tap(tap);
+				Engine.RunFrames(1);
+				Assert.Equal("240", UIManager.GetUIObject("panel_earn_point_effect").GetComponent<ActionEarnPointEffect>().m_TotalPointLabel.text);
+				Screens.Tap(tap);
+				Assert.True(TestGame.RunUntil(() => back.enabled));
+				Assert.Null(UIManager.GetUIObject("panel_earn_point_effect"));
+				SceneManager.Scene change = Screens.ChangeOf(() => Screens.Tap(back.transform), "action_top_room");
+				Assert.Equal("action_top_room", change.name);
+			}
+			finally
+			{
+				Screens.ToTestLevel();
+				PlayerContext.resource = null;
+				ChatManager.Instance.Enable = false;	// the chat the resources start has no server after this test
+				foreach (KeyValuePair<string, GameObject> prefab in prefabs) {
+					Engine.AddPrefab(prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value);
+				}
+				UnityEngine.Object.Destroy(manager);
+				Engine.RunFrames(1);
+			}
 		}
 	}
 
