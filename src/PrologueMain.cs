@@ -471,11 +471,13 @@ public class PrologueMain : SingletonBase<PrologueMain>
             break;
 
 		case ProloguePhase.AfterSelection:
-			// ObjectAlpha is active only on high quality; if inactive it does not fade, and
-			// m_EndOfAnimation may already be true from the earlier space map animation.
+			// ObjectAlpha is active only on high quality; if inactive there is no fade to wait for
+			// (a season change comes here without the space map animation).
 			if( m_View.ObjectAlpha.gameObject.activeSelf ) {
 				m_View.ObjectAlpha.to = 0f;
 				m_View.ObjectAlpha.Play(false);
+			} else {
+				m_EndOfAnimation = true;
 			}
 
 			m_View.ObjectAlpha.onFinished = OnObjectAlphaFadeOutFinished;
