@@ -14,8 +14,8 @@ public class SSvBattleConstants
 	// 色(種族)での絞り込み
 	public enum FilterRaceType
 	{
-		FILTER_RACE_TYPE_ALL,
-		FILTER_RACE_TYPE_A,
+		FILTER_RACE_TYPE_ALL = 99,	// AuctionListView takes 99 as every color
+		FILTER_RACE_TYPE_A = 1,
 		FILTER_RACE_TYPE_B,
 		FILTER_RACE_TYPE_C,
 		FILTER_RACE_TYPE_D,
@@ -24,8 +24,8 @@ public class SSvBattleConstants
 	// レアリティでの絞り込み
 	public enum FilterRarityType
 	{
-		FILTER_RARITY_TYPE_ALL,
-		FILTER_RARITY_TYPE_1,
+		FILTER_RARITY_TYPE_ALL = 99,	// and as every rarity
+		FILTER_RARITY_TYPE_1 = 1,
 		FILTER_RARITY_TYPE_2,
 		FILTER_RARITY_TYPE_3,
 		FILTER_RARITY_TYPE_4,

@@ -3,8 +3,8 @@
 /// </summary>
 public enum SortSettingColor
 {
-	Any,
-	Red,
+	Any = 99,	// the list's "all" (SSvBattleConstants)
+	Red = 1,
 	Blue,
 	Green,
 	Yellow,

@@ -3,8 +3,8 @@
 /// </summary>
 public enum SortSettingRarity
 {
-	Any,
-	SSSR,
+	Any = 99,	// the list's "all" (SSvBattleConstants)
+	SSSR = 1,
 	SSR,
 	SR,
 	R,

@@ -670,35 +670,82 @@ public class FeatureJobTests
 		}
 	}
 
-	// J19: the auction starts with the player's bids and limits; listings go to the auction
-	// server with the search filters, bids and sales to the game server, and a refused bid
-	// reaches the error callback.
+	// J19: the auction (AuctionMain, its view and list as their prefabs give them) starts with the
+	// player's DP, bids and limits from the game server and lists on the auction server with the
+	// list's filters; a row's bid, priced and confirmed in the screen's dialogs, goes to the game
+	// server with that auction and price, and its answer starts the auction again: the new DP shows.
 	[Fact]
-	public void AuctionListsOnTheAuctionServerAndBidsAndSellsOnTheGameServer()
+	public void AuctionListsOnTheAuctionServerAndBidsOnTheGameServer()
 	{
 		using (TestServer server = Serve()) {
 			NetworkContext.auctionURL = server.Url + "auction/";
-			server.Reply("AuctionStart.do", "{\"res_code\":0,\"dp\":300,\"bid_list\":[8],\"auction_list\":[8,9],\"sell_max\":5,\"bid_max\":10}");
-			server.Reply("auction/AuctionList.do", "{\"res_code\":0,\"page\":1,\"page_max\":4,\"auction_list\":[{}]}");
-			server.Reply("AuctionBid.do", "{\"res_code\":2,\"error_msg\":\"outbid\"}");
-			server.Reply("AuctionSell.do", "{\"res_code\":0}");
-			AuctionConnector auction = new AuctionConnector();
-			AuctionStartResponse start = Await<AuctionStartResponse>(done => auction.RequestAuctionStart(done, () => done(null)));
-			Assert.Equal(new long[] { 8 }, start.bid_list);
-			Assert.Equal(10, start.bid_max);
+			server.Reply("UnitListView.do", "{\"res_code\":0}");
+			server.Reply("AuctionStart.do", "{\"res_code\":0,\"dp\":300,\"bid_list\":[5],\"auction_list\":[9],\"sell_max\":5,\"bid_max\":10}");
+			server.Reply("auction/AuctionList.do", "{\"res_code\":0,\"page\":1,\"page_max\":4,\"auction_list\":[{\"auction_id\":8,\"data_uniq_id\":77,\"start_price\":100}],"
+				+ "\"monster_list\":[{\"uid\":77,\"mid\":3,\"can_auc\":1,\"skl\":[]}],\"pilot_list\":[]}");
+			server.Reply("AuctionBid.do", "{\"res_code\":0,\"resource\":{\"coin\":40}}");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/auction"] = Screens.Make<AuctionMain>("auction");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			AuctionView view = Screens.Make<AuctionView>("auction");
+			foreach (UIEventListener tab in new[] { view.bidButtonEvent, view.bidsButtonEvent, view.sellButtonEvent }) tab.gameObject.AddComponent<NGUIWidgetSwitch>();
+			prefabs["Auction/auction"] = view;
+			AuctionListView list = Screens.Make<AuctionListView>("auction_exlist");
+			foreach (UIEventListener page in new[] { list.backFirstButtonEvent, list.back10ButtonEvent, list.back01ButtonEvent, list.next01ButtonEvent, list.next10ButtonEvent, list.nextEndButtonEvent }) page.gameObject.AddComponent<NGUIWidgetSwitch>();
+			list.scrollPanel.ScrollPanel.gameObject.AddComponent<UIDraggablePanel>();
+			prefabs["Auction/auction_exlist"] = list;
+			AuctionItemView row = Screens.Make<AuctionItemView>("auction_item");
+			Func<string, Transform> child = name => { GameObject go = new GameObject(name); go.transform.parent = row.transform; return go.transform; };
+			row.cardSprite.transform.parent = child("card");	// the icon and the status button's sprite sit in holders the row shows
+			row.statusSprite.transform.parent = child("status");
+			UILabel skill = child("skill").gameObject.AddComponent<UILabel>();
+			row.skillNameLabel = row.skillLevelLabel = new[] { skill, skill, skill };
+			row.statusButtonEvent.gameObject.AddComponent<NGUIWidgetSwitch>();
+			row.gameObject.SetActive(true);
+			Screens.Set(list.scrollPanel, "m_ItemPrefab", row.gameObject);
+			AuctionPriceDialog price = Screens.Make<AuctionPriceDialog>("auction_price_dialog");
+			price.okButtonEvent.gameObject.AddComponent<NGUIWidgetSwitch>();
+			AuctionConfirmDialog confirm = Screens.Make<AuctionConfirmDialog>("auction_confirm_dialog");
+			foreach (WindowBase window in new[] { price.WindowBase, confirm.WindowBase }) window.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			prefabs["Auction/auction_price_dialog"] = price;
+			prefabs["Auction/auction_confirm_dialog"] = confirm;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				Assert.True(SceneManager.ChangeScene("auction", SceneManager.Type.Object, false));
+				AuctionItemView shown = null;
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && UIManager.GetUIObject("auction_exlist") != null
+					&& (shown = UIManager.GetUIObject("auction_exlist").GetComponentInChildren<AuctionItemView>()) != null));
+				AuctionListView panel = UIManager.GetUIObject("auction_exlist").GetComponent<AuctionListView>();
+				Assert.Equal(new[] { "UnitListView.do", "AuctionStart.do", "auction/AuctionList.do" }, server.Paths);
+				Assert.Equal("param=" + ServerParamsUtil.Encrypt(Form("type", GameDef.CARD_TYPE_MONSTER.ToString(), "color", "99", "rarity", "99", "sort_type", "0", "sort_order", "0", "page", "1", "language", "0", "name", ""), false), server.Queries[2]);
+				Assert.Equal("300 1/4 1/10 100", panel.dpLabel.text + " " + panel.titlePageNum.text + " " + panel.titleSellNumLabel.text + " " + shown.priceLabel.text);
 
-			AuctionListResponse list = Await<AuctionListResponse>(done => auction.RequestAuctionList(1, 2, 3, 0, 1, 1, 0, "Zaku", done, () => done(null)));
-			Assert.Equal("auction/AuctionList.do", server.Paths[1]);
-			Assert.Equal("param=" + ServerParamsUtil.Encrypt(Form("type", "1", "color", "2", "rarity", "3", "sort_type", "0", "sort_order", "1", "page", "1", "language", "0", "name", "Zaku"), false), server.Queries[1]);
-			Assert.Equal(4, list.page_max);
-
-			Assert.False(Await<bool>(done => auction.RequestAuctionBid(8, 120, r => done(true), () => done(false))));
-			Assert.Equal("AuctionBid.do", server.Paths[2]);
-			Assert.Equal(Sent("auction_id", "8", "bid_price", "120"), server.Queries[2]);
-
-			Assert.True(Await<bool>(done => auction.RequestAuctionSell((int)GUIAuction.CARD_TYPE.PILOT, 77, 500, r => done(r != null), () => done(false))));
-			Assert.Equal("AuctionSell.do", server.Paths[3]);
-			Assert.Equal(Sent("type", GameDef.CARD_TYPE_PILOT.ToString(), "uniq_id", "77", "price", "500"), server.Queries[3]);
+				// the row's bid: its price dialog takes 120 DP, the confirmation sends it
+				server.Reply("AuctionStart.do", "{\"res_code\":0,\"dp\":180,\"bid_list\":[5,8],\"auction_list\":[9],\"sell_max\":5,\"bid_max\":10}");
+				Screens.Tap(shown.statusButtonEvent);
+				AuctionPriceDialog pricing = UIManager.GetUIObject("auction_price_dialog").GetComponent<AuctionPriceDialog>();
+				Assert.True(TestGame.RunUntil(() => !pricing.WindowBase.IsOpening));
+				pricing.priceInput.text = "120";
+				Engine.RunFrames(1);
+				Screens.Tap(pricing.okButtonEvent);
+				AuctionConfirmDialog confirming = UIManager.GetUIObject("auction_confirm_dialog").GetComponent<AuctionConfirmDialog>();
+				Assert.True(TestGame.RunUntil(() => !confirming.WindowBase.IsOpening));
+				Screens.Tap(confirming.okButtonEvent);
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 6 && panel.titleSellNumLabel.text != "" && UIManager.GetUIObject("auction_confirm_dialog") == null));
+				Assert.Equal(new[] { "AuctionBid.do", "AuctionStart.do", "auction/AuctionList.do" }, server.Paths.GetRange(3, 3));
+				Assert.Equal(Sent("auction_id", "8", "bid_price", "120"), server.Queries[3]);
+				Assert.Equal(40, PlayerContext.resource.coin);
+				Assert.Equal("180 2/10", panel.dpLabel.text + " " + panel.titleSellNumLabel.text);
+			} finally {
+				StopChat();
+				Screens.ToTestLevel();
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(row.gameObject);
+				Engine.RunFrames(1);
+			}
 		}
 	}
 
