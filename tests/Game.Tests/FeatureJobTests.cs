@@ -382,26 +382,59 @@ public class FeatureJobTests
 		}
 	}
 
-	// J12: the warehouse opens on the item tab (page 1, all items); a later page is asked for
-	// 1-based with the chosen filter and stored 0-based, and an unknown filter is ignored.
+	// J12: the warehouse, entered as its scene (its view, scroll root and item row given as their
+	// prefabs hold them), opens on the item tab: page 1 of all items asked for, its rows, page and
+	// card count shown; the last-page button asks for the last page 1-based with the filter, and the
+	// answer's page and rows are shown.
 	[Fact]
 	public void WarehousePagesAreAskedOneBasedWithTheFilter()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("InventoryDepotUserItemView.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3,\"card_cur_num\":5,\"card_max_num\":9,\"consume\":{\"items\":[{\"id\":11,\"num\":2}]}}");
-			WarehouseDataModel model = new WarehouseDataModel(Enter<InventoryDepotUserItemViewResponse>("warehouse", null));
-			Assert.Equal(Sent("page", "1", "filter", "0"), server.Queries[0]);
-			Assert.Equal(0, model.NowStorePage);
-			Assert.Equal(11, Assert.Single(model.StoreItemList).id);
+			DataContext.consumeItem = new[] { new SSvConsumeItemBaseData { id = 11, name = "Repair" }, new SSvConsumeItemBaseData { id = 12, name = "Fuel" } };
+			WarehouseView view = Screens.Make<WarehouseView>("warehouse");
+			foreach (UIEventListener button in new[] { view.topEvent, view.prevEvent, view.backwardEvent, view.forwardEvent, view.nextEvent, view.endEvent, view.cardSelectAll, view.cardReceive })
+				button.gameObject.AddComponent<NGUIWidgetSwitch>();	// each pager button's mask
+			AuxRoot2d aux = Screens.Make<AuxRoot2d>("aux0_root_2d");
+			aux.uiLayerName = "ui";
+			NGUIScrollCamera scroll = Screens.Make<NGUIScrollCamera>("scroll");	// the item list's camera, on the viewport
+			scroll.transform.parent = aux.transform;
+			scroll.ScrollCamera = aux.viewport.gameObject.AddComponent<Camera>();
+			aux.viewport.gameObject.AddComponent<UIDraggableCamera>();
+			WarehouseItemView row = Screens.Make<WarehouseItemView>("item_item");
+			Screens.Set(scroll, "m_ItemPrefab", row.gameObject);
+			scroll.gameObject.SetActive(true);
+			row.gameObject.SetActive(true);
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/warehouse"] = Screens.Make<WarehouseMain>("warehouse");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			prefabs["Inventory/Warehouse/warehouse"] = view;
+			prefabs["Inventory/Warehouse/aux0_root_2d"] = aux;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				Assert.True(SceneManager.ChangeScene("warehouse", SceneManager.Type.Object, false));
+				Func<string[]> rows = () => Array.ConvertAll(UIManager.GetUIObject("aux0_root_2d").GetComponentsInChildren<WarehouseItemView>(), r => r.transform.Find("dispName").GetComponent<UILabel>().text);
+				WarehouseView shown = null;
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && (shown = UIManager.GetUIObject("warehouse")?.GetComponent<WarehouseView>()) != null && rows().Length == 1));
+				Assert.Equal(Sent("page", "1", "filter", "0"), server.Queries[0]);
+				Assert.Equal(new[] { "Repair" }, rows());
+				Assert.Equal("1 / 3 5/9", shown.dispPageInfo.text + " " + shown.txtCardNum.text);
 
-			model.NowStoreItemFilter = 2;
-			model.NowStoreItemFilter = 9;
-			server.Reply("InventoryDepotUserItemView.do", "{\"res_code\":0,\"cur_page\":3,\"max_page\":3,\"card_cur_num\":6,\"card_max_num\":9,\"consume\":{\"items\":[]}}");
-			Assert.True(Await<bool>(done => model.ChangeStorePage(2, done)));
-			Assert.Equal(Sent("page", "3", "filter", "2"), server.Queries[1]);
-			Assert.Equal(2, model.NowStorePage);
-			Assert.Empty(model.StoreItemList);
-			Assert.Equal(6, model.NowCardNum);
+				server.Reply("InventoryDepotUserItemView.do", "{\"res_code\":0,\"cur_page\":3,\"max_page\":3,\"card_cur_num\":6,\"card_max_num\":9,\"consume\":{\"items\":[{\"id\":12,\"num\":4}]}}");
+				Screens.Tap(shown.endEvent);
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 2 && rows().Length == 1 && rows()[0] == "Fuel"));
+				Assert.Equal(Sent("page", "3", "filter", "0"), server.Queries[1]);
+				Assert.Equal("3 / 3", shown.dispPageInfo.text);
+			} finally {
+				Screens.ToTestLevel();
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(row.gameObject);
+				Engine.RunFrames(1);
+				DataContext.consumeItem = null;
+			}
 		}
 	}
 
