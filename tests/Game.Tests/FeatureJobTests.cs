@@ -516,24 +516,79 @@ public class FeatureJobTests
 		}
 	}
 
-	// J14: the collection entry loads the mobile-suit album; the lists follow the tab shown, and a
-	// tab already filled keeps its lists while the counts follow the latest reply.
+	// J14: the collection, entered as its scene (its view, list and icon row given as their prefabs
+	// hold them), shows the mobile-suit album asked for on entry: the counts and the icons shown,
+	// unlocked and new; the pilot tab asks for its album and shows it, the counts following the
+	// reply, and the mobile-suit tab, already filled, shows its icons again without asking.
 	[Fact]
 	public void CollectionKeepsAFilledTabAndFollowsTheCounts()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("UserProfileCardAlbum.do", "{\"res_code\":0,\"card_type\":0,\"all_card\":100,\"get_card\":2,\"unlock_list\":[1,2],\"new_list\":[2],\"disp_list\":[1,2,3],\"ms_param_list\":[{\"uid\":1}]}");
-			CollectionDataModel model = new CollectionDataModel(Enter<UserProfileCardAlbumResponse>("collection", null));
-			Assert.Equal(Sent("card_type", "0"), server.Queries[0]);
-			Assert.Equal(new[] { 2 }, model.NewIconList);
-			Assert.Equal(new[] { 1, 2, 3 }, model.DispIconList);
+			DataContext.SetPlayerIconBaseData(new[] {
+				new SSvPlayerIconBaseData { category = 1, icon_list = new[] { new SSvPlayerIconItem { id = 1 }, new SSvPlayerIconItem { id = 2 }, new SSvPlayerIconItem { id = 3 }, new SSvPlayerIconItem { id = 4 } } },
+				new SSvPlayerIconBaseData { category = 2, icon_list = new[] { new SSvPlayerIconItem { id = 21 }, new SSvPlayerIconItem { id = 22 } } } });
+			CollectionView view = Screens.Make<CollectionView>("collection_view");
+			UICheckbox[] tabs = view.GetComponentsInChildren<UICheckbox>(true);	// MS, pilot, support: one radio group
+			foreach (UICheckbox tab in tabs) {
+				tab.gameObject.AddComponent<BoxCollider>();
+				tab.radioButtonRoot = view.transform;
+				tab.startsChecked = tab == tabs[0];
+			}
+			NGUIScrollPanel list = view.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>();
+			list.ScrollPanel.gameObject.AddComponent<UIDraggablePanel>();
+			CollectionIconItemView row = Screens.Make<CollectionIconItemView>("collection_icon_item");
+			CollectionIconItemView.Icon[] icons = new CollectionIconItemView.Icon[6];
+			for (int i = 0; i < icons.Length; i++) {
+				icons[i] = new CollectionIconItemView.Icon();
+				foreach (System.Reflection.FieldInfo f in typeof(CollectionIconItemView.Icon).GetFields()) {
+					GameObject part = new GameObject(f.Name + i);
+					part.transform.parent = row.transform;
+					f.SetValue(icons[i], f.FieldType == typeof(GameObject) ? part : part.AddComponent(f.FieldType));
+				}
+				icons[i]._root.AddComponent<BoxCollider>();
+			}
+			Screens.Set(row, "m_Icon", icons);
+			Screens.Set(list, "m_ItemPrefab", row.gameObject);
+			row.gameObject.SetActive(true);
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/collection"] = Screens.Make<CollectionMain>("collection");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			prefabs["Collection/collection_view"] = view;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				Assert.True(SceneManager.ChangeScene("collection", SceneManager.Type.Object, false));
+				CollectionView shown = null;
+				// each row's six slots: hidden (-), locked (L) or unlocked (U), and new (N)
+				Func<string> rows = () => string.Join("|", Array.ConvertAll(shown.GetComponentsInChildren<CollectionIconItemView>(), r => string.Concat(Array.ConvertAll(new[] { 0, 1, 2, 3, 4, 5 },
+					i => !r.transform.Find("_root" + i).gameObject.activeSelf ? "-" : (r.transform.Find("_unlock" + i).gameObject.activeSelf ? "U" : "L") + (r.transform.Find("_new" + i).gameObject.activeSelf ? "N" : "")))));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && (shown = UIManager.GetUIObject("collection_view")?.GetComponent<CollectionView>()) != null && rows() != ""));
+				Assert.Equal(Sent("card_type", "0"), server.Queries[0]);
+				Assert.Equal("UUNL---", rows());
+				Assert.Equal("2/100", shown.transform.Find("m_Lbl_CardCount").GetComponent<UILabel>().text);
 
-			server.Reply("UserProfileCardAlbum.do", "{\"res_code\":0,\"card_type\":0,\"all_card\":100,\"get_card\":3,\"unlock_list\":[1,2,3],\"new_list\":[],\"disp_list\":[1,2,3],\"ms_param_list\":[{\"uid\":1},{\"uid\":2}]}");
-			model.SetData(Enter<UserProfileCardAlbumResponse>("collection", null));
-			Assert.Equal(3, model.GetCard);
-			Assert.Equal(new[] { 1, 2 }, model.UnlockIconList);
-			model.CardType = 1;
-			Assert.Null(model.UnlockIconList);
+				server.Reply("UserProfileCardAlbum.do", "{\"res_code\":0,\"card_type\":1,\"all_card\":100,\"get_card\":3,\"unlock_list\":[21],\"new_list\":[],\"disp_list\":[21,22],\"pl_param_list\":[{\"uid\":5}]}");
+				UICheckbox[] shownTabs = shown.GetComponentsInChildren<UICheckbox>(true);
+				shownTabs[1].isChecked = true;	// NGUI's click on the pilot tab
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 2 && rows() == "UL----"));
+				Assert.Equal(Sent("card_type", "1"), server.Queries[1]);
+				CollectionDataModel model = CollectionMain.Instance.GetComponent<CollectionController>().DataModel;
+				Assert.Equal(3, model.GetCard);
+
+				shownTabs[0].isChecked = true;
+				Assert.True(TestGame.RunUntil(() => rows() == "UUNL---"));
+				Assert.Equal(2, server.Paths.Count);
+				Assert.Equal(new[] { 1, 2 }, model.UnlockIconList);
+			} finally {
+				Screens.ToTestLevel();
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(row.gameObject);
+				Engine.RunFrames(1);
+				DataContext.SetPlayerIconBaseData(null);
+			}
 		}
 	}
 
