@@ -607,33 +607,74 @@ public class FeatureJobTests
 		}
 	}
 
-	// J17: the present box opens on the first page of all world items; taking an item sends the
-	// tab's filter code (not its position), page and item, and the reply refreshes the resources,
-	// the tab and its counts and hands on where the item leads.
+	// J17: the present box entered through PresentboxMain (its view, pages, row and receipt dialog
+	// given as their prefabs hold them) shows the tab counts, the page and a row per item of its
+	// entry request; a row's accept sends the tab's filter and page and that row's item, and the
+	// answer refreshes the resources, the counts, the page and rows and shows where the item leads.
 	[Fact]
 	public void PresentBoxTakesAnItemAndRefreshesTheTab()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("InventoryPresentBoxWorldView.do", "{\"res_code\":0,\"page\":1,\"page_max\":2,\"acount_total_num\":1,\"world_total\":[{\"viewtype_world\":0,\"total_num\":3},{\"viewtype_world\":1,\"total_num\":4}],"
-				+ "\"presents\":[{\"id\":51,\"type\":10,\"title\":\"Medal\"},{\"id\":52,\"type\":10,\"title\":\"Coin\"}]}");
-			server.Reply("InventoryPresentBoxWorldReceive.do", "{\"res_code\":0,\"viewtype_world\":0,\"page\":1,\"page_max\":1,\"resource\":{\"coin\":9},\"world_total\":[{\"viewtype_world\":0,\"total_num\":2}],"
-				+ "\"presents\":[{\"id\":52,\"type\":10,\"title\":\"Coin\"}],\"navi_info\":[{\"dest_type\":124,\"name\":\"go\"}]}");
-			PresentboxDataModel model = new PresentboxDataModel(Enter<InventoryPresentBoxWorldViewResponse>("presentbox", null));
-			Assert.Equal(Sent("filter_world", "0", "viewtype_world", "0", "page", "1"), server.Queries[0]);
-			Assert.Equal(3, model.WorldItemNum);
-			Assert.Equal(4, model.CardItemNum);
-			Assert.Equal(2, model.MaxWorldPage);
+			server.Reply("InventoryPresentBoxWorldView.do", "{\"res_code\":0,\"page\":2,\"page_max\":3,\"acount_total_num\":1,\"world_total\":[{\"viewtype_world\":0,\"total_num\":5},{\"viewtype_world\":1,\"total_num\":4}],"
+				+ "\"presents\":[{\"id\":51,\"type\":10,\"title\":\"Medal\"},{\"id\":52,\"type\":10,\"title\":\"Coin\",\"desc\":\"9 coins\"}]}");
+			server.Reply("InventoryPresentBoxWorldReceive.do", "{\"res_code\":0,\"viewtype_world\":0,\"page\":2,\"page_max\":2,\"resource\":{\"coin\":9},\"world_total\":[{\"viewtype_world\":0,\"total_num\":4}],"
+				+ "\"presents\":[{\"id\":51,\"type\":10,\"title\":\"Medal\"}],\"navi_info\":[{\"prize_uniq_id\":52,\"dest_type\":124,\"name\":\"go\"}]}");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/presentbox"] = Screens.Make<PresentboxMain>("presentbox");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			PresentboxView view = Screens.Make<PresentboxView>("presentbox");
+			view.gameObject.AddComponent<NGUIScrollPanel>();	// the account's pages (its RequireComponent), then the items'
+			NGUIScrollPanel[] pages = view.GetComponents<NGUIScrollPanel>();
+			foreach (NGUIScrollPanel page in pages) {
+				Screens.Fill(page);
+				page.ScrollPanel.gameObject.AddComponent<UIDraggablePanel>();
+			}
+			PresentboxItemView row = Screens.Make<PresentboxItemView>("item");
+			row.gameObject.SetActive(true);
+			Screens.Set(pages[1], "m_ItemPrefab", row.gameObject);
+			view.checkboxItem.startsChecked = false;	// the tab the controller ticks tells the view
+			view.checkboxItem.eventReceiver = view.gameObject;
+			view.checkboxItem.functionName = "OnItemActivate";
+			Screens.Set(view, "checkboxRoot", view.checkboxItem.gameObject);
+			view.checkboxItem.gameObject.AddComponent<BoxCollider>();	// off while a request runs
+			prefabs["Inventory/Presentbox/presentbox"] = view;
+			PresentboxAllItemAcceptConfirmDialog receipt = Screens.Make<PresentboxAllItemAcceptConfirmDialog>("allitem_accept_confirm");
+			receipt.Window.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			NGUIScrollPanel received = receipt.transform.Find("scrollPanel").GetComponent<NGUIScrollPanel>();
+			received.ScrollPanel.gameObject.AddComponent<UIDraggablePanel>();
+			PresentboxReceiptedItemView line = Screens.Make<PresentboxReceiptedItemView>("receipted_item");
+			line.gameObject.SetActive(true);
+			Screens.Set(received, "m_ItemPrefab", line.gameObject);
+			prefabs["Inventory/Presentbox/allitem_accept_confirm"] = receipt;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				Assert.True(SceneManager.ChangeScene("presentbox", SceneManager.Type.Object, false));
+				PresentboxView shown = null;
+				Func<string[]> rows = () => Array.ConvertAll(shown.GetComponentsInChildren<PresentboxItemView>(), r => r.transform.Find("dispTitle").GetComponent<UILabel>().text);
+				Func<string, string> label = name => shown.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && (shown = UIManager.GetUIObject("presentbox")?.GetComponent<PresentboxView>()) != null && rows().Length == 2));
+				Assert.Equal(Sent("filter_world", "0", "viewtype_world", "0", "page", "1"), server.Queries[0]);
+				Assert.Equal(new[] { "5", "4", "2/3" }, new[] { label("dispWorldItemNum"), label("dispCardItemNum"), label("dispPage") });
+				Assert.Equal(new[] { "Medal", "Coin" }, rows());
 
-			model.IsItemType = PresentboxDataModel.ItemType.Item;
-			model.NowWorldFilter = 2;
-			SSvInventoryPresentboxItemNaviInfo[] navi = Await<SSvInventoryPresentboxItemNaviInfo[]>(done => model.AcceptWorldItem(51, (ok, n) => done(ok ? n : null)));
-			Assert.Equal(Sent("filter_world", "10", "viewtype_world", "0", "page", "1", "present_id_array", "51"), server.Queries[1]);
-			Assert.Equal(124, Assert.Single(navi).dest_type);
-			Assert.Equal(9, PlayerContext.resource.coin);
-			Assert.Equal(2, model.WorldItemNum);
-			Assert.Equal(1, model.MaxWorldPage);
-			Assert.Equal(52, Assert.Single(model.WorldItemList).id);
-			StopChat();
+				Screens.Tap(shown.GetComponentsInChildren<PresentboxItemView>()[1].acceptEvent);
+				PresentboxReceiptedItemView said = null;
+				Assert.True(TestGame.RunUntil(() => (said = UIManager.GetUIObject("allitem_accept_confirm")?.GetComponentInChildren<PresentboxReceiptedItemView>()) != null && rows().Length == 1));
+				Assert.Equal(Sent("filter_world", "0", "viewtype_world", "0", "page", "2", "present_id_array", "52"), server.Queries[1]);
+				Assert.Equal(9, PlayerContext.resource.coin);
+				Assert.Equal(new[] { "4", "2/2", "Medal" }, new[] { label("dispWorldItemNum"), label("dispPage"), rows()[0] });
+				Assert.True(shown.checkboxItem.GetComponent<BoxCollider>().enabled);
+				Assert.Equal("9 coins go", said.transform.Find("dispTitle").GetComponent<UILabel>().text + " " + said.transform.Find("buttonName").GetComponent<UILabel>().text);
+			} finally {
+				StopChat();
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(row.gameObject);
+				UnityEngine.Object.Destroy(line.gameObject);
+				Screens.ToTestLevel();
+			}
 		}
 	}
 
