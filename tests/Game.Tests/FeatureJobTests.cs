@@ -678,35 +678,84 @@ public class FeatureJobTests
 		}
 	}
 
-	// J18: the exchange's entry gives the holdings and coins; an exchange through the controller
-	// replaces the model with the server's, and a refused one reports false and keeps it.
+	// J18: the exchange entered through ExchangeMain (its view, lists, card row and dialogs given as
+	// their prefabs hold them) shows the holdings and coins of its entry request and a row per card;
+	// the row's exchange, confirmed, sends that card's id: a refusal keeps the model and frees the
+	// rows, an exchange replaces the model with the server's, shows the counts and the card gained,
+	// and once the result is closed the list is built again from the new model.
 	[Fact]
 	public void ExchangeReplacesTheModelOrKeepsItOnRefusal()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("MarketListView.do", "{\"res_code\":0,\"monster_now\":3,\"monster_max\":50,\"normal_coin\":20,\"rare_coin\":1,\"market_card\":[{}],\"market_other\":[]}");
-			server.Reply("MarketExec.do", "{\"res_code\":0,\"monster_now\":4,\"monster_max\":50,\"normal_coin\":5,\"rare_coin\":1,\"market_card\":[],\"market_other\":[],\"is_use_present_box\":0}");
-			ExchangeDataModel list = new ExchangeDataModel(Enter<MarketListViewResponse>("exchange", null));
-			Assert.Equal(20, list.ExchangeItemNum);
-			Assert.Equal(1, list.CardItemCount);
-
-			GameObject go = new GameObject("exchange");
+			server.Reply("MarketListView.do", "{\"res_code\":0,\"monster_now\":3,\"monster_max\":50,\"normal_coin\":20,\"rare_coin\":1,\"market_other\":[],"
+				+ "\"market_card\":[{\"common\":{\"id\":61,\"card_type\":0,\"need_coin_id\":10000,\"need_coin_num\":15,\"cur_coin_num\":20},\"monster\":{\"mid\":1},\"monster_lvmax\":{\"mid\":1}}]}");
+			DataContext.SetMobileSuitBaseData(new[] { new SSvMobileSuitBaseData { id = 1, name = "Zaku", rarity = 2 } });
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/exchange"] = Screens.Make<ExchangeMain>("exchange");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			ExchangeView view = Screens.Make<ExchangeView>("exchange_view");
+			foreach (string tab in new[] { "m_CkbCard", "m_CkbOther" }) view.transform.Find(tab).gameObject.AddComponent<BoxCollider>();
+			foreach (string list in new[] { "m_ExchangeCardView", "m_ExchangeOtherView" }) view.transform.Find(list + "/m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			ExchangeCardItemView row = Screens.Make<ExchangeCardItemView>("card_item");
+			row.gameObject.SetActive(true);
+			Screens.Set(view.CardView.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", row.gameObject);
+			prefabs["Exchange/exchange_view"] = view;
+			ExchangeConfirmDialog confirm = Screens.Make<ExchangeConfirmDialog>("exchange_confirm_dialog");
+			Screens.Set(confirm, "dispIcons", new UISprite[0]);
+			prefabs["Exchange/exchange_confirm_dialog"] = confirm;
+			prefabs["Exchange/exchange_result_dialog"] = Screens.Make<ExchangeResultDialog>("exchange_result_dialog");
+			foreach (ModalDialog dialog in new ModalDialog[] { confirm, (ModalDialog)prefabs["Exchange/exchange_result_dialog"] }) {
+				UnityEngine.Animation open = dialog.Window.gameObject.AddComponent<UnityEngine.Animation>();
+				open.AddClip(new AnimationClip(), "window_open");
+				open.playAutomatically = false;	// the window opens itself (Open)
+			}
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
 			try {
-				ExchangeController exchange = go.AddComponent<ExchangeController>();
-				Assert.True(Await<bool>(done => exchange.RequestExchange(61, ok => done(ok))));
-				Assert.Equal(Sent("market_id", "61"), server.Queries[1]);
-				ExchangeDataModel after = exchange.DataModel;
-				Assert.Equal(4, after.HasMSNum);
-				Assert.Equal(5, after.ExchangeItemNum);
+				Screens.Texts("EXCHANGE_CONGRATULATIONS_MESSAGE = [ITEM_01] gained\n", delegate {
+					Assert.True(SceneManager.ChangeScene("exchange", SceneManager.Type.Object, false));
+					ExchangeView shown = null;
+					ExchangeController exchange = null;
+					Func<ExchangeCardItemView[]> rows = () => shown.GetComponentsInChildren<ExchangeCardItemView>();
+					Func<string> counts = () => shown.HasMS + " " + shown.HasItem + " " + shown.HasRareItem;
+					Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && (exchange = ExchangeMain.Instance.GetComponent<ExchangeController>()) != null
+						&& (shown = UIManager.GetUIObject("exchange_view").GetComponent<ExchangeView>()) != null && rows().Length == 1));
+					Assert.Equal("MarketListView.do", server.Paths[0]);
+					Assert.Equal("3/50 20 1", counts());
+					Assert.Equal(61, rows()[0].ExchangeId);
+					ExchangeDataModel before = exchange.DataModel;
 
-				server.Reply("MarketExec.do", "{\"res_code\":7,\"error_msg\":\"sold out\"}");
-				exchange.ConnectFlg = true;
-				Assert.False(Await<bool>(done => exchange.RequestExchange(62, ok => done(ok))));
-				Assert.False(exchange.ConnectFlg);
-				Assert.Same(after, exchange.DataModel);
+					// the row's exchange, confirmed: refused, then granted
+					Action<string, Func<bool>> swap = (reply, answered) => {
+						server.Reply("MarketExec.do", reply);
+						Screens.Tap(rows()[0].transform.Find("m_Event_Exchange"));
+						Screens.Tap(UIManager.GetUIObject("exchange_confirm_dialog").GetComponent<ExchangeConfirmDialog>().okEvent);
+						Assert.True(exchange.ConnectFlg);
+						Assert.True(TestGame.RunUntil(answered));
+						Assert.Equal("MarketExec.do", server.Paths[server.Paths.Count - 1]);
+						Assert.Equal(Sent("market_id", "61"), server.Queries[server.Paths.Count - 1]);
+					};
+					swap("{\"res_code\":7,\"error_msg\":\"sold out\"}", () => !exchange.ConnectFlg && rows()[0].CardItem == null);
+					Assert.Same(before, exchange.DataModel);
+					Assert.Equal("3/50 20 1", counts());
+
+					ExchangeResultDialog result = null;
+					swap("{\"res_code\":0,\"monster_now\":4,\"monster_max\":50,\"normal_coin\":5,\"rare_coin\":1,\"market_card\":[],\"market_other\":[],\"is_use_present_box\":0}",
+						() => (result = UIManager.GetCamera("ui_fore").GetComponentInChildren<ExchangeResultDialog>()) != null);
+					Assert.Equal(4, exchange.DataModel.HasMSNum);
+					Assert.Equal("4/50 5 1", counts());
+					Assert.Equal("Zaku gained", result.transform.Find("m_LblUseItem").GetComponent<UILabel>().text);
+					Screens.Tap(result.okEvent);
+					Assert.True(TestGame.RunUntil(() => !exchange.ConnectFlg && rows().Length == 0));
+					Assert.True(shown.CardView.transform.Find("m_Nothing").gameObject.activeSelf);
+				});
 			} finally {
-				UnityEngine.Object.Destroy(go);
-				Engine.RunFrames(1);
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(row.gameObject);
+				Screens.ToTestLevel();
+				DataContext.SetMobileSuitBaseData(null);
 			}
 		}
 	}
