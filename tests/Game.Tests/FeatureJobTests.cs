@@ -695,65 +695,155 @@ public class FeatureJobTests
 		}
 	}
 
-	// J17: the present box opens on the first page of all world items; taking an item sends the
-	// tab's filter code (not its position), page and item, and the reply refreshes the resources,
-	// the tab and its counts and hands on where the item leads.
+	// J17: the present box entered through PresentboxMain (its view, pages, row and receipt dialog
+	// given as their prefabs hold them) shows the tab counts, the page and a row per item of its
+	// entry request; a row's accept sends the tab's filter and page and that row's item, and the
+	// answer refreshes the resources, the counts, the page and rows and shows where the item leads.
 	[Fact]
 	public void PresentBoxTakesAnItemAndRefreshesTheTab()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("InventoryPresentBoxWorldView.do", "{\"res_code\":0,\"page\":1,\"page_max\":2,\"acount_total_num\":1,\"world_total\":[{\"viewtype_world\":0,\"total_num\":3},{\"viewtype_world\":1,\"total_num\":4}],"
-				+ "\"presents\":[{\"id\":51,\"type\":10,\"title\":\"Medal\"},{\"id\":52,\"type\":10,\"title\":\"Coin\"}]}");
-			server.Reply("InventoryPresentBoxWorldReceive.do", "{\"res_code\":0,\"viewtype_world\":0,\"page\":1,\"page_max\":1,\"resource\":{\"coin\":9},\"world_total\":[{\"viewtype_world\":0,\"total_num\":2}],"
-				+ "\"presents\":[{\"id\":52,\"type\":10,\"title\":\"Coin\"}],\"navi_info\":[{\"dest_type\":124,\"name\":\"go\"}]}");
-			PresentboxDataModel model = new PresentboxDataModel(Enter<InventoryPresentBoxWorldViewResponse>("presentbox", null));
-			Assert.Equal(Sent("filter_world", "0", "viewtype_world", "0", "page", "1"), server.Queries[0]);
-			Assert.Equal(3, model.WorldItemNum);
-			Assert.Equal(4, model.CardItemNum);
-			Assert.Equal(2, model.MaxWorldPage);
+			server.Reply("InventoryPresentBoxWorldView.do", "{\"res_code\":0,\"page\":2,\"page_max\":3,\"acount_total_num\":1,\"world_total\":[{\"viewtype_world\":0,\"total_num\":5},{\"viewtype_world\":1,\"total_num\":4}],"
+				+ "\"presents\":[{\"id\":51,\"type\":10,\"title\":\"Medal\"},{\"id\":52,\"type\":10,\"title\":\"Coin\",\"desc\":\"9 coins\"}]}");
+			server.Reply("InventoryPresentBoxWorldReceive.do", "{\"res_code\":0,\"viewtype_world\":0,\"page\":2,\"page_max\":2,\"resource\":{\"coin\":9},\"world_total\":[{\"viewtype_world\":0,\"total_num\":4}],"
+				+ "\"presents\":[{\"id\":51,\"type\":10,\"title\":\"Medal\"}],\"navi_info\":[{\"prize_uniq_id\":52,\"dest_type\":124,\"name\":\"go\"}]}");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/presentbox"] = Screens.Make<PresentboxMain>("presentbox");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			PresentboxView view = Screens.Make<PresentboxView>("presentbox");
+			view.gameObject.AddComponent<NGUIScrollPanel>();	// the account's pages (its RequireComponent), then the items'
+			NGUIScrollPanel[] pages = view.GetComponents<NGUIScrollPanel>();
+			foreach (NGUIScrollPanel page in pages) {
+				Screens.Fill(page);
+				page.ScrollPanel.gameObject.AddComponent<UIDraggablePanel>();
+			}
+			PresentboxItemView row = Screens.Make<PresentboxItemView>("item");
+			row.gameObject.SetActive(true);
+			Screens.Set(pages[1], "m_ItemPrefab", row.gameObject);
+			view.checkboxItem.startsChecked = false;	// the tab the controller ticks tells the view
+			view.checkboxItem.eventReceiver = view.gameObject;
+			view.checkboxItem.functionName = "OnItemActivate";
+			Screens.Set(view, "checkboxRoot", view.checkboxItem.gameObject);
+			view.checkboxItem.gameObject.AddComponent<BoxCollider>();	// off while a request runs
+			prefabs["Inventory/Presentbox/presentbox"] = view;
+			PresentboxAllItemAcceptConfirmDialog receipt = Screens.Make<PresentboxAllItemAcceptConfirmDialog>("allitem_accept_confirm");
+			receipt.Window.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			NGUIScrollPanel received = receipt.transform.Find("scrollPanel").GetComponent<NGUIScrollPanel>();
+			received.ScrollPanel.gameObject.AddComponent<UIDraggablePanel>();
+			PresentboxReceiptedItemView line = Screens.Make<PresentboxReceiptedItemView>("receipted_item");
+			line.gameObject.SetActive(true);
+			Screens.Set(received, "m_ItemPrefab", line.gameObject);
+			prefabs["Inventory/Presentbox/allitem_accept_confirm"] = receipt;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				Assert.True(SceneManager.ChangeScene("presentbox", SceneManager.Type.Object, false));
+				PresentboxView shown = null;
+				Func<string[]> rows = () => Array.ConvertAll(shown.GetComponentsInChildren<PresentboxItemView>(), r => r.transform.Find("dispTitle").GetComponent<UILabel>().text);
+				Func<string, string> label = name => shown.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && (shown = UIManager.GetUIObject("presentbox")?.GetComponent<PresentboxView>()) != null && rows().Length == 2));
+				Assert.Equal(Sent("filter_world", "0", "viewtype_world", "0", "page", "1"), server.Queries[0]);
+				Assert.Equal(new[] { "5", "4", "2/3" }, new[] { label("dispWorldItemNum"), label("dispCardItemNum"), label("dispPage") });
+				Assert.Equal(new[] { "Medal", "Coin" }, rows());
 
-			model.IsItemType = PresentboxDataModel.ItemType.Item;
-			model.NowWorldFilter = 2;
-			SSvInventoryPresentboxItemNaviInfo[] navi = Await<SSvInventoryPresentboxItemNaviInfo[]>(done => model.AcceptWorldItem(51, (ok, n) => done(ok ? n : null)));
-			Assert.Equal(Sent("filter_world", "10", "viewtype_world", "0", "page", "1", "present_id_array", "51"), server.Queries[1]);
-			Assert.Equal(124, Assert.Single(navi).dest_type);
-			Assert.Equal(9, PlayerContext.resource.coin);
-			Assert.Equal(2, model.WorldItemNum);
-			Assert.Equal(1, model.MaxWorldPage);
-			Assert.Equal(52, Assert.Single(model.WorldItemList).id);
-			StopChat();
+				Screens.Tap(shown.GetComponentsInChildren<PresentboxItemView>()[1].acceptEvent);
+				PresentboxReceiptedItemView said = null;
+				Assert.True(TestGame.RunUntil(() => (said = UIManager.GetUIObject("allitem_accept_confirm")?.GetComponentInChildren<PresentboxReceiptedItemView>()) != null && rows().Length == 1));
+				Assert.Equal(Sent("filter_world", "0", "viewtype_world", "0", "page", "2", "present_id_array", "52"), server.Queries[1]);
+				Assert.Equal(9, PlayerContext.resource.coin);
+				Assert.Equal(new[] { "4", "2/2", "Medal" }, new[] { label("dispWorldItemNum"), label("dispPage"), rows()[0] });
+				Assert.True(shown.checkboxItem.GetComponent<BoxCollider>().enabled);
+				Assert.Equal("9 coins go", said.transform.Find("dispTitle").GetComponent<UILabel>().text + " " + said.transform.Find("buttonName").GetComponent<UILabel>().text);
+			} finally {
+				StopChat();
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(row.gameObject);
+				UnityEngine.Object.Destroy(line.gameObject);
+				Screens.ToTestLevel();
+			}
 		}
 	}
 
-	// J18: the exchange's entry gives the holdings and coins; an exchange through the controller
-	// replaces the model with the server's, and a refused one reports false and keeps it.
+	// J18: the exchange entered through ExchangeMain (its view, lists, card row and dialogs given as
+	// their prefabs hold them) shows the holdings and coins of its entry request and a row per card;
+	// the row's exchange, confirmed, sends that card's id: a refusal keeps the model and frees the
+	// rows, an exchange replaces the model with the server's, shows the counts and the card gained,
+	// and once the result is closed the list is built again from the new model.
 	[Fact]
 	public void ExchangeReplacesTheModelOrKeepsItOnRefusal()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("MarketListView.do", "{\"res_code\":0,\"monster_now\":3,\"monster_max\":50,\"normal_coin\":20,\"rare_coin\":1,\"market_card\":[{}],\"market_other\":[]}");
-			server.Reply("MarketExec.do", "{\"res_code\":0,\"monster_now\":4,\"monster_max\":50,\"normal_coin\":5,\"rare_coin\":1,\"market_card\":[],\"market_other\":[],\"is_use_present_box\":0}");
-			ExchangeDataModel list = new ExchangeDataModel(Enter<MarketListViewResponse>("exchange", null));
-			Assert.Equal(20, list.ExchangeItemNum);
-			Assert.Equal(1, list.CardItemCount);
-
-			GameObject go = new GameObject("exchange");
+			server.Reply("MarketListView.do", "{\"res_code\":0,\"monster_now\":3,\"monster_max\":50,\"normal_coin\":20,\"rare_coin\":1,\"market_other\":[],"
+				+ "\"market_card\":[{\"common\":{\"id\":61,\"card_type\":0,\"need_coin_id\":10000,\"need_coin_num\":15,\"cur_coin_num\":20},\"monster\":{\"mid\":1},\"monster_lvmax\":{\"mid\":1}}]}");
+			DataContext.SetMobileSuitBaseData(new[] { new SSvMobileSuitBaseData { id = 1, name = "Zaku", rarity = 2 } });
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/exchange"] = Screens.Make<ExchangeMain>("exchange");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			ExchangeView view = Screens.Make<ExchangeView>("exchange_view");
+			foreach (string tab in new[] { "m_CkbCard", "m_CkbOther" }) view.transform.Find(tab).gameObject.AddComponent<BoxCollider>();
+			foreach (string list in new[] { "m_ExchangeCardView", "m_ExchangeOtherView" }) view.transform.Find(list + "/m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			ExchangeCardItemView row = Screens.Make<ExchangeCardItemView>("card_item");
+			row.gameObject.SetActive(true);
+			Screens.Set(view.CardView.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", row.gameObject);
+			prefabs["Exchange/exchange_view"] = view;
+			ExchangeConfirmDialog confirm = Screens.Make<ExchangeConfirmDialog>("exchange_confirm_dialog");
+			Screens.Set(confirm, "dispIcons", new UISprite[0]);
+			prefabs["Exchange/exchange_confirm_dialog"] = confirm;
+			prefabs["Exchange/exchange_result_dialog"] = Screens.Make<ExchangeResultDialog>("exchange_result_dialog");
+			foreach (ModalDialog dialog in new ModalDialog[] { confirm, (ModalDialog)prefabs["Exchange/exchange_result_dialog"] }) {
+				UnityEngine.Animation open = dialog.Window.gameObject.AddComponent<UnityEngine.Animation>();
+				open.AddClip(new AnimationClip(), "window_open");
+				open.playAutomatically = false;	// the window opens itself (Open)
+			}
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
 			try {
-				ExchangeController exchange = go.AddComponent<ExchangeController>();
-				Assert.True(Await<bool>(done => exchange.RequestExchange(61, ok => done(ok))));
-				Assert.Equal(Sent("market_id", "61"), server.Queries[1]);
-				ExchangeDataModel after = exchange.DataModel;
-				Assert.Equal(4, after.HasMSNum);
-				Assert.Equal(5, after.ExchangeItemNum);
+				Screens.Texts("EXCHANGE_CONGRATULATIONS_MESSAGE = [ITEM_01] gained\n", delegate {
+					Assert.True(SceneManager.ChangeScene("exchange", SceneManager.Type.Object, false));
+					ExchangeView shown = null;
+					ExchangeController exchange = null;
+					Func<ExchangeCardItemView[]> rows = () => shown.GetComponentsInChildren<ExchangeCardItemView>();
+					Func<string> counts = () => shown.HasMS + " " + shown.HasItem + " " + shown.HasRareItem;
+					Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && (exchange = ExchangeMain.Instance.GetComponent<ExchangeController>()) != null
+						&& (shown = UIManager.GetUIObject("exchange_view").GetComponent<ExchangeView>()) != null && rows().Length == 1));
+					Assert.Equal("MarketListView.do", server.Paths[0]);
+					Assert.Equal("3/50 20 1", counts());
+					Assert.Equal(61, rows()[0].ExchangeId);
+					ExchangeDataModel before = exchange.DataModel;
 
-				server.Reply("MarketExec.do", "{\"res_code\":7,\"error_msg\":\"sold out\"}");
-				exchange.ConnectFlg = true;
-				Assert.False(Await<bool>(done => exchange.RequestExchange(62, ok => done(ok))));
-				Assert.False(exchange.ConnectFlg);
-				Assert.Same(after, exchange.DataModel);
+					// the row's exchange, confirmed: refused, then granted
+					Action<string, Func<bool>> swap = (reply, answered) => {
+						server.Reply("MarketExec.do", reply);
+						Screens.Tap(rows()[0].transform.Find("m_Event_Exchange"));
+						Screens.Tap(UIManager.GetUIObject("exchange_confirm_dialog").GetComponent<ExchangeConfirmDialog>().okEvent);
+						Assert.True(exchange.ConnectFlg);
+						Assert.True(TestGame.RunUntil(answered));
+						Assert.Equal("MarketExec.do", server.Paths[server.Paths.Count - 1]);
+						Assert.Equal(Sent("market_id", "61"), server.Queries[server.Paths.Count - 1]);
+					};
+					swap("{\"res_code\":7,\"error_msg\":\"sold out\"}", () => !exchange.ConnectFlg && rows()[0].CardItem == null);
+					Assert.Same(before, exchange.DataModel);
+					Assert.Equal("3/50 20 1", counts());
+
+					ExchangeResultDialog result = null;
+					swap("{\"res_code\":0,\"monster_now\":4,\"monster_max\":50,\"normal_coin\":5,\"rare_coin\":1,\"market_card\":[],\"market_other\":[],\"is_use_present_box\":0}",
+						() => (result = UIManager.GetCamera("ui_fore").GetComponentInChildren<ExchangeResultDialog>()) != null);
+					Assert.Equal(4, exchange.DataModel.HasMSNum);
+					Assert.Equal("4/50 5 1", counts());
+					Assert.Equal("Zaku gained", result.transform.Find("m_LblUseItem").GetComponent<UILabel>().text);
+					Screens.Tap(result.okEvent);
+					Assert.True(TestGame.RunUntil(() => !exchange.ConnectFlg && rows().Length == 0));
+					Assert.True(shown.CardView.transform.Find("m_Nothing").gameObject.activeSelf);
+				});
 			} finally {
-				UnityEngine.Object.Destroy(go);
-				Engine.RunFrames(1);
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(row.gameObject);
+				Screens.ToTestLevel();
+				DataContext.SetMobileSuitBaseData(null);
 			}
 		}
 	}
