@@ -674,6 +674,9 @@ public class FeatureJobTests
 	// player's DP, bids and limits from the game server and lists on the auction server with the
 	// list's filters; a row's bid, priced and confirmed in the screen's dialogs, goes to the game
 	// server with that auction and price, and its answer starts the auction again: the new DP shows.
+	// The view's sell tab lists the player's suits from the game server; a suit's sale, priced and
+	// confirmed, sends its card type, unique id and price, and its answer starts the auction again:
+	// the new sell count shows.
 	[Fact]
 	public void AuctionListsOnTheAuctionServerAndBidsOnTheGameServer()
 	{
@@ -720,22 +723,41 @@ public class FeatureJobTests
 				Assert.Equal("param=" + ServerParamsUtil.Encrypt(Form("type", GameDef.CARD_TYPE_MONSTER.ToString(), "color", "99", "rarity", "99", "sort_type", "0", "sort_order", "0", "page", "1", "language", "0", "name", ""), false), server.Queries[2]);
 				Assert.Equal("300 1/4 1/10 100", panel.dpLabel.text + " " + panel.titlePageNum.text + " " + panel.titleSellNumLabel.text + " " + shown.priceLabel.text);
 
-				// the row's bid: its price dialog takes 120 DP, the confirmation sends it
+				// the row's button, its price dialog with the price typed, the confirmation; then the answer and the auction started again
+				Action<string, int> deal = (typed, requests) => {
+					Screens.Tap(shown.statusButtonEvent);
+					AuctionPriceDialog pricing = UIManager.GetUIObject("auction_price_dialog").GetComponent<AuctionPriceDialog>();
+					Assert.True(TestGame.RunUntil(() => !pricing.WindowBase.IsOpening));
+					pricing.priceInput.text = typed;
+					Engine.RunFrames(1);
+					Screens.Tap(pricing.okButtonEvent);
+					AuctionConfirmDialog confirming = UIManager.GetUIObject("auction_confirm_dialog").GetComponent<AuctionConfirmDialog>();
+					Assert.True(TestGame.RunUntil(() => !confirming.WindowBase.IsOpening));
+					Screens.Tap(confirming.okButtonEvent);
+					Assert.True(TestGame.RunUntil(() => server.Paths.Count == requests && panel.titleSellNumLabel.text != "" && UIManager.GetUIObject("auction_confirm_dialog") == null));
+				};
+
+				// the row's bid of 120 DP
 				server.Reply("AuctionStart.do", "{\"res_code\":0,\"dp\":180,\"bid_list\":[5,8],\"auction_list\":[9],\"sell_max\":5,\"bid_max\":10}");
-				Screens.Tap(shown.statusButtonEvent);
-				AuctionPriceDialog pricing = UIManager.GetUIObject("auction_price_dialog").GetComponent<AuctionPriceDialog>();
-				Assert.True(TestGame.RunUntil(() => !pricing.WindowBase.IsOpening));
-				pricing.priceInput.text = "120";
-				Engine.RunFrames(1);
-				Screens.Tap(pricing.okButtonEvent);
-				AuctionConfirmDialog confirming = UIManager.GetUIObject("auction_confirm_dialog").GetComponent<AuctionConfirmDialog>();
-				Assert.True(TestGame.RunUntil(() => !confirming.WindowBase.IsOpening));
-				Screens.Tap(confirming.okButtonEvent);
-				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 6 && panel.titleSellNumLabel.text != "" && UIManager.GetUIObject("auction_confirm_dialog") == null));
+				deal("120", 6);
 				Assert.Equal(new[] { "AuctionBid.do", "AuctionStart.do", "auction/AuctionList.do" }, server.Paths.GetRange(3, 3));
 				Assert.Equal(Sent("auction_id", "8", "bid_price", "120"), server.Queries[3]);
 				Assert.Equal(40, PlayerContext.resource.coin);
 				Assert.Equal("180 2/10", panel.dpLabel.text + " " + panel.titleSellNumLabel.text);
+
+				// the sell tab lists the player's suits from the game server; the suit's sale for 250 DP
+				string suits = ",\"monster_list\":[{\"uid\":66,\"mid\":4,\"can_auc\":1,\"skl\":[]}],\"pilot_list\":[]}";
+				server.Reply("AuctionSellList.do", "{\"res_code\":0,\"auction_list\":[]" + suits);
+				Screens.Tap(panel.ParentView.sellButtonEvent);
+				Assert.True(TestGame.RunUntil(() => (shown = panel.GetComponentInChildren<AuctionItemView>()) != null && shown.statusSprite.spriteName == "btn_sell00"));
+				Assert.Equal("AuctionSellList.do 0/5", server.Paths[6] + " " + panel.titleSellNumLabel.text);
+				server.Reply("AuctionSell.do", "{\"res_code\":0}");
+				server.Reply("AuctionStart.do", "{\"res_code\":0,\"dp\":180,\"bid_list\":[5,8],\"auction_list\":[9,12],\"sell_max\":6,\"bid_max\":10}");
+				server.Reply("AuctionSellList.do", "{\"res_code\":0,\"auction_list\":[{\"auction_id\":12,\"data_uniq_id\":66,\"start_price\":250}]" + suits);
+				deal("250", 10);
+				Assert.Equal(new[] { "AuctionSell.do", "AuctionStart.do", "AuctionSellList.do" }, server.Paths.GetRange(7, 3));
+				Assert.Equal(Sent("type", GameDef.CARD_TYPE_MONSTER.ToString(), "uniq_id", "66", "price", "250"), server.Queries[7]);
+				Assert.Equal("1/6", panel.titleSellNumLabel.text);
 			} finally {
 				StopChat();
 				Screens.ToTestLevel();
