@@ -663,33 +663,98 @@ public class FeatureJobTests
 		}
 	}
 
-	// J16: the premium shop's entry loads the catalogue and the resources; a purchase takes the
-	// catalogue and resources sent back; one short of premium points is marked as such and
-	// reported failed.
+	// J16: the CP shop, entered as its scene (its window, scroll root, catalogue row and dialogs
+	// given as their prefabs hold them), shows the player's CP and a row per catalogue entry of its
+	// entry request; a row's price button, confirmed, buys that item: the answer's catalogue and
+	// CP are shown with the completion dialog. One short of CP opens the buy-CP dialog instead.
 	[Fact]
 	public void ShopPurchaseKeepsTheCatalogueAndOneShortOfPointsFails()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("ShopSelect.do", "{\"res_code\":0,\"resource\":{\"cp\":5},\"catalogs\":[{\"catalog_id\":1,\"name\":\"Pack\",\"items\":[]}]}");
-			server.Reply("ShopPurchase.do", "{\"res_code\":0,\"resource\":{\"cp\":2},\"catalogs\":[{\"catalog_id\":3,\"name\":\"Sale\",\"items\":[]}]}");
-			GameObject go = new GameObject("cpshop");
+			server.Reply("ShopSelect.do", "{\"res_code\":0,\"resource\":{\"cp\":50},\"catalogs\":[{\"catalog_id\":1,\"name\":\"Pack\",\"items\":[{\"id\":30,\"price\":20,\"str_name\":\"Pack S\"}]}]}");
+			server.Reply("ShopPurchase.do", "{\"res_code\":0,\"resource\":{\"cp\":30},\"catalogs\":[{\"catalog_id\":3,\"name\":\"Sale\",\"items\":[{\"id\":40,\"price\":35}]}]}");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/cpshop"] = Screens.Make<CPShopMain>("cpshop");
+			prefabs["Common/bg_common_shop"] = Screens.Make<BgCommon>("bg_common_shop");
+			prefabs["CPShop/cpshop_comm_data"] = Screens.Make<CPShopCommData>("cpshop_comm_data");
+			CPShopUIMainVer2 ui = Screens.Make<CPShopUIMainVer2>("cpshop_ui_main_ver2");
+			Screens.Set(ui, "m_RecalcScaleTrans", new CPShopUIMainVer2.RecalcScaleTrans[0]);
+			CPShopUIMainVer2MainWindow window = Screens.Make<CPShopUIMainVer2MainWindow>("main_window");
+			window.gameObject.AddComponent<UICompositionParts>();
+			ui.m_MainWindowPrefab = window.gameObject;
+			NGUIScrollCamera scroll = Screens.Make<NGUIScrollCamera>("scroll_root");	// the list's camera with its viewport and drag
+			foreach (Type part in new[] { typeof(UIViewport), typeof(UIDraggableCamera), typeof(UIAnchor), typeof(FlexibleCenterOnChildCamera) })
+				scroll.ScrollCamera.gameObject.AddComponent(part);
+			scroll.Grid.arrangement = UIGrid.Arrangement.Vertical;
+			ui.m_ScrollRootPrefab = scroll.gameObject;
+			foreach (string arrow in new[] { "arrow_up", "arrow_down" }) new GameObject(arrow).transform.parent = ui.m_ForeObjPrefab.transform;
+			CPShopCatalogItemVer2 row = Screens.Make<CPShopCatalogItemVer2>("item");
+			row.gameObject.AddComponent<BoxCollider>().size = new Vector3(200f, 80f, 0f);	// the height the list's cells start from
+			row.gameObject.AddComponent<UIDragCamera>();
+			CPShopCatalogItemVer2Button price = Screens.Make<CPShopCatalogItemVer2Button>("btn_price");
+			price.gameObject.AddComponent<UIDragCamera>();
+			price.transform.parent = row.m_ButtonsComponent.transform;
+			row.m_ButtonsComponent.m_ButtonItems = new[] { new CPShopCatalogItemVer2Buttons.ButtonItem { Root = price.gameObject, Buttons = new[] { price } } };
+			Screens.Set(scroll, "m_ItemPrefab", row.gameObject);
+			CPShopDialogPurchaseConfirm confirm = Screens.Make<CPShopDialogPurchaseConfirm>("dialog_confirm");
+			ui.m_DialogConfirmPrefab = confirm.gameObject;
+			CPShopDialogPurchaseComplete complete = Screens.Make<CPShopDialogPurchaseComplete>("dialog_complete");
+			ui.m_DialogCompletePrefab = complete.gameObject;
+			prefabs["CPShop/cpshop_ui_main_ver2"] = ui;
+			GameObject shelf = new GameObject("shelf");	// keeps the active parts the screen copies out of play, as assets are
+			shelf.SetActive(false);
+			UnityEngine.Object.DontDestroyOnLoad(shelf);
+			foreach (Component part in new Component[] { scroll, row, confirm, complete }) {
+				part.transform.parent = shelf.transform;
+				part.gameObject.SetActive(true);
+			}
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			PlayerContext.resource = new SSvResourceInfo { cp = 9 };	// the player's, known before the shop
+			UIManager.CreateCamera("sim_ui", 35);	// the hub's, where the shop's arrows are shown
 			try {
-				CPShopCommData shop = go.AddComponent<CPShopCommData>();
-				shop.SetShopResponse(Enter<ShopSelectResponse>("cpshop", null));
-				Assert.Equal("Pack", Assert.Single(shop.ShopCatalog).name);
-				Assert.Equal(5, PlayerContext.resource.cp);
-				Assert.True(Await<bool>(done => shop.RequestPurchase(30, ok => done(ok))));
+				Assert.True(SceneManager.ChangeScene("cpshop", SceneManager.Type.Object, true));
+				CPShopUIMainVer2 screen = null;
+				Func<CPShopCatalogItemVer2> shown = () => UIManager.GetUIObject("cpshop_ui_scroll_root_2d")?.GetComponentInChildren<CPShopCatalogItemVer2>();
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && (screen = (CPShopUIMainVer2)UnityEngine.Object.FindObjectOfType(typeof(CPShopUIMainVer2))) != null && shown() != null));
+				Assert.Equal("ShopSelect.do", Assert.Single(server.Paths));
+				Assert.Equal(50, PlayerContext.resource.cp);
+				Assert.Equal("Pack", shown().m_MainPlateComponent.m_Text_ItemName.text);
+
+				Func<CPShopDialogPurchaseConfirm> asked = () => (CPShopDialogPurchaseConfirm)UnityEngine.Object.FindObjectOfType(typeof(CPShopDialogPurchaseConfirm));
+				Screens.Tap(shown().GetComponentInChildren<CPShopCatalogItemVer2Button>().m_EventListener_Button);
+				Assert.True(TestGame.RunUntil(() => asked() != null));
+				Engine.RunFrames(1);	// its Start wires its buttons
+				Screens.Tap(asked().m_EventListener_BtnOK);
+				CPShopDialogPurchaseComplete done = null;
+				Assert.True(TestGame.RunUntil(() => (done = (CPShopDialogPurchaseComplete)UnityEngine.Object.FindObjectOfType(typeof(CPShopDialogPurchaseComplete))) != null && asked() == null));
 				Assert.Equal(Sent("id", "30"), server.Queries[1]);
-				Assert.Equal("Sale", Assert.Single(shop.ShopCatalog).name);
-				Assert.Equal(2, PlayerContext.resource.cp);
+				Assert.Equal(30, PlayerContext.resource.cp);
+				Assert.Equal("30", screen.m_Text_CP.text);
+				Assert.True(TestGame.RunUntil(() => shown() != null && shown().m_MainPlateComponent.m_Text_ItemName.text == "Sale"));
+				Engine.RunFrames(1);
+				Screens.Tap(done.m_EventListener_BtnOK);
+				Assert.True(TestGame.RunUntil(() => (CPShopDialogPurchaseComplete)UnityEngine.Object.FindObjectOfType(typeof(CPShopDialogPurchaseComplete)) == null));
 
 				server.Reply("ShopPurchase.do", "{\"res_code\":10104,\"error_msg\":\"no cp\"}");
-				Assert.False(Await<bool>(done => shop.RequestPurchase(40, ok => done(ok))));
+				Screens.Tap(shown().GetComponentInChildren<CPShopCatalogItemVer2Button>().m_EventListener_Button);
+				Assert.True(TestGame.RunUntil(() => asked() != null));
+				Engine.RunFrames(1);	// its Start wires its buttons
+				Screens.Tap(asked().m_EventListener_BtnOK);
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 3 && asked() != null && asked().Type == CPShopDialogPurchaseConfirm.TYPE.CP_BUY));
 				Assert.Equal(Sent("id", "40"), server.Queries[2]);
-				Assert.True(shop.NeedCP);
+				Assert.Equal("30", screen.m_Text_CP.text);
 			} finally {
+				foreach (Type dialog in new[] { typeof(CPShopDialogPurchaseConfirm), typeof(CPShopDialogPurchaseComplete) })	// on the overlay, outside the scene
+					for (Component open; (open = (Component)UnityEngine.Object.FindObjectOfType(dialog)) != null; ) UnityEngine.Object.DestroyImmediate(open.gameObject);
 				StopChat();
-				UnityEngine.Object.Destroy(go);
+				Screens.ToTestLevel();
+				UIManager.RemoveCamera("sim_ui");
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(window.gameObject);
+				UnityEngine.Object.Destroy(shelf);
 				Engine.RunFrames(1);
 			}
 		}
