@@ -179,42 +179,65 @@ public class FeatureJobTests
 		}
 	}
 
-	// J9: visiting a colony asks for that player's town and keeps its support tile and visit flag;
-	// the visit history opens on the page its entry request gave, and the next-page button asks
-	// for the following page (the server counts from 1) and shows it.
+	// J9: the visit (ColonyOtherMain, its scene's root, with its header and greeting as their
+	// prefabs give them) asks for the visited player's town, keeps its support tile and visit flag
+	// and shows the player and the greeting for a second visit; the header's history button opens
+	// the visit history (HistoryMain, its list as its prefab gives it) on that player's page the
+	// entry request gave, a row per visitor, and its next-page button asks for the following page
+	// (the server counts from 1) and shows its rows, page and total.
 	[Fact]
 	public void ColonyVisitLoadsTheOtherTownAndHistoryPagesOn()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("TownVisit.do", "{\"res_code\":0,\"tiles\":[],\"roads\":[],\"areas\":[],\"support_tile_uniq_id\":77,\"is_already_visit\":1,\"user_name\":\"Char\",\"tile_sche\":{\"list\":[]},\"prize_count\":{}}");
-			TownVisitResponse visit = Enter<TownVisitResponse>("colony_visit", new Dictionary<string, object> { { "town-visit", 42 } });
-			Assert.Equal(Sent("tgt", "42"), server.Queries[0]);
-			Assert.Equal("Char", visit.user_name);
-			ColonyConnector connector = new ColonyConnector();
-			connector.SetTownResponse(visit);
-			Assert.Equal(77, connector.SupportTile);
-			Assert.True(connector.IsAlreadyVisit);
-
-			server.Reply("TownVisitHistoryView.do", "{\"res_code\":0,\"user_id\":42,\"cur_page\":1,\"max_page\":3,\"total_num\":5,\"visitor_list\":[{\"user_id\":9}]}");
-			HistoryController history = Screens.Make<HistoryController>("history");
-			history.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			server.Reply("TownVisit.do", "{\"res_code\":0,\"tiles\":[],\"roads\":[],\"areas\":[],\"support_tile_uniq_id\":77,\"is_already_visit\":1,\"nation_id\":2,\"user_id\":42,\"user_name\":\"Char\",\"tile_sche\":{\"list\":[]},\"prize_count\":{\"cur\":3,\"max\":5}}");
+			server.Reply("TownVisitHistoryView.do", "{\"res_code\":0,\"user_id\":42,\"cur_page\":1,\"max_page\":3,\"total_num\":5,\"visitor_list\":[{\"user_id\":9,\"user_name\":\"Amuro\"}]}");
+			DataContext.SetNationBaseData(new[] { new SSvNationBaseData { id = 2 } });	// the greeting's operator
+			VisitMainUI header = Screens.Make<VisitMainUI>("main_ui_visit");
+			Screens.Set(header, "m_Animations", new Animation[0]);
+			HistoryController list = Screens.Make<HistoryController>("main");
+			list.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			HistoryItem row = Screens.Make<HistoryItem>("history_item");
+			row.gameObject.SetActive(true);	// active, as a prefab is
+			Screens.Set(list.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", row.gameObject);
+			GameObject town = new GameObject("colony_object");	// the town's map, not drawn here
+			UnityEngine.Object.DontDestroyOnLoad(town);
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
+				{ "Scenes/colony_visit", Screens.Make<ColonyOtherMain>("colony_visit") }, { "Colony/colony_object", town.transform },
+				{ "Visit/main_ui_visit", header }, { "Common/dialog_guidance", Screens.Make<OperatorGuidance>("dialog_guidance") },
+				{ "Scenes/history", Screens.Make<HistoryMain>("history") }, { "Common/bg_common", Screens.Make<BgCommon>("bg_common") }, { "History/main", list } };
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
 			try {
-				history.Response = Enter<TownVisitHistoryViewResponse>("history", new Dictionary<string, object> { { "user_id", 42 } });
-				Assert.Equal(Sent("tgt", "42", "page", "0"), server.Queries[1]);
-				history.gameObject.SetActive(true);
-				Engine.RunFrames(2);
-				UILabel shown = (UILabel)typeof(ScrollPageView).GetField("dispPage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(history);
-				Assert.Equal("1/3", shown.text);
+				Assert.True(SceneManager.ChangeScene("colony_visit", SceneManager.Type.Object, true, new KeyValuePair<string, object>("town-visit", 42)));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && ColonyBase.Instance != null && ColonyBase.Instance.IsFixed));
+				Assert.Equal(Sent("tgt", "42"), server.Queries[0]);
+				Assert.Equal(77, ColonyBase.Instance.Connector.SupportTile);
+				Assert.True(ColonyBase.Instance.Connector.IsAlreadyVisit);
+				GameObject shown = UIManager.GetUIObject("main_ui_visit");
+				Assert.Equal("Char 3 / 5", shown.transform.Find("m_LabelName").GetComponent<UILabel>().text + " " + shown.transform.Find("m_LabelPrizeCount").GetComponent<UILabel>().text);
+				Assert.Equal("SOCIAL_VISIT_AGAIN", UIManager.GetUIObject("dialog_guidance").transform.Find("m_Message").GetComponent<UILabel>().text);
 
-				server.Reply("TownVisitHistoryView.do", "{\"res_code\":0,\"user_id\":42,\"cur_page\":2,\"max_page\":3,\"total_num\":6,\"visitor_list\":[{\"user_id\":10}]}");
-				Screens.Tap(history.transform.Find("toNextPageEvent"));
-				Assert.True(TestGame.RunUntil(() => history.Response.cur_page == 2));
+				Screens.Tap(shown.transform.Find("m_EventHistory"));
+				Func<string[]> rows = () => Array.ConvertAll(UIManager.GetUIObject("main").GetComponentsInChildren<HistoryItem>(), r => r.transform.Find("m_LabelProfile").GetComponent<UILabel>().text);
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && UIManager.GetUIObject("main") != null && rows().Length == 1));
+				Transform history = UIManager.GetUIObject("main").transform;
+				Assert.Equal(Sent("tgt", "42", "page", "0"), server.Queries[1]);
+				Assert.Equal("1/3", history.Find("dispPage").GetComponent<UILabel>().text);
+				Assert.Equal(new[] { "Amuro\n" }, rows());
+
+				server.Reply("TownVisitHistoryView.do", "{\"res_code\":0,\"user_id\":42,\"cur_page\":2,\"max_page\":3,\"total_num\":6,\"visitor_list\":[{\"user_id\":10,\"user_name\":\"Kai\"},{\"user_id\":11,\"user_name\":\"Hayato\"}]}");
+				Screens.Tap(history.Find("toNextPageEvent"));
+				Assert.True(TestGame.RunUntil(() => rows().Length == 2));
 				Assert.Equal(Sent("tgt", "42", "page", "2"), server.Queries[2]);
-				Assert.Equal("2/3", shown.text);
-				Assert.Equal("6", history.transform.Find("m_LabelTotal").GetComponent<UILabel>().text);
+				Assert.Equal(new[] { "Kai\n", "Hayato\n" }, rows());
+				Assert.Equal("2/3", history.Find("dispPage").GetComponent<UILabel>().text);
+				Assert.Equal("6", history.Find("m_LabelTotal").GetComponent<UILabel>().text);
 			} finally {
-				UnityEngine.Object.Destroy(history.gameObject);
-				Engine.RunFrames(1);
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(row.gameObject);
+				Screens.ToTestLevel();
 			}
 		}
 	}
