@@ -60,34 +60,62 @@ public class SocialJobTests : IDisposable
 		return ConnectManager.Response<T>();
 	}
 
-	// J33: the mail screen's entry request (inbox page 1) and its connector's later pages; a
-	// server error leaves the stored inbox as it was and reports false.
+	// J33: the mail screen, entered, asks for inbox page 1 and, the answer handed to its manager,
+	// shows it in its inbox (page and a row per mail); the inbox's next page asks for page 2, and a
+	// server error there leaves the stored inbox and the rows shown as they were. The screen, its
+	// background, manager (its three box tabs), inbox and row are put together as their prefabs
+	// would hold them.
 	[Fact]
 	public void MailInboxIsFetchedOnEntryAndAFailedPageKeepsTheLastInbox()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("MailInBox.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3,\"mail_list\":[{\"mail_id\":7,\"subject\":\"Hi\",\"from\":\"Amuro\",\"protect_flg\":1,\"open_flg\":0,\"is_system\":0,\"timestamp_rcv\":\"2026-01-02 03:04\"}]}");
-			MailInBoxResponse inbox = Enter<MailInBoxResponse>("mail", null);
-			Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
-			MailMain screen = Screens.Make<MailMain>("mail");	// told its request is done, it keeps the inbox
-			screen.gameObject.SetActive(true);
-			screen.SendMessage("SendCompleteConnect");
-			UnityEngine.Object.DestroyImmediate(screen.gameObject);
-			Assert.Same(inbox, MailMain.Connector.MailInBox);
-			MailMain.Connector.MailInBox = null;
-			Assert.Equal("MailInBox.do", server.Paths[0]);
-			Assert.Equal(3, inbox.max_page);
-			SSvMailRecList mail = Assert.Single(inbox.mail_list);
-			Assert.Equal(7, mail.mail_id);
-			Assert.Equal("Amuro", mail.from);
-			Assert.Equal(1, mail.protect_flg);
+			server.Reply("MailInBox.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3,\"mail_list\":[{\"mail_id\":7,\"subject\":\"Hi\",\"from\":\"Amuro\",\"protect_flg\":1,\"open_flg\":0,\"is_system\":0,\"timestamp_rcv\":\"2026-01-02 03:04:05\"}]}");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/mail"] = Screens.Make<MailMain>("mail");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			MailManager manager = Screens.Make<MailManager>("ui_mail");
+			foreach (GameObject tab in new[] { manager.m_ObjRec, manager.m_ObjSend, manager.m_ObjLock }) tab.AddComponent<UICheckbox>().startsChecked = tab == manager.m_ObjRec;
+			prefabs["Mail/ui_mail"] = manager;
+			MailReceiveBox box = Screens.Make<MailReceiveBox>("ui_mail_receive_box");
+			box.transform.Find("m_Nothing").gameObject.AddComponent<UILabel>();
+			box.ScrollPanel.ScrollPanel.gameObject.AddComponent<UIDraggablePanel>();
+			MailListItem row = Screens.Make<MailListItem>("item");
+			row.gameObject.SetActive(true);
+			Screens.Set(box.ScrollPanel, "m_ItemPrefab", row.gameObject);
+			prefabs["Mail/ui_mail_receive_box"] = box;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				Assert.True(SceneManager.ChangeScene("mail", SceneManager.Type.Object, false));
+				MailListItem[] rows = null;
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && MailReceiveBox.Instance != null
+					&& (rows = MailReceiveBox.Instance.GetComponentsInChildren<MailListItem>()).Length == 1));
+				Engine.RunFrames(2);
+				Transform shown = MailReceiveBox.Instance.transform;
+				MailInBoxResponse inbox = MailMain.Connector.MailInBox;
+				Assert.Equal(new[] { "MailInBox.do" }, server.Paths);
+				Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
+				Assert.Equal(7, Assert.Single(inbox.mail_list).mail_id);
+				Assert.Equal("1/3", shown.Find("m_Page").GetComponent<UILabel>().text);
+				Assert.Equal("Hi Amuro 2026/01/02 03:04:05", rows[0].transform.Find("m_Subject").GetComponent<UILabel>().text + " " + rows[0].transform.Find("m_FromTo").GetComponent<UILabel>().text + " " + rows[0].transform.Find("m_Date").GetComponent<UILabel>().text);
+				Assert.Equal("spr_mail_icon_lock", rows[0].transform.Find("m_Icon").GetComponent<UISprite>().spriteName);
 
-			MailConnector connector = new MailConnector();
-			connector.MailInBox = inbox;
-			server.Reply("MailInBox.do", "{\"res_code\":12,\"error_msg\":\"busy\"}");
-			Assert.False(Await(done => connector.RequestMailInBox(2, done)));
-			Assert.Equal(Sent(true, "page", "2"), server.Queries[1]);
-			Assert.Same(inbox, connector.MailInBox);
+				server.Reply("MailInBox.do", "{\"res_code\":12,\"error_msg\":\"busy\"}");
+				Screens.Tap(shown.Find("m_Next01"));
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 2 && !MailMain.Connector.IsConnecting));
+				Engine.RunFrames(2);
+				Assert.Equal(Sent(true, "page", "2"), server.Queries[1]);
+				Assert.Same(inbox, MailMain.Connector.MailInBox);
+				Assert.Equal("1/3", shown.Find("m_Page").GetComponent<UILabel>().text);
+				Assert.Equal("Hi", Assert.Single(shown.GetComponentsInChildren<MailListItem>()).transform.Find("m_Subject").GetComponent<UILabel>().text);
+			} finally {
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(row.gameObject);
+				Screens.ToTestLevel();
+				MailMain.Connector.MailInBox = null;
+			}
 		}
 	}
 
