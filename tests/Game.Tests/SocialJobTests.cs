@@ -187,20 +187,20 @@ public class SocialJobTests : IDisposable
 		Assert.Equal(accepted, MailMain.Validate(text, typed));
 	}
 
-	// J33: the block list's entry request, which the screen keeps and lists (its page count, and a
-	// row of each blocked player's name and the date blocked), and its connector's register call; a
-	// rejected name reports false and keeps the last answer.
+	// J33: the block list, entered, asks for page 1 and, the answer handed to its list, shows it (its
+	// page count, and a row of each blocked player's name and the date blocked); a name typed into
+	// its add dialog is sent with the dialog's OK, and a rejected name closes the dialog and leaves
+	// the list as it was. The screen, its background, list, row and add dialog are put together as
+	// their prefabs would hold them.
 	[Fact]
 	public void BlockListIsFetchedOnEntryAndARejectedNameReportsFalse()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("BlockuserListView.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3,\"total_num\":21,\"blockuser_list\":[{\"uniq_id\":8,\"user_id\":31,\"name\":\"Kai\",\"create_dt\":1700000000}]}");
-			BlockuserListViewResponse list = Enter<BlockuserListViewResponse>("black_list", null);
-			Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
-			// The screen, on its request's answer, sets up its background and makes its list from
-			// their prefabs.
-			BlackListMain screen = Screens.Make<BlackListMain>("black_list");
-			BgCommon bg = Screens.Make<BgCommon>("bg_common");
+			server.Reply("BlockuserRegist.do", "{\"res_code\":3,\"error_msg\":\"no such user\"}");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/black_list"] = Screens.Make<BlackListMain>("black_list");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
 			BlackListTop top = Screens.Make<BlackListTop>("ui_black_list");
 			foreach (string button in new[] { "m_BtnDelete", "m_BackFirst", "m_Back10", "m_Back01", "m_Next01", "m_Next10", "m_NextEnd" }) top.transform.Find(button).gameObject.AddComponent<NGUIWidgetSwitch>();
 			top.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
@@ -208,36 +208,46 @@ public class SocialJobTests : IDisposable
 			item.transform.Find("m_BtnName").gameObject.AddComponent<UILabel>();
 			item.gameObject.SetActive(true);
 			Screens.Set(top.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", item.gameObject);
-			Engine.AddPrefab("Prefabs/Common/bg_common", bg.gameObject);
-			Engine.AddPrefab("Prefabs/BlackList/ui_black_list", top.gameObject);
+			prefabs["BlackList/ui_black_list"] = top;
+			BlackListAdd add = Screens.Make<BlackListAdd>("ui_black_list_input_name");
+			add.transform.Find("m_Window").gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			prefabs["BlackList/ui_black_list_input_name"] = add;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
 			try {
-				screen.gameObject.SetActive(true);
-				screen.SendMessage("SendCompleteConnect");	// as SceneManager tells the scene its request is done
-				Assert.Same(list, BlackListMain.Connector.BlockuserList);
-				Assert.True(TestGame.RunUntil(() => BlackListTop.Instance != null));
+				Assert.True(SceneManager.ChangeScene("black_list", SceneManager.Type.Object, false));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && BlackListTop.Instance != null));
 				Engine.RunFrames(2);
 				Transform shown = BlackListTop.Instance.transform;
+				BlockuserListViewResponse list = BlackListMain.Connector.BlockuserList;
+				Assert.Equal(new[] { "BlockuserListView.do" }, server.Paths);
+				Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
+				Assert.Equal(31, Assert.Single(list.blockuser_list).user_id);
 				Assert.Equal("1/3", shown.Find("m_Page").GetComponent<UILabel>().text);
 				Transform row = Assert.Single(shown.GetComponentsInChildren<BlackListTopItem>()).transform;
 				Assert.Equal("Kai", row.Find("m_BtnName").GetComponent<UILabel>().text);
 				Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(1700000000).LocalDateTime.ToString("yyyy/MM/dd HH:mm:ss"), row.Find("m_TxtDate").GetComponent<UILabel>().text);
-			} finally {
-				UnityEngine.Object.Destroy(screen.gameObject);	// and with it its list
-				Engine.AddPrefab("Prefabs/Common/bg_common", null);
-				Engine.AddPrefab("Prefabs/BlackList/ui_black_list", null);
-				foreach (Component prefab in new Component[] { bg, top, item }) UnityEngine.Object.Destroy(prefab.gameObject);
-				Engine.RunFrames(1);
-			}
 
-			BlackListConnector connector = new BlackListConnector();
-			server.Reply("BlockuserRegist.do", "{\"res_code\":0}");
-			Assert.True(Await(done => connector.RequestBlockuserRegist("Char", done)));
-			BlockuserRegistResponse first = connector.BlockuserRegist;
-			Assert.NotNull(first);
-			server.Reply("BlockuserRegist.do", "{\"res_code\":3,\"error_msg\":\"no such user\"}");
-			Assert.False(Await(done => connector.RequestBlockuserRegist("Nobody", done)));
-			Assert.Same(first, connector.BlockuserRegist);
-			Assert.Equal("BlockuserRegist.do", server.Paths[2]);
+				Screens.Tap(shown.Find("m_BtnAdd"));
+				Transform dialog = BlackListAdd.Instance.transform;
+				dialog.Find("m_InpName").GetComponent<UIInput>().text = "Char";
+				Screens.Tap(dialog.Find("m_BtnOk"));
+				Assert.True(TestGame.RunUntil(() => BlackListAdd.Instance == null));
+				Engine.RunFrames(2);
+				Assert.Equal("BlockuserRegist.do", server.Paths[1]);
+				Assert.Equal(Sent(true, "tgt_name", "Char"), server.Queries[1]);
+				Assert.Null(BlackListMain.Connector.BlockuserRegist);
+				Assert.Same(list, BlackListMain.Connector.BlockuserList);
+				Assert.Equal("1/3", shown.Find("m_Page").GetComponent<UILabel>().text);
+				Assert.Equal("Kai", Assert.Single(shown.GetComponentsInChildren<BlackListTopItem>()).transform.Find("m_BtnName").GetComponent<UILabel>().text);
+			} finally {
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(item.gameObject);
+				Screens.ToTestLevel();
+				BlackListMain.Connector.BlockuserList = null;
+			}
 		}
 	}
 
