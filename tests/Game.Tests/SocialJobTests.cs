@@ -629,28 +629,55 @@ public class SocialJobTests : IDisposable
 			() => Assert.Equal(shown, FriendDef.GetTimeString(seconds)));
 	}
 
-	// J35: the profile on entry (another player's by id) and a comment change through the
-	// profile connector.
+	// J35: the profile entered through ProfileMain (its manager and top screen given as their prefabs
+	// hold them) asks for the player's own profile by id and shows it; a comment submitted in its
+	// comment input is sent cut at the tenth line and, answered, is kept in the profile and shown.
 	[Fact]
 	public void ProfileIsFetchedByIdAndTheCommentIsSet()
 	{
+		int savedUser = PlayerContext.userID;
 		using (TestServer server = Serve()) {
-			server.Reply("UserProfile.do", "{\"res_code\":0,\"user_id\":42,\"user_name\":\"Sayla\",\"level\":17,\"unlock_icon_list\":[1,4]}");
-			UserProfileResponse profile = Enter<UserProfileResponse>("profile", new Dictionary<string, object> { { "user_id", 42 } });
-			Assert.Equal(Sent(true, "id", "42"), server.Queries[0]);
-			ProfileMain screen = Screens.Make<ProfileMain>("profile");	// told its request is done, it keeps the profile
-			screen.gameObject.SetActive(true);
-			screen.SendMessage("SendCompleteConnect");
-			UnityEngine.Object.DestroyImmediate(screen.gameObject);
-			Assert.Same(profile, ProfileMain.Connector.UserProfile);
-			Assert.Equal("Sayla", profile.user_name);
-			Assert.Equal(17, profile.level);
-			Assert.Equal(new[] { 1, 4 }, profile.unlock_icon_list);
-
+			server.Reply("UserProfile.do", "{\"res_code\":0,\"user_id\":42,\"user_name\":\"Sayla\",\"level\":17,\"defeat_rank\":9,\"comment\":\"hi\",\"nation_id\":1020,\"user_char_icon\":5,\"unlock_icon_list\":[1,4]}");
 			server.Reply("UserProfileCommentSet.do", "{\"res_code\":0}");
-			Assert.True(Await(done => ProfileMain.Connector.RequestUserProfileCommentSet("hello world", done)));
-			Assert.Equal(Sent(true, "comment", "hello world"), server.Queries[1]);
-			Assert.NotNull(ProfileMain.Connector.UserProfileCommentSet);
+			PlayerContext.userID = 42;	// the player's own profile: its comment can be changed
+			DataContext.SetPlayerIconBaseData(new[] { new SSvPlayerIconBaseData { icon_list = new[] { new SSvPlayerIconItem { id = 5, pic_id = "face_5" } } } });	// base data
+			DataContext.SetNationBaseData(new[] { new SSvNationBaseData { id = 1020, name = "ZEON" } });
+			ProfileTop top = Screens.Make<ProfileTop>("ui_profile_top");
+			foreach (string input in new[] { "m_Comment", "m_ColonyName" }) top.transform.Find(input).gameObject.AddComponent<BoxCollider>();
+			Screens.Set(top.transform.Find("m_Slide").GetComponent<ReportSlideIO>(), "m_Animations", new AnimationClip[0]);
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
+				{ "Scenes/profile", Screens.Make<ProfileMain>("profile") }, { "Common/bg_common", Screens.Make<BgCommon>("bg_common") },
+				{ "Profile/ui_profile", Screens.Make<ProfileManager>("ui_profile") }, { "Profile/ui_profile_top", top } };
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				Assert.True(SceneManager.ChangeScene("profile", SceneManager.Type.Object, false, new KeyValuePair<string, object>("user_id", 42)));
+				UIInput comment = null;
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && ProfileTop.Instance != null
+					&& (comment = ProfileTop.Instance.transform.Find("m_Comment").GetComponent<UIInput>()).onSubmit != null));
+				Assert.Equal(Sent(true, "id", "42"), server.Queries[0]);
+				UserProfileResponse profile = ProfileMain.Connector.UserProfile;
+				Assert.Equal(17, profile.level);
+				Assert.Equal(new[] { 1, 4 }, profile.unlock_icon_list);
+				Transform shown = ProfileTop.Instance.transform;
+				Assert.Equal("Sayla 9 hi", shown.Find("m_UserName").GetComponent<UILabel>().text + " " + shown.Find("m_Ranking").GetComponent<UILabel>().text + " " + comment.text);
+
+				comment.selected = true;	// typed in and sent as NGUI sends it
+				comment.text = "l1\nl2\nl3\nl4\nl5\nl6\nl7\nl8\nl9\nl10\nl11";
+				comment.onSubmit(comment.text);
+				string cut = "l1\nl2\nl3\nl4\nl5\nl6\nl7\nl8\nl9\nl10";
+				Assert.True(TestGame.RunUntil(() => comment.text == cut));
+				Assert.Equal("UserProfileCommentSet.do", server.Paths[1]);
+				Assert.Equal(Sent(true, "comment", cut), server.Queries[1]);
+				Assert.Equal(cut, profile.comment);
+			} finally {
+				Screens.ToTestLevel();
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				DataContext.SetPlayerIconBaseData(null);
+				PlayerContext.userID = savedUser;
+			}
 		}
 	}
 
