@@ -681,25 +681,67 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J36: the ranking screen opens on the personal ranking with the saved sort and faction.
+	// J36: the ranking screen entered through RankingMain (its manager, list panel and row given as
+	// their prefabs hold them) opens on the personal ranking asked for with the saved sort and
+	// faction, shows both on its pickers and a row per entry; its alliance tab asks for the alliance
+	// ranking with the same saved sort and faction and shows its rows and pages.
 	[Fact]
 	public void RankingEntryUsesTheSavedSortAndFaction()
 	{
+		SSvWarInfo war = PlayerContext.warInfo;
 		using (TestServer server = Serve()) {
 			SystemFunction.SaveUserInt("RankingSort", 2);
-			SystemFunction.SaveUserInt("RankingFaction", 3);
-			server.Reply("RankingViewPersonal.do", "{\"res_code\":0,\"rank\":5,\"ranking_item\":[{\"rank\":1,\"user_name\":\"Ramba\",\"total_score\":9000000000}]}");
-			RankingViewPersonalResponse ranking = Enter<RankingViewPersonalResponse>("ranking", null);
-			Assert.Equal(Sent(true, "war_planet_key", "0", "faction", "3", "focus", "0", "sort", "2", "page", "1", "is_search", "1", "search_word", ""), server.Queries[0]);
-			RankingMain screen = Screens.Make<RankingMain>("ranking");	// told its request is done, it keeps the first tab's list
-			screen.gameObject.SetActive(true);
-			screen.SendMessage("SendCompleteConnect");
-			Assert.Same(ranking, RankingMain.Connector.rankingPersonal);
-			UnityEngine.Object.DestroyImmediate(screen.gameObject);
-			Assert.Equal(5, ranking.rank);
-			SSvRankingPersonal top = Assert.Single(ranking.ranking_item);
-			Assert.Equal("Ramba", top.user_name);
-			Assert.Equal(9000000000L, top.total_score);
+			SystemFunction.SaveUserInt("RankingFaction", 1030);
+			DataContext.SetNationBaseData(new[] { new SSvNationBaseData { id = 1010, name = "EFSF" }, new SSvNationBaseData { id = 1020, name = "ZEON" },
+				new SSvNationBaseData { id = 1030, name = "OMNI" }, new SSvNationBaseData { id = 1040, name = "ZAFT" } });
+			server.Reply("RankingViewPersonal.do", "{\"res_code\":0,\"rank\":5,\"cur_page\":2,\"max_page\":3,\"ranking_item\":[{\"rank\":1,\"user_name\":\"Ramba\",\"user_key\":77,\"total_score\":9000000000},{\"rank\":2,\"user_name\":\"Gato\",\"user_key\":78,\"total_score\":800}]}");
+			server.Reply("RankingViewAlliance.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":4,\"ranking_item\":[{\"rank\":3,\"name\":\"White Base\",\"key\":56,\"total_score\":1234}]}");
+			RankingManager tabs = Screens.Make<RankingManager>("ui_ranking");
+			foreach (UICheckbox tab in new[] { tabs.transform.Find("m_CkbPersonal").GetComponent<UICheckbox>(), tabs.transform.Find("m_CkbAlliance").GetComponent<UICheckbox>() }) {
+				tab.gameObject.AddComponent<BoxCollider>();
+				tab.radioButtonRoot = tabs.transform;
+				tab.startsChecked = tab.name == "m_CkbPersonal";
+			}
+			RankingPersonal panel = Screens.Make<RankingPersonal>("ui_ranking_personal");
+			foreach (string picker in new[] { "m_PopFaction", "m_PopSort" }) panel.transform.Find(picker).gameObject.AddComponent<UILabel>();
+			panel.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			RankingList row = Screens.Make<RankingList>("ranking_item");	// the list's row prefab, its name button labelled
+			row.m_NameButton.gameObject.AddComponent<UILabel>();
+			row.m_NameButton.gameObject.AddComponent<UISprite>();
+			row.gameObject.SetActive(true);
+			Screens.Set(panel.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", row.gameObject);
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
+				{ "Scenes/ranking", Screens.Make<RankingMain>("ranking") }, { "Common/bg_common", Screens.Make<BgCommon>("bg_common") },
+				{ "Ranking/ui_ranking", tabs }, { "Ranking/ui_ranking_personal", panel } };
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				Assert.True(SceneManager.ChangeScene("ranking", SceneManager.Type.Object, false));
+				Func<string[]> rows = () => Array.ConvertAll(RankingPersonal.Instance.GetComponentsInChildren<RankingList>(), r => r.m_Number.text + " " + r.m_NameButton.GetComponent<UILabel>().text + " " + r.m_TotalPoint.text);
+				Func<string, string> text = name => RankingPersonal.Instance.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && RankingPersonal.Instance != null && rows().Length == 2));
+				Assert.Equal(Sent(true, "war_planet_key", "0", "faction", "1030", "focus", "0", "sort", "2", "page", "1", "is_search", "1", "search_word", ""), server.Queries[0]);
+				Assert.Equal(5, RankingMain.Connector.rankingPersonal.rank);
+				Assert.Equal(new[] { "1 Ramba 9000000000", "2 Gato 800" }, rows());
+				Assert.Equal("2/3 OMNI RANKING_LABEL_ATTACK", text("m_Page") + " " + text("m_PopFaction") + " " + text("m_PopSort"));
+
+				PlayerContext.warInfo = null;	// the player's alliance (resources with war info would start the chat)
+				PlayerContext.resource = new SSvResourceInfo { alliance_id = 56 };
+				RankingManager.CkbAlliance.isChecked = true;	// the alliance tab, tapped
+				Assert.True(TestGame.RunUntil(() => rows().Length == 1));
+				Assert.Equal("RankingViewAlliance.do", server.Paths[1]);
+				Assert.Equal(Sent(true, "war_planet_key", "0", "faction", "1030", "sort", "2", "page", "1", "is_search", "1", "search_word", ""), server.Queries[1]);
+				Assert.Equal(new[] { "3 White Base 1234" }, rows());
+				Assert.Equal("1/4 RANKING_LABEL_ALLIANCE", text("m_Page") + " " + text("m_TabLabel"));
+			} finally {
+				Screens.ToTestLevel();
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(row.gameObject);
+				PlayerContext.resource = null;
+				PlayerContext.warInfo = war;
+			}
 		}
 	}
 
