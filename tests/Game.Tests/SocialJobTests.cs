@@ -213,43 +213,101 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J31: entering the alliance screen for the player's own alliance asks for -1 (own), another
-	// alliance by its id; the reply fills the alliance the screen shows; a donation goes out with
-	// its amounts.
+	// J31: the alliance screen entered for the player's own alliance asks for -1 (own); it keeps the
+	// answer, takes its id as the player's and shows it on its top view; the top view's donation
+	// opens the donation window, whose inputs (held amounts clamped) and OK, confirmed, send the
+	// amounts and the alliance's id; the answer's resources become the player's and the top view
+	// shows the alliance asked for again. The screen's background, tabs, top view, donation window
+	// and confirm dialog are given as their prefabs hold them.
 	[Fact]
 	public void AllianceEntryAsksForTheOwnAllianceAsMinusOneAndDonationSendsItsAmounts()
 	{
 		// Resource data with war info turns the chat service on; it is kept off here.
 		SSvWarInfo war = PlayerContext.warInfo;
 		PlayerContext.warInfo = null;
-		PlayerContext.resource = new SSvResourceInfo { alliance_id = 55 };
-		try {
-			using (TestServer server = Serve()) {
-				server.Reply("Alliance.do", "{\"res_code\":0,\"alliance_id\":56,\"name\":\"White Base\",\"member_num\":12,\"member_max\":30,\"donation_now\":5000000000,\"is_my_alliance\":1}");
-				AllianceResponse alliance = Enter<AllianceResponse>("alliance", new Dictionary<string, object> { { "alliance_id", 55 } });
-				Assert.Equal(Sent(true, "alliance_id", "-1"), server.Queries[0]);
-				// The screen, told its request is done, keeps the alliance and, as it is the
-				// player's own, its id.
-				AllianceMain screen = Screens.Make<AllianceMain>("alliance");
-				screen.gameObject.SetActive(true);
-				screen.SendMessage("SendCompleteConnect");
-				UnityEngine.Object.DestroyImmediate(screen.gameObject);
-				Assert.Same(alliance, AllianceMain.Connector.Alliance);
-				Assert.Equal(56, PlayerContext.resource.alliance_id);
-				Assert.Equal("White Base", alliance.name);
-				Assert.Equal(12, alliance.member_num);
-				Assert.Equal(5000000000L, alliance.donation_now);
-
-				Enter<AllianceResponse>("alliance", new Dictionary<string, object> { { "alliance_id", 77 } });
-				Assert.Equal(Sent(true, "alliance_id", "77"), server.Queries[1]);
-
-				server.Reply("AllianceDonation.do", "{\"res_code\":0}");
-				Assert.True(Await(done => AllianceMain.Connector.RequestAllianceDonation(100, 20, 3, 55, done)));
-				Assert.Equal(Sent(true, "coin", "100", "iron", "20", "oil", "3", "alliance_id", "55"), server.Queries[2]);
+		using (TestServer server = Serve()) {
+			server.Reply("Alliance.do", "{\"res_code\":0,\"alliance_id\":56,\"name\":\"White Base\",\"member_num\":12,\"member_max\":30,\"donation_prev\":4000000000,\"donation_now\":5000000000,\"donation_next\":6000000000,\"is_my_alliance\":1}");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/alliance"] = Screens.Make<AllianceMain>("alliance");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			AllianceManager tabs = Screens.Make<AllianceManager>("ui_alliance");
+			foreach (string tab in new[] { "m_BtnManage", "m_BtnBoard" }) tabs.transform.Find(tab).gameObject.AddComponent<NGUIWidgetSwitch>();
+			prefabs["Alliance/ui_alliance"] = tabs;
+			AllianceTop top = Screens.Make<AllianceTop>("ui_alliance_top");
+			foreach (UIEventListener button in new[] { top.m_BtnJoin, top.m_BtnInvite, top.m_BtnDonation }) {	// each button in its own frame
+				GameObject frame = new GameObject(button.name + "_frame");
+				frame.transform.parent = top.transform;
+				button.transform.parent = frame.transform;
 			}
-		} finally {
-			PlayerContext.resource = null;
-			PlayerContext.warInfo = war;
+			top.m_BtnLeaderName.gameObject.AddComponent<UILabel>();
+			Screens.Set(top.transform.Find("m_Slide").GetComponent<ReportSlideIO>(), "m_Animations", new AnimationClip[0]);
+			prefabs["Alliance/ui_alliance_top"] = top;
+			AllianceDonation window = Screens.Make<AllianceDonation>("ui_alliance_donation");
+			window.transform.Find("m_Window").gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			window.transform.Find("m_BtnOk").gameObject.AddComponent<NGUIWidgetSwitch>();
+			Screens.Set(window, "m_Resource", Array.ConvertAll(new[] { "coin", "iron", "oil" }, name => {	// a row of each resource: its bar, amount, gauge and input slider
+				GameObject row = new GameObject(name);
+				row.transform.parent = window.transform;
+				AllianceDonation.Resource resource = new AllianceDonation.Resource { name = name };
+				resource.overlay = new GameObject("overlay").AddComponent<UISprite>();
+				resource.label = new GameObject("label").AddComponent<UILabel>();
+				resource.progress = new GameObject("progress").AddComponent<UISlider>();
+				resource.inputSlider = new GameObject("input").AddComponent<InputSliderView>();
+				Screens.Fill(resource.inputSlider);
+				UISlider slider = resource.inputSlider.slider;
+				slider.foreground = new GameObject("foreground").transform;
+				slider.thumb = new GameObject("thumb").transform;
+				foreach (Transform part in new[] { slider.foreground, slider.thumb }) part.parent = slider.transform;
+				foreach (Component part in new Component[] { resource.overlay, resource.label, resource.progress, resource.inputSlider }) part.transform.parent = row.transform;
+				return resource;
+			}));
+			prefabs["Alliance/ui_alliance_donation"] = window;
+			ConfirmDialog confirm = Screens.Make<ConfirmDialog>("dialog_confirm");
+			confirm.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			prefabs["System/dialog_confirm"] = confirm;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				PlayerContext.resource = new SSvResourceInfo { alliance_id = 55, coin = 5000, iron = 400, oil = 3, mat_capa = 10000 };
+				Assert.True(SceneManager.ChangeScene("alliance", SceneManager.Type.Object, false, new KeyValuePair<string, object>("alliance_id", 55)));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && AllianceTop.Instance != null && AllianceTop.Instance.m_Members.text != ""));	// filled once loaded
+				Assert.Equal(Sent(true, "alliance_id", "-1"), server.Queries[0]);
+				AllianceTop shown = AllianceTop.Instance;
+				Assert.Equal(56, PlayerContext.resource.alliance_id);
+				Assert.Equal(new[] { "White Base", "12/30", "5000000000/6000000000" }, new[] { shown.m_AllianceName.text, shown.m_Members.text, shown.m_Donation.text });
+				Assert.True(shown.m_BtnDonation.transform.parent.gameObject.activeSelf);
+				Assert.False(shown.m_BtnJoin.transform.parent.gameObject.activeSelf);
+
+				Screens.Tap(shown.m_BtnDonation);
+				Assert.True(TestGame.RunUntil(() => AllianceDonation.Instance != null));
+				Engine.RunFrames(1);
+				InputSliderView[] inputs = AllianceDonation.Instance.GetComponentsInChildren<InputSliderView>();
+				string[] typed = { "100", "20", "7" };	// oil past the 3 held
+				for (int i = 0; i < 3; i++) {
+					inputs[i].field.text = typed[i];
+					inputs[i].field.onSubmit(typed[i]);	// as NGUI submits a typed amount
+				}
+				Engine.RunFrames(1);
+				server.Reply("AllianceDonation.do", "{\"res_code\":0,\"alliance_id\":56,\"cur_al_level\":3,\"new_al_level\":3,\"resource\":{\"alliance_id\":56,\"coin\":4900,\"iron\":380,\"oil\":0,\"mat_capa\":10000}}");
+				server.Reply("Alliance.do", "{\"res_code\":0,\"alliance_id\":56,\"name\":\"White Base\",\"member_num\":12,\"member_max\":30,\"donation_prev\":4000000000,\"donation_now\":5000000123,\"donation_next\":8000000000,\"is_my_alliance\":1}");
+				Screens.Tap(AllianceDonation.Instance.transform.Find("m_BtnOk"));
+				ConfirmDialog dialog = UIManager.GetUIObject("dialog_confirm").GetComponent<ConfirmDialog>();
+				Assert.True(TestGame.RunUntil(() => !dialog.IsPlaying));
+				Screens.Tap(dialog.transform.Find("m_EventOk"));
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 3 && AllianceDonation.Instance == null && AllianceManager.isDone));
+				Assert.Equal("AllianceDonation.do", server.Paths[1]);
+				Assert.Equal(Sent(true, "coin", "100", "iron", "20", "oil", "3", "alliance_id", "56"), server.Queries[1]);
+				Assert.Equal(new[] { 4900, 380 }, new[] { PlayerContext.resource.coin, PlayerContext.resource.iron });
+				Assert.Equal(Sent(true, "alliance_id", "56"), server.Queries[2]);
+				Assert.True(TestGame.RunUntil(() => shown.m_Donation.text == "5000000123/8000000000"));
+			} finally {
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				Screens.ToTestLevel();
+				PlayerContext.resource = null;
+				PlayerContext.warInfo = war;
+			}
 		}
 	}
 
