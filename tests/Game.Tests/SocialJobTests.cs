@@ -311,30 +311,66 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J31: the alliance board's entry request (thread page 1) and a new thread through its
-	// connector.
+	// J31: the alliance board entered through BoardMain asks for thread page 1 and lists its
+	// threads (a row each, its page shown); the list's new-thread button opens the post window,
+	// whose subject (cut to 20) and body, written, go out; on success the board asks for its
+	// threads again and lists the new one. The background, board, list with its row and the post
+	// window are given as their prefabs hold them.
 	[Fact]
 	public void BoardEntryListsThreadsAndANewThreadIsPosted()
 	{
+		const string thread = "{{\"thread_id\":{0},\"subject\":\"{1}\",\"response_num\":{2},\"update_user_name\":\"Bright\",\"timestamp_update\":\"2026-01-02 03:04:05.0\",\"open_flg\":1}}";
 		using (TestServer server = Serve()) {
-			server.Reply("AllianceBbs.do", "{\"res_code\":0,\"total_num\":1,\"page_cur\":1,\"page_max\":1,\"threads\":[{\"thread_id\":9,\"subject\":\"Plan\",\"response_num\":4,\"update_tm\":1700000000}]}");
-			AllianceBbsResponse bbs = Enter<AllianceBbsResponse>("board", null);
-			Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
-			BoardMain screen = Screens.Make<BoardMain>("board");	// told its request is done, it keeps the threads
-			screen.gameObject.SetActive(true);
-			screen.SendMessage("SendCompleteConnect");
-			Assert.Same(bbs, screen.Connector.AllianceBbs);
-			UnityEngine.Object.DestroyImmediate(screen.gameObject);
-			SSvBoardThread thread = Assert.Single(bbs.threads);
-			Assert.Equal(9, thread.thread_id);
-			Assert.Equal("Plan", thread.subject);
-			Assert.Equal(1700000000L, thread.update_tm);
+			server.Reply("AllianceBbs.do", "{\"res_code\":0,\"total_num\":1,\"page_cur\":1,\"page_max\":1,\"threads\":[" + string.Format(thread, 9, "Plan", 4) + "]}");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/board"] = Screens.Make<BoardMain>("board");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			prefabs["Board/ui_board"] = Screens.Make<BoardManager>("ui_board");
+			BoardTop top = Screens.Make<BoardTop>("ui_board_top");
+			UnityEngine.Object.DestroyImmediate(top.transform.Find("m_ScrollPanel").gameObject);	// the list is on the view's own object
+			NGUIScrollPanel list = top.gameObject.AddComponent<NGUIScrollPanel>();
+			Screens.Fill(list);
+			Screens.Set(top, "m_ScrollPanel", list);
+			list.ScrollPanel.gameObject.AddComponent<UIDraggablePanel>();
+			BoardTopList row = Screens.Make<BoardTopList>("item");
+			row.m_SprPanel = new UISprite[0];
+			row.gameObject.SetActive(true);
+			Screens.Set(list, "m_ItemPrefab", row.gameObject);
+			prefabs["Board/ui_board_top"] = top;
+			BoardNew post = Screens.Make<BoardNew>("ui_board_new");
+			post.m_BtnWrite.gameObject.AddComponent<NGUIWidgetSwitch>();
+			prefabs["Board/ui_board_new"] = post;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Func<string[]> rows = () => Array.ConvertAll(BoardTop.Instance.GetComponentsInChildren<BoardTopList>(), r => r.m_Title.text + " " + r.m_Res.text + " " + r.m_UserName.text + " " + r.m_Time.text);
+			try {
+				Assert.True(SceneManager.ChangeScene("board", SceneManager.Type.Object, false));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && BoardTop.Instance != null && rows().Length == 1));
+				Assert.Equal(Sent(true, "page", "1"), server.Queries[0]);
+				Assert.Equal(new[] { "Plan 4 Bright 2026/01/02 03:04:05" }, rows());
+				Assert.Equal("1/1", BoardManager.Instance.m_TxtPage.text);
 
-			BoardConnector connector = new BoardConnector();
-			server.Reply("AllianceBbsNewThread.do", "{\"res_code\":0}");
-			Assert.True(Await(done => connector.RequestAllianceBbsNewThread("Next op", "Meet at A-3", done)));
-			Assert.Equal(Sent(true, "subject", "Next op", "body", "Meet at A-3"), server.Queries[1]);
-			Assert.NotNull(connector.AllianceBbsNewThread);
+				Screens.Tap(BoardTop.Instance.transform.Find("m_BtnNew"));
+				Assert.True(TestGame.RunUntil(() => BoardNew.Instance != null));
+				BoardNew shown = BoardNew.Instance;
+				foreach (UIInput input in new[] { shown.m_InpSubject, shown.m_InpBody }) {
+					input.text = input == shown.m_InpSubject ? "Operation Jaburo, phase 2" : "Meet at A-3";
+					input.onSubmit(input.text);	// as NGUI submits what was typed
+				}
+				server.Reply("AllianceBbsNewThread.do", "{\"res_code\":0}");
+				server.Reply("AllianceBbs.do", "{\"res_code\":0,\"total_num\":2,\"page_cur\":1,\"page_max\":1,\"threads\":[" + string.Format(thread, 10, "Jaburo op", 0) + "," + string.Format(thread, 9, "Plan", 4) + "]}");
+				Screens.Tap(shown.m_BtnWrite);
+				Assert.True(TestGame.RunUntil(() => BoardTop.Instance != null && rows().Length == 2));
+				Assert.Equal(new[] { "AllianceBbs.do", "AllianceBbsNewThread.do", "AllianceBbs.do" }, server.Paths);
+				Assert.Equal(Sent(true, "subject", "Operation Jaburo, ph", "body", "Meet at A-3"), server.Queries[1]);
+				Assert.Equal(new[] { "Jaburo op 0 Bright 2026/01/02 03:04:05", "Plan 4 Bright 2026/01/02 03:04:05" }, rows());
+			} finally {
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(row.gameObject);
+				Screens.ToTestLevel();
+			}
 		}
 	}
 
