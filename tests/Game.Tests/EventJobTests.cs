@@ -112,22 +112,28 @@ public class EventJobTests
 		}
 	}
 
-	// J26: the arena's top screen shows the sorties left ("free+paid") and the rank, shuts a locked
+	// J26: the arena's top screen (ColosseumTopMain, its scene's root, with its background and view
+	// as their prefabs give them) shows the sorties left ("free+paid") and the rank, shuts a locked
 	// entry with its condition, and its buttons lead to the duel list and to the arena's shop page.
 	[Fact]
 	public void ColosseumTopShowsTheEntriesAndLeadsOn()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("ArenaSelect.do", "{\"res_code\":0,\"energy\":{\"now_free\":3,\"max_free\":3,\"now_cp\":2},\"rank\":4,\"event_info\":\"Duel\",\"is_lock_practice\":1,\"practice_unlock\":\"Lv 10\"}");
-			Assert.True(ConnectManager.Request("colosseum_top", null));
-			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
-			Assert.Equal("ArenaSelect.do", server.Paths[0]);
-			ColosseumTopView view = Screens.Make<ColosseumTopView>("select");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
+				{ "Scenes/colosseum_top", Screens.Make<ColosseumTopMain>("colosseum_top") },
+				{ "Colosseum/portal_bg", Screens.Make<BgCommon>("portal_bg") },
+				{ "Colosseum/select", Screens.Make<ColosseumTopView>("select") } };
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
 			try {
-				view.gameObject.SetActive(true);
-				ColosseumTopController top = view.gameObject.AddComponent<ColosseumTopController>();
-				top.Setup(new ColosseumTopDataModel(ConnectManager.Response<ArenaSelectResponse>()), view);
-				Engine.RunFrames(1);
+				Func<ColosseumTopView> enter = () => {
+					Assert.True(SceneManager.ChangeScene("colosseum_top", SceneManager.Type.Object, false));
+					Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && ColosseumTopMain.Instance.GetComponent<ColosseumTopController>() != null));
+					Engine.RunFrames(1);
+					return UIManager.GetUIObject("select").GetComponent<ColosseumTopView>();
+				};
+				ColosseumTopView view = enter();
+				Assert.Equal(new[] { "ArenaSelect.do" }, server.Paths);
 				Assert.Equal("3+2", view.SortieCount);
 				Assert.Equal(Localization.Localize("COLOSSEUM_LABEL_PRACTICE_RANK_4"), view.DispRank);
 				Assert.True(view.ExamLock.activeSelf);
@@ -137,12 +143,16 @@ public class EventJobTests
 				Assert.Equal("Duel", view.DuelInfo);
 
 				Assert.Equal("colosseum_portal", Screens.ChangeOf(() => Screens.Tap(view.transform.Find("m_DuelEvent")), "colosseum_portal").name);
+				view = enter();
 				SceneManager.Scene shop = Screens.ChangeOf(() => Screens.Tap(view.transform.Find("m_ShopEvent")), "cpshop");
 				Assert.Equal("cpshop", shop.name);
 				Assert.Equal(5003000, shop.args["catalog_id"]);
 			} finally {
-				UnityEngine.Object.Destroy(view.gameObject);
-				Engine.RunFrames(1);
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				Screens.ToTestLevel();
 			}
 		}
 	}
@@ -240,38 +250,42 @@ public class EventJobTests
 		}
 	}
 
-	// J26: the duel arena's portal shows the current event, its record and rank; its report button
-	// opens that event's fight history on its first page (sent as the server's page 1).
+	// J26: the duel arena's portal (ColosseumPortalMain, its scene's root, with its background and
+	// view as their prefabs give them) shows the current event, its record and rank; its report
+	// button opens that event's fight history on its first page (sent as the server's page 1).
 	[Fact]
 	public void ColosseumPortalShowsTheEventAndOpensItsReports()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("EventArenaList.do", "{\"res_code\":0,\"rank\":2,\"energy\":{\"now_free\":1,\"max_free\":3},\"arena_list\":[{\"event_id\":12,\"name\":\"Side 7\",\"total_num\":9,\"total_win\":5}]}");
 			server.Reply("EventArenaReportList.do", "{\"res_code\":0}");
-			Assert.True(ConnectManager.Request("colosseum_portal", null));
-			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
-			Assert.Equal("EventArenaList.do", server.Paths[0]);
-			ColosseumPortalView view = Screens.Make<ColosseumPortalView>("portal");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
+				{ "Scenes/colosseum_portal", Screens.Make<ColosseumPortalMain>("colosseum_portal") },
+				{ "Colosseum/portal_bg", Screens.Make<BgCommon>("portal_bg") },
+				{ "Colosseum/portal", Screens.Make<ColosseumPortalView>("portal") },
+				{ "Scenes/colosseum_report", new GameObject("colosseum_report").transform } };	// the report scene's root, its screen left out
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
 			try {
-				view.gameObject.SetActive(true);
-				ColosseumPortalController portal = view.gameObject.AddComponent<ColosseumPortalController>();
 				Screens.Texts("COUNT_BATTLE = [VALUE_01] fights\nCOLOSSEUM_LABEL_PRACTICE_RANK_2 = second\n", delegate {
-					portal.Setup(new ColosseumPortalDataModel(ConnectManager.Response<EventArenaListResponse>()), view);
-					Engine.RunFrames(1);
+					Assert.True(SceneManager.ChangeScene("colosseum_portal", SceneManager.Type.Object, false));
+					Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && ColosseumPortalMain.Instance.GetComponent<ColosseumPortalController>() != null));
 				});
+				Assert.Equal(new[] { "EventArenaList.do" }, server.Paths);
+				ColosseumPortalView view = UIManager.GetUIObject("portal").GetComponent<ColosseumPortalView>();
 				Assert.Equal("Side 7", view.StageName);
 				Assert.Equal("9 fights", view.TotalMatch);
 				Assert.Equal("second", view.Rank);
 
-				SceneManager.Scene reports = Screens.ChangeOf(() => Screens.Tap(view.transform.Find("reportEvent")), "colosseum_report");
-				Assert.Equal("colosseum_report", reports.name);
-				Assert.True(ConnectManager.Request(reports.name, reports.args));
-				Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+				Screens.Tap(view.transform.Find("reportEvent"));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && SceneManager.IsCurrentScene("colosseum_report") && ConnectManager.IsDone));
 				Assert.Equal("EventArenaReportList.do", server.Paths[1]);
 				Assert.Equal(Sent("event_id", "12", "page", "1"), server.Queries[1]);
 			} finally {
-				UnityEngine.Object.Destroy(view.gameObject);
-				Engine.RunFrames(1);
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				Screens.ToTestLevel();
 			}
 		}
 	}
