@@ -557,33 +557,98 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J32: the social map's entry request: the colony map with the saved filters unless a display
-	// type is given; the social hub's alliance button's type the alliance map with the alliance
-	// filters given.
+	// J32: the social map entered as the program enters it (SocialMapMain, its map, camera, prize
+	// counter, colony and radar point as their prefabs hold them): the colony map with the saved
+	// filters unless a display type is given, the social hub's alliance button's type the alliance
+	// map with the alliance filters given; it places the player's own colony (alliance) and one
+	// per entry of the answer and shows the filters; the filter window's OK sends the filters shown,
+	// keeps them and places the colonies of the answer.
 	[Theory]
-	[InlineData(-1, "SocialMap.do", "1", "2")]
-	[InlineData(1, "SocialMapAlliance.do", "7", "8")]
-	public void SocialMapEntryPicksTheMapAndItsFilters(int dispType, string path, string filter, string level)
+	[InlineData(-1, "SocialMap.do", "1", "2", "SOCIAL_FILTER_ALLIANCE SOCIAL_FILTER_WAR_LOW")]
+	[InlineData(1, "SocialMapAlliance.do", "3", "2", "SOCIAL_FILTER_RECRUIT SOCIAL_FILTER_ALLIANCE_LOW")]
+	public void SocialMapEntryPicksTheMapAndItsFilters(int dispType, string path, string filter, string level, string shown)
 	{
 		using (TestServer server = Serve()) {
 			SystemFunction.SaveUserInt(SocialMapMain.filterConditionSaveKeyColonyLeft, 1);
 			SystemFunction.SaveUserInt(SocialMapMain.filterConditionSaveKeyColonyRight, 2);
-			SystemFunction.SaveUserInt(SocialMapMain.filterConditionSaveKeyAllianceLeft, 3);
-			SystemFunction.SaveUserInt(SocialMapMain.filterConditionSaveKeyAllianceRight, 4);
-			server.Reply(path, "{\"res_code\":0,\"filter\":" + filter + "}");
-			Dictionary<string, object> args = new Dictionary<string, object> { { "co_filter_l", 5 }, { "co_filter_r", 6 }, { "al_filter_l", 7 }, { "al_filter_r", 8 } };
+			SystemFunction.SaveUserInt(SocialMapMain.filterConditionSaveKeyAllianceLeft, 1);
+			SystemFunction.SaveUserInt(SocialMapMain.filterConditionSaveKeyAllianceRight, 1);
+			string name = dispType == 1 ? "alliance_name" : "user_name";
+			Func<string, string> answer = others => "{\"res_code\":0,\"filter\":" + filter + ",\"player" + (dispType == 1 ? "_alliance" : "") + "\":{\"" + name + "\":\"Amuro\"},"
+				+ "\"alliance_list\":[" + string.Join(",", Array.ConvertAll(others.Split(' '), n => "{\"" + name + "\":\"" + n + "\"}")) + "],\"user_list\":[]}";
+			server.Reply(path, answer("Kai Hayato"));
+			List<KeyValuePair<string, object>> args = new List<KeyValuePair<string, object>> { new KeyValuePair<string, object>("co_filter_l", 5), new KeyValuePair<string, object>("co_filter_r", 6),
+				new KeyValuePair<string, object>("al_filter_l", 3), new KeyValuePair<string, object>("al_filter_r", 2) };
 			if (dispType != -1) {	// the social hub's alliance button gives the display type
 				SocialController hub = Screens.Make<SocialController>("main");
 				hub.gameObject.SetActive(true);
-				args["disp_type"] = Screens.ChangeOf(() => Screens.Tap(hub.transform.Find("m_EventSocialAlliance")), "social_map").args["disp_type"];
-				Assert.Equal(SocialMapMap.SocialMapType.Alliance, args["disp_type"]);
+				object type = Screens.ChangeOf(() => Screens.Tap(hub.transform.Find("m_EventSocialAlliance")), "social_map").args["disp_type"];
+				Assert.Equal(SocialMapMap.SocialMapType.Alliance, type);
+				args.Add(new KeyValuePair<string, object>("disp_type", type));
 				UnityEngine.Object.Destroy(hub.gameObject);
 			}
-			ServerWebResponse map = Enter<ServerWebResponse>("social_map", args);
-			Assert.Equal(path, server.Paths[0]);
-			Assert.Equal(Sent(true, "filter", filter, "filter_level", level), server.Queries[0]);
-			if (dispType == 1) Assert.Equal(7, Assert.IsType<SocialMapAllianceResponse>(map).filter);
-			else Assert.Equal(int.Parse(filter), Assert.IsType<SocialMapResponse>(map).filter);
+			SimMainMenu menu = Screens.Make<SimMainMenu>("main_menu");	// the hub's menu, there under every screen
+			menu.gameObject.SetActive(true);
+			SocialMapMap map = Screens.Make<SocialMapMap>("panel_main");
+			foreach (GameObject button in new[] { map.m_FeedButton, map.m_FilterButton, map.m_UpdateButton, map.m_HomeButton, map.m_SkitReplay }) UIEventListener.Get(button);
+			GameObject prize = new GameObject("prize_dialog");
+			new GameObject("txt_value").AddComponent<UILabel>().transform.parent = prize.transform;
+			GameObject camera = new GameObject("camera_3d");
+			camera.AddComponent<Camera>();
+			SocialMapColony colony = Screens.Make<SocialMapColony>("colony");
+			colony.m_Animation.clip = new AnimationClip { name = "plate" };
+			colony.m_Animation.AddClip(colony.m_Animation.clip, "plate");
+			colony.m_MeshInstance.gameObject.SetActive(false);	// its atlas is art
+			UIEventListener.Get(colony.m_AppealButton);
+			GameObject point = new GameObject("radar_point");
+			point.AddComponent<UISprite>();
+			SortSettingDialog dialog = Screens.Make<SortSettingDialog>("sort_setting_dialog");
+			dialog.titleLabel.gameObject.AddComponent<UILocalize>();
+			dialog.Window.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject> {
+				{ "Prefabs/Scenes/social_map", Screens.Make<SocialMapMain>("social_map").gameObject }, { "Prefabs/SocialMap/Map/panel_main", map.gameObject },
+				{ "Prefabs/SocialMap/Map/prize_dialog", prize }, { "Prefabs/SocialMap/Map/camera_3d", camera }, { "Prefabs/SocialMap/Map/colony", colony.gameObject },
+				{ "Prefabs/SocialMap/Map/radar_point", point }, { "Prefabs/SocialMap/Map/radar_line_alliance", new GameObject("radar_line_alliance") },
+				{ "Prefabs/SocialMap/Map/cosmic_space_alliance", new GameObject("cosmic_space_alliance") }, { "Prefabs/CardBrowser/sort_setting_dialog", dialog.gameObject } };
+			foreach (KeyValuePair<string, GameObject> prefab in prefabs) {
+				UnityEngine.Object.DontDestroyOnLoad(prefab.Value);
+				Engine.AddPrefab(prefab.Key, prefab.Value);
+			}
+			SSvWarInfo war = PlayerContext.warInfo;
+			PlayerContext.warInfo = null;	// resources with war info would start the chat
+			PlayerContext.resource = new SSvResourceInfo();
+			try {
+				Assert.True(SceneManager.ChangeScene("social_map", SceneManager.Type.Object, false, args.ToArray()));
+				SocialMapMap shownMap = null;
+				Func<string[]> colonies = () => Array.ConvertAll(Array.FindAll(shownMap.m_ColonyMapColonyRootTransform.GetComponentsInChildren<SocialMapColony>(), c => c.m_Root.activeInHierarchy),
+					c => (c.User != null ? c.m_LabelPlayerTop : c.m_LabelAllianceTop).text);
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && SocialMapMain.Instance != null && (shownMap = SocialMapMain.Instance.SocialMap) != null && colonies().Length == 3));
+				Assert.Equal(path, server.Paths[0]);
+				Assert.Equal(Sent(true, "filter", filter, "filter_level", level), server.Queries[0]);
+				Assert.Equal(new[] { "Amuro", "Kai", "Hayato" }, colonies());
+				Assert.Equal(shown, shownMap.m_LblFilterL.text + " " + shownMap.m_LblFilterR.text);
+
+				Engine.RunFrames(3);	// the colonies' build ends (the filter waits for it)
+				Screens.Tap(shownMap.m_FilterButton.transform);
+				server.Reply(path, answer("Sayla"));
+				Screens.Tap(UIManager.GetCamera("overlay").GetComponentInChildren<SortSettingDialog>().okEvent);
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 2 && colonies().Length == 2));
+				Assert.Equal(path, server.Paths[1]);
+				Assert.Equal(Sent(true, "filter", filter, "filter_level", level), server.Queries[1]);
+				Assert.Equal(new[] { "Amuro", "Sayla" }, colonies());
+				Assert.Equal(shown, shownMap.m_LblFilterL.text + " " + shownMap.m_LblFilterR.text);
+				Assert.Equal(filter + " " + level, dispType == 1 ? SystemFunction.LoadUserInt(SocialMapMain.filterConditionSaveKeyAllianceLeft, 0) + " " + SystemFunction.LoadUserInt(SocialMapMain.filterConditionSaveKeyAllianceRight, 0)
+					: SystemFunction.LoadUserInt(SocialMapMain.filterConditionSaveKeyColonyLeft, 0) + " " + SystemFunction.LoadUserInt(SocialMapMain.filterConditionSaveKeyColonyRight, 0));
+			} finally {
+				Screens.ToTestLevel();
+				foreach (KeyValuePair<string, GameObject> prefab in prefabs) {
+					Engine.AddPrefab(prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value);
+				}
+				UnityEngine.Object.Destroy(menu.gameObject);
+				PlayerContext.resource = null;
+				PlayerContext.warInfo = war;
+			}
 		}
 	}
 
