@@ -114,35 +114,59 @@ public class FeatureJobTests
 	}
 
 	// J6: chat starts by itself once the player has war info and resources: key, room list and
-	// block list, then a submitted message is sent with the poll and the new lines reach the list
-	// the chat view reads.
+	// block list; the hub menu's chat pane (its view as its prefab gives it, its controller as the
+	// menu's set-up adds it) enters the nation room, and a message typed into its input and sent
+	// with its button goes out with the poll; the answer's lines reach the pane's list.
 	[Fact]
 	public void ChatSignsInWhenThePlayerIsKnownAndDeliversMessages()
 	{
 		using (TestServer server = Serve()) {
 			server.Reply("ChatEntry.do", "{\"res_code\":0,\"key\":\"K1\"}");
-			server.Reply("ChatStart.do", "{\"res_code\":0,\"room\":[{\"chan\":3,\"cat\":\"n\",\"name\":\"Nation\",\"say\":2}],\"black_list\":[99]}");
-			server.Reply("Chat.do", "{\"res_code\":0,\"interval\":5,\"chat\":[{\"uid\":100,\"cat\":\"n\",\"world_id\":1,\"user_id\":7,\"user\":\"Bright\",\"msg\":\"hello\",\"popup\":0},{\"uid\":101,\"cat\":\"n\",\"world_id\":1,\"user_id\":8,\"user\":\"Mirai\",\"msg\":\"alert\",\"popup\":1}]}");
+			server.Reply("ChatStart.do", "{\"res_code\":0,\"room\":[{\"chan\":3,\"cat\":\"w1n2\",\"name\":\"Nation\",\"say\":1}],\"black_list\":[99]}");
+			server.Reply("ChatGroupRoomJoin.do", "{\"res_code\":0}");
+			server.Reply("Chat.do", "{\"res_code\":0,\"interval\":5,\"chat\":[{\"uid\":100,\"cat\":\"w1n2\",\"world_id\":1,\"user_id\":7,\"user\":\"Bright\",\"msg\":\"hi all\",\"popup\":0},{\"uid\":101,\"cat\":\"n\",\"world_id\":1,\"user_id\":8,\"user\":\"Mirai\",\"msg\":\"alert\",\"popup\":1}]}");
 			ChatManager chat = ChatManager.Instance;
-			bool updated = false;
-			chat.OnMessageUpdated = delegate { updated = true; };
+			SimMain hub = new GameObject("sim_main").AddComponent<SimMain>();
+			ChatView pane = Screens.Make<ChatView>("chat");
+			pane.ChatButton.gameObject.AddComponent<UIEventListener>();
+			ChatTextItem line = Screens.Make<ChatTextItem>("chat_item");
+			line.gameObject.SetActive(true);	// active, as a prefab is
+			TextList all = pane.transform.Find("allLines").GetComponent<TextList>();
+			all.itemPrefab = line;
+			all.maxItems = 60;
+			SimMainMenu menu = Screens.Make<SimMainMenu>("main_menu");
+			Engine.AddPrefab("Prefabs/Sim/main_menu", menu.gameObject);
+			Engine.AddPrefab("Prefabs/View/chat", pane.gameObject);
 			try {
+				SimMainMenu.Create(SimMain.UI.Main);
+				ChatView view = SimMainMenu.Instance.ChatInstance;
 				PlayerContext.warInfo = new SSvWarInfo { battle_id = 12 };
 				PlayerContext.resource = new SSvResourceInfo { alliance_id = 4 };
 				Assert.True(chat.Enable);
-				Assert.True(TestGame.RunUntil(() => chat.RoomList.Count == 1));
-				Assert.Equal("Nation", chat.RoomList[0].name);
+				Assert.True(TestGame.RunUntil(() => view.ChatButton.Collider.enabled));	// shown once the private room is asked for
+				Assert.Equal("Nation", Assert.Single(chat.RoomList).name);
 				Assert.Contains(99, chat.BlackList);
 				Assert.Equal("key=K1", server.Queries[server.Paths.IndexOf("ChatStart.do")]);
 
-				chat.SubmitMessage("n", 3, "hi all", 0, 0);
-				Assert.True(TestGame.RunUntil(() => updated));
-				Assert.Equal(Form("category", "n", "channel", "3", "message", "hi all", "wis", "", "b", "12", "a", "4", "s", "0"), server.Queries[server.Paths.IndexOf("Chat.do")]);
+				Screens.Tap(view.ChatButton);
+				Screens.Tap(view.ChatButton);	// the single line, then the whole list with its input
+				UIInput input = view.transform.Find("inputMessage").GetComponent<UIInput>();
+				input.text = "hi all";
+				view.SendMessage("OnSubmit");	// the send button's message
+				Assert.Equal("", input.text);
+				Assert.True(TestGame.RunUntil(() => view.CurrentTextList != null && view.CurrentTextList.Count > 0));
+				Assert.Equal(Form("category", "w1n2", "channel", "3", "message", "hi all", "wis", "", "b", "12", "a", "4", "s", "0"), server.Queries[server.Paths.IndexOf("Chat.do")]);
 				Assert.Equal(new long[] { 100, 101 }, chat.MessageList.ConvertAll(m => m.uid).ToArray());
 				Assert.Equal("alert", Assert.Single(chat.PopMessageList).msg);
+				Assert.Same(view.transform.Find("allLines").GetComponent<TextList>(), view.CurrentTextList);
+				Assert.Equal(new[] { "Bright: hi all" }, Array.ConvertAll(view.CurrentTextList.GetComponentsInChildren<ChatTextItem>(), r => r.UserName + ": " + r.Message));
 			} finally {
-				chat.OnMessageUpdated = null;
 				StopChat();
+				if (SimMainMenu.Instance != null) SimMainMenu.Instance.ChatInstance.Hide();	// off the back-key stack the whole list joined
+				SimMainMenu.Remove();
+				Engine.AddPrefab("Prefabs/Sim/main_menu", null);
+				Engine.AddPrefab("Prefabs/View/chat", null);
+				foreach (Component part in new Component[] { menu, pane, line, hub }) UnityEngine.Object.Destroy(part.gameObject);
 				Engine.RunFrames(1);
 			}
 			Assert.False(chat.Enable);
