@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 using LogRow = BattleLogScript.ParseResult;
 using ResultRow = BattleResultScript.ParseResult;
 
 /// <summary>
-/// The three battle text parsers over a report as the report_detail scene's entry request gets it
-/// (sent in SocialJobTests), parsed as BattleLogView, BattleSceneDataModel and ReportDetail do.
+/// The three battle text parsers over a report as the report_detail scene's entry request gets it:
+/// first through the report detail and its battle log window, then parsed as BattleLogView,
+/// BattleSceneDataModel and ReportDetail do.
 /// </summary>
 [Collection("Engine")]
 public class BattleTextParserTests
@@ -22,8 +25,8 @@ public class BattleTextParserTests
 	{
 		return "{\"res_code\":0,\"battle_script\":\"" + script.Replace("\n", "\\n") + "\",\"battle_result\":\"" + result.Replace("\n", "\\n") + "\"," +
 			"\"cur_report\":{\"report_id\":9000000001,\"type\":" + type + ",\"battle\":{\"battle_result\":" + battleResult + ",\"attack\":{\"nation_id\":1},\"defense\":{\"nation_id\":2}}}," +
-			"\"mons_a_list\":[{\"monster_id\":101,\"posmask\":2,\"lev_before\":10,\"hc_before\":1500}]," +
-			"\"mons_d_list\":[{\"monster_id\":205,\"posmask\":16,\"lev_before\":12,\"hc_before\":4600},{\"monster_id\":0,\"posmask\":8}]," +
+			"\"mons_a_list\":[{\"monster_id\":101,\"posmask\":2,\"lev_before\":10,\"hc_before\":1500,\"pilot\":{}}]," +
+			"\"mons_d_list\":[{\"monster_id\":205,\"posmask\":16,\"lev_before\":12,\"hc_before\":4600,\"pilot\":{}},{\"monster_id\":0,\"posmask\":8}]," +
 			"\"view_report_type\":" + type + "}";
 	}
 
@@ -53,27 +56,78 @@ public class BattleTextParserTests
 		return rows;
 	}
 
+	// J23: the report detail (ReportDetailMain, entered by its scene; its view, its cards, the log
+	// window and the lines as their prefabs hold them) shows the result lines of the battle its
+	// request gets; its log button opens battle_log_window, whose view (BattleLogView) lists the
+	// log of that battle, a line per row; the replay's model parses the battle the detail keeps.
 	[Fact]
 	public void ReportDetailScriptsBecomeLogCutsAndResultLines()
 	{
 		SetUnits();
-		var response = Parse(ReportJson(Script, Result, 1, 1));
+		ReportBattleDetailResponse response;
+		using (TestServer server = new TestServer()) {
+			NetworkContext.baseURL = server.Url;
+			server.Reply("ReportBattleDetail.do", ReportJson(Script, Result, 1, 1));
+			ReportDetail detail = Screens.Make<ReportDetail>("ui_report_detail");
+			foreach (string name in new[] { "m_Nation", "m_Dech" }) {	// its two sides, plain inspector classes
+				FieldInfo field = typeof(ReportDetail).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+				Array sides = Array.CreateInstance(field.FieldType.GetElementType(), 2);
+				for (int i = 0; i < 2; i++) {
+					object side = Activator.CreateInstance(field.FieldType.GetElementType(), true);
+					foreach (FieldInfo part in side.GetType().GetFields()) {
+						if (part.FieldType == typeof(string)) continue;
+						GameObject child = new GameObject(part.Name + i);
+						child.transform.parent = detail.transform;
+						part.SetValue(side, part.FieldType == typeof(GameObject) ? child : part.FieldType == typeof(Transform) ? (object)child.transform : child.AddComponent(part.FieldType));
+					}
+					sides.SetValue(side, i);
+				}
+				field.SetValue(detail, sides);
+			}
+			BattleLogView view = Screens.Make<BattleLogView>("panel_main");
+			GameObject window = new GameObject("window");
+			window.transform.parent = view.transform;
+			window.AddComponent<WindowBase>();
+			window.AddComponent<Animation>().AddClip(new AnimationClip(), "window_open");
+			ReportCard card = Screens.Make<ReportCard>("report_card");
+			card.transform.Find("m_SldHc").GetComponent<UISlider>().foreground = new GameObject("foreground").AddComponent<UISprite>().transform;
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
+				{ "Scenes/report_detail", Screens.Make<ReportDetailMain>("report_detail") }, { "Report/ui_report_detail", detail },
+				{ "Report/report_card", card }, { "Scenes/battle_log_window", Screens.Make<BattleLogWindow>("battle_log_window") },
+				{ "BattleLog/panel_main", view }, { "BattleLog/pos_icon", Screens.Make<BattleLogPosIcon>("pos_icon") } };
+			for (int columns = 1; columns <= 3; columns++) {
+				BattleLogListItem item = Screens.Make<BattleLogListItem>("scroll_list_item");
+				item.m_ColumnArray = new UILabel[columns];
+				for (int i = 0; i < columns; i++) {
+					item.m_ColumnArray[i] = new GameObject("label" + i).AddComponent<UILabel>();
+					item.m_ColumnArray[i].transform.parent = item.transform;
+				}
+				prefabs.Add("BattleLog/scroll_list_item_" + columns, item);
+			}
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				Assert.True(SceneManager.ChangeScene("report_detail", SceneManager.Type.Object, false, new KeyValuePair<string, object>("type", 1), new KeyValuePair<string, object>("id", 9000000001L)));
+				Func<Transform, string[]> shown = root => root.GetComponentsInChildren<BattleLogListItem>().Select(r => string.Join("|", r.m_ColumnArray.Select(l => l.text))).ToArray();
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && ReportDetail.Instance != null && shown(ReportDetail.Instance.transform).Length > 0));
+				Assert.Equal("ReportBattleDetail.do", server.Paths[0]);
 
-		// battle_log_window (BattleLogView)
-		bool ok;
-		var log = Log(response, out ok);
-		Assert.True(ok);
-		Assert.Equal(new[] { "BATTLE_SCRIPT_BATTLE", "[A][B][FC][00ffff][FFD700]BATTLE_WORD_RARITY_R[-]Zaku[-]" }, log.Take(2).Select(r => r.String1));
-		Assert.Equal(new[] { "10", "1500" }, new[] { log[1].String2, log[1].String3 });
-		Assert.Equal("[D][R][BC][ff0000][FFD700]BATTLE_WORD_RARITY_SR[-]Gouf[-]", log[2].String1);
-		Assert.Equal("BATTLE_SCRIPT_STARTUP", log[3].String1);
-		var damage = log.Single(r => r.String1 == "  BATTLE_SCRIPT_DAMAGE");
-		Assert.Equal("(3400)", damage.String2);
-		Assert.Contains(log, r => r.String1 == "  BATTLE_SCRIPT_DODGE");
-		Assert.Contains(log, r => r.String1 == "  Fortress\nbreached ");
-		int report = log.FindIndex(r => r.String1 == "BATTLE_SCRIPT_REPORT");
-		Assert.Equal(new[] { "RESULT_SCRIPT_BATTLE_WIN", "RESULT_SCRIPT_ATTACK_SHIP_DAMAGE_BREAK", "RESULT_SCRIPT_GET_COIN", "RESULT_SCRIPT_MOBILESUIT_EXP", "  RESULT_SCRIPT_MOBILESUIT_LV_UP", "RESULT_SCRIPT_PILOT_EXP" },
-			log.Skip(report + 1).Select(r => r.String1).Take(6));
+				Assert.Equal(new[] { "RESULT_SCRIPT_BATTLE_WIN", "RESULT_SCRIPT_ATTACK_SHIP_DAMAGE_BREAK", "RESULT_SCRIPT_GET_COIN", "RESULT_SCRIPT_MOBILESUIT_EXP", "RESULT_SCRIPT_MOBILESUIT_LV_UP", "RESULT_SCRIPT_PILOT_EXP", "RESULT_SCRIPT_NEXT" },
+					shown(ReportDetail.Instance.transform));
+				response = ReportDetail.Instance.ReportBattleDetail;
+
+				Screens.Tap(UIManager.GetUIObject("ui_report_detail").transform.Find("m_BtnBattleLog"));
+				Assert.Equal(new[] { "BATTLE_SCRIPT_BATTLE", "       [00ffff][FFD700]BATTLE_WORD_RARITY_R[-]Zaku[-]|10|1500", "       [ff0000][FFD700]BATTLE_WORD_RARITY_SR[-]Gouf[-]|12|4600",
+					"BATTLE_SCRIPT_STARTUP", "BATTLE_SCRIPT_TURN", "BATTLE_SCRIPT_SKILL", "  BATTLE_SCRIPT_DAMAGE|(3400)", "  BATTLE_SCRIPT_BUFF_INCREASE", "  BATTLE_SCRIPT_DODGE", "  BATTLE_SCRIPT_KILL", "  Fortress\nbreached ", "BATTLE_SCRIPT_REPORT",
+					"RESULT_SCRIPT_BATTLE_WIN", "RESULT_SCRIPT_ATTACK_SHIP_DAMAGE_BREAK", "RESULT_SCRIPT_GET_COIN", "RESULT_SCRIPT_MOBILESUIT_EXP", "  RESULT_SCRIPT_MOBILESUIT_LV_UP", "RESULT_SCRIPT_PILOT_EXP", "RESULT_SCRIPT_NEXT" },
+					shown(UIManager.GetUIObject("panel_main").transform));
+			} finally {
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				Screens.ToTestLevel();
+			}
+		}
 
 		// battle_scene (BattleSceneDataModel)
 		var model = new BattleSceneDataModel(response);
@@ -83,14 +137,6 @@ public class BattleTextParserTests
 		Assert.Contains(actions.OfType<BattleSceneScript.ActionMessage>(), m => m.String1 == "BATTLE_SCRIPT_REPORT");
 		var hit = actions.OfType<BattleSceneScript.ActionDamageReaction>().Single();
 		Assert.Equal("1200 3400", hit.Damage + " " + hit.HitPoint);
-
-		// report_detail (ReportDetail)
-		ResultRow[] lines = new BattleResultScript.Parser().Parse(response);
-		Assert.Equal(7, lines.Length);
-		Assert.Equal(101, lines[3].MobileSuit.Id);
-		Assert.Equal(BattleResultScript.TeamSide.Attack, lines[3].MobileSuit.Side);
-		Assert.Equal(1, lines[4].Indent);
-		Assert.Equal(501, lines[5].Pilot.Id);
 	}
 
 	[Theory]
