@@ -942,35 +942,86 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J37: the notification settings: the server's options read on entry into OptionContext
-	// (anything but "0" is on, unknown keys ignored), then sent back as "key,value" pairs: the two
-	// fixed keys, then each push category of the base data.
+	// J37: the notification settings entered through OptionNotificationMain (its background, screen
+	// and category row given as their prefabs hold them) read the server's options into OptionContext
+	// (anything but "0" is on, unknown keys ignored) and show them: the on/off pairs and a row per
+	// push category of the base data. A tap on the CP notice's "on" and a row unticked are kept in
+	// OptionContext; Back sends them as "key,value" pairs (the two fixed keys, then each category)
+	// and, answered, leaves for the scene before.
 	[Fact]
 	public void NotificationOptionsAreReadIntoTheContextAndSentBack()
 	{
 		SSvOptionBaseData[] savedBase = DataContext.OptionBaseData;
 		using (TestServer server = Serve()) {
 			DataContext.SetOptionBaseData(new[] {
-				new SSvOptionBaseData { id = 2, param_name = "pushcat_war" },
-				new SSvOptionBaseData { id = 1, param_name = "pushcat_build" },
+				new SSvOptionBaseData { id = 2, param_name = "pushcat_war", name = "War" },
+				new SSvOptionBaseData { id = 1, param_name = "pushcat_build", name = "Build" },
 				new SSvOptionBaseData { id = 3, param_name = "sound" },
 			});
 			server.Reply("OptionGet.do", "{\"res_code\":0,\"param_array\":[{\"key\":\"cp_notify\",\"val\":\"0\"},{\"key\":\"push_enable\",\"val\":\"\"},{\"key\":\"pushcat_build\",\"val\":\"1\"},{\"key\":\"pushcat_war\",\"val\":\"0\"},{\"key\":\"sound\",\"val\":\"1\"}]}");
-			Enter<OptionGetResponse>("option_notification", null);
-			Assert.Equal(Sent(false, "account", Account), server.Queries[0]);
-			OptionNotificationMain screen = Screens.Make<OptionNotificationMain>("option_notification");	// told its request is done, it reads the reply
-			screen.gameObject.SetActive(true);
-			screen.SendMessage("SendCompleteConnect");
-			UnityEngine.Object.DestroyImmediate(screen.gameObject);
-			Assert.False(OptionContext.notificationCPItem);
-			Assert.True(OptionContext.pushEnabled);
-			Assert.True(OptionContext.getPushNoticeTypeEnable("pushcat_build"));
-			Assert.False(OptionContext.getPushNoticeTypeEnable("sound"));
-
 			server.Reply("OptionSet.do", "{\"res_code\":0}");
-			Assert.True(Await(done => new OptionConnector().RequestOptionSet(done)));
-			Assert.Equal("OptionSet.do", server.Paths[1]);
-			Assert.Equal(Sent(false, "account", Account, "p", "cp_notify,0", "p", "push_enable,1", "p", "pushcat_build,1", "p", "pushcat_war,0"), server.Queries[1]);
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/option_notification"] = Screens.Make<OptionNotificationMain>("option_notification");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			OptionNotificationUI ui = Screens.Make<OptionNotificationUI>("ui_option_notification");
+			Func<string, bool, UICheckbox> radio = (name, on) => {	// an on/off entry: its checkbox, value and listener
+				GameObject go = new GameObject(name);
+				go.transform.parent = ui.transform;
+				go.AddComponent<OptionOnOffValue>().isOn = on;
+				go.AddComponent<BoxCollider>();
+				return go.AddComponent<UICheckbox>();
+			};
+			ui.m_CheckboxNotify = new[] { radio("notify_on", true), radio("notify_off", false) };
+			ui.m_CheckboxPushEnable = new[] { radio("push_on", true), radio("push_off", false) };
+			ui.m_EventListener_CkbNotify = Array.ConvertAll(ui.m_CheckboxNotify, c => UIEventListener.Get(c.gameObject));
+			ui.m_EventListener_CkbPushEnable = Array.ConvertAll(ui.m_CheckboxPushEnable, c => UIEventListener.Get(c.gameObject));
+			OptionPushNoticeDialogItem item = Screens.Make<OptionPushNoticeDialogItem>("item");
+			item.m_Checkbox.gameObject.AddComponent<BoxCollider>();
+			GameObject asset = new GameObject("asset");	// the row prefab: active, but out of the scene, so it never starts
+			asset.SetActive(false);
+			UnityEngine.Object.DontDestroyOnLoad(asset);
+			item.transform.parent = asset.transform;
+			item.gameObject.SetActive(true);
+			ui.m_ItemPrefab = item.gameObject;
+			prefabs["Option/ui_option_notification"] = ui;
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			try {
+				Screens.ToTestLevel();
+				Assert.True(SceneManager.ChangeScene("t_screen", SceneManager.Type.Level, true));	// the scene Back returns to
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone));
+				Assert.True(SceneManager.ChangeScene("option_notification", SceneManager.Type.Object, true));
+				// frames at the game's own pace (30 a second) while the entry request runs, so that, as on a
+				// device, its answer is in before the half-second fade-out ends and the screen reads it
+				Assert.True(TestGame.RunUntil(() => { System.Threading.Thread.Sleep(33); return ConnectManager.IsDone; }));
+				OptionPushNoticeDialogItem[] rows = null;
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && UIManager.GetUIObject("ui_option_notification") != null
+					&& (rows = UIManager.GetUIObject("ui_option_notification").GetComponentsInChildren<OptionPushNoticeDialogItem>()).Length == 2));
+				OptionNotificationUI shown = UIManager.GetUIObject("ui_option_notification").GetComponent<OptionNotificationUI>();
+				Assert.Equal(new[] { "OptionGet.do" }, server.Paths);
+				Assert.Equal(Sent(false, "account", Account), server.Queries[0]);
+				Assert.False(OptionContext.notificationCPItem);
+				Assert.True(OptionContext.pushEnabled);
+				Assert.False(OptionContext.getPushNoticeTypeEnable("sound"));
+				Assert.Equal(new[] { false, true, true, false }, Array.ConvertAll(new[] { shown.m_CheckboxNotify[0], shown.m_CheckboxNotify[1], shown.m_CheckboxPushEnable[0], shown.m_CheckboxPushEnable[1] }, c => c.isChecked));
+				Assert.Equal(new[] { "Build True", "War False" }, Array.ConvertAll(rows, r => r.m_LabelName.text + " " + r.m_Checkbox.isChecked));
+
+				shown.m_CheckboxNotify[0].isChecked = true;	// NGUI's click on the CP notice's "on"
+				Screens.Tap(shown.m_EventListener_CkbNotify[0]);
+				rows[0].m_Checkbox.isChecked = false;	// the build row unticked
+				Assert.True(OptionContext.notificationCPItem);
+				Assert.False(OptionContext.getPushNoticeTypeEnable("pushcat_build"));
+				Screens.Tap(shown.m_EventListener_BtnBack);
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 2 && SceneManager.IsDone && SceneManager.IsCurrentScene("t_screen")));
+				Assert.Equal("OptionSet.do", server.Paths[1]);
+				Assert.Equal(Sent(false, "account", Account, "p", "cp_notify,1", "p", "push_enable,1", "p", "pushcat_build,0", "p", "pushcat_war,0"), server.Queries[1]);
+			} finally {
+				Screens.ToTestLevel();
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
+				UnityEngine.Object.Destroy(asset);
+			}
 		}
 		DataContext.SetOptionBaseData(savedBase);
 	}
