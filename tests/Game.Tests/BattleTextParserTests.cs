@@ -104,7 +104,7 @@ public class BattleTextParserTests
 				}
 				prefabs.Add("BattleLog/scroll_list_item_" + columns, item);
 			}
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("report_detail", SceneManager.Type.Object, false, new KeyValuePair<string, object>("type", 1), new KeyValuePair<string, object>("id", 9000000001L)));
 				Func<Transform, string[]> shown = root => root.GetComponentsInChildren<BattleLogListItem>().Select(r => string.Join("|", r.m_ColumnArray.Select(l => l.text))).ToArray();
@@ -121,10 +121,7 @@ public class BattleTextParserTests
 					"RESULT_SCRIPT_BATTLE_WIN", "RESULT_SCRIPT_ATTACK_SHIP_DAMAGE_BREAK", "RESULT_SCRIPT_GET_COIN", "RESULT_SCRIPT_MOBILESUIT_EXP", "  RESULT_SCRIPT_MOBILESUIT_LV_UP", "RESULT_SCRIPT_PILOT_EXP", "RESULT_SCRIPT_NEXT" },
 					shown(UIManager.GetUIObject("panel_main").transform));
 			} finally {
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				Screens.ToTestLevel();
 			}
 		}

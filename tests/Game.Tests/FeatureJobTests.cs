@@ -229,7 +229,7 @@ public class FeatureJobTests
 				{ "Scenes/colony_visit", Screens.Make<ColonyOtherMain>("colony_visit") }, { "Colony/colony_object", town.transform },
 				{ "Visit/main_ui_visit", header }, { "Common/dialog_guidance", Screens.Make<OperatorGuidance>("dialog_guidance") },
 				{ "Scenes/history", Screens.Make<HistoryMain>("history") }, { "Common/bg_common", Screens.Make<BgCommon>("bg_common") }, { "History/main", list } };
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("colony_visit", SceneManager.Type.Object, true, new KeyValuePair<string, object>("town-visit", 42)));
 				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && ColonyBase.Instance != null && ColonyBase.Instance.IsFixed));
@@ -256,10 +256,7 @@ public class FeatureJobTests
 				Assert.Equal("2/3", history.Find("dispPage").GetComponent<UILabel>().text);
 				Assert.Equal("6", history.Find("m_LabelTotal").GetComponent<UILabel>().text);
 			} finally {
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(row.gameObject);
 				Screens.ToTestLevel();
 			}
@@ -319,7 +316,7 @@ public class FeatureJobTests
 			Screens.Set(deck, "placeList", new[] { deck.transform, deck.transform, deck.transform });
 			foreach (string slot in new[] { "unitDeckPrefab/slotPrefab", "supporterDeckPrefab/captianSlotPrefab" }) view.transform.Find(slot).gameObject.AddComponent<BoxCollider>();
 			prefabs["Unit/Compose/unit_compose"] = view;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("unit_compose", SceneManager.Type.Object, false, new KeyValuePair<string, object>("type", (int)UnitComposeDataModel.Type.Colosseum), new KeyValuePair<string, object>("event_id", 8)));
 				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && UnitComposeMain.Instance.GetComponent<UnitComposeController>() != null));
@@ -345,10 +342,7 @@ public class FeatureJobTests
 				Assert.Equal("17", view.transform.Find("dispCost").GetComponent<UILabel>().text);
 				Assert.False(view.DragView.IsDragging);
 			} finally {
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(card.gameObject);
 				UnityEngine.Object.Destroy(row.gameObject);
 				Screens.ToTestLevel();
@@ -457,7 +451,7 @@ public class FeatureJobTests
 			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
 			prefabs["Inventory/Warehouse/warehouse"] = view;
 			prefabs["Inventory/Warehouse/aux0_root_2d"] = aux;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("warehouse", SceneManager.Type.Object, false));
 				Func<string[]> rows = () => Array.ConvertAll(UIManager.GetUIObject("aux0_root_2d").GetComponentsInChildren<WarehouseItemView>(), r => r.transform.Find("dispName").GetComponent<UILabel>().text);
@@ -474,10 +468,7 @@ public class FeatureJobTests
 				Assert.Equal("3 / 3", shown.dispPageInfo.text);
 			} finally {
 				Screens.ToTestLevel();
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(row.gameObject);
 				Engine.RunFrames(1);
 				DataContext.consumeItem = null;
@@ -524,7 +515,7 @@ public class FeatureJobTests
 			prefabs["CardDetail/MobileSuit/panel_main"] = panel;
 			prefabs["Card/L/MobileSuit/card"] = Screens.Make<MobileSuitCardL>("card");
 			prefabs["System/dialog_sell_confirm"] = confirm;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			SSvMobileSuit[] list = { new SSvMobileSuit { uid = 31, mid = 7, skl = new SSvMobileSuitSkill[0] }, new SSvMobileSuit { uid = 32, mid = 7, skl = new SSvMobileSuitSkill[0] } };
 			CardBrowserDataModel model = new CardBrowserDataModel(list, new SSvPilot[0], new SSvSupporter[0]);
 			bool closed = false;
@@ -551,10 +542,7 @@ public class FeatureJobTests
 				Assert.True(closed);
 			} finally {
 				MobileSuitDetailWindow.CloseWindow(false);
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				Engine.RunFrames(1);
 				DataContext.SetMobileSuitBaseData(null);
 				DataContext.SetRaceBaseData(null);
@@ -602,7 +590,7 @@ public class FeatureJobTests
 			prefabs["Scenes/collection"] = Screens.Make<CollectionMain>("collection");
 			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
 			prefabs["Collection/collection_view"] = view;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("collection", SceneManager.Type.Object, false));
 				CollectionView shown = null;
@@ -628,10 +616,7 @@ public class FeatureJobTests
 				Assert.Equal(new[] { 1, 2 }, model.UnlockIconList);
 			} finally {
 				Screens.ToTestLevel();
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(row.gameObject);
 				Engine.RunFrames(1);
 				DataContext.SetPlayerIconBaseData(null);
@@ -755,7 +740,7 @@ public class FeatureJobTests
 				part.transform.parent = shelf.transform;
 				part.gameObject.SetActive(true);
 			}
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			PlayerContext.resource = new SSvResourceInfo { cp = 9 };	// the player's, known before the shop
 			UIManager.CreateCamera("sim_ui", 35);	// the hub's, where the shop's arrows are shown
 			try {
@@ -796,10 +781,7 @@ public class FeatureJobTests
 				StopChat();
 				Screens.ToTestLevel();
 				UIManager.RemoveCamera("sim_ui");
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(window.gameObject);
 				UnityEngine.Object.Destroy(shelf);
 				Engine.RunFrames(1);
@@ -846,7 +828,7 @@ public class FeatureJobTests
 			line.gameObject.SetActive(true);
 			Screens.Set(received, "m_ItemPrefab", line.gameObject);
 			prefabs["Inventory/Presentbox/allitem_accept_confirm"] = receipt;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("presentbox", SceneManager.Type.Object, false));
 				PresentboxView shown = null;
@@ -867,10 +849,7 @@ public class FeatureJobTests
 				Assert.Equal("9 coins go", said.transform.Find("dispTitle").GetComponent<UILabel>().text + " " + said.transform.Find("buttonName").GetComponent<UILabel>().text);
 			} finally {
 				StopChat();
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(row.gameObject);
 				UnityEngine.Object.Destroy(line.gameObject);
 				Screens.ToTestLevel();
@@ -909,7 +888,7 @@ public class FeatureJobTests
 				open.AddClip(new AnimationClip(), "window_open");
 				open.playAutomatically = false;	// the window opens itself (Open)
 			}
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Screens.Texts("EXCHANGE_CONGRATULATIONS_MESSAGE = [ITEM_01] gained\n", delegate {
 					Assert.True(SceneManager.ChangeScene("exchange", SceneManager.Type.Object, false));
@@ -949,10 +928,7 @@ public class FeatureJobTests
 					Assert.True(shown.CardView.transform.Find("m_Nothing").gameObject.activeSelf);
 				});
 			} finally {
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(row.gameObject);
 				Screens.ToTestLevel();
 				DataContext.SetMobileSuitBaseData(null);
@@ -1002,7 +978,7 @@ public class FeatureJobTests
 			foreach (WindowBase window in new[] { price.WindowBase, confirm.WindowBase }) window.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
 			prefabs["Auction/auction_price_dialog"] = price;
 			prefabs["Auction/auction_confirm_dialog"] = confirm;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("auction", SceneManager.Type.Object, false));
 				AuctionItemView shown = null;
@@ -1051,10 +1027,7 @@ public class FeatureJobTests
 			} finally {
 				StopChat();
 				Screens.ToTestLevel();
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(row.gameObject);
 				Engine.RunFrames(1);
 			}

@@ -169,7 +169,7 @@ public class ScreenJobTests
 			foreach (UIEventListener button in new[] { enhance.execGpEvent, enhance.execCpEvent }) button.gameObject.AddComponent<NGUIWidgetSwitch>();
 			prefabs["Synthesis/SkillEnhance/skill_enhance_confirm"] = enhance;
 			prefabs["View/payment_confirm"] = payment;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			SynthesisController controller = null;
 			try {
 				// as the mobile suit's detail asks for its skill's enhancement (no history kept here)
@@ -209,10 +209,7 @@ public class ScreenJobTests
 				Assert.Equal(new[] { "MixListView.do", "MixMonsterSkillGrow.do", "MixListView.do" }, server.Paths);
 			} finally {
 				if (controller != null) TestGame.RunUntil(() => !controller.LockBack);	// no request left for the next test
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(card.gameObject);
 				UnityEngine.Object.Destroy(row.gameObject);
 				Screens.ToTestLevel();
@@ -308,7 +305,7 @@ public class ScreenJobTests
 				SimpleDialog dialog = Screens.Make<SimpleDialog>("dialog_simple");
 				dialog.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
 				prefabs["System/dialog_simple"] = dialog;
-				foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+				Screens.Give(prefabs);
 				GameObject billing = new GameObject("in_app_purchase_init");
 				try {
 					// UIManager's Initialize empties the dialog queue as at the game's start (an error dialog an
@@ -371,10 +368,7 @@ public class ScreenJobTests
 					Assert.Equal("t_screen", Screens.ChangeOf(StaticManager.Back, "t_screen").name);
 				} finally {
 					InAppPurchase.SetStore(null, null, null);
-					foreach (KeyValuePair<string, Component> prefab in prefabs) {
-						Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-						UnityEngine.Object.Destroy(prefab.Value.gameObject);
-					}
+					Screens.TakeBack(prefabs);
 					foreach (GameObject part in new[] { window.gameObject, shelf, plate.gameObject, buttons.gameObject }) UnityEngine.Object.Destroy(part);
 					Screens.ToTestLevel();
 					PlayerContext.resource = null;

@@ -83,7 +83,7 @@ public class SocialJobTests : IDisposable
 			row.gameObject.SetActive(true);
 			Screens.Set(box.ScrollPanel, "m_ItemPrefab", row.gameObject);
 			prefabs["Mail/ui_mail_receive_box"] = box;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("mail", SceneManager.Type.Object, false));
 				MailListItem[] rows = null;
@@ -108,10 +108,7 @@ public class SocialJobTests : IDisposable
 				Assert.Equal("1/3", shown.Find("m_Page").GetComponent<UILabel>().text);
 				Assert.Equal("Hi", Assert.Single(shown.GetComponentsInChildren<MailListItem>()).transform.Find("m_Subject").GetComponent<UILabel>().text);
 			} finally {
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(row.gameObject);
 				Screens.ToTestLevel();
 				MailMain.Connector.MailInBox = null;
@@ -212,7 +209,7 @@ public class SocialJobTests : IDisposable
 			BlackListAdd add = Screens.Make<BlackListAdd>("ui_black_list_input_name");
 			add.transform.Find("m_Window").gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
 			prefabs["BlackList/ui_black_list_input_name"] = add;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("black_list", SceneManager.Type.Object, false));
 				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && BlackListTop.Instance != null));
@@ -240,10 +237,7 @@ public class SocialJobTests : IDisposable
 				Assert.Equal("1/3", shown.Find("m_Page").GetComponent<UILabel>().text);
 				Assert.Equal("Kai", Assert.Single(shown.GetComponentsInChildren<BlackListTopItem>()).transform.Find("m_BtnName").GetComponent<UILabel>().text);
 			} finally {
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(item.gameObject);
 				Screens.ToTestLevel();
 				BlackListMain.Connector.BlockuserList = null;
@@ -303,7 +297,7 @@ public class SocialJobTests : IDisposable
 			ConfirmDialog confirm = Screens.Make<ConfirmDialog>("dialog_confirm");
 			confirm.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
 			prefabs["System/dialog_confirm"] = confirm;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				PlayerContext.resource = new SSvResourceInfo { alliance_id = 55, coin = 5000, iron = 400, oil = 3, mat_capa = 10000 };
 				Assert.True(SceneManager.ChangeScene("alliance", SceneManager.Type.Object, false, new KeyValuePair<string, object>("alliance_id", 55)));
@@ -338,10 +332,7 @@ public class SocialJobTests : IDisposable
 				Assert.Equal(Sent(true, "alliance_id", "56"), server.Queries[2]);
 				Assert.True(TestGame.RunUntil(() => shown.m_Donation.text == "5000000123/8000000000"));
 			} finally {
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				Screens.ToTestLevel();
 				PlayerContext.resource = null;
 				PlayerContext.warInfo = war;
@@ -378,7 +369,7 @@ public class SocialJobTests : IDisposable
 			BoardNew post = Screens.Make<BoardNew>("ui_board_new");
 			post.m_BtnWrite.gameObject.AddComponent<NGUIWidgetSwitch>();
 			prefabs["Board/ui_board_new"] = post;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			Func<string[]> rows = () => Array.ConvertAll(BoardTop.Instance.GetComponentsInChildren<BoardTopList>(), r => r.m_Title.text + " " + r.m_Res.text + " " + r.m_UserName.text + " " + r.m_Time.text);
 			try {
 				Assert.True(SceneManager.ChangeScene("board", SceneManager.Type.Object, false));
@@ -402,10 +393,7 @@ public class SocialJobTests : IDisposable
 				Assert.Equal(Sent(true, "subject", "Operation Jaburo, ph", "body", "Meet at A-3"), server.Queries[1]);
 				Assert.Equal(new[] { "Jaburo op 0 Bright 2026/01/02 03:04:05", "Plan 4 Bright 2026/01/02 03:04:05" }, rows());
 			} finally {
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(row.gameObject);
 				Screens.ToTestLevel();
 			}
@@ -776,7 +764,7 @@ public class SocialJobTests : IDisposable
 			FriendDialog dialog = Screens.Make<FriendDialog>("friend_dialog");
 			dialog.windowBase.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
 			prefabs["Friend/friend_dialog"] = dialog;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Screens.Texts("FRIEND_PLAY_HOURS = [TIME_01] h\nFRIEND_PLAY_DAYS = [TIME_01] d\n", () => {
 					Assert.True(SceneManager.ChangeScene("friend", SceneManager.Type.Object, false));
@@ -803,10 +791,7 @@ public class SocialJobTests : IDisposable
 					Assert.Equal("2/50", shown.friendCountLabel.text);
 				});
 			} finally {
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				foreach (Component part in new Component[] { list, row, details }) UnityEngine.Object.Destroy(part.gameObject);
 				Screens.ToTestLevel();
 			}
@@ -845,7 +830,7 @@ public class SocialJobTests : IDisposable
 			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
 				{ "Scenes/profile", Screens.Make<ProfileMain>("profile") }, { "Common/bg_common", Screens.Make<BgCommon>("bg_common") },
 				{ "Profile/ui_profile", Screens.Make<ProfileManager>("ui_profile") }, { "Profile/ui_profile_top", top } };
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("profile", SceneManager.Type.Object, false, new KeyValuePair<string, object>("user_id", 42)));
 				UIInput comment = null;
@@ -868,10 +853,7 @@ public class SocialJobTests : IDisposable
 				Assert.Equal(cut, profile.comment);
 			} finally {
 				Screens.ToTestLevel();
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				DataContext.SetPlayerIconBaseData(null);
 				PlayerContext.userID = savedUser;
 			}
@@ -910,7 +892,7 @@ public class SocialJobTests : IDisposable
 			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
 				{ "Scenes/ranking", Screens.Make<RankingMain>("ranking") }, { "Common/bg_common", Screens.Make<BgCommon>("bg_common") },
 				{ "Ranking/ui_ranking", tabs }, { "Ranking/ui_ranking_personal", panel } };
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("ranking", SceneManager.Type.Object, false));
 				Func<string[]> rows = () => Array.ConvertAll(RankingPersonal.Instance.GetComponentsInChildren<RankingList>(), r => r.m_Number.text + " " + r.m_NameButton.GetComponent<UILabel>().text + " " + r.m_TotalPoint.text);
@@ -931,10 +913,7 @@ public class SocialJobTests : IDisposable
 				Assert.Equal("1/4 RANKING_LABEL_ALLIANCE", text("m_Page") + " " + text("m_TabLabel"));
 			} finally {
 				Screens.ToTestLevel();
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(row.gameObject);
 				PlayerContext.resource = null;
 				PlayerContext.warInfo = war;
@@ -984,7 +963,7 @@ public class SocialJobTests : IDisposable
 			item.gameObject.SetActive(true);
 			ui.m_ItemPrefab = item.gameObject;
 			prefabs["Option/ui_option_notification"] = ui;
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Screens.ToTestLevel();
 				Assert.True(SceneManager.ChangeScene("t_screen", SceneManager.Type.Level, true));	// the scene Back returns to
@@ -1016,10 +995,7 @@ public class SocialJobTests : IDisposable
 				Assert.Equal(Sent(false, "account", Account, "p", "cp_notify,1", "p", "push_enable,1", "p", "pushcat_build,0", "p", "pushcat_war,0"), server.Queries[1]);
 			} finally {
 				Screens.ToTestLevel();
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(asset);
 			}
 		}
