@@ -147,9 +147,10 @@ public class EventJobTests
 		}
 	}
 
-	// J27: the raid-NPC event screen shows the enemy, the points still needed for the next prize
-	// and the energy; attacking leads to the sortie with the enemy's grade, and with an alliance
-	// raid on, its button leads to the raid.
+	// J27: the raid-NPC event screen (PassiveEventMain, its scene's root, with its menu as its
+	// prefab gives it) shows the enemy, the points still needed for the next prize and the energy;
+	// attacking leads to the sortie with the enemy's grade, and with an alliance raid on, its
+	// button leads to the raid.
 	[Fact]
 	public void PassiveEventShowsTheEnemyAndLeadsToTheSortieAndTheRaid()
 	{
@@ -157,32 +158,43 @@ public class EventJobTests
 			server.Reply("EventRaidNpcMenu.do", "{\"res_code\":0,\"event_id\":31,\"event_al_raid_active\":1,\"next_al_raid\":{\"is_raid\":0,\"next_point\":70},"
 				+ "\"npc\":{\"uniq_id\":5,\"ace_pilot_id\":7,\"grade\":2,\"limit_tm\":9999999999,\"unit_hp_now\":30,\"unit_hp_max\":120,\"ace_pilot_lv\":12},"
 				+ "\"energy\":{\"now\":2,\"max\":5},\"point\":{\"cur_point\":320,\"next_index\":0,\"item\":[{\"need_point\":500,\"prize\":{\"name\":\"Medal\",\"num\":3}}]}}");
-			Assert.True(ConnectManager.Request("event_passive", null));
-			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
-			Assert.Equal("EventRaidNpcMenu.do", server.Paths[0]);
 			DataContext.SetPlayerIconBaseData(new SSvPlayerIconBaseData[0]);
 			DataContext.SetPilotBaseData(new[] { new SSvPilotBaseData { id = 7, name = "Ramba" } });
-			PassiveEventController screen = Screens.Make<PassiveEventController>("event_passive");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
+				{ "Scenes/event_passive", Screens.Make<PassiveEventMain>("event_passive") }, { "Common/bg_common", Screens.Make<BgCommon>("bg_common") },
+				{ "Event/Passive/main", Screens.Make<PassiveEventController>("main") } };
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
 			try {
-				screen.Response = ConnectManager.Response<EventRaidNpcMenuResponse>();
-				screen.gameObject.SetActive(true);
-				Engine.RunFrames(2);
-				Func<string, string> label = name => screen.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.True(SceneManager.ChangeScene("event_passive", SceneManager.Type.Object, false));
+				Func<string, string> label = name => PassiveEventController.Instance.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && PassiveEventController.Instance != null && label("m_LabelEnergy") != ""));
+				Assert.Equal("EventRaidNpcMenu.do", server.Paths[0]);
+				Transform screen = PassiveEventController.Instance.transform;
 				Assert.Equal("Ramba (Lv12)", label("m_LabelEnemyName"));
 				Assert.Equal("30/120", label("m_LabelEnemyHpNow") + "/" + label("m_LabelEnemyHpMax"));
-				Assert.Equal(0.25f, screen.transform.Find("m_SliderHp").GetComponent<UISlider>().sliderValue);
+				Assert.Equal(0.25f, screen.Find("m_SliderHp").GetComponent<UISlider>().sliderValue);
 				Assert.Equal("180 Medal 3", label("m_LabelNextPrizePoint") + " " + label("m_LabelNextPrizeName") + " " + label("m_LabelNextPrizeNum"));
 				Assert.Equal("2 / 5", label("m_LabelEnergy"));
 				Assert.Equal("70", label("m_LabelRaidNextPoint"));
 
-				SceneManager.Scene sortie = Screens.ChangeOf(() => Screens.Tap(screen.transform.Find("m_EventAttack")), "unit_compose");
+				string raid = null;	// the raid button's change (its request stopped as ChangeOf stops one), then the attack's
+				SceneManager.Scene sortie = Screens.ChangeOf(() => {
+					Screens.Tap(screen.Find("m_EventRaid"));
+					raid = SceneManager.NextScene.name;
+					ConnectManager.Abort();
+					Screens.Tap(screen.Find("m_EventAttack"));
+				}, "event_passive_raid", "unit_compose");
+				Assert.Equal("event_passive_raid", raid);
+				Assert.Equal("unit_compose", sortie.name);
 				Assert.Equal(UnitComposeDataModel.Type.EventRaid, sortie.args["type"]);
 				Assert.Equal(2, sortie.args["grade"]);
 				Assert.Equal(31, sortie.args["event_id"]);
-				Assert.Equal("event_passive_raid", Screens.ChangeOf(() => Screens.Tap(screen.transform.Find("m_EventRaid")), "event_passive_raid").name);
 			} finally {
-				UnityEngine.Object.Destroy(screen.gameObject);
-				Engine.RunFrames(1);
+				Screens.ToTestLevel();
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
 			}
 		}
 	}
