@@ -199,9 +199,11 @@ public class EventJobTests
 		}
 	}
 
-	// J27: the alliance raid screen with no enemy out shows the points towards the next raid and
-	// the raids beaten; its ranking button opens the raid ranking of this event, whose rows show
-	// each player and lead to their profile.
+	// J27: the alliance raid screen (PassiveRaidEventMain, its scene's root, with its menu as its
+	// prefab gives it) with no enemy out shows the points towards the next raid and the raids
+	// beaten; its ranking button opens the raid ranking of this event (PassiveRaidEventRankingMain,
+	// its list with a row as its prefab holds them), whose rows show each player and lead to their
+	// profile.
 	[Fact]
 	public void AllianceRaidShowsTheNextRaidAndItsRankingLeadsToProfiles()
 	{
@@ -210,44 +212,45 @@ public class EventJobTests
 				+ "\"point\":{\"cur_point\":40,\"next_point\":100,\"total_point\":900,\"cur_raid\":1,\"max_raid\":4},\"combo\":{}}");
 			server.Reply("EventAllianceRaidRanking.do", "{\"res_code\":0,\"update_tm\":0,\"own\":{\"user_id\":8,\"user_name\":\"Me\",\"rank\":0},"
 				+ "\"ranking\":[{\"user_id\":51,\"user_name\":\"Garma\",\"rank\":1,\"sortie_num\":6,\"total_damage\":4000}]}");
-			Assert.True(ConnectManager.Request("event_passive_raid", null));
-			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
-			Assert.Equal("EventAllianceRaidNpcMenu.do", server.Paths[0]);
-			PassiveRaidEventController raid = Screens.Make<PassiveRaidEventController>("event_passive_raid");
-			PassiveRaidEventRankingController ranking = Screens.Make<PassiveRaidEventRankingController>("event_passive_ranking");
+			PassiveRaidEventRankingController ranking = Screens.Make<PassiveRaidEventRankingController>("ranking");
 			PassiveRaidEventRankingItem row = Screens.Make<PassiveRaidEventRankingItem>("row");
+			row.transform.parent = ranking.transform;
+			Screens.Set(ranking, "m_OtherItem", new[] { row });
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
+				{ "Scenes/event_passive_raid", Screens.Make<PassiveRaidEventMain>("event_passive_raid") }, { "Common/bg_common", Screens.Make<BgCommon>("bg_common") },
+				{ "Event/PassiveRaid/main", Screens.Make<PassiveRaidEventController>("main") },
+				{ "Scenes/event_passive_ranking", Screens.Make<PassiveRaidEventRankingMain>("event_passive_ranking") }, { "Event/PassiveRaid/Ranking/ranking", ranking } };
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
 			PlayerContext.warInfo = new SSvWarInfo();	// the war the login gave: a profile loads its map
 			try {
-				raid.Response = ConnectManager.Response<EventAllianceRaidNpcMenuResponse>();
-				raid.gameObject.SetActive(true);
-				Engine.RunFrames(2);
+				Assert.True(SceneManager.ChangeScene("event_passive_raid", SceneManager.Type.Object, false));
 				Func<Component, string, string> label = (screen, name) => screen.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && PassiveRaidEventController.Instance != null && label(PassiveRaidEventController.Instance, "m_LabelCurrentPoint") != ""));
+				Assert.Equal("EventAllianceRaidNpcMenu.do", server.Paths[0]);
+				PassiveRaidEventController raid = PassiveRaidEventController.Instance;
 				Assert.Equal("40 / 100", label(raid, "m_LabelNextRaidPoint"));
 				Assert.Equal(0.4f, raid.transform.Find("m_SliderNextRaid").GetComponent<UISlider>().sliderValue);
 				Assert.Equal("1 / 4", label(raid, "m_LabelDefeatNum"));
 				Assert.Equal("900", label(raid, "m_LabelCurrentPoint"));
-				SceneManager.Scene next = Screens.ChangeOf(() => Screens.Tap(raid.transform.Find("m_EventRanking")), "event_passive_ranking");
-				Assert.Equal("event_passive_ranking", next.name);
-				Assert.Equal(32, next.args["event_id"]);
 
-				Assert.True(ConnectManager.Request(next.name, next.args));
-				Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+				Screens.Tap(raid.transform.Find("m_EventRanking"));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && PassiveRaidEventRankingController.Instance != null && label(PassiveRaidEventRankingController.Instance, "m_OwnItem/m_LabelRank") != ""));
+				Assert.Equal("event_passive_ranking", SceneManager.CurrentScene.name);
+				Assert.Equal(32, SceneManager.CurrentScene.args["event_id"]);
 				Assert.Equal("EventAllianceRaidRanking.do", server.Paths[1]);
-				ranking.Response = ConnectManager.Response<EventAllianceRaidRankingResponse>();
-				Screens.Set(ranking, "m_OtherItem", new[] { row });
-				ranking.gameObject.SetActive(true);
-				Engine.RunFrames(2);
-				Assert.True(row.gameObject.activeSelf);
-				Assert.Equal("1 Garma 6 4000", label(row, "m_LabelRank") + " " + label(row, "m_LabelName") + " " + label(row, "m_LabelNum") + " " + label(row, "m_LabelDamage"));
-				Assert.Equal("-", label(ranking, "m_OwnItem/m_LabelRank"));
-				SceneManager.Scene profile = Screens.ChangeOf(() => Screens.Tap(row.transform.Find("m_EventPlayer")), "profile");
+				PassiveRaidEventRankingItem shown = PassiveRaidEventRankingController.Instance.transform.Find("row").GetComponent<PassiveRaidEventRankingItem>();
+				Assert.True(shown.gameObject.activeSelf);
+				Assert.Equal("1 Garma 6 4000", label(shown, "m_LabelRank") + " " + label(shown, "m_LabelName") + " " + label(shown, "m_LabelNum") + " " + label(shown, "m_LabelDamage"));
+				Assert.Equal("-", label(PassiveRaidEventRankingController.Instance, "m_OwnItem/m_LabelRank"));
+				SceneManager.Scene profile = Screens.ChangeOf(() => Screens.Tap(shown.transform.Find("m_EventPlayer")), "profile");
 				Assert.Equal(51, profile.args["user_id"]);
 			} finally {
-				UnityEngine.Object.Destroy(raid.gameObject);
-				UnityEngine.Object.Destroy(ranking.gameObject);
-				UnityEngine.Object.Destroy(row.gameObject);
 				PlayerContext.warInfo = null;
-				Engine.RunFrames(1);
+				Screens.ToTestLevel();
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
 			}
 		}
 	}
