@@ -157,9 +157,10 @@ public class EventJobTests
 		}
 	}
 
-	// J27: the raid-NPC event screen shows the enemy, the points still needed for the next prize
-	// and the energy; attacking leads to the sortie with the enemy's grade, and with an alliance
-	// raid on, its button leads to the raid.
+	// J27: the raid-NPC event screen (PassiveEventMain, its scene's root, with its menu as its
+	// prefab gives it) shows the enemy, the points still needed for the next prize and the energy;
+	// attacking leads to the sortie with the enemy's grade, and with an alliance raid on, its
+	// button leads to the raid.
 	[Fact]
 	public void PassiveEventShowsTheEnemyAndLeadsToTheSortieAndTheRaid()
 	{
@@ -167,39 +168,52 @@ public class EventJobTests
 			server.Reply("EventRaidNpcMenu.do", "{\"res_code\":0,\"event_id\":31,\"event_al_raid_active\":1,\"next_al_raid\":{\"is_raid\":0,\"next_point\":70},"
 				+ "\"npc\":{\"uniq_id\":5,\"ace_pilot_id\":7,\"grade\":2,\"limit_tm\":9999999999,\"unit_hp_now\":30,\"unit_hp_max\":120,\"ace_pilot_lv\":12},"
 				+ "\"energy\":{\"now\":2,\"max\":5},\"point\":{\"cur_point\":320,\"next_index\":0,\"item\":[{\"need_point\":500,\"prize\":{\"name\":\"Medal\",\"num\":3}}]}}");
-			Assert.True(ConnectManager.Request("event_passive", null));
-			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
-			Assert.Equal("EventRaidNpcMenu.do", server.Paths[0]);
 			DataContext.SetPlayerIconBaseData(new SSvPlayerIconBaseData[0]);
 			DataContext.SetPilotBaseData(new[] { new SSvPilotBaseData { id = 7, name = "Ramba" } });
-			PassiveEventController screen = Screens.Make<PassiveEventController>("event_passive");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
+				{ "Scenes/event_passive", Screens.Make<PassiveEventMain>("event_passive") }, { "Common/bg_common", Screens.Make<BgCommon>("bg_common") },
+				{ "Event/Passive/main", Screens.Make<PassiveEventController>("main") } };
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
 			try {
-				screen.Response = ConnectManager.Response<EventRaidNpcMenuResponse>();
-				screen.gameObject.SetActive(true);
-				Engine.RunFrames(2);
-				Func<string, string> label = name => screen.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.True(SceneManager.ChangeScene("event_passive", SceneManager.Type.Object, false));
+				Func<string, string> label = name => PassiveEventController.Instance.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && PassiveEventController.Instance != null && label("m_LabelEnergy") != ""));
+				Assert.Equal("EventRaidNpcMenu.do", server.Paths[0]);
+				Transform screen = PassiveEventController.Instance.transform;
 				Assert.Equal("Ramba (Lv12)", label("m_LabelEnemyName"));
 				Assert.Equal("30/120", label("m_LabelEnemyHpNow") + "/" + label("m_LabelEnemyHpMax"));
-				Assert.Equal(0.25f, screen.transform.Find("m_SliderHp").GetComponent<UISlider>().sliderValue);
+				Assert.Equal(0.25f, screen.Find("m_SliderHp").GetComponent<UISlider>().sliderValue);
 				Assert.Equal("180 Medal 3", label("m_LabelNextPrizePoint") + " " + label("m_LabelNextPrizeName") + " " + label("m_LabelNextPrizeNum"));
 				Assert.Equal("2 / 5", label("m_LabelEnergy"));
 				Assert.Equal("70", label("m_LabelRaidNextPoint"));
 
-				SceneManager.Scene sortie = Screens.ChangeOf(() => Screens.Tap(screen.transform.Find("m_EventAttack")), "unit_compose");
+				string raid = null;	// the raid button's change (its request stopped as ChangeOf stops one), then the attack's
+				SceneManager.Scene sortie = Screens.ChangeOf(() => {
+					Screens.Tap(screen.Find("m_EventRaid"));
+					raid = SceneManager.NextScene.name;
+					ConnectManager.Abort();
+					Screens.Tap(screen.Find("m_EventAttack"));
+				}, "event_passive_raid", "unit_compose");
+				Assert.Equal("event_passive_raid", raid);
+				Assert.Equal("unit_compose", sortie.name);
 				Assert.Equal(UnitComposeDataModel.Type.EventRaid, sortie.args["type"]);
 				Assert.Equal(2, sortie.args["grade"]);
 				Assert.Equal(31, sortie.args["event_id"]);
-				Assert.Equal("event_passive_raid", Screens.ChangeOf(() => Screens.Tap(screen.transform.Find("m_EventRaid")), "event_passive_raid").name);
 			} finally {
-				UnityEngine.Object.Destroy(screen.gameObject);
-				Engine.RunFrames(1);
+				Screens.ToTestLevel();
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
 			}
 		}
 	}
 
-	// J27: the alliance raid screen with no enemy out shows the points towards the next raid and
-	// the raids beaten; its ranking button opens the raid ranking of this event, whose rows show
-	// each player and lead to their profile.
+	// J27: the alliance raid screen (PassiveRaidEventMain, its scene's root, with its menu as its
+	// prefab gives it) with no enemy out shows the points towards the next raid and the raids
+	// beaten; its ranking button opens the raid ranking of this event (PassiveRaidEventRankingMain,
+	// its list with a row as its prefab holds them), whose rows show each player and lead to their
+	// profile.
 	[Fact]
 	public void AllianceRaidShowsTheNextRaidAndItsRankingLeadsToProfiles()
 	{
@@ -208,44 +222,45 @@ public class EventJobTests
 				+ "\"point\":{\"cur_point\":40,\"next_point\":100,\"total_point\":900,\"cur_raid\":1,\"max_raid\":4},\"combo\":{}}");
 			server.Reply("EventAllianceRaidRanking.do", "{\"res_code\":0,\"update_tm\":0,\"own\":{\"user_id\":8,\"user_name\":\"Me\",\"rank\":0},"
 				+ "\"ranking\":[{\"user_id\":51,\"user_name\":\"Garma\",\"rank\":1,\"sortie_num\":6,\"total_damage\":4000}]}");
-			Assert.True(ConnectManager.Request("event_passive_raid", null));
-			Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
-			Assert.Equal("EventAllianceRaidNpcMenu.do", server.Paths[0]);
-			PassiveRaidEventController raid = Screens.Make<PassiveRaidEventController>("event_passive_raid");
-			PassiveRaidEventRankingController ranking = Screens.Make<PassiveRaidEventRankingController>("event_passive_ranking");
+			PassiveRaidEventRankingController ranking = Screens.Make<PassiveRaidEventRankingController>("ranking");
 			PassiveRaidEventRankingItem row = Screens.Make<PassiveRaidEventRankingItem>("row");
+			row.transform.parent = ranking.transform;
+			Screens.Set(ranking, "m_OtherItem", new[] { row });
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
+				{ "Scenes/event_passive_raid", Screens.Make<PassiveRaidEventMain>("event_passive_raid") }, { "Common/bg_common", Screens.Make<BgCommon>("bg_common") },
+				{ "Event/PassiveRaid/main", Screens.Make<PassiveRaidEventController>("main") },
+				{ "Scenes/event_passive_ranking", Screens.Make<PassiveRaidEventRankingMain>("event_passive_ranking") }, { "Event/PassiveRaid/Ranking/ranking", ranking } };
+			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
 			PlayerContext.warInfo = new SSvWarInfo();	// the war the login gave: a profile loads its map
 			try {
-				raid.Response = ConnectManager.Response<EventAllianceRaidNpcMenuResponse>();
-				raid.gameObject.SetActive(true);
-				Engine.RunFrames(2);
+				Assert.True(SceneManager.ChangeScene("event_passive_raid", SceneManager.Type.Object, false));
 				Func<Component, string, string> label = (screen, name) => screen.transform.Find(name).GetComponent<UILabel>().text;
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && PassiveRaidEventController.Instance != null && label(PassiveRaidEventController.Instance, "m_LabelCurrentPoint") != ""));
+				Assert.Equal("EventAllianceRaidNpcMenu.do", server.Paths[0]);
+				PassiveRaidEventController raid = PassiveRaidEventController.Instance;
 				Assert.Equal("40 / 100", label(raid, "m_LabelNextRaidPoint"));
 				Assert.Equal(0.4f, raid.transform.Find("m_SliderNextRaid").GetComponent<UISlider>().sliderValue);
 				Assert.Equal("1 / 4", label(raid, "m_LabelDefeatNum"));
 				Assert.Equal("900", label(raid, "m_LabelCurrentPoint"));
-				SceneManager.Scene next = Screens.ChangeOf(() => Screens.Tap(raid.transform.Find("m_EventRanking")), "event_passive_ranking");
-				Assert.Equal("event_passive_ranking", next.name);
-				Assert.Equal(32, next.args["event_id"]);
 
-				Assert.True(ConnectManager.Request(next.name, next.args));
-				Assert.True(TestGame.RunUntil(() => ConnectManager.IsDone));
+				Screens.Tap(raid.transform.Find("m_EventRanking"));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && PassiveRaidEventRankingController.Instance != null && label(PassiveRaidEventRankingController.Instance, "m_OwnItem/m_LabelRank") != ""));
+				Assert.Equal("event_passive_ranking", SceneManager.CurrentScene.name);
+				Assert.Equal(32, SceneManager.CurrentScene.args["event_id"]);
 				Assert.Equal("EventAllianceRaidRanking.do", server.Paths[1]);
-				ranking.Response = ConnectManager.Response<EventAllianceRaidRankingResponse>();
-				Screens.Set(ranking, "m_OtherItem", new[] { row });
-				ranking.gameObject.SetActive(true);
-				Engine.RunFrames(2);
-				Assert.True(row.gameObject.activeSelf);
-				Assert.Equal("1 Garma 6 4000", label(row, "m_LabelRank") + " " + label(row, "m_LabelName") + " " + label(row, "m_LabelNum") + " " + label(row, "m_LabelDamage"));
-				Assert.Equal("-", label(ranking, "m_OwnItem/m_LabelRank"));
-				SceneManager.Scene profile = Screens.ChangeOf(() => Screens.Tap(row.transform.Find("m_EventPlayer")), "profile");
+				PassiveRaidEventRankingItem shown = PassiveRaidEventRankingController.Instance.transform.Find("row").GetComponent<PassiveRaidEventRankingItem>();
+				Assert.True(shown.gameObject.activeSelf);
+				Assert.Equal("1 Garma 6 4000", label(shown, "m_LabelRank") + " " + label(shown, "m_LabelName") + " " + label(shown, "m_LabelNum") + " " + label(shown, "m_LabelDamage"));
+				Assert.Equal("-", label(PassiveRaidEventRankingController.Instance, "m_OwnItem/m_LabelRank"));
+				SceneManager.Scene profile = Screens.ChangeOf(() => Screens.Tap(shown.transform.Find("m_EventPlayer")), "profile");
 				Assert.Equal(51, profile.args["user_id"]);
 			} finally {
-				UnityEngine.Object.Destroy(raid.gameObject);
-				UnityEngine.Object.Destroy(ranking.gameObject);
-				UnityEngine.Object.Destroy(row.gameObject);
 				PlayerContext.warInfo = null;
-				Engine.RunFrames(1);
+				Screens.ToTestLevel();
+				foreach (KeyValuePair<string, Component> prefab in prefabs) {
+					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
+					UnityEngine.Object.Destroy(prefab.Value.gameObject);
+				}
 			}
 		}
 	}
