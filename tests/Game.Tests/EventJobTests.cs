@@ -124,7 +124,7 @@ public class EventJobTests
 				{ "Scenes/colosseum_top", Screens.Make<ColosseumTopMain>("colosseum_top") },
 				{ "Colosseum/portal_bg", Screens.Make<BgCommon>("portal_bg") },
 				{ "Colosseum/select", Screens.Make<ColosseumTopView>("select") } };
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Func<ColosseumTopView> enter = () => {
 					Assert.True(SceneManager.ChangeScene("colosseum_top", SceneManager.Type.Object, false));
@@ -148,10 +148,7 @@ public class EventJobTests
 				Assert.Equal("cpshop", shop.name);
 				Assert.Equal(5003000, shop.args["catalog_id"]);
 			} finally {
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				Screens.ToTestLevel();
 			}
 		}
@@ -173,7 +170,7 @@ public class EventJobTests
 			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
 				{ "Scenes/event_passive", Screens.Make<PassiveEventMain>("event_passive") }, { "Common/bg_common", Screens.Make<BgCommon>("bg_common") },
 				{ "Event/Passive/main", Screens.Make<PassiveEventController>("main") } };
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("event_passive", SceneManager.Type.Object, false));
 				Func<string, string> label = name => PassiveEventController.Instance.transform.Find(name).GetComponent<UILabel>().text;
@@ -201,10 +198,7 @@ public class EventJobTests
 				Assert.Equal(31, sortie.args["event_id"]);
 			} finally {
 				Screens.ToTestLevel();
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 			}
 		}
 	}
@@ -230,7 +224,7 @@ public class EventJobTests
 				{ "Scenes/event_passive_raid", Screens.Make<PassiveRaidEventMain>("event_passive_raid") }, { "Common/bg_common", Screens.Make<BgCommon>("bg_common") },
 				{ "Event/PassiveRaid/main", Screens.Make<PassiveRaidEventController>("main") },
 				{ "Scenes/event_passive_ranking", Screens.Make<PassiveRaidEventRankingMain>("event_passive_ranking") }, { "Event/PassiveRaid/Ranking/ranking", ranking } };
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			PlayerContext.warInfo = new SSvWarInfo();	// the war the login gave: a profile loads its map
 			try {
 				Assert.True(SceneManager.ChangeScene("event_passive_raid", SceneManager.Type.Object, false));
@@ -257,10 +251,7 @@ public class EventJobTests
 			} finally {
 				PlayerContext.warInfo = null;
 				Screens.ToTestLevel();
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 			}
 		}
 	}
@@ -279,7 +270,7 @@ public class EventJobTests
 				{ "Colosseum/portal_bg", Screens.Make<BgCommon>("portal_bg") },
 				{ "Colosseum/portal", Screens.Make<ColosseumPortalView>("portal") },
 				{ "Scenes/colosseum_report", new GameObject("colosseum_report").transform } };	// the report scene's root, its screen left out
-			foreach (KeyValuePair<string, Component> prefab in prefabs) Engine.AddPrefab("Prefabs/" + prefab.Key, prefab.Value.gameObject);
+			Screens.Give(prefabs);
 			try {
 				Screens.Texts("COUNT_BATTLE = [VALUE_01] fights\nCOLOSSEUM_LABEL_PRACTICE_RANK_2 = second\n", delegate {
 					Assert.True(SceneManager.ChangeScene("colosseum_portal", SceneManager.Type.Object, false));
@@ -296,10 +287,7 @@ public class EventJobTests
 				Assert.Equal("EventArenaReportList.do", server.Paths[1]);
 				Assert.Equal(Sent("event_id", "12", "page", "1"), server.Queries[1]);
 			} finally {
-				foreach (KeyValuePair<string, Component> prefab in prefabs) {
-					Engine.AddPrefab("Prefabs/" + prefab.Key, null);
-					UnityEngine.Object.Destroy(prefab.Value.gameObject);
-				}
+				Screens.TakeBack(prefabs);
 				Screens.ToTestLevel();
 			}
 		}
