@@ -569,17 +569,51 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J26: the arena ranking asks for the caller's page + 1 (the server counts from 1) and gives a
-	// reply without an event id the requested one.
+	// J26: the arena ranking (ColosseumRankingMain, its scene's root, with its view, list and row as
+	// their prefabs give them) asks for the portal's page + 1 (the server counts from 1) and shows
+	// the page and rows of the reply; its next-page button asks for the next page of the event it
+	// entered on (the reply carries no event id) and shows that page's rows.
 	[Fact]
 	public void ColosseumRankingCountsPagesFromOneAndKeepsTheEventId()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("EventArenaRankingView.do", "{\"res_code\":0,\"event_id\":0,\"rank\":8,\"cur_page\":2}");
-			EventArenaRankingViewResponse ranking = Enter<EventArenaRankingViewResponse>("colosseum_ranking", new Dictionary<string, object> { { "event_id", 12 }, { "page", 1 } });
-			Assert.Equal(Sent(true, "event_id", "12", "page", "2", "faction", "0", "sort", "1", "offset", "0", "search_user_id", "0", "is_search", "0", "search_word", ""), server.Queries[0]);
-			Assert.Equal(12, ranking.event_id);
-			Assert.Equal(8, ranking.rank);
+			server.Reply("EventArenaRankingView.do", "{\"res_code\":0,\"event_id\":0,\"rank\":8,\"cur_page\":2,\"max_page\":4,"
+				+ "\"ranking_item\":[{\"rank\":11,\"user_key\":51,\"score_1\":300,\"score_2\":7,\"user_name\":\"Garma\"}]}");
+			ColosseumRankingView view = Screens.Make<ColosseumRankingView>("ranking");
+			Screens.Fill(view.gameObject.AddComponent<NGUIScrollPanel>());
+			view.GetComponent<NGUIScrollPanel>().ScrollPanel.gameObject.AddComponent<UIDraggablePanel>();
+			ColosseumRankingItemView row = Screens.Make<ColosseumRankingItemView>("item");
+			row.PlayerEvent.gameObject.AddComponent<UISprite>();	// the row's button sprite
+			row.gameObject.SetActive(true);
+			Screens.Set(view.GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", row.gameObject);
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component> {
+				{ "Scenes/colosseum_ranking", Screens.Make<ColosseumRankingMain>("colosseum_ranking") },
+				{ "Common/bg_common", Screens.Make<BgCommon>("bg_common") }, { "Colosseum/ranking", view } };
+			Screens.Give(prefabs);
+			try {
+				Assert.True(SceneManager.ChangeScene("colosseum_ranking", SceneManager.Type.Object, true,
+					new KeyValuePair<string, object>("event_id", 12), new KeyValuePair<string, object>("page", 1)));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && ColosseumRankingMain.Instance.GetComponent<ColosseumRankingController>() != null));
+				Engine.RunFrames(2);
+				Assert.Equal(Sent(true, "event_id", "12", "page", "2", "faction", "0", "sort", "1", "offset", "0", "search_user_id", "0", "is_search", "0", "search_word", ""), server.Queries[0]);
+				Transform shown = UIManager.GetUIObject("ranking").transform;
+				Func<string> rows = () => string.Join(",", Array.ConvertAll(shown.GetComponentsInChildren<ColosseumRankingItemView>(), r => r.Rank + " " + r.PlayerName + " " + r.Point + " " + r.Winning));
+				Assert.Equal("11 Garma 300 7", rows());
+				Assert.Equal("2/4", shown.Find("dispPage").GetComponent<UILabel>().text);
+
+				server.Reply("EventArenaRankingView.do", "{\"res_code\":0,\"rank\":8,\"cur_page\":3,\"max_page\":4,"
+					+ "\"ranking_item\":[{\"rank\":21,\"user_key\":52,\"score_1\":90,\"score_2\":3,\"user_name\":\"Char\"}]}");
+				Screens.Tap(shown.Find("toNextPageEvent"));
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 2 && ConnectManager.IsDone));
+				Engine.RunFrames(2);
+				Assert.Equal(Sent(true, "event_id", "12", "page", "3", "faction", "0", "sort", "1", "offset", "-1", "search_user_id", "0", "is_search", "0", "search_word", ""), server.Queries[1]);
+				Assert.Equal("21 Char 90 3", rows());
+				Assert.Equal("3/4", shown.Find("dispPage").GetComponent<UILabel>().text);
+			} finally {
+				Screens.ToTestLevel();
+				Screens.TakeBack(prefabs);
+				UnityEngine.Object.Destroy(row.gameObject);
+			}
 		}
 	}
 
