@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -13,21 +12,12 @@ public class EventJobTests
 {
 	private static TestServer Serve()
 	{
-		TestGame.Boot();
-		TestServer server = new TestServer();
-		NetworkContext.rootURL = server.Url;
-		NetworkContext.commonURL = server.Url;
-		NetworkContext.baseURL = server.Url;
-		SaveContext.loginAccount = "t7account";
-		return server;
+		return TestGame.Serve("t7account");
 	}
 
 	private static string Sent(params string[] fields)
 	{
-		if (fields.Length == 0) return "";
-		WWWForm form = new WWWForm();
-		for (int i = 0; i < fields.Length; i += 2) form.AddField(fields[i], fields[i + 1]);
-		return "param=" + ServerParamsUtil.Encrypt(Encoding.ASCII.GetString(form.data), true);
+		return (fields.Length == 0) ? "" : TestGame.Sent(true, fields);
 	}
 
 	// J24, J26, J27, J30: entering each screen sends its own request, built from the scene's

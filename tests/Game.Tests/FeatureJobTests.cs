@@ -17,14 +17,9 @@ public class FeatureJobTests
 	/// <summary>Boots the game and points every game URL at a new TestServer.</summary>
 	private static TestServer Serve()
 	{
-		TestGame.Boot();
-		TestServer server = new TestServer();
-		NetworkContext.rootURL = server.Url;
-		NetworkContext.commonURL = server.Url;
-		NetworkContext.baseURL = server.Url;
+		TestServer server = TestGame.Serve(Account);
 		NetworkContext.auctionURL = server.Url;
 		NetworkContext.chatURL = server.Url;
-		SaveContext.loginAccount = Account;
 		TutorialManager.ClearSequence();
 		StopChat();
 		return server;
@@ -41,7 +36,7 @@ public class FeatureJobTests
 	/// <summary>The query a SIM request with a session and these fields carries (encrypted).</summary>
 	private static string Sent(params string[] fields)
 	{
-		return "param=" + ServerParamsUtil.Encrypt(Form(fields), true);
+		return TestGame.Sent(true, fields);
 	}
 
 	/// <summary>Runs frames until the callback has reported; returns what it reported.</summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -19,12 +18,7 @@ public class ScreenJobTests
 	/// <summary>Boots the game and points every game URL at a new TestServer.</summary>
 	private static TestServer Serve()
 	{
-		TestGame.Boot();
-		TestServer server = new TestServer();
-		NetworkContext.rootURL = server.Url;
-		NetworkContext.commonURL = server.Url;
-		NetworkContext.baseURL = server.Url;
-		SaveContext.loginAccount = "t17account";
+		TestServer server = TestGame.Serve("t17account");
 		// Left on, the chat service would send its own requests (it follows these two).
 		PlayerContext.warInfo = null;
 		PlayerContext.resource = null;
@@ -34,9 +28,7 @@ public class ScreenJobTests
 	/// <summary>The query a SIM request with a session and these fields carries (encrypted).</summary>
 	private static string Sent(params string[] fields)
 	{
-		WWWForm form = new WWWForm();
-		for (int i = 0; i < fields.Length; i += 2) form.AddField(fields[i], fields[i + 1]);
-		return "param=" + ServerParamsUtil.Encrypt(Encoding.ASCII.GetString(form.data), true);
+		return TestGame.Sent(true, fields);
 	}
 
 	/// <summary>Sets a serialized field as the prefab would.</summary>

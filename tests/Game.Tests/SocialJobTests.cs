@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -18,14 +17,8 @@ public class SocialJobTests : IDisposable
 	/// <summary>Boots the game, logs in as Account and points every game URL at a new TestServer.</summary>
 	private TestServer Serve()
 	{
-		TestGame.Boot();
-		TestServer server = new TestServer();
-		NetworkContext.rootURL = server.Url;
-		NetworkContext.commonURL = server.Url;
-		NetworkContext.baseURL = server.Url;
 		m_SavedAccount = SaveContext.loginAccount;
-		SaveContext.loginAccount = Account;
-		return server;
+		return TestGame.Serve(Account);
 	}
 
 	/// <summary>Gives the saved login account back to the tests that follow.</summary>
@@ -37,9 +30,7 @@ public class SocialJobTests : IDisposable
 	/// <summary>The query a SIM request with these fields carries (encrypted as the game sends it).</summary>
 	private static string Sent(bool session, params string[] fields)
 	{
-		WWWForm form = new WWWForm();
-		for (int i = 0; i < fields.Length; i += 2) form.AddField(fields[i], fields[i + 1]);
-		return "param=" + ServerParamsUtil.Encrypt(Encoding.ASCII.GetString(form.data), session);
+		return TestGame.Sent(session, fields);
 	}
 
 	/// <summary>Runs frames until the callback has reported; returns what it reported.</summary>

@@ -31,6 +31,26 @@ public static class TestGame
 		Engine.RunFrames(1);
 	}
 
+	/// <summary>Boots the game, points the game, common and base URLs at a new TestServer and logs in as account.</summary>
+	public static TestServer Serve(string account)
+	{
+		Boot();
+		TestServer server = new TestServer();
+		NetworkContext.rootURL = server.Url;
+		NetworkContext.commonURL = server.Url;
+		NetworkContext.baseURL = server.Url;
+		SaveContext.loginAccount = account;
+		return server;
+	}
+
+	/// <summary>The query a request with these fields carries, encrypted as the game sends it (with or without the session).</summary>
+	public static string Sent(bool session, params string[] fields)
+	{
+		WWWForm form = new WWWForm();
+		for (int i = 0; i < fields.Length; i += 2) form.AddField(fields[i], fields[i + 1]);
+		return "param=" + ServerParamsUtil.Encrypt(Encoding.ASCII.GetString(form.data), session);
+	}
+
 	/// <summary>Runs frames until done() holds; false when 10 seconds pass first.</summary>
 	public static bool RunUntil(Func<bool> done)
 	{
