@@ -155,7 +155,8 @@ public class InAppPurchaseControl : SingletonBase<InAppPurchaseControl>
 	/// <summary>
 	/// 商品を購入: only a product the store sells; the server starts the purchase and may ask for
 	/// the parental confirmation first. One purchase at a time: while one waits, another is not
-	/// started (the shop's buy buttons stay live, and its row's Setup, run twice, taps twice).
+	/// started (the buy screen leaves its buttons live, and sets each row up twice, so one tap asks
+	/// twice).
 	/// </summary>
 	public void SelectProduct(string productID)
 	{
