@@ -17,6 +17,7 @@ public class ActCamera : MonoBehaviour
 	/// </summary>
 	public static string[]	s_add_camera_name =
 	{
+		"",
 		"ActMainCamera@camera_yure_15tate_lp_cam",
 		"ActMainCamera@camera_yure_30tate_lp_cam",
 	};

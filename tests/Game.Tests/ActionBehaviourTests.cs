@@ -394,6 +394,33 @@ public class ActionBehaviourTests
 		}
 	}
 
+	// An attack's added camera plays the clip of its mode: BEAT15 the 15-frame one, BEAT30 the
+	// 30-frame one.
+	[Fact]
+	public void AddedCameraPlaysTheClipOfItsMode()
+	{
+		var cam = new GameObject("camera");
+		var add = new GameObject("AddCamera");
+		var anim = add.AddComponent<Animation>();
+		foreach (string n in new[] { "ActMainCamera@camera_yure_15tate_lp_cam", "ActMainCamera@camera_yure_30tate_lp_cam" })
+			anim.AddClip(new AnimationClip { length = 1f }, n);
+		ActCamera camera = cam.AddComponent<ActCamera>();
+		camera.enabled = false;
+		camera.m_add_camera = add;
+		try
+		{
+			camera.SetAddCamera(ACT_ADD_CAMERA.BEAT15, 0, ACT_CHARA_TYPE.ENEMY_BOSS, 0);
+			Assert.True(anim.IsPlaying("ActMainCamera@camera_yure_15tate_lp_cam"));
+			camera.SetAddCamera(ACT_ADD_CAMERA.BEAT30, 0, ACT_CHARA_TYPE.ENEMY_BOSS, 0);
+			Assert.True(anim.IsPlaying("ActMainCamera@camera_yure_30tate_lp_cam"));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(cam);
+			UnityEngine.Object.DestroyImmediate(add);
+		}
+	}
+
 	// A hit works its damage out in the SetDamage of the one hit (CActEnemyBoss on the boss,
 	// CActPlayerBase on the player) from the attacker's attack, the defender's defence and the hit's
 	// row: with no defence against it, no critical and no element, that is the attack times the
