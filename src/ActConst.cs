@@ -20,7 +20,7 @@ public enum ATK_ENB_HANYOU
 	//!<汎用5
 	MOVE_DOWN,
 	//!<汎用6第2被弾カウント
-	TITAN_PHASE_CHARGE = MOVE_POS
+	TITAN_PHASE_CHARGE
 };
 
 public enum ATK_EN_HANYOU
