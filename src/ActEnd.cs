@@ -16,8 +16,7 @@ public class ActEnd : SingletonBase<ActEnd>
 	// Use this for initialization
 	private void Start()
     {
-        // Procedure starts at Init; Init never moves it on, so Wait is not reached and IsFixed
-        // stays false.
+        // Procedure starts at Init; Init moves it on to Wait, where IsFixed becomes true.
         m_Proc = new Procedure(Init);
     }
 	
@@ -72,6 +71,7 @@ public class ActEnd : SingletonBase<ActEnd>
     {
         // Actionシーンを完全にアンロード
         SceneManager.RemoveScene("action");
+        m_Proc = new Procedure(Wait);
     }
 
     /// <summary>
