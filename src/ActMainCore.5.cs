@@ -705,7 +705,7 @@ public partial class ActMainCore : MonoBehaviour
                                             if (CActCharaBase.CalcAttackColi(ref hit_rot, ref hit_pow, attack_hit_data, frame_no, m_boss[e].m_hit_coli_pos, nodeRot, hit_pos, size, mul) == true)
                                             {
                                                 //ダメージ可能かどうか
-                                                if (m_enemy[ee].IsDamage(ACT_CHARA_TYPE.ENEMY, e, m_boss[e].m_attack_uniq_set[a], (int)attack_e, attack_hit_data) == true)
+                                                if (m_enemy[ee].IsDamage(ACT_CHARA_TYPE.ENEMY_BOSS, e, m_boss[e].m_attack_uniq_set[a], (int)attack_e, attack_hit_data) == true)
                                                 {
                                                     //ダメージ処理呼ぶよ！
                                                     ACT_DAMAGE_TYPE dmg_type = ACT_DAMAGE_TYPE.NORMAL;
@@ -714,7 +714,7 @@ public partial class ActMainCore : MonoBehaviour
                                                         rot_y = hit_rot;
                                                     }
                                                     float plr_rot_y = m_boss[e].m_rot_y;
-                                                    m_enemy[ee].SetDamage(ref dmg_type, e, ACT_CHARA_TYPE.ENEMY, e, (int)attack_e, attack_plr.hit[i], m_boss[e].m_attack_uniq_set[a], rot_y, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE, plr_rot_y, hit_pow);
+                                                    m_enemy[ee].SetDamage(ref dmg_type, e, ACT_CHARA_TYPE.ENEMY_BOSS, e, (int)attack_e, attack_plr.hit[i], m_boss[e].m_attack_uniq_set[a], rot_y, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE, plr_rot_y, hit_pow);
                                                     ACT_GUARD_FLAG guard_flag = ACT_GUARD_FLAG.OFF;
                                                     m_boss[e].SetHit(ref attack_plr, attack_hit_data, guard_flag);
                                                 }
