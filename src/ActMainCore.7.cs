@@ -325,12 +325,12 @@ public partial class ActMainCore : MonoBehaviour {
         m_camera.m_target_chara_idx		= ActDef.ARRAY_IDX_DEFAULT;
         m_camera.m_target_chara_type	= ACT_CHARA_TYPE.NONE;
 
-        // This loop does not exclude the self player, who is at distance 0 and so always wins
+        // This loop excludes the self player, who is at distance 0 and would otherwise always win
         // whenever player battle is on.
         if( m_is_player_battle ){
             for( int i = 0; i < ActDef.PLAYER_MAX; i++ ){
                 CActPlayer player = m_player[i];
-                if( player != null && player.IsCalc_live() ){
+                if( player != null && player.IsCalc_live() && i != ActDef.m_self_id ){
                     float dx = player.m_model.m_pos.x - m_player[ActDef.m_self_id].m_model.m_pos.x;
                     float dz = player.m_model.m_pos.z - m_player[ActDef.m_self_id].m_model.m_pos.z;
                     float dist = dx*dx + dz*dz;
@@ -420,6 +420,7 @@ public partial class ActMainCore : MonoBehaviour {
         // otherwise only bosses enter the cycle.
         if( m_camera.m_target_chara_type == ACT_CHARA_TYPE.PLAYER ){
             is_chlc						= true;
+            tgt_val						= (int)m_camera.m_target_chara_type * 100 + backup_idx * 10;
         }
         if( m_camera.m_target_chara_type != ACT_CHARA_TYPE.NONE && m_camera.m_target_chara_type != ACT_CHARA_TYPE.PLAYER ){
             // Cycle key packs type, index and node into one int as type*100 + idx*10 + node, so
