@@ -1880,7 +1880,7 @@ public class ActUIScript : MonoBehaviour
 		// 出撃ポイントが0だったら.
 		Color col = m_ReboneWindow_OK_Text.color;
 		// With zero sortie points the OK button is disabled and its text dimmed. A later call with
-		// points does not enable the button again. It only restores the alpha.
+		// points enables the button again and restores the alpha.
 		if(point == 0)
 		{
 			m_ReboneWindow_OK_Btn.isEnabled = false;
@@ -1888,6 +1888,7 @@ public class ActUIScript : MonoBehaviour
 		}
 		else
 		{
+			m_ReboneWindow_OK_Btn.isEnabled = true;
 			col.a = 1.0f;
 		}
 		m_ReboneWindow_OK_Text.color = col;
@@ -1923,6 +1924,7 @@ public class ActUIScript : MonoBehaviour
 		}
 		else
 		{
+			m_FriendReboneWindow_OK_Btn.isEnabled = true;
 			col.a = 1.0f;
 		}
 		m_FriendReboneWindow_OK_Text.color = col;
@@ -4091,9 +4093,9 @@ public class ActUIScript : MonoBehaviour
 		// 生き残りの他プレイヤーが死亡状態に達しているプレイヤーがいなくなった場合早期リターンさせる.
 		int canRealFriendNum = 0; // 生き残りの他プレイヤーカウント変数
 		for(int i = 0; i < 6; ++i) {
-			if(ActMainCore.m_player[i] != null && ActDef.m_self_id != i && !ActDef.IsPlayerDefenseIdx(i) && ActMainCore.m_setudan_end[i] == 1) { canRealFriendNum++; }
+			if(ActMainCore.m_player[i] != null && ActDef.m_self_id != i && !ActDef.IsPlayerDefenseIdx(i) && ActMainCore.m_setudan_end[i] == 0) { canRealFriendNum++; }
 		}
-		// The rows are rebuilt only when the count of allies at setudan_end 1 changes. It skips
+		// The rows are rebuilt only when the count of allies at setudan_end 0 changes. It skips
 		// the rebuild when that count is zero.
 		if((canRealFriendNum == 0) || (m_setudanEndCnt == canRealFriendNum)) { return; }
 		
