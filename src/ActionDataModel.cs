@@ -8,8 +8,7 @@ using UnityEngine;
 /// </summary>
 public class ActionDataModel : ActionConnect {
     /// <summary>
-    /// Nothing shown here ever assigns this field, so SearchOrderRank always reads 0 from this
-    /// class.
+    /// Set to the rank passed to UpdateRoom once its reply arrives.
     /// </summary>
     int m_SearchOrderRank;
     int m_SearchOrderRankLimit;
@@ -50,6 +49,7 @@ public class ActionDataModel : ActionConnect {
     /// </summary>
     public void UpdateRoom(int orderRank, Action<ActplayRoomSelectResponse> responseAction, Action errorAction) {
         Action<ActplayRoomSelectResponse> callback = new Action<ActplayRoomSelectResponse>(response => {
+            m_SearchOrderRank = orderRank;
             update(response);
             if(responseAction != null) {
                 responseAction(response);
@@ -107,7 +107,7 @@ public class ActionDataModel : ActionConnect {
         m_OrderList.Clear();
         if(!TutorialManager.IsTutorial){
             makeOrderList(m_OrderList, response.mission_list);
-            // One countdown coroutine per mission runs on the given MonoBehaviour and stops when
+            // One countdown coroutine per time-limited mission runs on the given MonoBehaviour and stops when
             // that object is disabled or destroyed.
             startCoroutine(m_OrderList, monoBehaviour);
 
@@ -280,13 +280,14 @@ public class ActionDataModel : ActionConnect {
     private void startCoroutine(List<OrderData> orderList, MonoBehaviour monoBehaviour) {
         foreach(var order in orderList) {
             foreach(var mission in order.MissionList) {
+                if(!mission.IsTimeLimit) continue;
                 monoBehaviour.StartCoroutine(updateTime(mission));
             }
         }
     }
     private IEnumerator updateTime(MissionData mission) {
-        // RemainTime is compared to CurrentTime as an absolute moment, so a remain_time of 0 ends
-        // the loop at once and the mission turns inactive.
+        // RemainTime is compared to CurrentTime as an absolute moment; only time-limited missions
+        // (remain_time not 0) get here.
         while(TimeManager.CurrentTime < mission.RemainTime) {
             // The label refreshes once a second; for example, a deadline 3725 seconds ahead is
             // passed as 3725 to the HHMMSS format.
