@@ -97,9 +97,9 @@ public class ActionEarnPointEffect : MonoBehaviour
       t.ParticleSystem.SetActive(true);
       t.Played = true;
     }));
-    // Rescaled so 1 means the bar has reached the total; if the threshold is zero this divides by
-    // zero.
-    float ratio = this.m_Ratio / this.m_Threshold;
+    // Rescaled so 1 means the bar has reached the total; a zero threshold counts as already
+    // reached.
+    float ratio = (double) this.m_Threshold > 0.0 ? this.m_Ratio / this.m_Threshold : 1f;
     this.calculate(this.m_StagePointLabel, this.m_CalculatorStagePoint, ratio, this.m_BeginRatioStagePoint, this.m_EndRatioStagePoint, (Action) null);
     this.calculate(this.m_TimeBonusLabel, this.m_CalculatorTimeBonus, ratio, this.m_BeginRatioTimeBonus, this.m_EndRatioTimeBonus, (Action) null);
     this.calculate(this.m_KillBonusLabel, this.m_CalculatorKillBonus, ratio, this.m_BeginRatioKillBonus, this.m_EndRatioKillBonus, (Action) null);
