@@ -240,12 +240,6 @@ public class ActionPointExpConvertCheck : SingletonBase<ActionPointExpConvertChe
 		
 		System.Action errorDelegate = delegate()
 		{
-			if(m_ClosedDelegate != null)
-			{
-				m_ClosedDelegate(false);
-				m_ClosedDelegate = null;
-			}
-			
 			SystemFunction.EnableEvents(gameObject, true);
 			
 			m_Connect = null;
