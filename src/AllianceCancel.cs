@@ -73,7 +73,7 @@ public class AllianceCancel : MonoBehaviour
 	//OKボタン
 	private void OnClickOk(GameObject go)
 	{
-		// Input stays disabled while the request is pending; only an unknown req_type turns it
+		// Input stays disabled while the request is pending; a req_type that sends nothing turns it
 		// back on here.
 		SystemFunction.DisableEvents(gameObject,true);
 		
@@ -82,9 +82,9 @@ public class AllianceCancel : MonoBehaviour
 			case 0:	// 加入申請
 				OnClickJoinCancelOk();
 				break;
-			// Type 1 sends nothing and leaves input disabled, so the dialog stays open without
-			// responding.
+			// Type 1 sends nothing, so input is turned back on and the dialog can still be closed.
 			case 1:	// 認証拒否
+				SystemFunction.EnableEvents(gameObject, true);
 				break;
 			case 2:	// 加入勧誘
 				OnClickInviteCancelOk();
