@@ -895,10 +895,11 @@ public class AllianceConnector : ConnectBase
         {
             // The delegate sees only the flag. On success it should read the stored field, which
             // may hold an older answer if the cast failed.
-            m_Delegate(success);
-            // This runs after the delegate returns. A request started from inside the delegate
-            // stores its own delegate first, and this line then clears it.
+            System.Action<bool> dlgt = m_Delegate;
+            // The slot is cleared before the call, so a request started from inside the delegate
+            // keeps its own delegate.
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -925,10 +926,11 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            // The delegate is invoked before it is cleared. A re-entrant request made inside it
-            // has its delegate cleared by the next line.
-            m_Delegate(success);
+            // The slot is cleared before the delegate is invoked. A re-entrant request made inside
+            // it keeps its own delegate.
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -957,8 +959,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -985,8 +988,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1013,8 +1017,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1041,8 +1046,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1069,8 +1075,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1097,8 +1104,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1125,8 +1133,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1153,8 +1162,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1181,8 +1191,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1209,8 +1220,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1237,8 +1249,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1265,8 +1278,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1293,8 +1307,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1321,8 +1336,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1349,8 +1365,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1377,8 +1394,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1405,8 +1423,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1433,8 +1452,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1461,8 +1481,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1489,8 +1510,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1517,8 +1539,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1545,8 +1568,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1573,8 +1597,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1601,8 +1626,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1629,8 +1655,9 @@ public class AllianceConnector : ConnectBase
         // デリゲートを実行
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 
@@ -1659,8 +1686,9 @@ public class AllianceConnector : ConnectBase
         {
             // Since the delegate slot is shared, this may be the delegate of a different, later
             // request if several were pending at once.
-            m_Delegate(success);
+            System.Action<bool> dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
     #endregion
