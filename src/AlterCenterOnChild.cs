@@ -80,7 +80,7 @@ public class AlterCenterOnChild : MonoBehaviour
 					if (dp.currentMomentum.sqrMagnitude < 0.0001f)
 					{
 						float sqrDist = Vector3.SqrMagnitude(CenteredObject.transform.position - cacheCenter);
-						if (sqrDist < 0.0005f) return true;
+						return sqrDist < 0.0005f;
 					}
 					else return false;
 				}
