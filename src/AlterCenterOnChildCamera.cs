@@ -94,7 +94,7 @@ public class AlterCenterOnChildCamera : MonoBehaviour
 					{
 						Camera c = cam.cachedCamera;
 						float sqrDist = Vector3.SqrMagnitude(CenteredObject.transform.position - cacheCenter);
-						if (sqrDist < 0.0005f) return true;
+						return sqrDist < 0.0005f;
 					}
 					else return false;
 				}
