@@ -28,9 +28,10 @@ public class AnimationSet : MonoBehaviour
 
                 if(m_AnimationEndAction != null)
                 {
-                    m_AnimationEndAction();
-                    // Cleared after the call so the action fires only once.
+                    System.Action endAction = m_AnimationEndAction;
+                    // Cleared before the call so the action fires only once.
                     m_AnimationEndAction = null;
+                    endAction();
                 }
             }
         }
@@ -69,6 +70,7 @@ public class AnimationSet : MonoBehaviour
 
         Action<Animation> checkAnimation = (animation) =>
         {
+            if(animation == null) return;
             string clipName = animation.clip.name;
             AnimationState state = animation[clipName];
             setState(state);
