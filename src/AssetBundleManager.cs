@@ -1336,6 +1336,8 @@ public class AssetBundleManager : SingletonBase<AssetBundleManager>
 					// queues and refills them for the stored scene.
 					AssetBundleDownload.Instance.Abort();
 					AssetBundleLoad.Instance.Abort();
+					m_DownloadMode = Mode.Wait;
+					m_LoadMode = Mode.Wait;
 
 					// リトライ
 					Load(m_RetryScene, m_RetryArgs);
