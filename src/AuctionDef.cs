@@ -351,7 +351,7 @@ public class AuctionDef
                 this.SkillLevels[i] = 0;
             if (null != ms.skl)
             {
-                if (ms.skl.Length > 0)
+                if (ms.skl.Length > 0 && null != ms.skl[0])
                 {
                     // The sort value for skill level is taken from the first slot only.
                     this.SkillLevel = ms.skl[0].lv;
