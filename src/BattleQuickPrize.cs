@@ -51,7 +51,7 @@ public class BattleQuickPrize : SingletonBase<BattleQuickPrize>
 	}
 
 	/// <summary>
-	/// m_CloseDelegate can run twice, once from ClosedWindow and again here when the object is
+	/// m_CloseDelegate runs here only if ClosedWindow has not already run it before the object is
 	/// destroyed.
 	/// </summary>
 	protected override void OnSingletonDestroy()
@@ -118,6 +118,7 @@ public class BattleQuickPrize : SingletonBase<BattleQuickPrize>
 	private void ClosedWindow(WindowBase win)
 	{	
 		if (m_CloseDelegate != null) m_CloseDelegate();
+		m_CloseDelegate = null;
 		Destroy(this.gameObject);
 	}
 
@@ -164,6 +165,7 @@ public class BattleQuickPrize : SingletonBase<BattleQuickPrize>
 		}
 		m_Panel.ResetPosition();
 		m_TrsPresents.GetComponent<NGUIGrid>().repositionNow = true;
+		SetCheckBoxActive(true);
 	}
 
 	private void OnChangeTab(bool chk)
