@@ -76,6 +76,11 @@ namespace BattleScene
             /// </summary>
             private void initializeCore()
             {
+                if (this.m_Effect == null)
+                {
+                    return;
+                }
+
                 // エフェクトの角度は、進行方向を向くようにする
                 Vector3 dir = this.m_Goal - this.m_Start;
                 Vector3 up = Vector3.up;
