@@ -22,8 +22,8 @@ namespace BattleScene
 				this.m_Group.Dodge();
 				this.m_Instance = base.InstantiateEffect((this.m_Side == Component.PlayerTeamSide) ? "Effects/Others/dodge_l" : "Effects/Others/dodge_r");
 				this.m_Instance.transform.parent = this.m_Group.transform;
-				// The group's world position is used as a local offset here.
-				this.m_Instance.transform.localPosition = this.m_Group.transform.position;
+				// The effect is placed at the group's own origin.
+				this.m_Instance.transform.localPosition = Vector3.zero;
 				base.ApplayPlaybackRate(this.m_Group);
 				base.ApplayPlaybackRate(this.m_Instance);
 				SeManager.PlaySE(45);
