@@ -64,8 +64,8 @@ public class BattleSceneComponent : MonoBehaviour
 	{
 		UIRoot root = NGUITools.FindInParents<UIRoot>(gameObject);
 		Vector3 scale = root.transform.localScale;
-		// The UIRoot scale magnitude is kept as one scalar, not per axis.
-		m_RootScale = scale.magnitude;
+		// The UIRoot scale is uniform, so one axis is kept as the scalar.
+		m_RootScale = scale.x;
 
 		// The stored speed is read back without a range check. A value outside 0 to 2 would fail
 		// when it indexes c_RateArray.
