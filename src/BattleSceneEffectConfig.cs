@@ -69,6 +69,7 @@ public class BattleSceneEffectConfig : MonoBehaviour
 	private GameObject m_LastCreatedGameObject = null;
 	private Animation m_LastCreatedAnimation = null;
 	private Action<GameObject> m_CheckDestroyAction = null;
+	private List<Animation> m_CreatedAnimationList = new List<Animation>();
 	
 	void Awake()
 	{
@@ -128,15 +129,24 @@ public class BattleSceneEffectConfig : MonoBehaviour
 		{
 			if (m_AnimationEnd.Hide)
 			{
-				if (m_LastCreatedAnimation != null)
+				for (int i = m_CreatedAnimationList.Count - 1; i >= 0; --i)
 				{
-					if (!m_LastCreatedAnimation.isPlaying)
+					Animation createdAnimation = m_CreatedAnimationList[i];
+					if (createdAnimation == null)
+					{
+						m_CreatedAnimationList.RemoveAt(i);
+						continue;
+					}
+					if (!createdAnimation.isPlaying)
 					{
 						// Detaches before Destroy so the object leaves the hierarchy at once
 						// rather than at the end of the frame.
-						m_LastCreatedGameObject.transform.parent = null;
-						Destroy(m_LastCreatedGameObject);
-						m_LastCreatedGameObject = null;
+						GameObject animationObject = createdAnimation.gameObject;
+						animationObject.transform.parent = null;
+						Destroy(animationObject);
+						m_CreatedAnimationList.RemoveAt(i);
+						if (m_LastCreatedGameObject == animationObject) m_LastCreatedGameObject = null;
+						if (m_LastCreatedAnimation == createdAnimation) m_LastCreatedAnimation = null;
 					}
 				}
 			}
@@ -157,6 +167,7 @@ public class BattleSceneEffectConfig : MonoBehaviour
 		m_LastCreatedGameObject = (GameObject)SystemFunction.Instantiate(
 			string.Format("Assets/Resources/Prefabs/BattleScene/Effects/{0}.prefab", m_EffectName), transform);
 		m_LastCreatedAnimation = m_LastCreatedGameObject.GetComponent<Animation>();
+		if (m_LastCreatedAnimation != null) m_CreatedAnimationList.Add(m_LastCreatedAnimation);
 
 		if (m_ParticleStartRotation.Active)
 		{
@@ -205,12 +216,11 @@ public class BattleSceneEffectConfig : MonoBehaviour
 	
 	private ParticleSystem[] getParticleSystemArray(string[] nameArray)
 	{
-		// A null or empty name list means every particle system under this object, including
-		// earlier spawns.
+		// A null or empty name list means every particle system of the newest spawn.
 		if (nameArray != null && nameArray.Length > 0)
 		{
 			List<ParticleSystem> list = new List<ParticleSystem>();
-			ParticleSystem[] arr = GetComponentsInChildren<ParticleSystem>();
+			ParticleSystem[] arr = m_LastCreatedGameObject.GetComponentsInChildren<ParticleSystem>();
 			if (arr != null)
 			{
 				foreach (string name in nameArray)
@@ -228,7 +238,7 @@ public class BattleSceneEffectConfig : MonoBehaviour
 		}
 		else
 		{
-			return GetComponentsInChildren<ParticleSystem>();
+			return m_LastCreatedGameObject.GetComponentsInChildren<ParticleSystem>();
 		}
 	}
 	
