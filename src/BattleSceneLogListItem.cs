@@ -25,6 +25,7 @@ public class BattleSceneLogListItem : UnityEngine.MonoBehaviour
 			UILabel uILabel2 = m_ColumnArray[i];
 			string text = columns[i];
 			string text2 = text;
+			int offset = 0;
 			// Each bracket holds letters only. A tag needs all three brackets back to back to
 			// match.
 			System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("(?<tag>(?<side>\\[[a-zA-Z]*\\])(?<color>\\[[a-zA-Z]*\\])(?<posmask>\\[[a-zA-Z]*\\]))", System.Text.RegularExpressions.RegexOptions.Singleline);
@@ -47,12 +48,13 @@ public class BattleSceneLogListItem : UnityEngine.MonoBehaviour
 					string value2 = group2.Value;
 					// Seven spaces reserve room for the icon in the displayed text.
 					string text3 = "       ";
-					text2 = text.Replace(value2, text3);
+					text2 = text2.Remove(group2.Index + offset, value2.Length).Insert(group2.Index + offset, text3);
 					uILabel.transform.localScale = uILabel2.transform.localScale;
 					uILabel.font = uILabel2.font;
 					// Measures the text up to the end of the replaced tag. The length difference
 					// shifts the end from tag length to placeholder length.
-					uILabel.text = text2.Substring(0, group2.Index + group2.Length + (text3.Length - value2.Length));
+					uILabel.text = text2.Substring(0, group2.Index + offset + group2.Length + (text3.Length - value2.Length));
+					offset += text3.Length - value2.Length;
 					UnityEngine.Bounds bounds = NGUIMath.CalculateAbsoluteWidgetBounds(uILabel.transform);
 					// The icon sits at the right edge of the measured text, half a line below the
 					// label origin.
