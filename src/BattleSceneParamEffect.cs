@@ -182,6 +182,11 @@ public class BattleSceneParamEffect : MonoBehaviour
 				case	BattleSceneScript.BuffType.Poison:
 				case	BattleSceneScript.BuffType.DeadlyPoison:
 				case	BattleSceneScript.BuffType.ParamClairsentience:
+				case	BattleSceneScript.BuffType.ParamGrappleSense:
+				case	BattleSceneScript.BuffType.ParamShootingSense:
+				case	BattleSceneScript.BuffType.ParamEndurance:
+				case	BattleSceneScript.BuffType.ParamAbility:
+				case	BattleSceneScript.BuffType.ParamReaction:
 					m_Instance = InitializeCore(m_Data, m_ParentTransform);
 					break;
 
