@@ -154,6 +154,10 @@ public class BlackListTop : SingletonBase<BlackListTop>
 		{
 			this.LoadList();
 		}
+		else
+		{
+			SystemFunction.EnableEvents(gameObject, true);
+		}
 
 		m_Proc.Func = this.Process;
 	}
