@@ -63,7 +63,7 @@ public class BoardConnector : ConnectBase
 	
 	/// <summary>
 	/// Every callback follows the same order: hide the indicator, store the response only on
-	/// success when its type matches, then call and clear the pending delegate.
+	/// success when its type matches, then call the pending delegate and clear the slot.
 	/// </summary>
 	private void CallbackAllianceBbs(bool success, ServerWebResponse response)
 	{
@@ -80,10 +80,11 @@ public class BoardConnector : ConnectBase
 		}
 		if (this.m_Delegate != null)
 		{
-			this.m_Delegate(success);
-			// The delegate is cleared after the call so a late or repeated response cannot invoke
-			// it a second time.
+			Action<bool> dlgt = this.m_Delegate;
+			// The delegate is cleared before the call so a late or repeated response cannot invoke
+			// it a second time, and a request started from the call keeps its own delegate.
 			this.m_Delegate = null;
+			dlgt(success);
 		}
 	}
 
@@ -100,8 +101,9 @@ public class BoardConnector : ConnectBase
 		}
 		if (this.m_Delegate != null)
 		{
-			this.m_Delegate(success);
+			Action<bool> dlgt = this.m_Delegate;
 			this.m_Delegate = null;
+			dlgt(success);
 		}
 	}
 
