@@ -151,13 +151,15 @@ public class BoardThread : SingletonBase<BoardThread>
         m_BtnNew.GetComponent<UIButton>().isEnabled = true;
         m_BtnNew.onClick = this.OnClickNew;
 		
-		// The delete button is only shown when the flag is 1 and is never hidden here, so on a
-		// reused screen it keeps its previous state.
+		// The delete button is only shown when the flag is 1 and is hidden otherwise, so a
+		// reused screen does not keep its previous state.
 		if( BoardManager.Instance.SelectBoardThread.del_enable_flg == 1 )
 		{
 			m_BtnDelete.gameObject.SetActive( true );
 			m_BtnDelete.parameter = thread_id;
 			m_BtnDelete.onClick = this.OnClickDelete;
+		}else{
+			m_BtnDelete.gameObject.SetActive( false );
 		}
 
 		LoadList();
