@@ -3096,9 +3096,9 @@ public abstract class CActCharaBase
     }
 
     /// <summary>
-    /// Adds or refreshes a status and returns its slot, or -1. Scanning stops at the first slot
-    /// holding the same id, which is refreshed and keeps its effect with the frame restarted, or at
-    /// the first empty slot. change_flag replaces the table duration with change_time. STATUS_CLEAR
+    /// Adds or refreshes a status and returns its slot, or -1. A slot already holding the same id
+    /// is refreshed and keeps its effect with the frame restarted; otherwise the first empty slot
+    /// is used. change_flag replaces the table duration with change_time. STATUS_CLEAR
     /// does not take a slot; it runs StatusChangeDownClear.
     /// </summary>
     public int SetStatusChange(ACT_STATUS_CHANGE id, ACT_CHARA_TYPE chara_type, float bust_rate, bool change_flag, float change_time) {
@@ -3121,9 +3121,8 @@ public abstract class CActCharaBase
                     old_phy_idx = m_status_change[stock_e].eff_play_idx;
                     break;
                 }
-                if ((int)m_status_change[i].id == 0) {
+                if ((int)m_status_change[i].id == 0 && stock_e == -1) {
                     stock_e = i;
-                    break;
                 }
             }
             if (stock_e != -1) {
@@ -3485,12 +3484,14 @@ public abstract class CActCharaBase
     }
 
     /// <summary>
-    /// Empty slots are looked up too. Id 0 is below the table's first id, so that lookup triggers
-    /// DEBUG_BREAK and returns the first row's type.
+    /// Empty slots (id 0) are skipped, so they are never counted as any icon type.
     /// </summary>
     public int GetStatusIconCount(ACT_ST_ICON_TYPE icon_type) {
         int ret_count = 0;
         for (int i = 0; i < ACT_STATUS_COUNT_MAX; i++) {
+            if ((int)m_status_change[i].id == 0) {
+                continue;
+            }
             ActStatusChangeData st_data = GetActStatusChangeData(m_status_change[i].id);
             if ((sbyte)st_data.type == (sbyte)icon_type) {
                 ret_count++;
