@@ -1913,7 +1913,7 @@ public class CActEnemy : CActCharaBase
 				bool end_flag = false;
 				int play_idx = m_ai_ex_play_idx+1;
 				
-				if(m_ai_ex_play_idx >= CActCharaBase.ACT_AI_ACT_EX_COUNT_MAX){
+				if(play_idx >= CActCharaBase.ACT_AI_ACT_EX_COUNT_MAX){
 					end_flag = true;
 				}else if(ex_data.action_data[play_idx].action == -1 && ex_data.action_data[play_idx].move == -1){
 					end_flag = true;
@@ -2049,7 +2049,7 @@ public class CActEnemy : CActCharaBase
 		for(int i=0;i<6;i++){
 			CActPlayer player = ActMainCore.m_player[i];
 			if(player != null && player.IsCalc_live()){
-				if(m_index != i){
+				if(m_chara_type != ACT_CHARA_TYPE.PLAYER || m_index != i){
 					if(pl_tgt_flag[i] < now_use){	//使用回数が上回っていたら飛ばす
 						Vector3 gap = Vector3.zero;
 						
@@ -3577,11 +3577,11 @@ public class CActEnemy : CActCharaBase
 					float vec_x = (ActMainCore.m_player[i].m_model.m_vec_pos.x - m_model.m_vec_pos.x);
 					float vec_z = (ActMainCore.m_player[i].m_model.m_vec_pos.z - m_model.m_vec_pos.z);
 					float hosei_kyori = vec_x*vec_x + vec_z*vec_z;
-					if(hosei_kyori <= ai_data.kyori_data[(int)ACT_AI_KYORI_TYPE.CLOSE].kyori){
+					if(hosei_kyori <= ai_data.kyori_data[(int)ACT_AI_KYORI_TYPE.CLOSE].kyori*ai_data.kyori_data[(int)ACT_AI_KYORI_TYPE.CLOSE].kyori){
 						if(ai_data.kyori_data[(int)ACT_AI_KYORI_TYPE.CLOSE].ikari > 0){
 							ActMainCore.SetIkari(ACT_CHARA_TYPE.ENEMY , m_index , i , ACT_IKARI_TGT.TEKI , (int)ai_data.kyori_data[(int)ACT_AI_KYORI_TYPE.CLOSE].ikari);
 						}
-					}else if(hosei_kyori <= ai_data.kyori_data[(int)ACT_AI_KYORI_TYPE.MIDDLE].kyori){
+					}else if(hosei_kyori <= ai_data.kyori_data[(int)ACT_AI_KYORI_TYPE.MIDDLE].kyori*ai_data.kyori_data[(int)ACT_AI_KYORI_TYPE.MIDDLE].kyori){
 						if(ai_data.kyori_data[(int)ACT_AI_KYORI_TYPE.MIDDLE].ikari > 0){
 							ActMainCore.SetIkari(ACT_CHARA_TYPE.ENEMY , m_index , i , ACT_IKARI_TGT.TEKI , (int)ai_data.kyori_data[(int)ACT_AI_KYORI_TYPE.MIDDLE].ikari);
 						}
