@@ -142,10 +142,11 @@ public class CActEnemyBossAPS : CActEnemyBoss {
 		}
 		else if( m_phase == ACT_APS_PHASE.PHASE_FLEE )
 		{
-			// A forced idle aborts the flee straight back to normal without restoring the layer.
+			// A forced idle aborts the flee straight back to normal and restores the layer.
 			if( m_mani_move.type == MANI_MOVE_TYPE.FORCE_IDLE )
 			{
 				m_phase = ACT_APS_PHASE.PHASE_NORMAL;
+				m_model.m_chara_controller.gameObject.layer = LayerMask.NameToLayer( "Action Character" );
 				return;
 			}
 			ExecAiMoveFlee(ref m_mani_move);
