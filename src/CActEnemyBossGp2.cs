@@ -280,13 +280,14 @@ public class CActEnemyBossGp2 : CActEnemyBoss
 		// 攻撃後の止まりモーション中のときはダメージをためる
 		if( IsAttackStopMotion() )
 		{
-			// Damage adds up across hits during the wait-after-attack motions and is never reset
-			// in this class. With 100000 HP the threshold is 800, so hits of 300, 300 and 300
+			// Damage adds up across hits during the wait-after-attack motions and is reset
+			// after each stagger. With 100000 HP the threshold is 800, so hits of 300, 300 and 300
 			// stagger on the third hit (900 > 800).
 			m_stop_damage += data.damage;
 			if( m_stop_damage > m_param.hp * WAVE_CHARGE_DAMAGE_MAX_RATE )
 			{
 				SetForceActMotionState( ACT_MOTION_ENB_STATE.YARARE02 );
+				m_stop_damage = 0;
 
 				ActMainCore.m_ui.SetEnTalkParam( "ACT_PLAY_MIS_ALL_R10_ENEMY_GP2_04", ACT_CHARA_TYPE.ENEMY_BOSS, m_index );
 				ActMainCore.m_ui.OpenEnTalkWindow();
