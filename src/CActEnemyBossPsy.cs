@@ -261,12 +261,13 @@ public class CActEnemyBossPsy : CActEnemyBoss
 		// 攻撃後の止まりモーション中のときはダメージをためる
 		if( IsAttackStopMotion() )
 		{
-			// Damage adds up across hits in those motions and is never reset in this class. With
+			// Damage adds up across hits in those motions and is reset when the boss staggers. With
 			// 100000 HP the threshold is 800, so two hits of 500 stagger (1000 > 800).
 			m_stop_damage += data.damage;
 			if( m_stop_damage > m_param.hp * WAVE_CHARGE_DAMAGE_MAX_RATE )
 			{
 				SetForceActMotionState( ACT_MOTION_ENB_STATE.YARARE02 );
+				m_stop_damage = 0;
 				// Returns 1 when it forces the YARARE02 stagger motion; no line is opened here.
 				return 1;
 			}
