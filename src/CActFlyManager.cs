@@ -865,11 +865,11 @@ public class CActFlyManager
 		float pz = at_fly_data.pz + ActMainCore.DBGPRM.FLY_ADD_OFS_PZ;
 
 		if (at_fly_data.node_type == ACT_NODE_TYPE.POS) {
-			// For POS nodes the offset replaces the position, placing the shot relative to the
-			// origin, not the node; other types add it to the current position.
-			m_fly_data[idx].pos.x = mz * sin_y + mx * cos_y;
-			m_fly_data[idx].pos.y = my;
-			m_fly_data[idx].pos.z = mz * cos_y - mx * sin_y;
+			// For POS nodes the offset is added to the node position set by SetFlyPos; other
+			// types add it to the current position.
+			m_fly_data[idx].pos.x += mz * sin_y + mx * cos_y;
+			m_fly_data[idx].pos.y += my;
+			m_fly_data[idx].pos.z += mz * cos_y - mx * sin_y;
 		} else {
 			m_fly_data[idx].pos.x += mz * sin_y + mx * cos_y;
 			m_fly_data[idx].pos.y += my;
@@ -939,9 +939,9 @@ public class CActFlyManager
 
 			// Forward speed is forced positive so the arc cannot fly away from its target.
 			tate = ActDef.ActAbsF(tate);
-			m_fly_data[idx].speed.x = tate * cos_y;
+			m_fly_data[idx].speed.x = tate * sin_y;
 			m_fly_data[idx].speed.y = keisya;
-			m_fly_data[idx].speed.z = tate * sin_y;
+			m_fly_data[idx].speed.z = tate * cos_y;
 		} else if (at_fly_data.fly_type == ACT_FLY_TYPE.FREE_VEC_AUTO) {
 			m_fly_data[idx].speed.x = tate * sin_y;
 			m_fly_data[idx].speed.y = takasa;
@@ -1257,7 +1257,7 @@ public class CActFlyManager
 			}
 		}
 
-		if (at_fly_data.ho_wait + ActMainCore.DBGPRM.FLY_ADD_HO_FRAME > 0) {
+		if (at_fly_data.ho_frame + ActMainCore.DBGPRM.FLY_ADD_HO_FRAME > 0) {
 			//Y軸旋回
 			if (m_fly_data[idx].homing_wait > 0) {
 				m_fly_data[idx].homing_wait -= UnityEngine.Time.deltaTime * 30f;
