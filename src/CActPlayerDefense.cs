@@ -645,7 +645,7 @@ public class CActPlayerDefense : CActPlayer
 			ev_data.damage_chara_idx != -1
 		){
 			//怒り更新
-			m_ikari[ev_data.damage_chara_idx] += ev_data.damage + ev_data.damage_rand;
+			m_ikari_en[ev_data.damage_chara_idx] += ev_data.damage + ev_data.damage_rand;
 			//攻撃ユニットを狙っているかもしれない
 			ACT_CHARA_TYPE chara_type = ACT_CHARA_TYPE.NONE;
 			int chara_idx = -1;
