@@ -1432,8 +1432,7 @@ public class CActStage
 
 	/// <summary>
 	/// Counts enemies that are alive and not carried, plus enemies of triggered START/WAIT/ENEMY
-	/// packs that are still queued. The &gt; 0 test leaves pack 0's queued enemies out of the
-	/// count.
+	/// packs that are still queued, pack 0 included.
 	/// </summary>
 	public int GetStageEnemyCount(ActPlacementData placement_data)
 	{
@@ -1449,7 +1448,7 @@ public class CActStage
 						count++;
 					}
 				}
-				else if (ActMainCore.m_enemy[i].m_place_stage_idx > 0 && ActMainCore.m_enemy[i].m_place_stage_idx < 20 && this.m_en_pack_ok[ActMainCore.m_enemy[i].m_place_stage_idx] == 1 && ActMainCore.m_enemy[i].m_exist != ACT_EXIST.END && ActMainCore.m_enemy[i].m_exist != ACT_EXIST.DRAW)
+				else if (ActMainCore.m_enemy[i].m_place_stage_idx >= 0 && ActMainCore.m_enemy[i].m_place_stage_idx < 20 && this.m_en_pack_ok[ActMainCore.m_enemy[i].m_place_stage_idx] == 1 && ActMainCore.m_enemy[i].m_exist != ACT_EXIST.END && ActMainCore.m_enemy[i].m_exist != ACT_EXIST.DRAW)
 				{
 					ActPlaceStageData actPlaceStageData = placement_data.place_stage[ActMainCore.m_enemy[i].m_place_stage_idx];
 					if (actPlaceStageData.appear == ACT_EN_APPEAR.START || actPlaceStageData.appear == ACT_EN_APPEAR.WAIT || actPlaceStageData.appear == ACT_EN_APPEAR.ENEMY)
