@@ -173,7 +173,7 @@ public class CEffect
                 is_finished_alfa = false;
             }
 
-            if (is_finished_alfa)
+            if (m_fade_alpha_add > 0.0f ? m_life <= 0.0f : is_finished_alfa)
             {
                 End();
             }
@@ -330,8 +330,11 @@ public class CEffect
                     ps.gameObject.SetActive(true);
                     // Lifetime and rotation are restored from the recorded values, so a reused
                     // slot starts with its prefab's values.
-                    ps.startLifetime = m_startLifeTime[i];
-                    ps.startRotation = m_startRotation[i];
+                    if (i < PTC_SIZE_MAX)
+                    {
+                        ps.startLifetime = m_startLifeTime[i];
+                        ps.startRotation = m_startRotation[i];
+                    }
                     ps.Play();
                     i++;
                 }
@@ -394,9 +397,12 @@ public class CEffect
 	//	停止処理（フェード付き）
 	public void Stop( float fade )
 	{
-        // End deactivates the object and clears m_flag first, so the fade values set below apply
-        // to an effect that is already hidden.
-        End();
+        // Without a fade, End deactivates the object at once. With one, Exec ends it when the
+        // fade time has run out.
+        if (fade <= 0.0f)
+        {
+            End();
+        }
 
         if ( fade > 0.0f )
 		{
@@ -498,7 +504,7 @@ public class CEffect
             int i = 0;
             foreach (ParticleSystem ps in m_ps)
             {
-                if( ps != null )
+                if( ps != null && i < PTC_SIZE_MAX )
                 {
                     ps.startSize = m_startSize[i] * (scl+ActMainCore.DBGPRM.EFF_ADD_SCALE);
                     ps.startSpeed = m_startSpeed[i] * (scl + ActMainCore.DBGPRM.EFF_ADD_SCALE);
