@@ -253,6 +253,7 @@ public class ChatManager : SingletonBase<ChatManager>
 	{
 		if (m_Comm.RequestEntry(delegate(bool success)
 		{
+			if (!Enable) return;
 			if (success)
 			{
 				m_Proc.Func = ChatStart;
@@ -279,6 +280,7 @@ public class ChatManager : SingletonBase<ChatManager>
 	{
 		if (m_Comm.RequestChatStart(delegate(bool success)
 		{
+			if (!Enable) return;
 			if (success)
 			{
 				m_RoomList.Clear();
@@ -384,7 +386,7 @@ public class ChatManager : SingletonBase<ChatManager>
 				}
 
 				// 通信する
-				if (m_OnDemandCommReady)
+				if (m_OnDemandCommReady && Enable)
 				{
 					m_Proc.Func = GetMessage;	// 本来はファンクションの貼り付けだけ行えばいい
 				}
@@ -416,7 +418,7 @@ public class ChatManager : SingletonBase<ChatManager>
 						m_UnfairReportList.Remove(item);
 					}
 
-					if (m_OnDemandCommReady)
+					if (m_OnDemandCommReady && Enable)
 					{
 						m_Proc.Func = GetMessage;
 					}
