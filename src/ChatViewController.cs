@@ -608,10 +608,10 @@ public class ChatViewController : MonoBehaviour
                     textList.Remove(item);
                 }
 
-                // In Chat style every message can be added in one pass, so topIndex is the last
-                // index. Otherwise it is one past the index of the last message shown, so each
-                // call adds one more message and the tween continues the rest.
-                int topIndex = (textList.style == TextList.Style.Chat) ? list.Count - 1 : ((cm.PrevMessage != null) ? cm.GetIndex(cm.PrevMessage.uid) : -1) + 1;
+                // In Chat style topIndex is one past the index of the last message shown, so each
+                // call adds one more message and the tween continues the rest. Otherwise every
+                // message can be added in one pass, so topIndex is the last index.
+                int topIndex = (textList.style == TextList.Style.Chat) ? ((cm.PrevMessage != null) ? cm.GetIndex(cm.PrevMessage.uid) : -1) + 1 : list.Count - 1;
 
                 var count = 0;
                 for (; (count < list.Count); count++)

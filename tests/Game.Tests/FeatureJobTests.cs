@@ -154,7 +154,7 @@ public class FeatureJobTests
 				Assert.Equal(new long[] { 100, 101 }, chat.MessageList.ConvertAll(m => m.uid).ToArray());
 				Assert.Equal("alert", Assert.Single(chat.PopMessageList).msg);
 				Assert.Same(view.transform.Find("allLines").GetComponent<TextList>(), view.CurrentTextList);
-				Assert.Equal(new[] { "Bright: hi all" }, Array.ConvertAll(view.CurrentTextList.GetComponentsInChildren<ChatTextItem>(), r => r.UserName + ": " + r.Message));
+				Assert.Equal(new[] { "Bright: hi all", "Mirai: alert" }, Array.ConvertAll(view.CurrentTextList.GetComponentsInChildren<ChatTextItem>(), r => r.UserName + ": " + r.Message));
 			} finally {
 				StopChat();
 				if (SimMainMenu.Instance != null) SimMainMenu.Instance.ChatInstance.Hide();	// off the back-key stack the whole list joined
