@@ -417,8 +417,7 @@ public class ColonyBase : SingletonBase<ColonyBase>
                 {
                     Action<NoticeWindow> finished = null;
                     // The handler removes itself so one window firing twice cannot clear the flag
-                    // for a later popup. When Create returns null, nothing ever clears
-                    // m_PlayEvent.
+                    // for a later popup. When Create returns null, the flag is cleared at once.
                     finished = ( NoticeWindow win ) =>
                     {
                         m_PlayEvent = false;
@@ -427,6 +426,10 @@ public class ColonyBase : SingletonBase<ColonyBase>
                     };
 
                     window.FinishedDelegate += finished;                    
+                }
+                else
+                {
+                    m_PlayEvent = false;
                 }
                 break;
             }
@@ -593,6 +596,10 @@ public class ColonyBase : SingletonBase<ColonyBase>
                     };
                     SimpleDialog.Open( Localization.Localize( "OTHER_DATE_CHANGED_MESSAGE" ), "overlay", null, null, okDelegate, okDelegate );
                 }
+                else
+                {
+                    m_PlayEvent = false;
+                }
                 break;
             }
 
@@ -706,10 +713,15 @@ public class ColonyBase : SingletonBase<ColonyBase>
 
     protected void OnClickBuildCp(GameObject go)
     {
+        if (Controller.BldgData != null || Controller.SelectBldgTile != null)
+        {
+            return;
+        }
+
         OnClickBuild(null);
         SSvCpShopItemBaseData cpItemData = DataContext.GetCpShopItemBaseData(10000001);
         // The reminder shows the price of shop item 10000001. UseCp is set after OnClickBuild,
-        // which resets it to false, and is not reset if that call returned early.
+        // which resets it to false.
         SimpleDialog.Open(Localization.Localize("COLONY_BUILD_RESERVE_CP_REMINDER").Replace("[CP_01]", cpItemData.price.ToString()), "overlay", null, null, null, null, null, DialogBase.Option.NoSoundOpen);
         Controller.UseCp = true;
     }
