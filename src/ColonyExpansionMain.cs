@@ -174,6 +174,10 @@ public class ColonyExpansionMain : SingletonBase<ColonyExpansionMain>
 		m_WindowCondition = null;
 		m_Color32 = null;
 		m_MeshFilter = null;
+		if(m_Effect != null) {
+			m_Effect.Stop();
+			Destroy(m_Effect.gameObject);
+		}
 		m_Effect = null;
 	}
 
