@@ -69,8 +69,10 @@ public class ColosseumRankingDataModel : ConnectBase
 
 					// ※注：レスポンスにイベントIDが含まれないのでトレース
 					var resp = response as EventArenaRankingViewResponse;
-					resp.event_id = EventId;
-					UpdateContext(resp);
+					if (resp != null) {
+						resp.event_id = EventId;
+						UpdateContext(resp);
+					}
 					if (del != null) del(success);
 				}
 			);
@@ -85,9 +87,11 @@ public class ColosseumRankingDataModel : ConnectBase
 					var resp = response as EventArenaRankingViewResponse;
 					// The previous-event reply carries neither id, so both are copied from the
 					// current state before UpdateContext overwrites them.
-					resp.event_id = EventId;
-					resp.prev_event_id = PrevEventId;
-					UpdateContext(resp);
+					if (resp != null) {
+						resp.event_id = EventId;
+						resp.prev_event_id = PrevEventId;
+						UpdateContext(resp);
+					}
 					if (del != null) del(success);
 				}
 			);
