@@ -114,6 +114,14 @@ public class ColosseumReportMain : SingletonBase<ColosseumReportMain>
 					}
 				}
 			}
+			else
+			{
+				var response = ConnectManager.Response<EventArenaReportListResponse>();
+				if( response != null)
+				{
+					ControllerSetup(view, response);
+				}
+			}
 		}
 		else
 		{
