@@ -1101,10 +1101,10 @@ public class ConnectManager : SingletonBase<ConnectManager>
 	{
 		int seasonNum = 0;
 		object value;
-		// args is used without a null check here, so this scene requires a dictionary. A negative
+		// When args is null or has no select_season, season 0 is used. A negative
 		// select_season sends the season result request tied to the account; 0 or more asks for
 		// that profile season.
-		if (args.TryGetValue("select_season", out value))
+		if (args != null && args.TryGetValue("select_season", out value))
 		{
 			seasonNum = (int)value;
 		}
