@@ -66,6 +66,7 @@ public class ContextMenu : TextList
 				t.Message = item.Item1;
 				t.Parameter = item.Item2;
 			}
+			selectedMenuItem = null;
 			// Hooks every pooled entry in use, not only the ones just added, so earlier entries
 			// also report selection here.
 			for (int i = 0; i < itemPool.Used; ++i)
