@@ -72,7 +72,7 @@ public class DragDropView : MonoBehaviour {
         if ((!focusState) && (this.dragObj != null)) {
             //モバイル端末のアプリバックグラウンド化などでフィンガーアップせず
             //フォーカス外しちゃったときのキャンセル処理
-            this.OnFingerUp(this.fingerIndex, this.returnPos, 0.0f);
+            this.OnFingerUp(this.fingerIndex, this.ReturnScreenPos(), 0.0f);
         }
     }
 
@@ -137,10 +137,15 @@ public class DragDropView : MonoBehaviour {
     }
 
     public void CancelDrag() {
-        this.OnFingerUp(this.fingerIndex, this.returnPos, 0.0f);
+        this.OnFingerUp(this.fingerIndex, this.ReturnScreenPos(), 0.0f);
         // Set after the release runs, so it does not stop this cancel; it blocks a later finger-up
         // from handling the drop again before cleanup.
         this.isAbort = true;
+    }
+
+    private Vector2 ReturnScreenPos() {
+        if (this.layerCam == null) { return this.returnPos; }
+        return this.layerCam.WorldToScreenPoint(this.returnPos - this.offset);
     }
 
     ////////////////////////////////////////////////////////////
