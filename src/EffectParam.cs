@@ -66,9 +66,9 @@ public class EffectParam : MonoBehaviour {
 	{
 		gameObject.transform.localScale = scale;
 		
-		// Particles use the vector's length, not one axis: for scale (1,1,1) the factor is about
-		// 1.732, so the particle sizes do not match the transform.
-		float scalar = scale.magnitude;
+		// Particles use the vector's length divided by the length of (1,1,1), so a uniform scale
+		// gives the same factor as each axis.
+		float scalar = scale.magnitude / Mathf.Sqrt( 3.0f );
 		
 		foreach( ParticleSystem partsys in m_ps ) {
 			// These multiply the current values, so each call compounds; calling SetScale twice
