@@ -30,6 +30,7 @@ public class EpilogueController : SingletonBase<EpilogueController>
     private bool m_BgFade = false;
     private float m_BgFadeTimer;
     private Texture2D m_BgTexture;
+    private bool m_BgLoaded = false;
     private Action m_PrevFunc;
 
     private void Start()
@@ -89,11 +90,13 @@ public class EpilogueController : SingletonBase<EpilogueController>
             // Cleared so ChangeBg does not apply a texture from an earlier load before this load's
             // callback sets it.
             m_BgTexture = null;
+            m_BgLoaded = false;
 
             AssetProxy proxy = m_TextureBg.gameObject.GetComponent<AssetProxy>();
             proxy.dlgt = (UnityEngine.Object _object, AssetProxy _proxy) =>
             {
                 m_BgTexture = _object as Texture2D;
+                m_BgLoaded = true;
             };
             string path = TextureUtil.GetPath(TextureUtil.Path.EPILOGUE);
             string file = "epi_bg_" + bg[m_BgIndex].id + ".png";
@@ -122,6 +125,10 @@ public class EpilogueController : SingletonBase<EpilogueController>
                 ret = 0f;
             }
             m_TextureBg.alpha = ret;
+        }
+        else if (m_BgLoaded == false)
+        {
+            // Holds at alpha 0 until the load callback runs.
         }
         else if (m_BgTexture != null)
         {
@@ -235,6 +242,10 @@ public class EpilogueController : SingletonBase<EpilogueController>
             // Resets to the default texture before the next page so an old page's background is
             // not left showing.
             m_TextureBg.mainTexture = m_DefaultTexture;
+            m_TextureBg.alpha = 1f;
+            m_BgChange = false;
+            m_BgFade = false;
+            m_BgTexture = null;
             m_PageIndex++;
             m_Proc.Func = Next;
         }
