@@ -639,6 +639,10 @@ public class EventPointWindow : SingletonBase<EventPointWindow>
     /// </summary>
     private void Process()
     {
+        if ( m_Response == null )
+        {
+            return;
+        }
         if ( m_Response.tab_info[ m_DispTabIndex ].tab_type == (byte)DispType.PointReward )
         {
             UpdateCursor( this.m_Reward.panel.verticalScrollBar );
@@ -962,7 +966,7 @@ public class EventPointWindow : SingletonBase<EventPointWindow>
         {
             return;
         }
-        if (go.GetComponent<UIEventListener>().parameter != null)
+        if (this.m_Response != null && go.GetComponent<UIEventListener>().parameter != null)
         {
             int page = (int)go.GetComponent<UIEventListener>().parameter;
             // max_page is read before m_Response is cleared, because the clamp needs it
