@@ -35,7 +35,7 @@ public class ExchangeResultDialog : ModalDialog {
 		UIManager.Instantiate("Assets/Resources/Prefabs/System/wall_translucence.prefab", layer, UIAnchor.Side.Center, dialog.transform);
 		
 		// 中身をセットする
-		dialog.Setup(strUseItem, strMessage);
+		dialog.Setup(strMessage, strUseItem);
 		
 		// モーダルダイアログを開く
 		dialog.OpenSelf(groupName, dialog.okEvent);

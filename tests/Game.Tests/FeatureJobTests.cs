@@ -917,7 +917,7 @@ public class FeatureJobTests
 						() => (result = UIManager.GetCamera("ui_fore").GetComponentInChildren<ExchangeResultDialog>()) != null);
 					Assert.Equal(4, exchange.DataModel.HasMSNum);
 					Assert.Equal("4/50 5 1", counts());
-					Assert.Equal("Zaku gained", result.transform.Find("m_LblUseItem").GetComponent<UILabel>().text);
+					Assert.Equal("Zaku gained", result.transform.Find("m_LblGetMessage").GetComponent<UILabel>().text);
 					Screens.Tap(result.okEvent);
 					Assert.True(TestGame.RunUntil(() => !exchange.ConnectFlg && rows().Length == 0));
 					Assert.True(shown.CardView.transform.Find("m_Nothing").gameObject.activeSelf);
