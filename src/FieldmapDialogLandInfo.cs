@@ -589,6 +589,7 @@ public class FieldmapDialogLandInfo : MonoBehaviour
 		case (int) FieldDef.MapchipType.GOVERNOR:
 		case (int) FieldDef.MapchipType.DEFENSE:
 		case (int) FieldDef.MapchipType.WATER_JAIL:
+		case (int) FieldDef.MapchipType.HATCH:
 			return true;
 		default:
 			return false;
