@@ -75,6 +75,7 @@ public class FieldmapDialogNPCEntryMemberItem : MonoBehaviour
 			return;
 
 		// Ranks 1 to 3 each get a crown sprite; any other rank hides the crown object.
+		m_SprCrown.gameObject.SetActive(true);
 		switch(attackUser.rank)
 		{
 		case 1:
