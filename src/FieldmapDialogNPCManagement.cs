@@ -83,12 +83,12 @@ public class FieldmapDialogNPCManagement : MonoBehaviour
 		m_EventListener_BtnTab[(int)MODE.SORTIED].onClick += (GameObject go) => InitTabPanel(MODE.SORTIED, m_Page); 
 
         m_EventListener_BtnPageFirst.onClick += (GameObject go) => InitTabPanel(m_Mode, 1);
-		// Page arithmetic is not clamped here. EnableButtons disables the backward buttons on page
-		// 1 and the forward ones on the last page.
-		m_EventListener_BtnPageSub10.onClick += (GameObject go) => InitTabPanel(m_Mode, m_Page - 10);
+		// The -10 and +10 jumps are clamped to the first and last page. EnableButtons disables the
+		// backward buttons on page 1 and the forward ones on the last page.
+		m_EventListener_BtnPageSub10.onClick += (GameObject go) => InitTabPanel(m_Mode, Mathf.Max(1, m_Page - 10));
 		m_EventListener_BtnPageSub1.onClick += (GameObject go) => InitTabPanel(m_Mode, m_Page - 1);
 		m_EventListener_BtnPageAdd1.onClick += (GameObject go) => InitTabPanel(m_Mode, m_Page + 1);
-		m_EventListener_BtnPageAdd10.onClick += (GameObject go) => InitTabPanel(m_Mode, m_Page + 10);
+		m_EventListener_BtnPageAdd10.onClick += (GameObject go) => InitTabPanel(m_Mode, Mathf.Min(m_MaxPage, m_Page + 10));
 		m_EventListener_BtnPageLast.onClick += (GameObject go) => InitTabPanel(m_Mode, m_MaxPage);
 
 		m_Proc = new Procedure(Init);
