@@ -145,8 +145,12 @@ public class FieldmapDialogUnitAssignBaseItem : MonoBehaviour
 		// the unit numbers.
 		if (m_baseInfoUpdated)
 		{
-			SetTextInfo();
-			SetUITextures();
+			if (null != m_BaseInfo)
+			{
+				SetTextInfo();
+				SetUITextures();
+				m_assignListUpdated = true;
+			}
 			m_baseInfoUpdated = false;
 		}
 		if (m_assignListUpdated)
@@ -195,7 +199,7 @@ public class FieldmapDialogUnitAssignBaseItem : MonoBehaviour
 	{
 		// 拠点IDと一致する要求だけ抜き出し
 		List<FieldDef.UnitAssign> reqList
-			= (null != AssignReqList) ?
+			= (null != AssignReqList && null != BaseInfo) ?
 				AssignReqList.FindAll(t => t.unit_grid.FieldID == BaseInfo.unit_field_id) :
 				new List<FieldDef.UnitAssign>();
 		// Each slot takes the first request whose slot equals its position. Requests with a slot
