@@ -502,7 +502,7 @@ public class FieldmapManager : FieldmapManagerBase
 		// A timed reload fires only after the scheduled time and at least m_ReloadMinInterval
 		// after the last success. ForceReloadRequest sets the scheduled time to 0, so only the
 		// minimum interval applies.
-		if(TimeManager.CurrentTime > Mathf.Max(m_MapReloadTime, m_LastMapReloadTime + m_ReloadMinInterval)) {
+		if(TimeManager.CurrentTime > System.Math.Max(m_MapReloadTime, m_LastMapReloadTime + m_ReloadMinInterval)) {
 			m_MapReloadRequest  =  true;
 		}
 		if(m_MapReloadRequest == true) {
