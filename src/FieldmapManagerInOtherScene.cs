@@ -46,7 +46,7 @@ public class FieldmapManagerInOtherScene : FieldmapManagerBase
 	protected override void Update()
 	{
 		// マップリロード
-		if (WarInfo.castle_field_id != 0 && TimeManager.CurrentTime > Mathf.Max(m_MapReloadTime, m_LastMapReloadTime + m_ReloadMinInterval))
+		if (WarInfo.castle_field_id != 0 && TimeManager.CurrentTime > Math.Max(m_MapReloadTime, m_LastMapReloadTime + m_ReloadMinInterval))
 		{
 			FieldDef.Grid grid = new FieldDef.Grid();
 			grid.FieldID = WarInfo.castle_field_id;
