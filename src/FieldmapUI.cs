@@ -116,6 +116,7 @@ public class FieldmapUI : FieldmapUIBase
 		m_SortieListButtonEventListener.onClick -= OnClickSortieList;
 		m_SortieAlertButtonEventListener.onClick -= OnClickSortieList;
 		m_ShortcutsButtonEventListener.onClick -= OnClickShortcuts;
+		m_AssignButtonEventListener.onClick -= OnClickUnitAssign;
 		m_QuestButtonEventListener.onClick -= OnClickQuest;
 		m_SituationButtonEventListener.onClick -= OnClickSituation;
 		m_ManageNPCButtonEventListener.onClick -= OnClickManageNPC;
@@ -943,7 +944,7 @@ public class FieldmapUI : FieldmapUIBase
 	void V2ToJoinWaitSetupAssignUnit()
 	{
 		SingletonBase<SimMain>.Instance.SetMask(-1L);
-		m_TutorialV2Step = TUTORIALV2_STEP.JOIN_SKIT1_PLAY_START;
+		m_TutorialV2Step = TUTORIALV2_STEP.JOIN_WAIT_SETUP_ASSIGN_UNIT;
 	}
 
 	void V2ToJoinSkit1PlayStart()
