@@ -145,7 +145,7 @@ public class FinResultTop : SingletonBase<FinResultTop>
 				report = m_ReportFinal;
 				// In a four-way draw only nations ranked 1 get the draw sprite; in two-way every
 				// side does.
-				if (FinResultMain.Connector.BattleFinResult.win_nation_id == 0 && FinResultMain.Connector.BattleFinResult.nation_result[i].rank == 1)
+				if (FinResultMain.Connector.BattleFinResult.win_nation_id == 0 && FinResultMain.Connector.BattleFinResult.nation_result[FinResultManager.idx[i]].rank == 1)
 				{
 					//このIDの引き分け
 					m_SprWinLose4[i].spriteName = "spr_draw";
