@@ -25,7 +25,8 @@ public class FirstDownloadWaitMain : SingletonBase<FirstDownloadWaitMain>
 
 		// Scenes that aren't loaded count as finished; if all are finished, it changes scene at
 		// once without the waiting scene.
-		if ((m_Downloader == null || m_Downloader.isDone == true) &&
+		if ((m_GetUrl == null || m_GetUrl.isDone == true) &&
+			(m_Downloader == null || m_Downloader.isDone == true) &&
 			(m_BaseData == null || m_BaseData.IsCompleted == true))
 		{
 			ChangeScene();
