@@ -120,7 +120,6 @@ public class GachaController : MonoBehaviour
 		int startPackIndex = 0;
 		int startGachaId = 0;
 		// Scene args may carry a start tab and a pack id. A missing start_tab means the event tab.
-		// Tab 6 checks no box, so the chain below picks whatever box is already checked.
 		if (SceneManager.CurrentScene.args != null) {
 			object arg;
 			if (SceneManager.CurrentScene.args.TryGetValue("start_tab", out arg)) {
@@ -156,6 +155,7 @@ public class GachaController : MonoBehaviour
 			startPackIndex = dataModel.GetSettlementPackIndexForGachaId(startGachaId);
 			break;
 		case 6:
+			view.DispTimely.isChecked = true;
 			startPackIndex = dataModel.GetTimelyPackIndexForGachaId(startGachaId);
 			break;
 		}
@@ -675,6 +675,9 @@ public class GachaController : MonoBehaviour
 							((obj) => {
 							this.LockTapAndScroll = false;
 							});
+						paymentConfirm.onClosed = () => {
+							this.LockTapAndScroll = false;
+						};
 					} else {
 						this.LockTapAndScroll = true;
 
