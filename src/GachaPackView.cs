@@ -163,6 +163,11 @@ public class GachaPackView : MonoBehaviour
 			}
 		}
 
+		if (gachaPack == null)
+		{
+			return;
+		}
+
 		//箱ガチャ対応
 		if (gachaPack.is_box != 0)
 		{
