@@ -31,12 +31,12 @@ public class GachaPlayBase : MonoBehaviour
 		string prefabPath = "Assets/Resources/Prefabs/Gacha/gacha_play.prefab";
 		GachaPlayEffectsNew effects = SystemFunction.Instantiate(prefabPath, container).GetComponent<GachaPlayEffectsNew>();
 
-		// The skip handler ignores taps until 100 seconds of Time.time have passed since Play
+		// The skip handler ignores taps until 100 milliseconds of Time.time have passed since Play
 		// began.
 		float touchTime = Time.time;
 		this.skipEvent.onClick = (_) => {
 			// イベント呼ばれすぎ対策
-			if(touchTime + 100 < Time.time){
+			if(touchTime + 100 * 0.001f < Time.time){
 				this.skipEvent.onClick = null;
 				effects.Stop();
 			}
@@ -56,7 +56,7 @@ public class GachaPlayBase : MonoBehaviour
 		int idx = 0;
 		this.skipEvent.onClick = (_) => {
 			// イベント呼ばれすぎ対策
-			if(touchTime + 100 < Time.time){
+			if(touchTime + 100 * 0.001f < Time.time){
 				// Each accepted tap moves to the next card, and the tap on the last card stops the
 				// effect; a single card stops on its first tap.
 				idx++;
