@@ -483,6 +483,7 @@ public class GachaPlayEffectsNew : MonoBehaviour {
 			{
 				StopCoroutine("PlaySub");
 				m_AnimHighRare.gameObject.SetActive(false);
+				m_AnimLowRare.gameObject.SetActive(false);
 				m_IsEnd = true;
 				if( onFinished != null )
 				{
