@@ -62,9 +62,8 @@ public class InputSliderView : MonoBehaviour {
 		if( int.TryParse( text, out val ) ) {
 			int num = Mathf.Clamp( val, minValue, maxValue );
 			if( slider != null ) {
-				// Avoids dividing by zero when max is 0; with min 0 as well the range would be
-				// empty.
-				if( maxValue == 0 ) {
+				// Avoids dividing by zero when max equals min and the range is empty.
+				if( maxValue == minValue ) {
 					slider.sliderValue = 0f;
 				} else {
 					slider.sliderValue = ( num - minValue ) / (float)( maxValue - minValue );
