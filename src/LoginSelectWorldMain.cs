@@ -123,11 +123,11 @@ public class LoginSelectWorldMain : SingletonBase<LoginSelectWorldMain>
 			return;
 		}
 		
-		if (m_WorldSelect != null)
+		if (m_WorldSelect != null && m_WorldSelect.world_list != null)
 		{
 			UIGrid grid = UIManager.GetUIObject("ui_login_select_world/drag_panel/grid").GetComponent<UIGrid>();
 			int idx = 0;
-			// world_list is not null-checked here, unlike in SendCompleteConnect.
+			// world_list is null-checked here, as in SendCompleteConnect.
 			foreach (SSvWorldInfo info in m_WorldSelect.world_list)
 			{
 				GameObject btn = UIManager.Instantiate(
