@@ -71,9 +71,8 @@ public class MSSkillCardView : MSCardBaseView, CardView.ICheckable, CardView.IDr
 		if (dispSklLv != null) {
 			var sb = new System.Text.StringBuilder();
 			if (this.sklLv.Length > 0) {
-				// The first slot is read from the argument, not the stored copy, so an empty
-				// argument array throws here.
-				sb.Append(sklLv[0]);
+				// The first slot is read from the stored copy, like the others.
+				sb.Append(this.sklLv[0] < 0? "-": this.sklLv[0].ToString());
 				for (i = 1; i < this.sklLv.Length; i++) {
 					sb.Append(string.Format("/{0}", this.sklLv[i] < 0? "-": this.sklLv[i].ToString()));
 				}

@@ -105,6 +105,20 @@ public class ScreenJobTests
 		}
 	}
 
+	// A mobile suit without skills shows its skill card with a dash for each level.
+	[Fact]
+	public void SkillCardOfASuitWithoutSkillsShowsDashes()
+	{
+		MSSkillCardView card = Screens.Make<MSSkillCardView>("card");
+		try {
+			CardUtils.SetupCard(card, new SSvMobileSuit { uid = 15, mid = 1, skl = new SSvMobileSuitSkill[0] });
+			Assert.Equal("-/-/-", card.transform.Find("dispSklLv").GetComponent<UILabel>().text);
+		} finally {
+			UnityEngine.Object.Destroy(card.gameObject);
+			Engine.RunFrames(1);
+		}
+	}
+
 	// J11: the synthesis screen, opened on a mobile suit's skill, with two materials chosen: its
 	// synthesis button opens the enhancement's confirmation, whose CP button opens the payment's,
 	// whose OK sends the enhancement in CP for that skill with its materials; on success the model
