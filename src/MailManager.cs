@@ -153,13 +153,17 @@ public class MailManager : SingletonBase<MailManager> {
 		m_MailViewType = mail_view_type;
 
 		MailMain.Connector.RequestMailShowMessage(mail_box_id , mail_id , mail_view_type , callback_ConnectorResponse);
-		// Null stops the procedure until callback_ConnectorResponse sets WaitShowMessage, whether
-		// or not the request succeeded.
+		// Null stops the procedure until callback_ConnectorResponse sets WaitShowMessage, or
+		// WaitReceiveBox when the request failed.
 		m_Proc.Func = null;
 	}
 
 	private void callback_ConnectorResponse(bool success)
 	{
+		if (!success) {
+			m_Proc.Func = WaitReceiveBox;
+			return;
+		}
 		m_Proc.Func = WaitShowMessage;
 	}
 
@@ -357,6 +361,10 @@ public class MailManager : SingletonBase<MailManager> {
 	
 	private void callback_WaitResponse(bool success)
 	{
+		if (!success) {
+			m_Proc.Func = Process;
+			return;
+		}
 		m_Proc.Func = LoadWait;
 		if (success) {
 		}
