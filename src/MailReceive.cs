@@ -79,12 +79,15 @@ public class MailReceive : SingletonBase<MailReceive> {
 				// listener parameter and read back in OnClickFrom.
 				m_BtnFrom.onClick = OnClickFrom;
 				m_BtnFrom.parameter = MailMain.Connector.MailShowMessage.from_user_id;
+			}else{
+				m_BtnFrom.onClick = null;
 			}
 
 			CheckButtonUpdate();
 
 			//Nextボタン確認
 			if (MailMain.Connector.MailShowMessage.new_mail_id > 0) {
+				m_BtnNext.GetComponent<UIButton>().isEnabled = true;
 				m_BtnNext.onClick = OnClickNext;
 			} else {
 				m_BtnNext.GetComponent<UIButton>().isEnabled = false;
@@ -92,6 +95,7 @@ public class MailReceive : SingletonBase<MailReceive> {
 
 			//Prevボタン確認
 			if (MailMain.Connector.MailShowMessage.old_mail_id > 0) {
+				m_BtnPrev.GetComponent<UIButton>().isEnabled = true;
 				m_BtnPrev.onClick = OnClickPrev;
 			} else {
 				m_BtnPrev.GetComponent<UIButton>().isEnabled = false;
