@@ -283,7 +283,7 @@ public class MailReceiveBox : SingletonBase<MailReceiveBox>
 	private void Refresh()
     {
         // The page buttons stay off until UpdatePageInfo sets them from the new page numbers. A
-        // failed request leaves them off.
+        // failed request sets them from the page numbers held by MailManager.
         AllButtonActivate = false;  //ボタンを戻る、進むを使用不可に
         // If CkbBox is outside 0..2, no request is sent and the callback never runs.
         if (SingletonBase<MailManager>.Instance.CkbBox == 0)
@@ -298,8 +298,8 @@ public class MailReceiveBox : SingletonBase<MailReceiveBox>
         {
             MailMain.Connector.RequestMailProtectBox(SingletonBase<MailManager>.Instance.Page, callback_Request);
         }
-        // Locks input until callback_Request reaches LoadList. When the request fails, nothing
-        // here releases the lock.
+        // Locks input until callback_Request runs. It releases the lock on success and on
+        // failure.
         m_Proc.Func = null;
     }
     private void callback_Request(bool success)
@@ -307,6 +307,12 @@ public class MailReceiveBox : SingletonBase<MailReceiveBox>
         if (success)
         {
             LoadList();
+        }
+        else
+        {
+            BackButtonActivate = SingletonBase<MailManager>.Instance.Page > 1;
+            ForwardButtonActivate = SingletonBase<MailManager>.Instance.Page < SingletonBase<MailManager>.Instance.MaxPage;
+            m_Proc.Func = Process;
         }
     }
 

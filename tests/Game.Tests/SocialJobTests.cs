@@ -98,6 +98,14 @@ public class SocialJobTests : IDisposable
 				Assert.Same(inbox, MailMain.Connector.MailInBox);
 				Assert.Equal("1/3", shown.Find("m_Page").GetComponent<UILabel>().text);
 				Assert.Equal("Hi", Assert.Single(shown.GetComponentsInChildren<MailListItem>()).transform.Find("m_Subject").GetComponent<UILabel>().text);
+
+				// After the failed page the list answers its page buttons again.
+				server.Reply("MailInBox.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3,\"mail_list\":[{\"mail_id\":9,\"subject\":\"Yo\",\"from\":\"Bright\",\"protect_flg\":0,\"open_flg\":1,\"is_system\":0,\"timestamp_rcv\":\"2026-01-03 03:04:05\"}]}");
+				Screens.Tap(shown.Find("m_Back01"));
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 3 && !MailMain.Connector.IsConnecting));
+				Engine.RunFrames(2);
+				Assert.Equal(Sent(true, "page", "1"), server.Queries[2]);
+				Assert.Equal("Yo", Assert.Single(shown.GetComponentsInChildren<MailListItem>()).transform.Find("m_Subject").GetComponent<UILabel>().text);
 			} finally {
 				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(row.gameObject);
