@@ -126,6 +126,7 @@ public class MailSendTo : SingletonBase<MailSendTo>
         if (MailMain.Connector.MailShowMessage.new_mail_id > 0)
         {
             m_BtnNext.onClick = this.OnClickNext;
+            m_BtnNext.GetComponent<UIButton>().isEnabled = true;
         }
         else
         {
@@ -134,6 +135,7 @@ public class MailSendTo : SingletonBase<MailSendTo>
         if (MailMain.Connector.MailShowMessage.old_mail_id > 0)
         {
             m_BtnPrev.onClick = this.OnClickPrev;
+            m_BtnPrev.GetComponent<UIButton>().isEnabled = true;
         }
         else
         {
