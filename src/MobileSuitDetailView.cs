@@ -137,6 +137,7 @@ public class MobileSuitDetailView : MonoBehaviour {
 	private float[] m_SkillFillAmountArray;
 
 	private int m_CardSize = -1;
+	private bool m_HandlerSetupDone = false;
 
 	private AlterCenterOnChild centerOnChild;
 	private int nowIndex;
@@ -303,9 +304,12 @@ public class MobileSuitDetailView : MonoBehaviour {
 		m_ColliMask.SetActive(false);
 		m_CardRoot.SetActive(false);
 
-		SetupHandler(m_GroupCommon.transform);
-		SetupHandler(m_GroupGasha.transform);
-		SetupHandler(m_GroupNoGasha.transform);
+		if (!m_HandlerSetupDone) {
+			m_HandlerSetupDone = true;
+			SetupHandler(m_GroupCommon.transform);
+			SetupHandler(m_GroupGasha.transform);
+			SetupHandler(m_GroupNoGasha.transform);
+		}
 	}
 
 	public void UpdateDetail(SSvMobileSuit mobileSuit) {
@@ -368,10 +372,11 @@ public class MobileSuitDetailView : MonoBehaviour {
 		m_LongRangeWeaponType.text = DetailString.GetLongRangeWeaponCategoryText(msd.wpn_f_category);
 		m_LongRangeWeaponPoint.text = string.Format("{0}", ParamValue.MakeTextBasePoint(mobileSuit.atkf_e3));
 		m_LongRangeWeaponPoint_Correction.text = ParamValue.ToSymbolNum(mobileSuit.atkf_b_e3);
-		// When a unit has no unique weapon, the label keeps the text from the previously shown
-		// unit.
+		// When a unit has no unique weapon, the label is cleared.
 		if (msd.wpn_s_name.Length > 0) {
 			m_UniqWeaponName.text = msd.wpn_s_name;
+		} else {
+			m_UniqWeaponName.text = string.Empty;
 		}
 		m_Color.text = msr.name;
 
@@ -543,8 +548,7 @@ public class MobileSuitDetailView : MonoBehaviour {
 
 
 	/// <summary>
-	/// Only children named "btn_ok" and "btn_play" get handlers, and += adds one more handler each
-	/// time this runs.
+	/// Only children named "btn_ok" and "btn_play" get handlers; Initialize runs this once per view.
 	/// </summary>
 	void SetupHandler(Transform root) {
 
