@@ -117,7 +117,7 @@ public class ModalDialog : MonoBehaviour {
 
 	public static void BackGroupName( string groupName ) {
 		int index = groupNamePool.IndexOf( groupName );
-		if( index != -1 ) {
+		if( index != -1 && index < count ) {
 			--count;
 			// Swaps the released name with the last in-use entry, keeping in-use names packed at
 			// the front. A name not in the pool is ignored.
