@@ -147,7 +147,9 @@ public class NGUIGrid : MonoBehaviour
 			for (int i = 0, imax = myTrans.childCount; i < imax; ++i)
 			{
 				Transform t = myTrans.GetChild(i);
-				Transform nt = i + 1 < imax ? myTrans.GetChild(i + 1) : myTrans.GetChild(i);
+				int ni = i + 1;
+				while (hideInactive && ni < imax && !NGUITools.GetActive(myTrans.GetChild(ni).gameObject)) ++ni;
+				Transform nt = ni < imax ? myTrans.GetChild(ni) : myTrans.GetChild(i);
 
 				// Skip inactive objects
 				if (!NGUITools.GetActive(t.gameObject) && hideInactive) continue;
