@@ -77,7 +77,7 @@ public static class ObjectUtils
 				if( a.TryGetValue( data.Key, out bValue ) == false ) {
 					return false;
 				} else {
-					if( bValue.Equals( data.Value ) == false ) {
+					if( EqualityComparer<TValue>.Default.Equals( bValue, data.Value ) == false ) {
 						return false;
 					}
 				}
