@@ -13,7 +13,9 @@ public class OptionConnector : ConnectBase
             OptionGetRequest.Create (GetAccount ()),
             delegate(bool success, ServerWebResponse response) {
                 var optionGet = response as OptionGetResponse;
-                UpdateOption (optionGet.param_array);
+                if (optionGet != null) {
+                    UpdateOption (optionGet.param_array);
+                }
                 if (dlgt != null) {
                     dlgt (success);
                 }
