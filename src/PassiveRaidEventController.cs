@@ -182,7 +182,7 @@ public class PassiveRaidEventController : SingletonBase<PassiveRaidEventControll
 	{
 		// Opening the shop at full energy is refused with a dialog, because a refill would have no
 		// effect.
-		if (m_Energy.now >= m_Energy.max)
+		if (m_Energy != null && m_Energy.now >= m_Energy.max)
 		{
 			SimpleDialog.Open(Localization.Localize("EVENT_PASSIVE_MSG_ENERGY_FULL"), "ui_fore");
 			return;
@@ -217,6 +217,10 @@ public class PassiveRaidEventController : SingletonBase<PassiveRaidEventControll
 
 	private void OnClickSocialAlliance(GameObject go)
 	{
+		if (Response == null)
+		{
+			return;
+		}
 		List<KeyValuePair<string, object>> list = new List<KeyValuePair<string, object>>();
 		list.Add(new KeyValuePair<string, object>("disp_type", SocialMapMap.SocialMapType.Alliance));
 		// A nonzero is_al_alone selects filter 3 on the social map; otherwise filter 2 is used.

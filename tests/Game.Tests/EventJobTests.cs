@@ -193,6 +193,23 @@ public class EventJobTests
 		}
 	}
 
+	// The alliance raid's shop button, tapped before the menu's answer arrives, opens the shop.
+	[Fact]
+	public void AllianceRaidShopOpensWhenTappedBeforeTheMenuArrives()
+	{
+		TestGame.Boot();
+		PassiveRaidEventController raid = Screens.Make<PassiveRaidEventController>("main");
+		try {
+			raid.gameObject.SetActive(true);	// its awake binds the shop; no answer yet
+			SceneManager.Scene shop = Screens.ChangeOf(() => Screens.Tap(raid.transform.Find("m_EventShop")), "cpshop");
+			Assert.Equal("cpshop", shop.name);
+			Assert.Equal(5002000, shop.args["catalog_id"]);
+		} finally {
+			UnityEngine.Object.Destroy(raid.gameObject);
+			Engine.RunFrames(1);
+		}
+	}
+
 	// J27: the alliance raid screen (PassiveRaidEventMain, its scene's root, with its menu as its
 	// prefab gives it) with no enemy out shows the points towards the next raid and the raids
 	// beaten; its ranking button opens the raid ranking of this event (PassiveRaidEventRankingMain,
