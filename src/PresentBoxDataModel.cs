@@ -834,6 +834,7 @@ public class PresentboxDataModel : ConnectBase
 					checkedItem.Clear();
 				} else if (IsItemType == ItemType.Card) {
 					checkedCard.Clear();
+					checkedCardForType.Clear();
 				} else if (IsItemType == ItemType.Other) {
 					checkedOther.Clear();
 				}
@@ -951,6 +952,7 @@ public class PresentboxDataModel : ConnectBase
 						PilotListDecUpdate(result.presents);			// PILリストを更新
 						SupporterListDecUpdate(result.presents);		// Supporterリストを更新
 						checkedCard.Clear();
+						checkedCardForType.Clear();
 						break;
 					case 2:		// その他アイテムページだった場合
 						nowOtherPage = Mathf.Max (result.page-1,0);	// ページが１スタートなので整形
@@ -973,6 +975,7 @@ public class PresentboxDataModel : ConnectBase
 					} else if (IsItemType == ItemType.Card) {
 						if (checkedCard.TryGetValue( uniqIdList[i], out output)) {
 							checkedCard.Remove( uniqIdList[i] );
+							checkedCardForType.Remove( uniqIdList[i] );
 						}
 					} else if (IsItemType == ItemType.Other) {
 						if (checkedOther.TryGetValue( uniqIdList[i], out output)) {
