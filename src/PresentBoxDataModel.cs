@@ -507,11 +507,11 @@ public class PresentboxDataModel : ConnectBase
 	}
 	
 	public int CardIndex( long uniqid , int type){
-		// This is a linear search over the current card page. It returns Item3, the raw position
-		// in cardItemList, or -1 when no entry matches both the id and the type.
+		// This is a linear search over the current card page. It returns the row of Item3 in
+		// cardItemIndex, or -1 when no entry matches both the id and the type.
 		foreach (Tuple<long, int, int> info in AllCardInfo.Values) {
 			if( info.Item1 == uniqid && info.Item2 == type )
-				return info.Item3;
+				return cardItemIndex.IndexOf(info.Item3);
 		}
 		return -1;
 	}

@@ -577,7 +577,7 @@ public class PresentboxController : MonoBehaviour
                 if (cardIdx[cardView.Index] >= cardList.Length) {
                     return;
                 }
-                var itm = cardList[cardView.Index];
+                var itm = cardList[cardIdx[cardView.Index]];
                 // The card kind decides which master data table supplies the id, rarity and name.
                 // Kinds other than 0, 1 and 2 leave the row unset.
                 switch (dataModel.GetCardType(itm.id)) {
@@ -640,8 +640,8 @@ public class PresentboxController : MonoBehaviour
     /// </summary>
     private void ShowCardDetail(PresentboxCardView cardview) {
         int index = cardview.Index;
-        if (index >= 0 && index < dataModel.CardItemList.Length) {
-            long id = dataModel.CardItemList[index].id;
+        if (index >= 0 && index < dataModel.CardItemIndex.Count) {
+            long id = dataModel.CardItemList[dataModel.CardItemIndex[index]].id;
             switch (dataModel.GetCardType(id)) {
             case 0:
                 // Linear search for the card's position in the per-kind id list. If the id is not
@@ -1017,6 +1017,7 @@ public class PresentboxController : MonoBehaviour
             }
             case PresentboxDataModel.ItemType.Account:
             {
+                this.ViewEnable(true);
                 break;
             }
             case PresentboxDataModel.ItemType.Other:
