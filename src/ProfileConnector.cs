@@ -236,10 +236,11 @@ public class ProfileConnector : ConnectBase
 
 		if (m_Delegate != null)
 		{
-			// The callback is invoked before m_Delegate is cleared; if it starts a new request,
-			// that request's callback is then wiped by the next line and never called.
-			m_Delegate(success);
+			// m_Delegate is cleared before the callback is invoked, so a request started from
+			// the callback keeps its own callback.
+			var dlgt = m_Delegate;
 			m_Delegate = null;
+			dlgt(success);
 		}
     }
 
@@ -260,8 +261,9 @@ public class ProfileConnector : ConnectBase
 
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            var dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
     private void CallbackUserProfileSetIcon(bool success, ServerWebResponse response)
@@ -279,8 +281,9 @@ public class ProfileConnector : ConnectBase
 
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            var dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
     private void CallbackUserProfileSetFavorite(bool success, ServerWebResponse response)
@@ -298,8 +301,9 @@ public class ProfileConnector : ConnectBase
 
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            var dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
     private void CallbackUserProfileCommentSet(bool success, ServerWebResponse response)
@@ -317,8 +321,9 @@ public class ProfileConnector : ConnectBase
 
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            var dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
     private void CallbackUserProfileColonyNameSet(bool success, ServerWebResponse response)
@@ -336,8 +341,9 @@ public class ProfileConnector : ConnectBase
 
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            var dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
     private void CallbackUserLand(bool success, ServerWebResponse response)
@@ -357,8 +363,9 @@ public class ProfileConnector : ConnectBase
 
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            var dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
     private void CallbackFieldNameSet(bool success, ServerWebResponse response)
@@ -376,8 +383,9 @@ public class ProfileConnector : ConnectBase
 
         if (m_Delegate != null)
         {
-            m_Delegate(success);
+            var dlgt = m_Delegate;
             m_Delegate = null;
+            dlgt(success);
         }
     }
 }
