@@ -72,10 +72,15 @@ public class ProfileFavoriteCheck : SingletonBase<ProfileFavoriteCheck>
 
         if (SingletonBase<ProfileFavorite>.Instance != null)
         {
-            // The close button restores the favourites dialog but does not call m_Delegate, so
-            // that dialog's buttons stay disabled.
+            // The close button restores the favourites dialog and reports a cancel through
+            // m_Delegate.
             SingletonBase<ProfileFavorite>.Instance.gameObject.SetActive(true);
         }
+
+		if( m_Delegate != null )
+		{
+			m_Delegate(false);
+		}
     }
     void OpenedWindow(WindowBase win)
     {
