@@ -142,8 +142,13 @@ public class ProfileManager : SingletonBase<ProfileManager>
 
 		ProfileTop.Create(type);
 
+		var prevProfile = ProfileMain.Connector.UserProfile;
 		Action<bool> act = (bool success) =>
 			{
+				if (!success && ProfileMain.Connector.UserProfile == null)
+				{
+					ProfileMain.Connector.UserProfile = prevProfile;
+				}
 				m_Proc.Func = new Action(Process);
 				isDone = true;
 			};
@@ -234,6 +239,7 @@ public class ProfileManager : SingletonBase<ProfileManager>
 	/// </summary>
 	private void Init()
 	{
+		m_IsDone = true;
 		m_ButtonSet.SetActive(false);
 
 		// Buttons stay hidden and unbound until the first profile arrives, so no handler can run
@@ -319,8 +325,13 @@ public class ProfileManager : SingletonBase<ProfileManager>
 
 		ProfileTop.Create(type);
 
+		var prevProfile = ProfileMain.Connector.UserProfile;
 		Action<bool> act = (bool success) =>
 			{
+				if (!success && ProfileMain.Connector.UserProfile == null)
+				{
+					ProfileMain.Connector.UserProfile = prevProfile;
+				}
 				m_Proc.Func = new Action(Process);
 				isDone = true;
 			};
