@@ -302,11 +302,18 @@ public class ProfilePlayer : SingletonBase<ProfilePlayer>
 
 			foreach (SSvPlayerIconItem R in DataContext.GetPlayerIconBaseData(Tab).icon_list)
 			{
-				// Rows counted here filter only by profile_icon_disp, not disp_list as Init and
+				// Rows counted here use the same disp_list and profile_icon_disp filter as Init and
 				// LoadItem do.
-				if (R.profile_icon_disp == 1)
+				if (ProfileMain.Connector.UserProfile.disp_list != null && ProfileMain.Connector.UserProfile.disp_list.Length > 0)
 				{
-					++DispNum;
+					foreach (int num in ProfileMain.Connector.UserProfile.disp_list)
+					{
+						if (R.id == num && R.profile_icon_disp == 1)
+						{
+							++DispNum;
+							break;
+						}
+					}
 				}
 			}
 
@@ -370,13 +377,15 @@ public class ProfilePlayer : SingletonBase<ProfilePlayer>
 				{
 					SystemFunction.EnableEvents(this.gameObject, true);
 					m_Window.Locked = false;
+					m_ScrollPanel.IsScroll = true;
+					m_isOpen = true;
 				}
 			};
 
-		ProfileMain.Connector.RequestUserProfileSetIcon(m_SelectedID, act);
-
 		// Stops more OK or cancel taps while the request is pending.
 		m_isOpen = false;
+
+		ProfileMain.Connector.RequestUserProfileSetIcon(m_SelectedID, act);
 	}
 
 	/// <summary>
