@@ -355,6 +355,9 @@ public class ProfileTop : SingletonBase<ProfileTop> {
 		// The world entry matching the saved login world is handed to the prologue scene; if none
 		// matches, null is passed.
 		System.Action<bool> connectCallback = delegate(bool success) {
+			if (!success) {
+				return;
+			}
 			CommonWorldSelectResponse commResponse = ProfileMain.Connector.CommonWorldSelect;
 			
 			SSvWorldInfo worldInfo = null;
@@ -622,9 +625,10 @@ public class ProfileTop : SingletonBase<ProfileTop> {
 		}
 		m_Proc.Func = null;
 
-		// The season number is parsed from the text after the first 4 characters of the picked
-		// item. This relies on the "PROFILE_SEASON" prefix being exactly 4 characters long.
-		int selId = int.Parse ( SelectedItem.Substring(4, SelectedItem.Length - 4));
+		// The season number is parsed from the text after the localized "PROFILE_SEASON" prefix
+		// of the picked item.
+		int prefixLen = Localization.instance.Get("PROFILE_SEASON").Length;
+		int selId = int.Parse ( SelectedItem.Substring(prefixLen, SelectedItem.Length - prefixLen));
 
 		var args = new KeyValuePair<string, object>[] {
 			new KeyValuePair<string, object>("select_season", selId)
