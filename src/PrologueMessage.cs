@@ -85,6 +85,10 @@ public class PrologueMessage : MonoBehaviour
 
 			// A tap on the wall skips the current message and shows the next.
 			m_EventListener_Wall.onClick = delegate(GameObject go) {
+				if(m_TweenText != null)
+				{
+					m_TweenText.onFinished = null;
+				}
 				m_Proc.Func = ProcessTextInit;
 			};
 
@@ -92,6 +96,7 @@ public class PrologueMessage : MonoBehaviour
 		}
 		else
 		{
+			m_EventListener_Wall.onClick = null;
 			IsEnd = true;
 			m_Proc.Func = null;
 		}
