@@ -57,9 +57,9 @@ public class QuestConditionView : ModalDialog
 				// Shifts the grid to centre the icons: with 3 icons, 4 per line and 100 cell
 				// width, x = -0.5 × 100 × 2 = -100.
 				float x = -(0.5f * grid.cellWidth * (Mathf.Min(this.iconCount, grid.maxPerLine) - 1));
-				// Raises the grid by half a cell for each full row beyond the first, e.g. 6 icons
+				// Raises the grid by half a cell for each row beyond the first, e.g. 6 icons
 				// at 4 per line give one extra row.
-				float y = 0.5f * grid.cellHeight * (this.iconCount / grid.maxPerLine);
+				float y = 0.5f * grid.cellHeight * ((this.iconCount - 1) / grid.maxPerLine);
 				this.container.localPosition += new Vector3(x, y, 0f);
 			}
 		}
