@@ -43,6 +43,7 @@ public class QuestDetailDialog : ModalDialog
                 case RightBottomButtonType.ReceiveRewardOn:
                     return btnReceiveReward;
                 case RightBottomButtonType.GoToBattleField:
+                case RightBottomButtonType.GoToDestination:
                     return btnGoToDestination;
                 case RightBottomButtonType.EmergencyLeave:
                     return btnEmergencyLeave;
@@ -208,12 +209,12 @@ public class QuestDetailDialog : ModalDialog
         // above.
         dialog = UIManager.Instantiate("Assets/Resources/Prefabs/Quest/quest_detail_dialog.prefab", DIALOG_LAYER_NAME, UIAnchor.Side.Center).GetComponent<QuestDetailDialog>();
 
-        dialog.Window.OpenedDelegate += dialogOpened;
-        dialog.closeEvent.onClick += claose;
-        dialog.onClose += dialogClosed;
         // InitEvent must run before anything uses closeEvent or the other listeners, since it
         // fetches them from the buttons.
         dialog.InitEvent();
+        dialog.Window.OpenedDelegate += dialogOpened;
+        dialog.closeEvent.onClick += claose;
+        dialog.onClose += dialogClosed;
 
         dialog.OpenSelf(groupName);
 

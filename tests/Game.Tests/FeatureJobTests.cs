@@ -1166,6 +1166,29 @@ public class FeatureJobTests
 		}
 	}
 
+	// A quest cell's detail opens from the map with its close button wired.
+	[Fact]
+	public void QuestDetailFromTheMapOpensWithItsCloseButton()
+	{
+		TestGame.Boot();
+		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+		QuestDetailDialog prefab = Screens.Make<QuestDetailDialog>("quest_detail_dialog");
+		prefab.Window.gameObject.AddComponent<Animation>().AddClip(new AnimationClip(), "window_open");
+		foreach (string button in new[] { "btnGoToDestination", "btnClose", "btnShowMember", "btnReceiveReward", "btnConversation", "btnEmergencyLeave", "btnBottom" })
+			UIEventListener.Get((GameObject)typeof(QuestDetailDialog).GetField(button, own).GetValue(prefab));	// the buttons' listeners
+		Screens.Set(prefab, "closeEvent", null);	// hidden in the inspector: the prefab holds none
+		Engine.AddPrefab("Prefabs/Quest/quest_detail_dialog", prefab.gameObject);
+		try {
+			QuestDetailDialog dialog = QuestDetailDialog.Open((QuestTreeMapCell)null, null, null);
+			GameObject close = (GameObject)typeof(QuestDetailDialog).GetField("btnClose", own).GetValue(dialog);
+			Assert.Same(close.GetComponent<UIEventListener>(), dialog.closeEvent);
+		} finally {
+			Engine.AddPrefab("Prefabs/Quest/quest_detail_dialog", null);
+			UnityEngine.Object.Destroy(prefab.gameObject);
+			Engine.RunFrames(1);
+		}
+	}
+
 	// J22: the quest map opens where the player last left the genre asked for (its stage and
 	// column from local history), or on the last genre visited when none is asked for; the
 	// caller's arguments come back as they were.
