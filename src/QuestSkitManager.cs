@@ -177,7 +177,14 @@ public class QuestSkitManager
 			else
 			{
 				// With no opening scene the closing scene plays at once, without any fade.
-				playEndSkit();
+				if (_skitEndId > 0)
+				{
+					playEndSkit();
+				}
+				else if (onFinished != null)
+				{
+					onFinished.Invoke();
+				}
 			}
 		};
 		
