@@ -43,12 +43,11 @@ public class QuestTreeMapColumn : MonoBehaviour
 	{
 		get
 		{
-			// Only the last cell visited decides the result, and the dictionary's enumeration
-			// order is not defined.
+			// True when any cell in the column has a quest assigned.
 			var isSet = false;
 			foreach (var behaviour in rootToCellBehaviourDict.Values)
 			{
-				isSet = (behaviour.Cell.Quest != null);
+				isSet |= (behaviour.Cell.Quest != null);
 			}
 
 			return isSet;
