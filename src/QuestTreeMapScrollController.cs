@@ -74,10 +74,11 @@ public class QuestTreeMapScrollController : MonoBehaviour {
     #endregion
 
     /// <summary>
-    /// The handler is added with +=, so calling Init again stacks another copy of the same
-    /// delegate.
+    /// The handler is removed before it is added with +=, so calling Init again does not stack
+    /// another copy of the same delegate.
     /// </summary>
     public void Init(int itemCount, int focus, System.Action<int, int, GameObject> dlgtOnReplaceItem) {
+        onReplaceScrollItem -= dlgtOnReplaceItem;
         onReplaceScrollItem += dlgtOnReplaceItem;
         nguiScrollPanel.ClearItem();
         nguiScrollPanel.StartLoad(itemCount, focus, true);
