@@ -32,6 +32,7 @@ public class QuestTreeMapTabContainer : MonoBehaviour {
             prefabPath,
             LayerMask.LayerToName(parent.gameObject.layer),
             UIAnchor.Side.Center, parent ).GetComponent<QuestTreeMapTabContainer>();
+        UIManager.EndGroup();
 
         // The controller is given the new tabs at once, so it must exist before this runs.
         QuestTreeMapController.Instance.Tabs = instance.tabs;
