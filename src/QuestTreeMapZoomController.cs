@@ -106,7 +106,7 @@ public class QuestTreeMapZoomController : SingletonBase<QuestTreeMapZoomControll
             // Multiplying by 1.0 leaves the velocity as it is, so the speed stays constant.
             currentZoomTransitionVelocity *= 1.0f;
         }
-        else if (this.isOnSpring)
+        if (this.isOnSpring)
         {
             // SpringPanel.Beginで戻った際にコンポーネントが外れている場合があるので、取り直して有効にする
             this.springPanel = this.springPanel
