@@ -185,18 +185,18 @@ public class QuickFinResultRanking : SingletonBase<QuickFinResultRanking>
         m_PopSort.GetComponentInChildren<UILabel>().text = m_SortList[sortlistIndex];
         m_PopSort.onClick = OnSelectChangeSort;
 
-        // Back buttons carry positive steps and Next buttons negative ones, which OnClickPaging
+        // Back buttons carry negative steps and Next buttons positive ones, which OnClickPaging
         // adds to curPage as is; for the SetPage buttons 0 means first page and any other value
         // means last.
-        m_Back01.parameter = 1;
+        m_Back01.parameter = -1;
         m_Back01.onClick = OnClickPaging;
-        m_Back10.parameter = 10;
+        m_Back10.parameter = -10;
         m_Back10.onClick = OnClickPaging;
         m_BackFirst.parameter = 0;
         m_BackFirst.onClick = OnClickSetPage;
-        m_Next01.parameter = -1;
+        m_Next01.parameter = 1;
         m_Next01.onClick = OnClickPaging;
-        m_Next10.parameter = -10;
+        m_Next10.parameter = 10;
         m_Next10.onClick = OnClickPaging;
         m_NextEnd.parameter = 1;
         m_NextEnd.onClick = OnClickSetPage;
@@ -434,7 +434,7 @@ public class QuickFinResultRanking : SingletonBase<QuickFinResultRanking>
 
         int parameter = (int)go.GetComponent<UIEventListener>().parameter;
         QuickFinResultManager.curPage += parameter;
-        // Keeps the requested page within 1..max_page, e.g. page 3 of 5 with Back10 gives 13 and
+        // Keeps the requested page within 1..max_page, e.g. page 3 of 5 with Next10 gives 13 and
         // is clamped to 5.
         QuickFinResultManager.curPage = Mathf.Clamp(QuickFinResultManager.curPage, 1, QuickFinResultManager.Connector.BattleQuickRanking.max_page);
     }

@@ -513,6 +513,35 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
+	// The quick battle result's ranking: its next button asks for the page after the one shown.
+	[Fact]
+	public void QuickResultRankingNextButtonGoesToTheFollowingPage()
+	{
+		TestGame.Boot();
+		QuickFinResultManager manager = Screens.Make<QuickFinResultManager>("ui_fin_result_quick");
+		QuickFinResultRanking ranking = Screens.Make<QuickFinResultRanking>("ui_fin_result_ranking_quick");
+		foreach (string pop in new[] { "m_PopFilter", "m_PopSort" }) ranking.transform.Find(pop).gameObject.AddComponent<UILabel>();
+		foreach (string button in new[] { "m_Back01", "m_Back10", "m_BackFirst", "m_Next01", "m_Next10", "m_NextEnd" }) ranking.transform.Find(button).gameObject.AddComponent<NGUIWidgetSwitch>();
+		ranking.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+		var prefabs = new Dictionary<string, Component> { { "Report/ui_fin_result_ranking_quick", ranking } };
+		Screens.Give(prefabs);
+		try {
+			manager.gameObject.SetActive(true);
+			FinResultMain.Connector.BattleQuickFinResult = new BattleQuickFinResultResponse { join_side = 1, nation_result = new SSvReportQuickFinResult[2] };
+			QuickFinResultManager.Connector.BattleQuickRanking = new BattleQuickRankingResponse { cur_page = 2, max_page = 5, ranking_item = new SSvRankingPersonal[0] };
+			Assert.True(QuickFinResultRanking.Create(null));
+			Engine.RunFrames(1);	// the kept ranking is shown: page 2 of 5
+			Assert.Equal(2, QuickFinResultManager.curPage);
+			Screens.Tap(QuickFinResultRanking.Instance.transform.Find("m_Next01"));
+			Assert.Equal(3, QuickFinResultManager.curPage);
+		} finally {
+			UnityEngine.Object.Destroy(manager.gameObject);
+			Screens.TakeBack(prefabs);
+			FinResultMain.Connector.BattleQuickFinResult = null;
+			Engine.RunFrames(1);
+		}
+	}
+
 	// J25: the quick battle (BattleQuickMain, its scene's root, with its lobby BattleQuickTop and
 	// its room rows as their prefabs give them, over the common background) shows the player and
 	// the rooms of its entry request; a row's entry button sends its room's id: an accepted entry
