@@ -394,7 +394,8 @@ public class RankingPersonal : SingletonBase<RankingPersonal>
     /// </summary>
     private void Request()
     {
-        // Blocks all input handlers until a response callback reloads the screen.
+        // Blocks all input handlers until the response callback reloads the screen or, on
+        // failure, gives the input back.
         m_Proc.Func = null;
 
         foreach (Transform child in m_Grid.transform)
@@ -447,8 +448,7 @@ public class RankingPersonal : SingletonBase<RankingPersonal>
     /// </summary>
     private void callback_PersonalResponse (bool success)
     {
-        // On failure Func stays null, so the screen accepts no input until it is recreated or
-        // reset.
+        // On failure the buttons and input are re-enabled so the user can try again.
         if (success)
         {
             // ページ数の更新
@@ -470,6 +470,12 @@ public class RankingPersonal : SingletonBase<RankingPersonal>
 
             // リロード
             Reload();
+        }
+        else
+        {
+            EnableEvents();
+            PageBtnCheck();
+            m_Proc.Func = Process;
         }
     }
     /// <summary>
@@ -496,6 +502,12 @@ public class RankingPersonal : SingletonBase<RankingPersonal>
 
             // リロード
 			Reload();
+        }
+        else
+        {
+            EnableEvents();
+            PageBtnCheck();
+            m_Proc.Func = Process;
         }
     }
 
@@ -701,8 +713,8 @@ public class RankingPersonal : SingletonBase<RankingPersonal>
             return;
         }
 
-        // Buttons are re-enabled by EnableEvents in Reload. If the request fails they stay
-        // disabled.
+        // Buttons are re-enabled by EnableEvents in Reload, or by the response callback if the
+        // request fails.
         DisableEvents();
         // A request is sent even when the page is unchanged at page 1.
         if ((RankingManager.Instance).View[m_Tab].CurPage > 1)
