@@ -71,6 +71,7 @@ public class ReportDetail : SingletonBase<ReportDetail>
 
 	private Procedure m_Proc = new Procedure();
 	private ReportBattleDetailResponse m_ReportBattleDetail = null;
+	private ReportBattleDetailResponse m_PrevReportBattleDetail = null;
 	private Vector3 m_SclWin = Vector3.one;
 	private Vector3 m_SclLose = Vector3.one;
 
@@ -878,6 +879,7 @@ public class ReportDetail : SingletonBase<ReportDetail>
 	private void DechDelete()
 	{
 		m_Proc.Func = null;
+		m_PrevReportBattleDetail = m_ReportBattleDetail;
 		m_ReportBattleDetail = null;
 
 		ReportSupporter rSupport;
@@ -1093,6 +1095,11 @@ public class ReportDetail : SingletonBase<ReportDetail>
 			m_ReportBattleDetail = SingletonBase<ReportDetailMain>.Instance.Connector.ReportBattleDetail;
 			LoadDetail();
 		}
+		else
+		{
+			m_ReportBattleDetail = m_PrevReportBattleDetail;
+			LoadDetail();
+		}
 		m_Proc.Func = Process;
 	}
 
@@ -1247,6 +1254,7 @@ public class ReportDetail : SingletonBase<ReportDetail>
 			child.gameObject.SetActive(false);
 			Destroy(child.gameObject);
 		}
+		this.m_LineSize = 0.0f;
 
 		BattleResultScript.Parser parser = new BattleResultScript.Parser();
 		BattleResultScript.ParseResult[] results = parser.Parse(response);
