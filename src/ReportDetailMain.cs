@@ -86,10 +86,10 @@ public class ReportDetailMain : SingletonBase<ReportDetailMain>
 			ReportDetail.Create(ReportDetail.ReportEventType.NORMAL);
 		}
 
-		if (SceneManager.CurrentScene.args.TryGetValue("event_id", out obj))
+		if (SceneManager.CurrentScene.args.TryGetValue("event_id", out obj) && ReportDetail.Instance != null)
 		{
 			// Set after creation so it applies to whichever view was built; if event_mode was
-			// present but no view was created, ReportDetail.Instance may not exist here.
+			// present but no view was created, the id is not set.
 			ReportDetail.Instance.EventId = (int)obj;
 		}
 	}
