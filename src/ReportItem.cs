@@ -187,6 +187,8 @@ public class ReportItem : MonoBehaviour
 		{
 			m_PanelDefault.SetActive(true);
 			m_LvIcon.SetActive(true);
+			m_Item.parameter = null;
+			m_Item.onClick = null;
 
 			// A row is clickable only if the player's nation took part; quest rows with no nation
 			// list are always clickable.
