@@ -492,8 +492,14 @@ public class ReportList : SingletonBase<ReportList>
                 this.m_Proc.Func = Process;
             }
         }
+        else if (ReportListMain.Connector.BattleReportList != null || ReportListMain.Connector.BattleReportDailyList != null)
+        {
+            // 失敗時は保持している一覧で画面を再構築する
+            this.m_Proc.Func = WaitLoad;
+        }
         else
         {
+            this.SetActiveEvent(true);
             this.m_Proc.Func = Process;
         }
 
