@@ -60,13 +60,13 @@ public class ReportListMain : SingletonBase<ReportListMain>
 
         // A missing key leaves the selection null, so a list opened from the daily tab carries no
         // battle selection and the reverse.
-        if (!SceneManager.CurrentScene.args.TryGetValue("SelectBattleReportBattleList", out obj))
+        if (SceneManager.CurrentScene.args == null || !SceneManager.CurrentScene.args.TryGetValue("SelectBattleReportBattleList", out obj))
         {
             obj = null;
         }
         this.SelectBattleReportBattleList = (SSvBattleReportBattleList)obj;
 
-        if (!SceneManager.CurrentScene.args.TryGetValue("SelectBattleReportDailyBattle", out obj))
+        if (SceneManager.CurrentScene.args == null || !SceneManager.CurrentScene.args.TryGetValue("SelectBattleReportDailyBattle", out obj))
         {
             obj = null;
         }
