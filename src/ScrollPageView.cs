@@ -239,8 +239,12 @@ public class ScrollPageView : MonoBehaviour
 	void OnUpdatePage(int page, bool force = false){
 		if (onUpdatePage != null){
 			// Clamps to 0..maxPage-1, e.g. page 12 with maxPage 10 becomes 9. With maxPage 0 the
-			// result is always 0. Nothing fires when no listener is set.
-			page = Mathf.Clamp(page, 0, Mathf.Max(0, maxPage - 1));
+			// result is always 0, except for a forced call, which keeps its non-negative start page.
+			// Nothing fires when no listener is set.
+			if (force && maxPage == 0)
+				page = Mathf.Max(0, page);
+			else
+				page = Mathf.Clamp(page, 0, Mathf.Max(0, maxPage - 1));
 			// Setup passes force so the first page is reported even when it equals nowPage. Button
 			// presses that land on the current page are dropped.
 			if (force || page != nowPage)
