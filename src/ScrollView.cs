@@ -94,7 +94,12 @@ public class ScrollView : MonoBehaviour
 	protected virtual void Start()
 	{
 		if (!isStarted && controller != null)
-			Setup(controller, container, 0);
+		{
+			if (subContainer != null)
+				Restart();
+			else
+				Setup(controller, container, startIndex);
+		}
 	}
 	
 	public void Setup(IController controller, Transform container = null, int startIndex = 0)
