@@ -3,6 +3,7 @@ using System;
 using System.Security;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using Stopwatch = System.Diagnostics.Stopwatch;
 
 /**
@@ -372,7 +373,7 @@ public class ServerSimpleJSONAsync
 		// 浮動小数点と整数で分けて変換
 		if (stNumber.IndexOf('.') >= 0)
 		{
-			if(!float.TryParse(stNumber, out fNumber)){
+			if(!float.TryParse(stNumber, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fNumber)){
 				throw new JSONFormatException(33, this.iIndex,
 				                              this.iIndex.ToString()+": 値（浮動小数点）の取得に失敗しました、構文解析を中止します");
 			}

@@ -88,6 +88,20 @@ public class ServerDataTests
 		Assert.Equal(code, ex.ErrorCode);
 	}
 
+	// A decimal from the server keeps its point on a device whose language writes decimals with a
+	// comma.
+	[Fact]
+	public void ADecimalNumberKeepsItsPointOnACommaDecimalDevice()
+	{
+		System.Globalization.CultureInfo before = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try {
+			Assert.Equal(1.5f, new ServerSimpleJSON("{\"rate\":1.5}", false).parse()["rate"]);
+		} finally {
+			System.Globalization.CultureInfo.CurrentCulture = before;
+		}
+	}
+
 	private static T Response<T>(string json) where T : ServerWebResponse, new()
 	{
 		var response = new T();
