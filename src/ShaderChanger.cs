@@ -51,6 +51,10 @@ public class ShaderChanger : MonoBehaviour
 				foreach(Renderer r in rendererList)
 				{
 					var mat = r.sharedMaterial;
+					if(mat == null)
+					{
+						continue;
+					}
 					if(materialList.ContainsKey(mat) == false)
 					{
 						materialList[mat] = new List<Renderer>();
