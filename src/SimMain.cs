@@ -329,8 +329,10 @@ public class SimMain : SingletonBase<SimMain>
 		Scene scene = Array.Find( m_SceneList, (t) => { return string.Compare(t.name, SceneManager.NextScene.name) == 0;} );
 
 		if (scene != null) {
-			// m_Ui keeps its old value when the scene is not found. The removal below still runs.
+			// m_Ui becomes None when the scene is not found. The removal below still runs.
 			m_Ui = scene.ui;
+		} else {
+			m_Ui = UI.None;
 		}
 		
 		if ( scene == null || scene.ui == UI.None ) {
