@@ -19,8 +19,8 @@ public class SimMainMenuSwitch : MonoBehaviour {
 	BoxCollider	m_Collider;
 
 	/// <summary>
-	/// Holds the state wanted while hidden; None means nothing is pending, and it is kept after
-	/// being applied.
+	/// Holds the state wanted while hidden; None means nothing is pending, and it is cleared once
+	/// applied.
 	/// </summary>
 	private Masked	m_Masked = Masked.None;
 
@@ -63,6 +63,7 @@ public class SimMainMenuSwitch : MonoBehaviour {
 		}
 		else
 		{
+			m_Masked = Masked.None;
 			if(true == tf)
 			{
 				m_Renderer.material.mainTexture	= m_TextureOn;
