@@ -79,18 +79,18 @@ public class SimMainMenuTelop : MonoBehaviour {
 		m_Start	= true;
 	}
 
-	private void SetText()
+	private bool SetText()
 	{
-		// While the label is hidden no text is set and no tween plays, so the cycle stops until
-		// Startup or the tween runs again.
+		// While the label is hidden, or no message is stored, nothing is set and false is
+		// returned; Init then tries again on the next frame.
 		if( !m_Label.gameObject.activeInHierarchy )
 		{
-			return;
+			return false;
 		}
 
 		if( PlayerContext.telop == null || PlayerContext.telop.Length <= 0 )
 		{
-			return;
+			return false;
 		}
 
 		// Wraps around if the list shrank or the end was reached.
@@ -112,6 +112,7 @@ public class SimMainMenuTelop : MonoBehaviour {
 		m_Tween.Play(true);
 
 		m_Index++;
+		return true;
 	}
 
 	private void FinishedSlide(UITweener tween)
@@ -123,8 +124,11 @@ public class SimMainMenuTelop : MonoBehaviour {
 
 	private void Init()
 	{
-		SetText();
-		m_Proc.Func = null;
+		// Retries each frame until a text is set and its slide has started.
+		if( SetText() )
+		{
+			m_Proc.Func = null;
+		}
 	}
 
 	private void Scroll()
@@ -136,9 +140,9 @@ public class SimMainMenuTelop : MonoBehaviour {
 		if( _pos.x + m_Width < m_ScrollLimit )
 		{
 			_pos.x = m_ScrollStart;
-			SetText();
-			// Scrolling stops here and resumes only when the new tween finishes.
-			m_Proc.Func = null; 
+			// Scrolling stops here; Init sets the next text and scrolling resumes when its tween
+			// finishes.
+			m_Proc.Func = Init;
 		}
 
 		m_Label.transform.localPosition = _pos;
