@@ -50,6 +50,8 @@ public class SimQuestIcon : MonoBehaviour
 	private SSvQuest m_Quest;
 	private float m_DistinationY;
 	private Vector3 m_Distination;
+	private Vector3 m_SlideStart;
+	private bool m_Sliding;
 
 	private Procedure m_Proc = new Procedure();
 
@@ -98,6 +100,7 @@ public class SimQuestIcon : MonoBehaviour
 	public void Remove()
 	{
 		m_DistinationY = 0f;
+		m_Sliding = false;
 		m_Proc.Func = null;
 		m_TweenPosition.Play(false);
 		m_TweenPosition.callWhenFinished = "FinishedRemoveAnimation";
@@ -178,9 +181,14 @@ public class SimQuestIcon : MonoBehaviour
 
 	private void Init()
 	{
-		// The target is taken from the position at the start, so a slide that is cut short starts
-		// again from where the icon stands.
-		m_Distination = base.transform.localPosition;
+		// The target is taken from the position where the slide began, so a slide that is cut short
+		// keeps the same start and the summed offset is not applied twice.
+		if (!m_Sliding)
+		{
+			m_SlideStart = base.transform.localPosition;
+			m_Sliding = true;
+		}
+		m_Distination = m_SlideStart;
 		m_Distination.y += m_DistinationY;
 		m_Proc.FuncExec = Process;
 	}
@@ -195,6 +203,7 @@ public class SimQuestIcon : MonoBehaviour
 		{
 			localPosition = m_Distination;
 			m_DistinationY = 0f;
+			m_Sliding = false;
 			m_Proc.Func = null;
 		}
 		base.transform.localPosition = localPosition;
