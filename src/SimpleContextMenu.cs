@@ -86,6 +86,7 @@ public class SimpleContextMenu : MonoBehaviour
 	{
 		if (menuList != null)
 		{
+			selectedItem = null;
 			int i = 0;
 			foreach (Tuple<string, Color, bool, object, bool> item in menuList)
 			{
