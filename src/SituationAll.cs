@@ -75,8 +75,8 @@ public class SituationAll : SingletonBase<SituationAll>
 
 	private void LoadResponse()
 	{
-		// This reads Response before its null check below, so a null Response throws here.
-		if (SingletonBase<SituationMain>.Instance.Response.situation_data.personal_rank == null && SingletonBase<SituationMain>.Instance.Response.situation_data.quick_rank == null)
+		// A null Response, or one with no rankings, leaves the screen empty.
+		if (SingletonBase<SituationMain>.Instance.Response == null || (SingletonBase<SituationMain>.Instance.Response.situation_data.personal_rank == null && SingletonBase<SituationMain>.Instance.Response.situation_data.quick_rank == null))
 		{
 			return;
 		}
@@ -98,20 +98,28 @@ public class SituationAll : SingletonBase<SituationAll>
 			{
 				m_NationInfo[1].rankLabel.text = Localization.instance.Get("TACTICAL_REPORT_TOP_PLAYER");
 				int num2 = 0;
-				// Without a null check, if no entry matches the side, .personal_rank throws.
+				// If no entry matches the side, its ranking is treated as empty.
 				SSvBattleSituationRankingQuick sSvBattleSituationRankingQuick = Array.Find(SingletonBase<SituationMain>.Instance.Response.situation_data.quick_rank, (SSvBattleSituationRankingQuick t) => t.side == SingletonBase<SituationMain>.Instance.Response.situation_data.player_side);
-				SSvBattleSituationRanking[] personal_rank = sSvBattleSituationRankingQuick.personal_rank;
+				SSvBattleSituationRanking[] personal_rank = (sSvBattleSituationRankingQuick != null) ? sSvBattleSituationRankingQuick.personal_rank : new SSvBattleSituationRanking[0];
 				foreach (SSvBattleSituationRanking data in personal_rank)
 				{
-					// A ranking longer than the row count makes FindChild return null and throws;
-					// the later guarded pass stops at the last row instead.
+					// Entries beyond the row count are skipped; the later guarded pass also
+					// stops at the last row.
+					if (num2 >= num)
+					{
+						break;
+					}
 					m_Grid.FindChild(string.Format("{0:D10}", num2++)).GetComponent<SituationList>().Setup(data, SideType.LEFT, RankType.PERSONAL);
 				}
 				num2 = 0;
 				sSvBattleSituationRankingQuick = Array.Find(SingletonBase<SituationMain>.Instance.Response.situation_data.quick_rank, (SSvBattleSituationRankingQuick t) => t.side != SingletonBase<SituationMain>.Instance.Response.situation_data.player_side);
-				SSvBattleSituationRanking[] personal_rank2 = sSvBattleSituationRankingQuick.personal_rank;
+				SSvBattleSituationRanking[] personal_rank2 = (sSvBattleSituationRankingQuick != null) ? sSvBattleSituationRankingQuick.personal_rank : new SSvBattleSituationRanking[0];
 				foreach (SSvBattleSituationRanking data2 in personal_rank2)
 				{
+					if (num2 >= num)
+					{
+						break;
+					}
 					m_Grid.FindChild(string.Format("{0:D10}", num2++)).GetComponent<SituationList>().Setup(data2, SideType.RIGHT, RankType.PERSONAL);
 				}
 				// Second pass over the same quick data, with null checks, setting the rows again
