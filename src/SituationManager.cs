@@ -97,12 +97,11 @@ public class SituationManager : MonoBehaviour {
                 }
                 j++;
             }
-            // A single pass, not a full sort: each slot swaps with the first later-or-earlier slot
-            // of lower rank. For ranks 3,2,1 in slots 1..3 it yields 2,1,3, so the result can
-            // still be out of order.
+            // Sorts slots 1..3 by ascending rank: each slot swaps with every later slot of lower
+            // rank, so slot i ends with the lowest rank among slots i..3.
             for(int i=1;i<4;i++)
             {
-                for(int k=1;k<4;k++)
+                for(int k=i+1;k<4;k++)
                 {
                     if(i == k) continue;
                     if(SingletonBase<SituationMain>.Instance.Response.situation_data.nation_data[idx[i]].rank > SingletonBase<SituationMain>.Instance.Response.situation_data.nation_data[idx[k]].rank)
@@ -110,7 +109,6 @@ public class SituationManager : MonoBehaviour {
                         int tmp = idx[i];
                         idx[i] = idx[k];
                         idx[k] = tmp;
-                        break;
                     }
                 }
             }
