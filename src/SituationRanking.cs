@@ -591,7 +591,11 @@ public class SituationRanking : SingletonBase<SituationRanking>
 
 		// Compares against the last response of the current tab; these handlers assume that
 		// response is present.
-		if (Tab == SituationMain.SelectTab.PERSONAL && SingletonBase<SituationMain>.Instance.curPage < Connector.rankingPersonal.max_page) {
+		if (Tab == SituationMain.SelectTab.PERSONAL && Connector.BattleQuickRanking != null) {
+			if (SingletonBase<SituationMain>.Instance.curPage < Connector.BattleQuickRanking.max_page) {
+				SingletonBase<SituationMain>.Instance.curPage += 1;
+			}
+		} else if (Tab == SituationMain.SelectTab.PERSONAL && SingletonBase<SituationMain>.Instance.curPage < Connector.rankingPersonal.max_page) {
 			SingletonBase<SituationMain>.Instance.curPage += 1;
 		} else if (Tab == SituationMain.SelectTab.ALLIANCE && SingletonBase<SituationMain>.Instance.curPage < Connector.rankingAlliance.max_page) {
 			SingletonBase<SituationMain>.Instance.curPage += 1;
@@ -625,7 +629,11 @@ public class SituationRanking : SingletonBase<SituationRanking>
 		// +10 gives 105, which resets to 95.
 		SingletonBase<SituationMain>.Instance.curPage += 10;
 
-		if (Tab == SituationMain.SelectTab.PERSONAL && SingletonBase<SituationMain>.Instance.curPage > Connector.rankingPersonal.max_page) {
+		if (Tab == SituationMain.SelectTab.PERSONAL && Connector.BattleQuickRanking != null) {
+			if (SingletonBase<SituationMain>.Instance.curPage > Connector.BattleQuickRanking.max_page) {
+				SingletonBase<SituationMain>.Instance.curPage = Connector.BattleQuickRanking.cur_page;
+			}
+		} else if (Tab == SituationMain.SelectTab.PERSONAL && SingletonBase<SituationMain>.Instance.curPage > Connector.rankingPersonal.max_page) {
 			SingletonBase<SituationMain>.Instance.curPage = Connector.rankingPersonal.cur_page;
 		} else if (Tab == SituationMain.SelectTab.ALLIANCE && SingletonBase<SituationMain>.Instance.curPage > Connector.rankingAlliance.max_page) {
 			SingletonBase<SituationMain>.Instance.curPage = Connector.rankingAlliance.cur_page;
@@ -653,7 +661,9 @@ public class SituationRanking : SingletonBase<SituationRanking>
 		SystemFunction.DisableEvents(this.gameObject, true);
 		m_Proc.Func = Request;
 
-		if (Tab == SituationMain.SelectTab.PERSONAL) {
+		if (Tab == SituationMain.SelectTab.PERSONAL && Connector.BattleQuickRanking != null) {
+			SingletonBase<SituationMain>.Instance.curPage = Connector.BattleQuickRanking.max_page;
+		} else if (Tab == SituationMain.SelectTab.PERSONAL) {
 			SingletonBase<SituationMain>.Instance.curPage = Connector.rankingPersonal.max_page;
 		} else if (Tab == SituationMain.SelectTab.ALLIANCE) {
 			SingletonBase<SituationMain>.Instance.curPage = Connector.rankingAlliance.max_page;
