@@ -56,10 +56,13 @@ public class SituationTowerItem : MonoBehaviour
 		m_TxtName.text = Localization.instance.Get("TACTICAL_REPORT_TOWER_NAME").Replace("[VALUE_01]", item.tower_name).Replace("[LEVEL_01]", item.field_lv.ToString());
 		m_TxtPoint.text = "(" + FieldUtil.FieldID2Col(item.field_id).ToString("000") + "," + FieldUtil.FieldID2Row(item.field_id).ToString("000") + ")";
 
-		// With no occupier the icon is left as it was, and only the text is set.
+		// With no occupier the icon is hidden and only the dash text is shown.
 		if (item.siege_nation > 0) {
+			m_TexNation.gameObject.SetActive(true);
+			m_TxtNation.text = "";
 			TextureLoader.Set(m_TexNation, TextureUtil.Path.NATION_ICON, "em_ic_90000" + item.siege_nation + ".png");
 		} else {
+			m_TexNation.gameObject.SetActive(false);
 			m_TxtNation.text = "- - -";
 		}
 
