@@ -193,9 +193,9 @@ public static class SkillAdapter {
                     this.baseData = new SSvSupporterSkillBaseData();
                 }
 
-                // No awake data is looked up for supporter skills, so AwakeName must not be read
-                // here.
-                this.awakeBaseData = null;
+                // No awake data is looked up for supporter skills, so AwakeName falls back to the
+                // base skill's own name.
+                this.awakeBaseData = this.baseData;
             }
 
             public string Name { get{ return this.baseData.name; } }
