@@ -34,10 +34,14 @@ public class SkitDataModel
                 }
             }
 
-            // extParam is always taken from the last word, so for "MSG 3 12" it is 12; if the last
+            // extParam is taken from the last non-empty word, so for "MSG 3 12 " it is 12; if that
             // word is not a number it ends up 0.
             if (paramList.Length > 0) {
-                long.TryParse(paramList[paramList.Length - 1], out extParam);
+                int last = paramList.Length - 1;
+                while (last > 0 && paramList[last].Length == 0) {
+                    --last;
+                }
+                long.TryParse(paramList[last], out extParam);
             }
         }
     }
