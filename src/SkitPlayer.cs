@@ -355,6 +355,8 @@ public class SkitPlayer : MonoBehaviour
         string path = string.Format("{0}{1}.prefab", effectPath, fileName);
         SkitEffectView effect = ObjectUtils.Instantiate<SkitEffectView>(path, view.Container);
 
+        isTapScene = false;
+
         if (effect != null) {
             // Taps are passed to the effect; the scene waits until the effect marks itself ended.
             while (!effect.IsEnd) {
