@@ -887,6 +887,10 @@ public class SocialMapMap : MonoBehaviour
         }
         else
         {
+            if (m_DataModel.PlayerAlliance == null)
+            {
+                return;
+            }
             jumpHomeAction(m_DataModel.PlayerAlliance.alliance_id);
         }
     }
