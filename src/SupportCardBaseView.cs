@@ -62,9 +62,11 @@ public class SupportCardBaseView : CardView {
 	public override void Duplicate( CardView srcCard ){
 		base.Duplicate(srcCard);
 		
-		// Assumes the source is also a SupportCardBaseView; another CardView type gives a null
-		// here.
+		// Another CardView type gives a null here; then only the base data is copied.
 		SupportCardBaseView src = srcCard as SupportCardBaseView;
+		if( src == null ){
+			return;
+		}
 		
 		Lv = src.Lv;
 		Gauge = src.Gauge;		
