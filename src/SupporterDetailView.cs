@@ -101,6 +101,7 @@ public class SupporterDetailView : MonoBehaviour
 
 	private SupporterCardL	m_Card;
 	private int				m_CardSize = -1;
+	private bool			m_HandlerSetupDone = false;
 
 	private AlterCenterOnChild centerOnChild;
 	private int nowIndex;
@@ -258,9 +259,12 @@ public class SupporterDetailView : MonoBehaviour
 		m_ColliMask.SetActive(false);
 		m_CardRoot.SetActive(false);
 
-		SetupHandler(m_GroupCommon.transform);
-		SetupHandler(m_GroupGasha.transform);
-		SetupHandler(m_GroupNoGasha.transform);
+		if (!m_HandlerSetupDone) {
+			m_HandlerSetupDone = true;
+			SetupHandler(m_GroupCommon.transform);
+			SetupHandler(m_GroupGasha.transform);
+			SetupHandler(m_GroupNoGasha.transform);
+		}
 	}
 
 	public void UpdateDetail(SSvSupporter support)
