@@ -87,7 +87,7 @@ public class TextList : MonoBehaviour
 				{
 					textItem = itemPool[0];
 					
-					for (int i = 1; i < index - 1; ++i)
+					for (int i = 1; i < index; ++i)
 					{
 						TextItem destItem = textItem;
 						textItem = itemPool[i];
