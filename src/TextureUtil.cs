@@ -67,7 +67,7 @@ public class TextureUtil
 		
 		"Charas/BU/",
 		"Charas/IC/",
-		"Quest/Bg",
+		"Quest/Bg/",
 
 		"TitleLogo/",
 		"Homebase/",
