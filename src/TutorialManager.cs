@@ -335,6 +335,7 @@ public class TutorialManager : SingletonBase<TutorialManager> {
 			s_FingerObject =
 				UIManager.Instantiate("Assets/Resources/Prefabs/Tutorial/finger.prefab",
 									  layer, UIAnchor.Side.Center, null, null, depth);
+			s_FingerBasePos = s_FingerObject.transform.localPosition;
 		}
 
 		// 配置補正
@@ -388,6 +389,9 @@ public class TutorialManager : SingletonBase<TutorialManager> {
 		// 参照座標
 		if(reference != null) {
 			s_FingerObject.transform.position = reference.position;
+		}
+		else {
+			s_FingerObject.transform.localPosition = s_FingerBasePos;
 		}
 		Vector3 fingerPos = s_FingerObject.transform.localPosition;
 		fingerPos.x += ofs.x;
@@ -541,6 +545,7 @@ public class TutorialManager : SingletonBase<TutorialManager> {
 
 	private static GameObject s_GuideObject = null;
 	private static GameObject s_FingerObject = null;
+	private static Vector3 s_FingerBasePos = Vector3.zero;
 	private static DialogBase s_Dialog = null;
 
 	#endregion
