@@ -120,15 +120,15 @@ public class UICompositionBase : MonoBehaviour
     // starts at (-50, 20).
     Vector2 pos = Vector2.zero;
     switch(pivot) {
-      case Pivot.TopLeft:     pos = new Vector2(-colliderCenter.x, colliderCenter.y); break;
-      case Pivot.Top:         pos = new Vector2(-(totalSize.x / 2.0f + colliderCenter.x), colliderCenter.y); break;
-      case Pivot.TopRight:    pos = new Vector2(-(totalSize.x + colliderCenter.x), colliderCenter.y); break;
-      case Pivot.Left:        pos = new Vector2(-colliderCenter.x, totalSize.y / 2.0f + colliderCenter.y); break;
-      case Pivot.Center:      pos = new Vector2(-(totalSize.x / 2.0f + colliderCenter.x), totalSize.y / 2.0f + colliderCenter.y); break;
-      case Pivot.Right:       pos = new Vector2(-(totalSize.x + colliderCenter.x), totalSize.y / 2.0f + colliderCenter.y); break;
-      case Pivot.BottomLeft:  pos = new Vector2(-colliderCenter.x, totalSize.y + colliderCenter.y); break;
-      case Pivot.Bottom:      pos = new Vector2(-(totalSize.x / 2.0f + colliderCenter.x), totalSize.y + colliderCenter.y); break;
-      case Pivot.BottomRight: pos = new Vector2(-(totalSize.x + colliderCenter.x), totalSize.y + colliderCenter.y); break;
+      case Pivot.TopLeft:     pos = new Vector2(colliderCenter.x, colliderCenter.y); break;
+      case Pivot.Top:         pos = new Vector2(-(totalSize.x / 2.0f - colliderCenter.x), colliderCenter.y); break;
+      case Pivot.TopRight:    pos = new Vector2(-(totalSize.x - colliderCenter.x), colliderCenter.y); break;
+      case Pivot.Left:        pos = new Vector2(colliderCenter.x, totalSize.y / 2.0f + colliderCenter.y); break;
+      case Pivot.Center:      pos = new Vector2(-(totalSize.x / 2.0f - colliderCenter.x), totalSize.y / 2.0f + colliderCenter.y); break;
+      case Pivot.Right:       pos = new Vector2(-(totalSize.x - colliderCenter.x), totalSize.y / 2.0f + colliderCenter.y); break;
+      case Pivot.BottomLeft:  pos = new Vector2(colliderCenter.x, totalSize.y + colliderCenter.y); break;
+      case Pivot.Bottom:      pos = new Vector2(-(totalSize.x / 2.0f - colliderCenter.x), totalSize.y + colliderCenter.y); break;
+      case Pivot.BottomRight: pos = new Vector2(-(totalSize.x - colliderCenter.x), totalSize.y + colliderCenter.y); break;
     }
 
     // Parts are laid out left to right or top to bottom, each centred in its slot and offset by
