@@ -548,9 +548,12 @@ public class UnitComposeController : MonoBehaviour
 		}
 
 		foreach (SSvMobileSuitRef msRef in unit.monster_list) {
-			// GetMSById is used without a null check here; members missing from the list were
-			// skipped in the loop above but not here.
-			long pid = dataModel.GetMSById(msRef.uid).Item2.ride_puid;
+			// Members missing from the list are skipped here as in the loop above.
+			Tuple<int, SSvMobileSuit> msPack = dataModel.GetMSById(msRef.uid);
+			if (msPack == null) {
+				continue;
+			}
+			long pid = msPack.Item2.ride_puid;
 			Tuple<int, SSvPilot> pilotPack = dataModel.GetPilotById(pid);
 			if (pilotPack != null) {
 				SSvPilot pilot = pilotPack.Item2;
