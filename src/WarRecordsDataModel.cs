@@ -47,7 +47,7 @@ public class WarRecordsDataModel : WarAreaDataModel
 
 	public void SetWarRecordIndex(int index)
 	{
-		if (m_WarRecordArray != null && index < m_WarRecordArray.Length)
+		if (m_WarRecordArray != null && m_WarRecordArray.Length > 0 && index < m_WarRecordArray.Length)
 		{
 			// -1 selects the last record; any other negative index throws.
 			if (index == -1)
