@@ -144,7 +144,10 @@ public class WarRecordsMain : SingletonBase<WarRecordsMain>
         if(connectResult == null)
         {
             CommonSeasonResultViewResponse viewResult = ConnectManager.Response<CommonSeasonResultViewResponse>();
-            connectResult = new UserProfileSeasonResultResponse(){ war_record_list = viewResult.war_record_list };
+            if (viewResult != null)
+            {
+                connectResult = new UserProfileSeasonResultResponse(){ war_record_list = viewResult.war_record_list };
+            }
         }
         
         if (connectResult != null)
