@@ -50,8 +50,7 @@ public class WarSelectionAreaInfo : SingletonBase<WarSelectionAreaInfo>
 			m_CloseDelegate();
 		}
 
-		// Calls the close callback again on destroy; if the window already closed normally, the
-		// callback will have run twice.
+		// Calls the close callback on destroy only if the window has not already closed normally.
 		UIManager.ClearGroup("war_selection_area_info_window");
 	}
 
@@ -152,6 +151,7 @@ public class WarSelectionAreaInfo : SingletonBase<WarSelectionAreaInfo>
 		if( m_CloseDelegate != null )
 		{
 			m_CloseDelegate();
+			m_CloseDelegate = null;
 		}
 
 		// 自殺
