@@ -212,6 +212,15 @@ public class WarSelectionAreaSelectorView : MonoBehaviour
             m_Battle = schedule;
             m_BeginInfo = schedule.begin_info;
         }
+        else
+        {
+            m_BeginInfo = null;
+        }
+
+        if (m_BeginInfo == null || m_BeginInfo.area_list == null)
+        {
+            return;
+        }
         
         Vector2 cellSize = new Vector2(23.0f, 18.5f);
         Vector2 cellSpace = new Vector2(19f, 14.5f);
