@@ -124,7 +124,7 @@ public class WarSelectionLevelSelectWindow : SingletonBase<WarSelectionLevelSele
 
 	private void OpenedWindow( WindowBase win ) { }
 	private void ClosedWindow( WindowBase win ) {
-		if( m_CloseDelegate != null ) { m_CloseDelegate(); }
+		if( m_CloseDelegate != null ) { m_CloseDelegate(); m_CloseDelegate = null; }
 		Destroy( gameObject );
 	}
 
@@ -272,8 +272,8 @@ public class WarSelectionLevelSelectWindow : SingletonBase<WarSelectionLevelSele
 
 			//バトルスケジュール配置
 			if( SingletonBase<WarSelectionMain>.Instance.DataModel.BattleEntryInfo != null ) {
-				// m_ScheduleList was read from SelectedTab before the tabs were rebuilt, so it
-				// holds the schedules of the tab checked when LoadList started.
+				// m_ScheduleList holds the schedules of the selected tab, refreshed by
+				// onChangeTab when a tab is checked above.
 				m_ScrollPanel.StartLoad(m_ScheduleList.Length);
 				m_NothingSchedule.SetActive( m_ScheduleList.Length == 0 );
 			}
@@ -311,8 +311,9 @@ public class WarSelectionLevelSelectWindow : SingletonBase<WarSelectionLevelSele
 					break;
 			}
 
-			// Reloads with m_ScheduleList, which is set only in LoadList, not from the newly
-			// selected tab; rows themselves read the current tab in LoadItem.
+			// Reloads with m_ScheduleList taken from the newly selected tab; rows themselves
+			// read the current tab in LoadItem.
+			m_ScheduleList = SingletonBase<WarSelectionMain>.Instance.DataModel.BattleEntryInfo.level_list[SelectedTab].schedule;
 			m_ScrollPanel.ClearItem();
 			m_ScrollPanel.StartLoad(m_ScheduleList.Length);
 			m_NothingSchedule.SetActive( m_ScheduleList.Length == 0 );
