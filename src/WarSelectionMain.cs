@@ -227,7 +227,7 @@ public class WarSelectionMain : SingletonBase<WarSelectionMain> {
 		}
 		
 		// 導入紹介
-		if (m_DataModel.Skit != null && m_DataModel.Skit.skit_list != null) {
+		if (m_DataModel != null && m_DataModel.Skit != null && m_DataModel.Skit.skit_list != null) {
 			// Plays intro scenes one after another; each waits until its completion callback
 			// clears isPlay.
 			bool isPlay = false;
