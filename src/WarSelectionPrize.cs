@@ -176,6 +176,7 @@ public class WarSelectionPrize : SingletonBase<WarSelectionPrize>
 	private void ClosedWindow( WindowBase win )
 	{
 		if( m_CloseDelegate != null ) m_CloseDelegate();
+		m_CloseDelegate = null;
 		Destroy( gameObject );
 	}
 
