@@ -782,6 +782,7 @@ public class WarSelectionUi : SingletonBase<WarSelectionUi>
 
         if (sche == null)
         {
+            m_Proc.Func = Process;
             return;
         }
 
