@@ -365,6 +365,7 @@ public class WindowBase : MonoBehaviour
                 m_Decor.SetActive(true);
             }
 
+            m_RequestOpen = false;
             m_Proc.Func = null;
         }
     }
@@ -392,6 +393,7 @@ public class WindowBase : MonoBehaviour
                 m_ClosedDelegate(this);
             }
 
+            m_RequestClose = false;
             m_Proc.Func = null;
         }
     }
