@@ -330,6 +330,7 @@ public class PilotDetailView : MonoBehaviour {
 	private float m_AbilityExpFillAmount;
 	private AlterCenterOnChild centerOnChild;
 	private int nowIndex;
+	private bool m_HandlerSetupDone = false;
 
 	/// <summary>
 	/// 現在中央に表示しているパイロットの番号
@@ -507,11 +508,14 @@ public class PilotDetailView : MonoBehaviour {
 		// 拡大するカードを隠す
 		m_CardRoot.SetActive(false);
 
-		// Handlers are added with +=, so calling Initialize again on the same view stacks another
-		// onOk and onPlay call per press.
-		SetupHandler(m_GroupCommon.transform);
-		SetupHandler(m_GroupGasha.transform);
-		SetupHandler(m_GroupNoGasha.transform);
+		// Handlers are added with +=, so they are set up only on the first Initialize of the view.
+		if (!m_HandlerSetupDone)
+		{
+			m_HandlerSetupDone = true;
+			SetupHandler(m_GroupCommon.transform);
+			SetupHandler(m_GroupGasha.transform);
+			SetupHandler(m_GroupNoGasha.transform);
+		}
 	}
 
 	/// <summary>
