@@ -57,8 +57,8 @@ public class WarSelectionRule : SingletonBase<WarSelectionRule> {
     }
 
     /// <summary>
-    /// The close delegate also runs on destroy, so it may fire twice when the window closes
-    /// normally; onClickOk clears it first to skip that callback before switching scenes.
+    /// The close delegate runs here only if ClosedWindow has not already run it; onClickOk clears
+    /// it first to skip that callback before switching scenes.
     /// </summary>
     protected override void OnSingletonDestroy() {
         if(m_CloseDelegate != null) {
@@ -206,6 +206,7 @@ public class WarSelectionRule : SingletonBase<WarSelectionRule> {
     private void ClosedWindow(WindowBase win) {
         if(m_CloseDelegate != null) {
             m_CloseDelegate();
+            m_CloseDelegate = null;
         }
 
         GameObject.Destroy(gameObject);
