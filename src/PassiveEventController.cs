@@ -117,7 +117,7 @@ public class PassiveEventController : SingletonBase<PassiveEventController>
     private void OnClickShop(GameObject go)
     {
         // With full energy the recovery shop is not opened.
-        if (m_Energy.now >= m_Energy.max)
+        if (m_Energy != null && m_Energy.now >= m_Energy.max)
         {
             SimpleDialog.Open(Localization.Localize("EVENT_PASSIVE_MSG_ENERGY_FULL"), "ui_fore");
         }
@@ -149,6 +149,7 @@ public class PassiveEventController : SingletonBase<PassiveEventController>
 
     private void OnClickSocialAlliance(GameObject go)
     {
+        if (Response == null) return;
         List<KeyValuePair<string, object>> paramList = new List<KeyValuePair<string, object>>();
         paramList.Add(new KeyValuePair<string, object>("disp_type", SocialMapMap.SocialMapType.Alliance));
         // The social map opens with a different left filter depending on is_al_alone.
