@@ -23,6 +23,7 @@ public class BattleLogListItem : MonoBehaviour
             var text = columns[i];
 
             var outputText = text;
+            int shift = 0;
             Regex temp = new Regex("(?<tag>(?<side>\\[[a-zA-Z]*\\])(?<color>\\[[a-zA-Z]*\\])(?<posmask>\\[[a-zA-Z]*\\]))", RegexOptions.Singleline);
             for (Match match = temp.Match(text); match.Success; match = match.NextMatch())
             {
@@ -41,7 +42,7 @@ public class BattleLogListItem : MonoBehaviour
                 var tGroup = match.Groups["tag"];
                 var tag = tGroup.Value;
                 string space = "       ";
-                outputText = text.Replace(tag, space);
+                outputText = outputText.Remove(tGroup.Index + shift, tag.Length).Insert(tGroup.Index + shift, space);
 
                 // The scratch label must match this column's scale and font, or the measured width
                 // won't line up with the rendered text.
@@ -50,7 +51,8 @@ public class BattleLogListItem : MonoBehaviour
                 // The prefix ends right after the blank run that replaced the tag. For example, a
                 // 10-character tag at index 5 swapped for 7 spaces gives 5 + 10 + (7 - 10) = 12 =
                 // 5 + 7 characters.
-                posLabel.text = outputText.Substring(0, tGroup.Index + tGroup.Length + (space.Length - tag.Length));
+                posLabel.text = outputText.Substring(0, tGroup.Index + shift + tGroup.Length + (space.Length - tag.Length));
+                shift += space.Length - tag.Length;
 
                 // Measuring that prefix with the column's scale and font gives the width up to the
                 // blanks. The icon is then placed at that right edge and half a line height down.
