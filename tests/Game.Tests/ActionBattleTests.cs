@@ -10,9 +10,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The action battle (J28-J30, JOBS.md §3.2): the lobby's regulation request and the co-op room's
-/// hand-off into the battle's load parameters, the result scene's request, the event buffer the peers
-/// exchange, and the battle's tables loaded as the battle loads them.
+/// The action battle: the lobby's regulation request and the co-op room's hand-off into the
+/// battle's load parameters, the result scene's request, the event buffer the peers exchange, and
+/// the battle's tables loaded as the battle loads them.
 /// </summary>
 [Collection("Engine")]
 public class ActionBattleTests
@@ -26,7 +26,7 @@ public class ActionBattleTests
 		"\"stage_list\":[11,12,13,14,15],\"enemy_list\":[21,22,23,24,25],\"time_limit_list\":[60,61,62,63,64]," +
 		"\"treasure_box_random\":3,\"treasure_box_list\":[{\"floor\":1,\"rank\":2,\"num\":4},{\"floor\":1,\"rank\":2,\"num\":9}]}";
 
-	// J29: the result scene (ActionResultMain, its scene's root beside the action_manager scene,
+	// The result scene (ActionResultMain, its scene's root beside the action_manager scene,
 	// with its panels and rows as their prefabs give them) sends its request on entry and shows its
 	// result: the points and exp gained, the bonus, the kills and the mission's success; the
 	// player's resources come from it. Its points reveal counts up to the total at a tap and closes

@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The action battle's own behaviour of a player and a boss (issue 16), their hits and the end of a
-/// battle (issue 24): a player and a boss run on the stand-in engine's frames with the battle's
+/// The action battle's own behaviour of a player and a boss, their hits and the end of a
+/// battle: a player and a boss run on the stand-in engine's frames with the battle's
 /// tables loaded as the battle loads them (ActTables.Load), their models stood in by objects with
 /// one animation clip per motion.
 /// </summary>

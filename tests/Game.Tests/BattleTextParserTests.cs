@@ -56,7 +56,7 @@ public class BattleTextParserTests
 		return rows;
 	}
 
-	// J23: the report detail (ReportDetailMain, entered by its scene; its view, its cards, the log
+	// The report detail (ReportDetailMain, entered by its scene; its view, its cards, the log
 	// window and the lines as their prefabs hold them) shows the result lines of the battle its
 	// request gets; its log button opens battle_log_window, whose view (BattleLogView) lists the
 	// log of that battle, a line per row; the replay's model parses the battle the detail keeps.

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J1, the boot chain: the loaders get_url, basedata and download, each an additive scene root as
+/// The boot chain: the loaders get_url, basedata and download, each an additive scene root as
 /// LogoMain loads them, run by the engine's frames against a TestServer; then first_download_wait's
 /// choice of the next scene.
 /// </summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J1's asset download as the boot and the title take it: DownloadMain reads the list from the
+/// The asset download as the boot and the title take it: DownloadMain reads the list from the
 /// asset server and stores the first data, the title's AssetBundleManager.Load opens it, and the
 /// title reads it through ResourceLoader; then the download's error paths.
 /// </summary>

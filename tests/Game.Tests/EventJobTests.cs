@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The battle result, arena, event and action mobile-suit screens (J24, J26, J27, J30), the web
-/// pages (help, invite) and the debug tools (J39).
+/// The battle result, arena, event and action mobile-suit screens, the web pages (help, invite) and
+/// the debug tools.
 /// </summary>
 [Collection("Engine")]
 public class EventJobTests
@@ -20,7 +20,7 @@ public class EventJobTests
 		return (fields.Length == 0) ? "" : TestGame.Sent(true, fields);
 	}
 
-	// J24, J26, J27, J30: entering each screen sends its own request, built from the scene's
+	// Entering each screen sends its own request, built from the scene's
 	// arguments ("key=value;…"), and its reply comes back as that request's response.
 	[Theory]
 	[InlineData("fin_result", "battle_id=8", "BattleFinResult", "battle_id", "8")]
@@ -51,7 +51,7 @@ public class EventJobTests
 		}
 	}
 
-	// J38: the help scene, loaded as the friend window loads it with its folder, opens its web
+	// The help scene, loaded as the friend window loads it with its folder, opens its web
 	// view (its panel's prefab) on the help root the boot's GetUrl gave (the view's key "help")
 	// with that folder; the view's close button removes the scene.
 	[Fact]
@@ -82,7 +82,7 @@ public class EventJobTests
 		}
 	}
 
-	// J34: the invite page (invite_code_display) shows the address the login kept, which carries
+	// The invite page (invite_code_display) shows the address the login kept, which carries
 	// the code and count only when the server enables it.
 	[Theory]
 	[InlineData(1, "would open http://invite.test/page?invite_code=AB12&invite_num=3")]
@@ -102,7 +102,7 @@ public class EventJobTests
 		}
 	}
 
-	// J26: the arena's top screen (ColosseumTopMain, its scene's root, with its background and view
+	// The arena's top screen (ColosseumTopMain, its scene's root, with its background and view
 	// as their prefabs give them) shows the sorties left ("free+paid") and the rank, shuts a locked
 	// entry with its condition, and its buttons lead to the duel list and to the arena's shop page.
 	[Fact]
@@ -144,7 +144,7 @@ public class EventJobTests
 		}
 	}
 
-	// J27: the raid-NPC event screen (PassiveEventMain, its scene's root, with its menu as its
+	// The raid-NPC event screen (PassiveEventMain, its scene's root, with its menu as its
 	// prefab gives it) shows the enemy, the points still needed for the next prize and the energy;
 	// attacking leads to the sortie with the enemy's grade, and with an alliance raid on, its
 	// button leads to the raid.
@@ -210,7 +210,7 @@ public class EventJobTests
 		}
 	}
 
-	// J27: the alliance raid screen (PassiveRaidEventMain, its scene's root, with its menu as its
+	// The alliance raid screen (PassiveRaidEventMain, its scene's root, with its menu as its
 	// prefab gives it) with no enemy out shows the points towards the next raid and the raids
 	// beaten; its ranking button opens the raid ranking of this event (PassiveRaidEventRankingMain,
 	// its list with a row as its prefab holds them), whose rows show each player and lead to their
@@ -263,7 +263,7 @@ public class EventJobTests
 		}
 	}
 
-	// J26: the duel arena's portal (ColosseumPortalMain, its scene's root, with its background and
+	// The duel arena's portal (ColosseumPortalMain, its scene's root, with its background and
 	// view as their prefabs give them) shows the current event, its record and rank; its report
 	// button opens that event's fight history on its first page (sent as the server's page 1).
 	[Fact]
@@ -300,7 +300,7 @@ public class EventJobTests
 		}
 	}
 
-	// J30: the mobile-suit shop (ActionMsPurchaseMain, its scene's root, with its panels as their
+	// The mobile-suit shop (ActionMsPurchaseMain, its scene's root, with its panels as their
 	// prefabs give them) shows the menu it entered on; the right arrow turns the drum to the second
 	// suit, whose stats and price the panel shows; buying it, confirmed, sends its id and shows its
 	// name; a refused purchase gives the panel's buttons back.

@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The hub, home-base, unit, shop and war jobs (JOBS.md §4 J5, J6, J8-J22): each job's connector or
-/// entry request sent through the game's network core to a TestServer, its reply parsed into the
-/// context or callback the screen reads, and the pure rules those screens rest on.
+/// The hub, home-base, unit, shop and war screens: each screen's connector or entry request sent
+/// through the game's network core to a TestServer, its reply parsed into the context or callback
+/// the screen reads, and the pure rules those screens rest on.
 /// </summary>
 [Collection("Engine")]
 public class FeatureJobTests
@@ -68,7 +68,7 @@ public class FeatureJobTests
 		PlayerContext.resource = null;
 	}
 
-	// J5: the hub's input masks: every screen masks menu buttons through SimMain, which hands the
+	// The hub's input masks: every screen masks menu buttons through SimMain, which hands the
 	// mask to the menu (a masked button takes no touch, and the chat pane follows its bit); a
 	// button counts as masked only when all the bits asked for are set.
 	[Fact]
@@ -108,7 +108,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J6: chat starts by itself once the player has war info and resources: key, room list and
+	// Chat starts by itself once the player has war info and resources: key, room list and
 	// block list; the hub menu's chat pane (its view as its prefab gives it, its controller as the
 	// menu's set-up adds it) enters the nation room, and a message typed into its input and sent
 	// with its button goes out with the poll; the answer's lines reach the pane's list.
@@ -168,7 +168,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J8: entering the colony loads the town; the colony's connector fills the player's contexts
+	// Entering the colony loads the town; the colony's connector fills the player's contexts
 	// from it.
 	[Fact]
 	public void ColonyTownFillsThePlayer()
@@ -198,7 +198,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J9: the visit (ColonyOtherMain, its scene's root, with its header and greeting as their
+	// The visit (ColonyOtherMain, its scene's root, with its header and greeting as their
 	// prefabs give them) asks for the visited player's town, keeps its support tile and visit flag
 	// and shows the player and the greeting for a second visit; the header's history button opens
 	// the visit history (HistoryMain, its list as its prefab gives it) on that player's page the
@@ -258,7 +258,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J10: the composition screen (UnitComposeMain, its view as the prefab gives it) asks for its
+	// The composition screen (UnitComposeMain, its view as the prefab gives it) asks for its
 	// lists with the sortie type as a battle type; a squad opened from its row takes a mobile suit
 	// dropped from the card browser onto a slot: the suit is sent for that squad and slot, and the
 	// squads of the answer fill the slot and the squad's cost.
@@ -346,7 +346,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J10: a mobile suit mismatches a ground only when it has no affinity for it: space (4) checks
+	// A mobile suit mismatches a ground only when it has no affinity for it: space (4) checks
 	// space alone, any other ground all four surface kinds, and -1 (no ground) never mismatches.
 	[Theory]
 	[InlineData(-1, 0, 0, false)]
@@ -360,7 +360,7 @@ public class FeatureJobTests
 		Assert.Equal(mismatch, UnitComposeUtil.IsTypeMismatch(groundType, suit));
 	}
 
-	// J10/J11: the card lists sort by the chosen keys in order, each later key breaking the ties
+	// The card lists sort by the chosen keys in order, each later key breaking the ties
 	// of the one before, and by machine id when no key is chosen.
 	[Theory]
 	[InlineData(CardBrowserDataModel.MSSortItem.Cost, SortDataModel.SortOrder.Ascending, new[] { 1, 2, 0 })]
@@ -386,7 +386,7 @@ public class FeatureJobTests
 		Assert.Equal(sorted, new[] { model.GetMSBySort(0), model.GetMSBySort(1), model.GetMSBySort(2) });
 	}
 
-	// J11: the synthesis entry loads the deck; in enhance mode mobile suits have their own cap of
+	// The synthesis entry loads the deck; in enhance mode mobile suits have their own cap of
 	// ten materials while pilots and supporters share one, acquire mode keeps one material a type,
 	// and a new base card drops the materials chosen for the old one.
 	[Fact]
@@ -418,7 +418,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J12: the warehouse, entered as its scene (its view, scroll root and item row given as their
+	// The warehouse, entered as its scene (its view, scroll root and item row given as their
 	// prefabs hold them), opens on the item tab: page 1 of all items asked for, its rows, page and
 	// card count shown; the last-page button asks for the last page 1-based with the filter, and the
 	// answer's page and rows are shown.
@@ -471,7 +471,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J13: the mobile suit's detail, opened as a unit list opens it (CardUtils.ShowMSDetail): its
+	// The mobile suit's detail, opened as a unit list opens it (CardUtils.ShowMSDetail): its
 	// lock button sends the unit and the lock, and a refused lock gives the window back as it was;
 	// its sell button, confirmed, deletes the unit shown from the deck, and the answer's unit leaves
 	// the list and its resources become the player's as the window closes. The window, its panel,
@@ -546,7 +546,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J14: the collection, entered as its scene (its view, list and icon row given as their prefabs
+	// The collection, entered as its scene (its view, list and icon row given as their prefabs
 	// hold them), shows the mobile-suit album asked for on entry: the counts and the icons shown,
 	// unlocked and new; the pilot tab asks for its album and shows it, the counts following the
 	// reply, and the mobile-suit tab, already filled, shows its icons again without asking.
@@ -619,7 +619,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J15: the gacha entry lists the packs by tab; a draw sends the pack and its index, counts the
+	// The gacha entry lists the packs by tab; a draw sends the pack and its index, counts the
 	// new cards as owned unless they went to the present box, and takes the packs sent back.
 	[Fact]
 	public void GachaTabsListTheirPacksAndADrawCountsTheNewCards()
@@ -651,7 +651,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J15: a pack's lineup hands on its machines, supporters, pilots and remaining counts in that
+	// A pack's lineup hands on its machines, supporters, pilots and remaining counts in that
 	// order; a box reset replaces that one pack (its remaining count) and keeps the tab; the history
 	// gives its page and page count in that order; in the tutorial a draw asks for the tutorial's
 	// own draw whatever the pack.
@@ -690,7 +690,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J16: the CP shop, entered as its scene (its window, scroll root, catalogue row and dialogs
+	// The CP shop, entered as its scene (its window, scroll root, catalogue row and dialogs
 	// given as their prefabs hold them), shows the player's CP and a row per catalogue entry of its
 	// entry request; a row's price button, confirmed, buys that item: the answer's catalogue and
 	// CP are shown with the completion dialog. One short of CP opens the buy-CP dialog instead.
@@ -784,7 +784,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J17: the present box entered through PresentboxMain (its view, pages, row and receipt dialog
+	// The present box entered through PresentboxMain (its view, pages, row and receipt dialog
 	// given as their prefabs hold them) shows the tab counts, the page and a row per item of its
 	// entry request; a row's accept sends the tab's filter and page and that row's item, and the
 	// answer refreshes the resources, the counts, the page and rows and shows where the item leads.
@@ -852,7 +852,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J18: the exchange entered through ExchangeMain (its view, lists, card row and dialogs given as
+	// The exchange entered through ExchangeMain (its view, lists, card row and dialogs given as
 	// their prefabs hold them) shows the holdings and coins of its entry request and a row per card;
 	// the row's exchange, confirmed, sends that card's id: a refusal keeps the model and frees the
 	// rows, an exchange replaces the model with the server's, shows the counts and the card gained,
@@ -931,7 +931,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J19: the auction (AuctionMain, its view and list as their prefabs give them) starts with the
+	// The auction (AuctionMain, its view and list as their prefabs give them) starts with the
 	// player's DP, bids and limits from the game server and lists on the auction server with the
 	// list's filters; a row's bid, priced and confirmed in the screen's dialogs, goes to the game
 	// server with that auction and price, and its answer starts the auction again: the new DP shows.
@@ -1029,7 +1029,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J20: the war selection's entry menu builds the model the calendar reads (beginner only for
+	// The war selection's entry menu builds the model the calendar reads (beginner only for
 	// flag 1); choosing a start area sends key and area, and a refusal runs the caller's handler.
 	[Fact]
 	public void WarSelectionMenuBuildsTheCalendarAndARefusedAreaRunsTheHandler()
@@ -1051,7 +1051,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J20: the prize window's scroll arrows follow its list (as its prefab links the list's panel
+	// The prize window's scroll arrows follow its list (as its prefab links the list's panel
 	// to the bar): a list longer than its view shows the bar and, scrolled to the middle, both
 	// arrows, and at its top only the down arrow; a list that fits hides the bar and the arrows.
 	[Theory]
@@ -1089,7 +1089,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J21: the field map loads the area around a grid (its field id, and the report setting); the
+	// The field map loads the area around a grid (its field id, and the report setting); the
 	// reply sets the map's bounds, its fields' owners and names, the player's resources, the
 	// shortcuts and the captain's bonus.
 	[Fact]
@@ -1133,7 +1133,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J21: field ids pack column and row with a bias of 1000 and unpack again, negative
+	// Field ids pack column and row with a bias of 1000 and unpack again, negative
 	// coordinates included.
 	[Fact]
 	public void FieldIdsPackColumnAndRow()
@@ -1144,7 +1144,7 @@ public class FeatureJobTests
 		Assert.Equal(row, FieldUtil.FieldID2Row(fieldId));
 	}
 
-	// J21: a fleet takes 120 s a tile at speed 0, shortened by 100/(100+speed) with the
+	// A fleet takes 120 s a tile at speed 0, shortened by 100/(100+speed) with the
 	// battleship speed bonus (per mille of a percent), and may move only strictly within its
 	// limit plus the limit bonus (5 tiles away: not with 4 + 1, but with 5 + 1).
 	[Fact]
@@ -1189,7 +1189,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J22: the quest map opens where the player last left the genre asked for (its stage and
+	// The quest map opens where the player last left the genre asked for (its stage and
 	// column from local history), or on the last genre visited when none is asked for; the
 	// caller's arguments come back as they were.
 	[Fact]
@@ -1211,7 +1211,7 @@ public class FeatureJobTests
 		}
 	}
 
-	// J22: taking a quest's prize sends its id; the reply turns menu features on but never off,
+	// Taking a quest's prize sends its id; the reply turns menu features on but never off,
 	// and refreshes the player's quests and resources.
 	[Fact]
 	public void QuestPrizeTurnsMenuFeaturesOnButNeverOff()

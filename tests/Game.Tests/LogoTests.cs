@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J1, the logo scene as the start shows it: three logos fade in, stay and fade out, then the game
+/// The logo scene as the start shows it: three logos fade in, stay and fade out, then the game
 /// asks for the first-download wait; a tap skips the logo on screen.
 /// </summary>
 [Collection("Engine")]

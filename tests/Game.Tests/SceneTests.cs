@@ -150,7 +150,7 @@ public class SceneTests
 		Assert.Null(SceneManager.CurrentScene);
 	}
 
-	// J17: a received present's link (SceneDestination) opens the screen its code names, with that
+	// A received present's link (SceneDestination) opens the screen its code names, with that
 	// screen's arguments; code 100 and unknown codes change nothing.
 	[Theory]
 	[InlineData(124, "synthesis")]

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Screens' own classes as the program calls them (issue 17): the colony trade window, the
+/// Screens' own classes as the program calls them: the colony trade window, the
 /// synthesis controller's payment, the billing control and the server's maintenance and
 /// data-update codes. No prefab is in this build, so a window is put together here from its
 /// widgets as its prefab would hold them (and given to Engine.AddPrefab where the game loads it
@@ -49,7 +49,7 @@ public class ScreenJobTests
 		return go.AddComponent<T>();
 	}
 
-	// J8: the market's trade window sends the checked trade type with the amounts typed in, and
+	// The market's trade window sends the checked trade type with the amounts typed in, and
 	// shows the resources of the server's answer.
 	[Fact]
 	public void TradeWindowSendsTheTradeAndShowsTheAnswer()
@@ -119,7 +119,7 @@ public class ScreenJobTests
 		}
 	}
 
-	// J11: the synthesis screen, opened on a mobile suit's skill, with two materials chosen: its
+	// The synthesis screen, opened on a mobile suit's skill, with two materials chosen: its
 	// synthesis button opens the enhancement's confirmation, whose CP button opens the payment's,
 	// whose OK sends the enhancement in CP for that skill with its materials; on success the model
 	// takes the updated base and drops the materials the server used, and the screen keeps the
@@ -226,7 +226,7 @@ public class ScreenJobTests
 		}
 	}
 
-	// J16: the billing control gets the server's products and asks the store (the bridge) for
+	// The billing control gets the server's products and asks the store (the bridge) for
 	// each; the store sells none, so a purchase ends unpaid before anything is started or sent.
 	[Fact]
 	public void BillingControlAsksTheStoreAndEndsUnpaid()
@@ -262,7 +262,7 @@ public class ScreenJobTests
 		}
 	}
 
-	// J16: the CP buy screen, entered as the gacha's shop button enters it (the birth date known),
+	// The CP buy screen, entered as the gacha's shop button enters it (the birth date known),
 	// lists the server's products that the store sells (the test's own call sets the store) and
 	// buys the row tapped: the server starts the purchase and asks for the parental confirmation,
 	// which holds the screen's buttons until it is answered. Paid, the store's receipt goes to the

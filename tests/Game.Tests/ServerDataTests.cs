@@ -33,7 +33,7 @@ public class ServerDataTests
 		}
 	}
 
-	// JOBS.md's example out of a session; in a session the login account keys the check, here over
+	// An example out of a session; in a session the login account keys the check, here over
 	// parameters longer than the 16-byte key.
 	[Fact]
 	public void RequestParametersAreEncryptedByTheRule()

@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The social, report, event and settings jobs (JOBS.md §4 J23-J27, J31-J39): each job's connector
-/// or entry request sent through the game's network core to a TestServer, its reply parsed into the
-/// response the screen reads, and the pure rules those screens rest on.
+/// The social, report, event and settings screens: each screen's connector or entry request sent
+/// through the game's network core to a TestServer, its reply parsed into the response the screen
+/// reads, and the pure rules those screens rest on.
 /// </summary>
 [Collection("Engine")]
 public class SocialJobTests : IDisposable
@@ -51,7 +51,7 @@ public class SocialJobTests : IDisposable
 		return ConnectManager.Response<T>();
 	}
 
-	// J33: the mail screen, entered, asks for inbox page 1 and, the answer handed to its manager,
+	// The mail screen, entered, asks for inbox page 1 and, the answer handed to its manager,
 	// shows it in its inbox (page and a row per mail); the inbox's next page asks for page 2, and a
 	// server error there leaves the stored inbox and the rows shown as they were. The screen, its
 	// background, manager (its three box tabs), inbox and row are put together as their prefabs
@@ -115,7 +115,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J33: a mail the player sent (box 1), tapped in the sent box's list, is asked for and opens
+	// A mail the player sent (box 1), tapped in the sent box's list, is asked for and opens
 	// in the sent mail's view, which the mail screen makes from its prefab and which shows it; its
 	// delete, confirmed with the OK of the dialog it opens, sends that mail's box and id, and on
 	// success the mail screen goes back to its box tabs. The view, the row and the dialog are put
@@ -169,7 +169,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J33: the mail body's line limit (MailMain.Validate, the input validator of the new-mail body):
+	// The mail body's line limit (MailMain.Validate, the input validator of the new-mail body):
 	// a 20th newline is refused, and with 20 lines nothing more may be typed.
 	[Theory]
 	[InlineData(18, 'a', 'a')]
@@ -183,7 +183,7 @@ public class SocialJobTests : IDisposable
 		Assert.Equal(accepted, MailMain.Validate(text, typed));
 	}
 
-	// J33: the block list, entered, asks for page 1 and, the answer handed to its list, shows it (its
+	// The block list, entered, asks for page 1 and, the answer handed to its list, shows it (its
 	// page count, and a row of each blocked player's name and the date blocked); a name typed into
 	// its add dialog is sent with the dialog's OK, and a rejected name closes the dialog and leaves
 	// the list as it was. The screen, its background, list, row and add dialog are put together as
@@ -244,7 +244,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J31: the alliance screen entered for the player's own alliance asks for -1 (own); it keeps the
+	// The alliance screen entered for the player's own alliance asks for -1 (own); it keeps the
 	// answer, takes its id as the player's and shows it on its top view; the top view's donation
 	// opens the donation window, whose inputs (held amounts clamped) and OK, confirmed, send the
 	// amounts and the alliance's id; the answer's resources become the player's and the top view
@@ -339,7 +339,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J31: the alliance board entered through BoardMain asks for thread page 1 and lists its
+	// The alliance board entered through BoardMain asks for thread page 1 and lists its
 	// threads (a row each, its page shown); the list's new-thread button opens the post window,
 	// whose subject (cut to 20) and body, written, go out; on success the board asks for its
 	// threads again and lists the new one. The background, board, list with its row and the post
@@ -399,7 +399,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J23: the replay's data model over the report the detail scene fetched: a type-1 report puts
+	// The replay's data model over the report the detail scene fetched: a type-1 report puts
 	// the attacker on the left (the player's side), any other type the defender; the "next battle"
 	// request asks for the same report in replay form (report_disp_type 1).
 	[Fact]
@@ -434,7 +434,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J24: the report screen's entry request follows its tab: quest, daily and quick lists by
+	// The report screen's entry request follows its tab: quest, daily and quick lists by
 	// tab, the battle list by alliance flag, and with no tab nor id the first battle-list page.
 	// The screen (ReportMain, told by SceneManager that its request is done) keeps the list of its
 	// tab and takes the tab and page from its arguments; the list's view is a prefab, not here.
@@ -476,7 +476,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J24: the battle-end result (FinResultMain, told by SceneManager that its request is done)
+	// The battle-end result (FinResultMain, told by SceneManager that its request is done)
 	// keeps the result of its battle type, and its panel (FinResultManager, or QuickFinResultManager
 	// for a quick battle, given as their prefabs, over the common background) shows the end time
 	// and the war's name.
@@ -542,7 +542,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J25: the quick battle (BattleQuickMain, its scene's root, with its lobby BattleQuickTop and
+	// The quick battle (BattleQuickMain, its scene's root, with its lobby BattleQuickTop and
 	// its room rows as their prefabs give them, over the common background) shows the player and
 	// the rooms of its entry request; a row's entry button sends its room's id: an accepted entry
 	// shows the rooms it answers with; a refused one clears the stored answer; each leaves the
@@ -597,7 +597,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J26: the arena ranking (ColosseumRankingMain, its scene's root, with its view, list and row as
+	// The arena ranking (ColosseumRankingMain, its scene's root, with its view, list and row as
 	// their prefabs give them) asks for the portal's page + 1 (the server counts from 1) and shows
 	// the page and rows of the reply; its next-page button asks for the next page of the event it
 	// entered on (the reply carries no event id) and shows that page's rows.
@@ -645,7 +645,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J27: the raid report list on entry, whose page and rows the list shows and whose row opens
+	// The raid report list on entry, whose page and rows the list shows and whose row opens
 	// its report's detail, and the event-point window's request through its connector, whose reply
 	// the window reads.
 	[Fact]
@@ -701,7 +701,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J32: the social map entered as the program enters it (SocialMapMain, its map, camera, prize
+	// The social map entered as the program enters it (SocialMapMain, its map, camera, prize
 	// counter, colony and radar point as their prefabs hold them): the colony map with the saved
 	// filters unless a display type is given, the social hub's alliance button's type the alliance
 	// map with the alliance filters given; it places the player's own colony (alliance) and one
@@ -796,7 +796,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J34: the friend screen entered as the program enters it (FriendMain, its window, list, row and
+	// The friend screen entered as the program enters it (FriendMain, its window, list, row and
 	// dialog put together as their prefabs hold them): the friend list it asks for fills the count
 	// and a row per friend; a row's remove, confirmed, sends that friend's account and, its notice
 	// closed, asks for the list again, which the server refuses: the count stays and the tabs unlock.
@@ -860,7 +860,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J34: the friend list's "last played" bucket (FriendDef.GetTimeString): now under a minute,
+	// The friend list's "last played" bucket (FriendDef.GetTimeString): now under a minute,
 	// then minutes, hours and days, each rounded down (each row the last second of its bucket).
 	[Theory]
 	[InlineData(59L, "now")]
@@ -873,7 +873,7 @@ public class SocialJobTests : IDisposable
 			() => Assert.Equal(shown, FriendDef.GetTimeString(seconds)));
 	}
 
-	// J35: the profile entered through ProfileMain (its manager and top screen given as their prefabs
+	// The profile entered through ProfileMain (its manager and top screen given as their prefabs
 	// hold them) asks for the player's own profile by id and shows it; a comment submitted in its
 	// comment input is sent cut at the tenth line and, answered, is kept in the profile and shown.
 	[Fact]
@@ -922,7 +922,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J36: the ranking screen entered through RankingMain (its manager, list panel and row given as
+	// The ranking screen entered through RankingMain (its manager, list panel and row given as
 	// their prefabs hold them) opens on the personal ranking asked for with the saved sort and
 	// faction, shows both on its pickers and a row per entry; its alliance tab asks for the alliance
 	// ranking with the same saved sort and faction and shows its rows and pages.
@@ -983,7 +983,7 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
-	// J37: the notification settings entered through OptionNotificationMain (its background, screen
+	// The notification settings entered through OptionNotificationMain (its background, screen
 	// and category row given as their prefabs hold them) read the server's options into OptionContext
 	// (anything but "0" is on, unknown keys ignored) and show them: the on/off pairs and a row per
 	// push category of the base data. A tap on the CP notice's "on" and a row unticked are kept in

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// The jobs that need no screen: the temporary buffer. The chat service is in FeatureJobTests (J6);
+/// The features that need no screen: the temporary buffer. The chat service is in FeatureJobTests;
 /// the asset-bundle downloader in DownloadTests.
 /// </summary>
 [Collection("Engine")]
