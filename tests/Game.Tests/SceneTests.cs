@@ -12,7 +12,7 @@ using Xunit;
 public class SceneTests
 {
 	/// <summary>The root of a test level: records the messages SceneManager sends it.</summary>
-	public class T4SceneRoot : MonoBehaviour
+	public class RecordingSceneRoot : MonoBehaviour
 	{
 		public readonly List<string> Messages = new List<string>();
 
@@ -25,7 +25,7 @@ public class SceneTests
 
 	private static void AddLevel(string name)
 	{
-		Engine.AddLevel(name, () => FirstLevel.CreateSceneRoot<T4SceneRoot>(name));
+		Engine.AddLevel(name, () => FirstLevel.CreateSceneRoot<RecordingSceneRoot>(name));
 	}
 
 	private static void WaitDone()
@@ -42,10 +42,10 @@ public class SceneTests
 		WaitDone();
 	}
 
-	private static T4SceneRoot Root(string name)
+	private static RecordingSceneRoot Root(string name)
 	{
 		GameObject go = SceneManager.GetSceneObject(name);
-		return go == null ? null : go.GetComponent<T4SceneRoot>();
+		return go == null ? null : go.GetComponent<RecordingSceneRoot>();
 	}
 
 	[Fact]
@@ -61,7 +61,7 @@ public class SceneTests
 		Assert.False(SceneManager.IsDone);
 		WaitDone();
 		Assert.True(SceneManager.IsCurrentScene("t4_a"));
-		T4SceneRoot a = Root("t4_a");
+		RecordingSceneRoot a = Root("t4_a");
 		Assert.NotNull(a);
 		Assert.Contains("fadein", a.Messages);
 		SceneManager.ClearStackScene();
@@ -173,10 +173,10 @@ public class SceneTests
 		AddLevel("t4_a");
 		Assert.True(SceneManager.ChangeScene("t4_a", SceneManager.Type.Level, false));
 		WaitDone();
-		T4SceneRoot scene = Root("t4_a");
+		RecordingSceneRoot scene = Root("t4_a");
 		Assert.Same(scene.gameObject, StaticManager.GetStackTop());
 
-		T4SceneRoot window = new GameObject("t4_window").AddComponent<T4SceneRoot>();
+		RecordingSceneRoot window = new GameObject("t4_window").AddComponent<RecordingSceneRoot>();
 		StaticManager.Push(window.gameObject);
 		StaticManager.Back();
 		Assert.Equal(new[] { "back" }, window.Messages);
