@@ -52,65 +52,65 @@ public class SceneTests
 	public void SceneHistoryPushesTheSceneLeftAndBackSceneWalksBackwards()
 	{
 		Boot();
-		AddLevel("t4_a");
-		AddLevel("t4_b");
-		AddLevel("t4_c");
+		AddLevel("scene_a");
+		AddLevel("scene_b");
+		AddLevel("scene_c");
 
 		// the short overload keeps the history (stack true)
-		Assert.True(SceneManager.ChangeScene("t4_a", SceneManager.Type.Level));
+		Assert.True(SceneManager.ChangeScene("scene_a", SceneManager.Type.Level));
 		Assert.False(SceneManager.IsDone);
 		WaitDone();
-		Assert.True(SceneManager.IsCurrentScene("t4_a"));
-		RecordingSceneRoot a = Root("t4_a");
+		Assert.True(SceneManager.IsCurrentScene("scene_a"));
+		RecordingSceneRoot a = Root("scene_a");
 		Assert.NotNull(a);
 		Assert.Contains("fadein", a.Messages);
 		SceneManager.ClearStackScene();
 
-		Assert.True(SceneManager.ChangeScene("t4_b", SceneManager.Type.Level, true));
+		Assert.True(SceneManager.ChangeScene("scene_b", SceneManager.Type.Level, true));
 		WaitDone();
 		Assert.True(SceneManager.IsBackScene);
-		Assert.True(SceneManager.IsPrevScene("t4_a"));
-		Assert.False(SceneManager.IsExistScene("t4_a"));
+		Assert.True(SceneManager.IsPrevScene("scene_a"));
+		Assert.False(SceneManager.IsExistScene("scene_a"));
 
 		// a scene changed to without history is not pushed when left
-		Assert.True(SceneManager.ChangeScene("t4_c", SceneManager.Type.Level, false));
+		Assert.True(SceneManager.ChangeScene("scene_c", SceneManager.Type.Level, false));
 		WaitDone();
-		Assert.True(SceneManager.ChangeScene("t4_b", SceneManager.Type.Level, true));
+		Assert.True(SceneManager.ChangeScene("scene_b", SceneManager.Type.Level, true));
 		WaitDone();
 
-		// history now: t4_b (newest), t4_a. The entry equal to the current scene is skipped.
+		// history now: scene_b (newest), scene_a. The entry equal to the current scene is skipped.
 		SceneManager.BackScene();
 		Assert.False(SceneManager.IsDone);
 		SceneManager.BackScene();	// ignored while a change runs
 		WaitDone();
-		Assert.True(SceneManager.IsCurrentScene("t4_a"));
-		Assert.True(SceneManager.IsPrevScene("t4_b"));
-		Assert.NotNull(Root("t4_a"));
+		Assert.True(SceneManager.IsCurrentScene("scene_a"));
+		Assert.True(SceneManager.IsPrevScene("scene_b"));
+		Assert.NotNull(Root("scene_a"));
 		// the scene left by Back is not pushed again, so the history is used up
 		Assert.False(SceneManager.IsBackScene);
 		SceneManager.BackScene();
 		Assert.True(SceneManager.IsDone);
-		Assert.True(SceneManager.IsCurrentScene("t4_a"));
+		Assert.True(SceneManager.IsCurrentScene("scene_a"));
 	}
 
 	[Fact]
 	public void ChangeSceneWithInitializeClearsTheHistoryAndRebuildsTheUiCameras()
 	{
 		Boot();
-		AddLevel("t4_a");
-		AddLevel("t4_b");
-		Assert.True(SceneManager.ChangeScene("t4_a", SceneManager.Type.Level, true));
+		AddLevel("scene_a");
+		AddLevel("scene_b");
+		Assert.True(SceneManager.ChangeScene("scene_a", SceneManager.Type.Level, true));
 		WaitDone();
-		Assert.True(SceneManager.ChangeScene("t4_b", SceneManager.Type.Level, true));
+		Assert.True(SceneManager.ChangeScene("scene_b", SceneManager.Type.Level, true));
 		WaitDone();
 		Assert.True(SceneManager.IsBackScene);
 		Camera before = UIManager.GetCamera("ui");
 		Assert.NotNull(before);
 
-		Assert.True(SceneManager.ChangeScene("t4_a", SceneManager.Type.Level, true, 0.1f, true, false, true));
+		Assert.True(SceneManager.ChangeScene("scene_a", SceneManager.Type.Level, true, 0.1f, true, false, true));
 		WaitDone();
 		Assert.False(SceneManager.IsBackScene);
-		Assert.True(SceneManager.IsCurrentScene("t4_a"));
+		Assert.True(SceneManager.IsCurrentScene("scene_a"));
 		Camera after = UIManager.GetCamera("ui");
 		Assert.NotNull(after);
 		Assert.NotSame(before, after);
@@ -124,29 +124,29 @@ public class SceneTests
 	public void SceneLookupsFindTheCurrentAndAdditiveRootsAndRemoveSceneRemovesThem()
 	{
 		Boot();
-		AddLevel("t4_a");
-		Assert.True(SceneManager.ChangeScene("t4_a", SceneManager.Type.Level, false));
+		AddLevel("scene_a");
+		Assert.True(SceneManager.ChangeScene("scene_a", SceneManager.Type.Level, false));
 		WaitDone();
-		GameObject current = SceneManager.GetSceneObject("t4_a");
+		GameObject current = SceneManager.GetSceneObject("scene_a");
 		Assert.NotNull(current);
 		Assert.Same(SceneManager.Instance.transform, current.transform.parent);
 
 		// an additive scene's root sits under the additive node, as LoadAdditive puts it
-		GameObject overlay = new GameObject("t4_overlay");
+		GameObject overlay = new GameObject("scene_overlay");
 		overlay.transform.parent = SceneManager.Instance.transform.Find("additive");
-		Assert.True(SceneManager.IsExistScene("t4_overlay"));
-		Assert.Same(overlay, SceneManager.GetSceneObject("t4_overlay"));
-		Assert.False(SceneManager.IsExistScene("t4_none"));
-		Assert.Null(SceneManager.GetSceneObject("t4_none"));
+		Assert.True(SceneManager.IsExistScene("scene_overlay"));
+		Assert.Same(overlay, SceneManager.GetSceneObject("scene_overlay"));
+		Assert.False(SceneManager.IsExistScene("scene_none"));
+		Assert.Null(SceneManager.GetSceneObject("scene_none"));
 
-		SceneManager.RemoveScene("t4_overlay");
+		SceneManager.RemoveScene("scene_overlay");
 		Engine.RunFrames(1);
-		Assert.False(SceneManager.IsExistScene("t4_overlay"));
-		Assert.True(SceneManager.IsCurrentScene("t4_a"));
+		Assert.False(SceneManager.IsExistScene("scene_overlay"));
+		Assert.True(SceneManager.IsCurrentScene("scene_a"));
 
-		SceneManager.RemoveScene("t4_a");
+		SceneManager.RemoveScene("scene_a");
 		Engine.RunFrames(1);
-		Assert.False(SceneManager.IsExistScene("t4_a"));
+		Assert.False(SceneManager.IsExistScene("scene_a"));
 		Assert.Null(SceneManager.CurrentScene);
 	}
 
@@ -170,13 +170,13 @@ public class SceneTests
 	public void BackGoesToTheTopWindowAndThenToTheScene()
 	{
 		Boot();
-		AddLevel("t4_a");
-		Assert.True(SceneManager.ChangeScene("t4_a", SceneManager.Type.Level, false));
+		AddLevel("scene_a");
+		Assert.True(SceneManager.ChangeScene("scene_a", SceneManager.Type.Level, false));
 		WaitDone();
-		RecordingSceneRoot scene = Root("t4_a");
+		RecordingSceneRoot scene = Root("scene_a");
 		Assert.Same(scene.gameObject, StaticManager.GetStackTop());
 
-		RecordingSceneRoot window = new GameObject("t4_window").AddComponent<RecordingSceneRoot>();
+		RecordingSceneRoot window = new GameObject("window").AddComponent<RecordingSceneRoot>();
 		StaticManager.Push(window.gameObject);
 		StaticManager.Back();
 		Assert.Equal(new[] { "back" }, window.Messages);
@@ -189,9 +189,9 @@ public class SceneTests
 		UnityEngine.Object.Destroy(window.gameObject);
 
 		// the scene left is taken off the back stack
-		AddLevel("t4_b");
-		Assert.True(SceneManager.ChangeScene("t4_b", SceneManager.Type.Level, false));
+		AddLevel("scene_b");
+		Assert.True(SceneManager.ChangeScene("scene_b", SceneManager.Type.Level, false));
 		WaitDone();
-		Assert.Same(SceneManager.GetSceneObject("t4_b"), StaticManager.GetStackTop());
+		Assert.Same(SceneManager.GetSceneObject("scene_b"), StaticManager.GetStackTop());
 	}
 }
