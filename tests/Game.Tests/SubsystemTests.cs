@@ -11,12 +11,12 @@ public class SubsystemTests
 	public void TemporaryBufferKeepsTheFirstValueAndGivesItOnce()
 	{
 		StaticManager.ClearTemporaryBuffer();
-		StaticManager.SetTemporaryBuffer("t4", "first");
-		StaticManager.SetTemporaryBuffer("t4", "second");
-		Assert.Equal("first", StaticManager.GetTemporaryBuffer("t4"));
-		Assert.Null(StaticManager.GetTemporaryBuffer("t4"));
-		Assert.Equal("none", StaticManager.GetTemporaryBuffer("t4", "none"));
-		StaticManager.SetTemporaryBuffer("t4", "third");
-		Assert.Equal("third", StaticManager.GetTemporaryBuffer("t4"));
+		StaticManager.SetTemporaryBuffer("key", "first");
+		StaticManager.SetTemporaryBuffer("key", "second");
+		Assert.Equal("first", StaticManager.GetTemporaryBuffer("key"));
+		Assert.Null(StaticManager.GetTemporaryBuffer("key"));
+		Assert.Equal("none", StaticManager.GetTemporaryBuffer("key", "none"));
+		StaticManager.SetTemporaryBuffer("key", "third");
+		Assert.Equal("third", StaticManager.GetTemporaryBuffer("key"));
 	}
 }
