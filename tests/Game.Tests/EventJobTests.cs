@@ -12,7 +12,7 @@ public class EventJobTests
 {
 	private static TestServer Serve()
 	{
-		return TestGame.Serve("t7account");
+		return TestGame.Serve("event-account");
 	}
 
 	private static string Sent(params string[] fields)

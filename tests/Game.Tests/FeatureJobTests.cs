@@ -12,7 +12,7 @@ using Xunit;
 [Collection("Engine")]
 public class FeatureJobTests
 {
-	private const string Account = "t5account";
+	private const string Account = "feature-account";
 
 	/// <summary>Boots the game and points every game URL at a new TestServer.</summary>
 	private static TestServer Serve()

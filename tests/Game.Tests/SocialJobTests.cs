@@ -11,7 +11,7 @@ using Xunit;
 [Collection("Engine")]
 public class SocialJobTests : IDisposable
 {
-	private const string Account = "t6account";
+	private const string Account = "social-account";
 	private string m_SavedAccount;
 
 	/// <summary>Boots the game, logs in as Account and points every game URL at a new TestServer.</summary>
