@@ -84,8 +84,8 @@ public class ActionBehaviourTests
 				r.cool_down = 0;
 				r.fly = new ActFlyCntData[0];
 			}) },
-			{ ACT_LOAD_DATA.ATTACK_PL_DATA, Tables<ActAttackData>(2, (r, i) => { r.hit_se = (short)-1; }) },
-			{ ACT_LOAD_DATA.ATTACK_ENB_DATA, Tables<ActAttackData>(2, (r, i) => { r.hit_se = (short)-1; }) },
+			{ ACT_LOAD_DATA.ATTACK_PL_DATA, Tables<ActAttackData>(2, (r, i) => { r.hit_se = -1; }) },
+			{ ACT_LOAD_DATA.ATTACK_ENB_DATA, Tables<ActAttackData>(2, (r, i) => { r.hit_se = -1; }) },
 			// Hit 1 of the player is physical at 1.5 times, hit 1 of a boss beam at 2.5 times.
 			{ ACT_LOAD_DATA.ATTACK_PL_HIT_DATA, Tables<ActAttackHitData>(2, (r, i) => {
 				r.damage_eff = (short)CActCharaBase.ACT_EFFECT_PLAY_NONE; r.status_change = ACT_STATUS_CHANGE.NONE;
