@@ -489,7 +489,7 @@ public class SocialJobTests : IDisposable
 			server.Reply(path, "{\"res_code\":0,\"time\":\"2024-05-06 12:00\",\"battle_name\":\"Duel\",\"nation_result\":[{},{}]}");
 			Engine.AddLevel("fin_result", () => FirstLevel.CreateSceneRoot<FinResultMain>("fin_result"));
 			BgCommon bg = Screens.Make<BgCommon>("bg_common");
-			MonoBehaviour panel = battleType == 5 ? (MonoBehaviour)Screens.Make<QuickFinResultManager>(prefab) : Screens.Make<FinResultManager>(prefab);
+			MonoBehaviour panel = battleType == GameDef.BATTLE_TYPE_QUICK ? (MonoBehaviour)Screens.Make<QuickFinResultManager>(prefab) : Screens.Make<FinResultManager>(prefab);
 			Engine.AddPrefab("Prefabs/Report/" + prefab, panel.gameObject);
 			try {
 				bg.gameObject.SetActive(true);
@@ -498,7 +498,7 @@ public class SocialJobTests : IDisposable
 				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone));
 				Engine.RunFrames(2);
 				Assert.Equal(path, server.Paths[0]);
-				Assert.Same(ConnectManager.Response<ServerWebResponse>(), battleType == 5 ? (object)FinResultMain.Connector.BattleQuickFinResult : FinResultMain.Connector.BattleFinResult);
+				Assert.Same(ConnectManager.Response<ServerWebResponse>(), battleType == GameDef.BATTLE_TYPE_QUICK ? (object)FinResultMain.Connector.BattleQuickFinResult : FinResultMain.Connector.BattleFinResult);
 				Transform shown = UIManager.GetUIObject(prefab).transform;
 				Assert.Equal("2024/05/06 12:00 " + warName, shown.Find("m_FinTime").GetComponent<UILabel>().text + " " + shown.Find("m_WarName").GetComponent<UILabel>().text);
 			} finally {
