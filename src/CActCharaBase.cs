@@ -1230,7 +1230,7 @@ public abstract class CActCharaBase
         bool hit = false;
         out_huki_kyori_rate = 1f;
         if (teki_frame >= hit_data.start_f + ActMainCore.DBGPRM.HIT_ADD_START_FRAME && teki_frame <= hit_data.end_f + ActMainCore.DBGPRM.HIT_ADD_END_FRAME) {
-            if ((sbyte)hit_data.katati == (sbyte)ACT_ATTACK_COLI_TYPE.SPHERE) {
+            if (hit_data.katati == ACT_ATTACK_COLI_TYPE.SPHERE) {
                 // The sphere is tested as a circle in XZ, so height difference never prevents a
                 // hit.
                 float hit_radius = (hit_data.radius + ActMainCore.DBGPRM.HIT_ADD_RADIUS) * at_radius_rate;
@@ -1245,7 +1245,7 @@ public abstract class CActCharaBase
                     out_huki_kyori_rate = ActDef.ActSqrt(length2) / ActDef.ActSqrt(radius2);
                     hit = true;
                 } 
-            } else if ((sbyte)hit_data.katati == (sbyte)ACT_ATTACK_COLI_TYPE.CAPSULE) {
+            } else if (hit_data.katati == ACT_ATTACK_COLI_TYPE.CAPSULE) {
                 UnityEngine.Matrix4x4 mat = UnityEngine.Matrix4x4.identity;
                 mat.SetTRS(UnityEngine.Vector3.zero, rot_attack_coli, UnityEngine.Vector3.one);
                 // The capsule axis is the attack rotation applied to forward. The target is

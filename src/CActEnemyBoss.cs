@@ -180,7 +180,7 @@ public class CActEnemyBoss : CActCharaBase
 		ActAiEnbData ai_data = GetActEnbAiData((ACT_ENB_AI)m_ai);
 		float hp_rate = ai_data.hp_up*0.01f;
 
-		m_param.hp = (int)((float)(ai_data.base_param.hp)*(1.0f+hp_rate*player_count));
+		m_param.hp = (int)(ai_data.base_param.hp*(1.0f+hp_rate*player_count));
 		m_param.sp = ai_data.base_param.sp;
 		m_param.physical_at = ai_data.base_param.physical_at;
 		m_param.physical_df = ai_data.base_param.physical_df;
@@ -843,7 +843,7 @@ public class CActEnemyBoss : CActCharaBase
 					kyori_type = ACT_AI_KYORI_TYPE.MIDDLE;
 				}
 				if(move_set.kyori_data[(int)kyori_type].ikari > 0){
-					ActMainCore.SetIkari(ACT_CHARA_TYPE.ENEMY_BOSS , m_index , i , ACT_IKARI_TGT.TEKI , (int)move_set.kyori_data[(int)kyori_type].ikari);
+					ActMainCore.SetIkari(ACT_CHARA_TYPE.ENEMY_BOSS , m_index , i , ACT_IKARI_TGT.TEKI , move_set.kyori_data[(int)kyori_type].ikari);
 				}
 			}
 		}
@@ -1691,7 +1691,7 @@ public class CActEnemyBoss : CActCharaBase
 
 		//怒り
 		if(ev_base.send_player_id == ActDef.m_self_id && ev_data.damage_chara_type == ACT_CHARA_TYPE.PLAYER){
-			ActMainCore.SetIkari(ACT_CHARA_TYPE.ENEMY_BOSS , m_index , ev_data.damage_chara_idx , state_data.ikari_tgt , (int)state_data.ikari);
+			ActMainCore.SetIkari(ACT_CHARA_TYPE.ENEMY_BOSS , m_index , ev_data.damage_chara_idx , state_data.ikari_tgt , state_data.ikari);
 		}
 	}
 

@@ -428,7 +428,7 @@ public class CActPlayer : CActCharaBase
 		if( m_param.sp == 0 ){
 			return 0;
 		}
-		return (int)((m_sp/(float)m_param.sp)*ActDef.ACT_HUNDRED);
+		return (int)((m_sp/m_param.sp)*ActDef.ACT_HUNDRED);
 	}
 
 	//--------------------------------------

@@ -96,7 +96,7 @@ public class ColonyExpansionMain : SingletonBase<ColonyExpansionMain>
 		m_Intensity = 255;
 
 		// SE再生
-		SeManager.PlaySE((int)SeManager.COLONY_SE.COLO_SE031_TERRITORY_AREA);
+		SeManager.PlaySE(SeManager.COLONY_SE.COLO_SE031_TERRITORY_AREA);
 
 		// 強調表示
 		m_Proc.Func = Blink;

@@ -391,7 +391,7 @@ public class ColonyHarvestController : MonoBehaviour
 		// 回収にくる建物がなければ無効
 		if (HarvestAll() == false) {
 			// The error sound plays only when nothing could be collected automatically.
-			SeManager.PlaySE((int)SeManager.COLONY_SE.COLO_SE042_UI_DECISION_02);
+			SeManager.PlaySE(SeManager.COLONY_SE.COLO_SE042_UI_DECISION_02);
 		}
 	}
 
@@ -469,7 +469,7 @@ public class ColonyHarvestController : MonoBehaviour
 		}
 
 		// SE再生
-		SeManager.PlaySE((int)SeManager.COLONY_SE.COLO_SE092_INVENTORY);
+		SeManager.PlaySE(SeManager.COLONY_SE.COLO_SE092_INVENTORY);
 
 		// Worked example: server coin 1500, collected 300, previous 1000 gives a bonus of +200;
 		// zero or less shows nothing.
@@ -776,7 +776,7 @@ public class ColonyHarvestController : MonoBehaviour
 		                           bldg.Item2.transform);
 
 		// SE再生
-		SeManager.PlaySE((int)SeManager.COLONY_SE.COLO_SE038_SELECT_BUILDING);
+		SeManager.PlaySE(SeManager.COLONY_SE.COLO_SE038_SELECT_BUILDING);
 
 		// コンボゲージ値設定
 		var rank = DataContext.GetRankGauge(m_ComboGainCurrent);
@@ -797,7 +797,7 @@ public class ColonyHarvestController : MonoBehaviour
 			m_ComboSignAnim.Play();
 
 			// SE再生
-			SeManager.PlaySE((int)SeManager.COLONY_SE.COLO_SE039_HARVESTING);
+			SeManager.PlaySE(SeManager.COLONY_SE.COLO_SE039_HARVESTING);
 		}
 
 		// The combo ends at once when nothing is left to collect.
