@@ -118,7 +118,7 @@ public partial class ActMainCore : MonoBehaviour
                                                     //ダメージ可能かどうか
                                                     if (m_enemy[e].IsDamage(ACT_CHARA_TYPE.PLAYER, p, m_player[p].m_attack_uniq_set[a], (int)attack_p, attack_hit_data) == true)
                                                     {
-                                                        if ((int)attack_hit_data.huki_rot_type == 1)
+                                                        if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                         {
                                                             // rot_y is declared once per hit shape. Once a
                                                             // target hit replaces it with hit_rot, that value
@@ -162,7 +162,7 @@ public partial class ActMainCore : MonoBehaviour
                                                             //ダメージ可能かどうか
                                                             if (m_boss[e].IsDamage(ACT_CHARA_TYPE.PLAYER, p, m_player[p].m_attack_uniq_set[a], (int)attack_p, attack_hit_data) == true)
                                                             {
-                                                                if ((int)attack_hit_data.huki_rot_type == 1)
+                                                                if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                                 {
                                                                     rot_y = hit_rot;
                                                                 }
@@ -204,7 +204,7 @@ public partial class ActMainCore : MonoBehaviour
                                                             //ダメージ可能かどうか
                                                             if (m_player[e].IsDamage(ACT_CHARA_TYPE.PLAYER, p, m_player[p].m_attack_uniq_set[a], (int)attack_p, attack_hit_data) == true)
                                                             {
-                                                                if ((int)attack_hit_data.huki_rot_type == 1)
+                                                                if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                                 {
                                                                     rot_y = hit_rot;
                                                                 }
@@ -220,7 +220,7 @@ public partial class ActMainCore : MonoBehaviour
                                             }
                                         }
                                     }
-                                    else if ((int)attack_hit_data.hit_target == 1)
+                                    else if (attack_hit_data.hit_target == ACT_HIT_TGT.MIKATA)
                                     {
                                         //プレイヤー
                                         for (int e = 0; e < 6; e++)
@@ -237,7 +237,7 @@ public partial class ActMainCore : MonoBehaviour
                                                     //ダメージ可能かどうか
                                                     if (m_player[e].IsDamage(ACT_CHARA_TYPE.PLAYER, p, m_player[p].m_attack_uniq_set[a], (int)attack_p, attack_hit_data) == true)
                                                     {
-                                                        if ((int)attack_hit_data.huki_rot_type == 1)
+                                                        if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                         {
                                                             rot_y = hit_rot;
                                                         }
@@ -252,7 +252,7 @@ public partial class ActMainCore : MonoBehaviour
                                             }
                                         }
                                     }
-                                    else if ((int)attack_hit_data.hit_target == 4)    //自分
+                                    else if (attack_hit_data.hit_target == ACT_HIT_TGT.MYSELF)    //自分
                                     {
                                         //自分と当たり判定を取る
                                         int myid = ActDef.m_self_id;
@@ -269,7 +269,7 @@ public partial class ActMainCore : MonoBehaviour
                                                 //ダメージ可能かどうか
                                                 if (m_player[myid].IsDamage(ACT_CHARA_TYPE.PLAYER, p, m_player[p].m_attack_uniq_set[a], (int)attack_p, attack_hit_data) == true)
                                                 {
-                                                    if ((int)attack_hit_data.huki_rot_type == 1)
+                                                    if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                     {
                                                         rot_y = hit_rot;
                                                     }
@@ -284,7 +284,7 @@ public partial class ActMainCore : MonoBehaviour
                                             }
                                         }
                                     }
-                                    else if ((int)attack_hit_data.hit_target == 2)
+                                    else if (attack_hit_data.hit_target == ACT_HIT_TGT.TGT_MIKATA_MYSELF)
                                     {
                                         //味方に当てる場合
                                         //自分に当てるか、ロックオン味方に当てるか
@@ -329,7 +329,7 @@ public partial class ActMainCore : MonoBehaviour
                                                     //ダメージ可能かどうか
                                                     if (m_player[e].IsDamage(ACT_CHARA_TYPE.PLAYER, p, m_player[p].m_attack_uniq_set[a], (int)attack_p, attack_hit_data) == true)
                                                     {
-                                                        if ((int)attack_hit_data.huki_rot_type == 1)
+                                                        if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                         {
                                                             rot_y = hit_rot;
                                                         }
@@ -344,7 +344,7 @@ public partial class ActMainCore : MonoBehaviour
                                             }
                                         }
                                     }
-                                    else if ((int)attack_hit_data.hit_target == 3)
+                                    else if (attack_hit_data.hit_target == ACT_HIT_TGT.TGT_TEKI)
                                     {
                                         //敵に当てる場合
                                         //ロックオン敵に当てるか
@@ -412,7 +412,7 @@ public partial class ActMainCore : MonoBehaviour
                                                         //ダメージ可能かどうか
                                                         if (m_enemy[e].IsDamage(ACT_CHARA_TYPE.PLAYER, p, m_player[p].m_attack_uniq_set[a], (int)attack_p, attack_hit_data) == true)
                                                         {
-                                                            if ((int)attack_hit_data.huki_rot_type == 1)
+                                                            if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                             {
                                                                 rot_y = hit_rot;
                                                             }
@@ -446,7 +446,7 @@ public partial class ActMainCore : MonoBehaviour
                                                                 //ダメージ可能かどうか
                                                                 if (m_boss[e].IsDamage(ACT_CHARA_TYPE.PLAYER, p, m_player[p].m_attack_uniq_set[a], (int)attack_p, attack_hit_data) == true)
                                                                 {
-                                                                    if ((int)attack_hit_data.huki_rot_type == 1)
+                                                                    if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                                     {
                                                                         rot_y = hit_rot;
                                                                     }
@@ -543,7 +543,7 @@ public partial class ActMainCore : MonoBehaviour
                                                         {
                                                             hinshi_flag = true;
                                                         }
-                                                        if ((int)attack_hit_data.huki_rot_type == 1)
+                                                        if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                         {
                                                             rot_y = hit_rot;
                                                         }
@@ -563,7 +563,7 @@ public partial class ActMainCore : MonoBehaviour
                                         }
                                     }
                                 }
-                                else if ((int)attack_hit_data.hit_target == 1)
+                                else if (attack_hit_data.hit_target == ACT_HIT_TGT.MIKATA)
                                 {
                                     //エネミー
                                     for (int ee = 0; ee < 40; ee++)
@@ -585,7 +585,7 @@ public partial class ActMainCore : MonoBehaviour
                                                     // In enemy-versus-enemy hits, SetDamage receives e
                                                     // both as its first argument and as the attacker
                                                     // index.
-                                                    if ((int)attack_hit_data.huki_rot_type == 1)
+                                                    if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                     {
                                                         rot_y = hit_rot;
                                                     }
@@ -673,7 +673,7 @@ public partial class ActMainCore : MonoBehaviour
                                                         {
                                                             hinshi_flag = true;
                                                         }
-                                                        if ((int)attack_hit_data.huki_rot_type == 1)
+                                                        if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                         {
                                                             rot_y = hit_rot;
                                                         }
@@ -690,7 +690,7 @@ public partial class ActMainCore : MonoBehaviour
                                         }
                                     }
                                 }
-                                else if ((int)attack_hit_data.hit_target == 1)
+                                else if (attack_hit_data.hit_target == ACT_HIT_TGT.MIKATA)
                                 {
                                     //エネミー
                                     for (int ee = 0; ee < 40; ee++)
@@ -709,7 +709,7 @@ public partial class ActMainCore : MonoBehaviour
                                                 {
                                                     //ダメージ処理呼ぶよ！
                                                     ACT_DAMAGE_TYPE dmg_type = ACT_DAMAGE_TYPE.NORMAL;
-                                                    if ((int)attack_hit_data.huki_rot_type == 1)
+                                                    if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                     {
                                                         rot_y = hit_rot;
                                                     }
@@ -744,7 +744,7 @@ public partial class ActMainCore : MonoBehaviour
                                                         //ダメージ可能かどうか
                                                         if (m_boss[ee].IsDamage(ACT_CHARA_TYPE.ENEMY_BOSS, e, m_boss[e].m_attack_uniq_set[a], (int)attack_e, attack_hit_data) == true)
                                                         {
-                                                            if ((int)attack_hit_data.huki_rot_type == 1)
+                                                            if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                             {
                                                                 rot_y = hit_rot;
                                                             }
@@ -845,7 +845,7 @@ public partial class ActMainCore : MonoBehaviour
                                                     // is the projectile's heading, possibly already 0.01
                                                     // after line 699.
                                                     float dmg_rot_y = rot_y;
-                                                    if ((int)attack_hit_data.huki_rot_type == 1)
+                                                    if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                     {
                                                         dmg_rot_y = hit_rot;
                                                     }
@@ -909,7 +909,7 @@ public partial class ActMainCore : MonoBehaviour
                                     }
                                 }
                             }
-                            else if ((int)attack_hit_data.hit_target == 1)
+                            else if (attack_hit_data.hit_target == ACT_HIT_TGT.MIKATA)
                             {
                                 //エネミー
                                 for (int e = 0; e < 40; e++)
@@ -929,7 +929,7 @@ public partial class ActMainCore : MonoBehaviour
                                                 //ダメージ処理呼ぶよ！
                                                 ACT_DAMAGE_TYPE dmg_type = ACT_DAMAGE_TYPE.NORMAL;
                                                 float dmg_rot_y = rot_y;
-                                                if ((int)attack_hit_data.huki_rot_type == 1)
+                                                if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                 {
                                                     dmg_rot_y = hit_rot;
                                                 }
@@ -1170,7 +1170,7 @@ public partial class ActMainCore : MonoBehaviour
                                                     // yaw and not from rot_y, so the 0.01 substitute
                                                     // does not reach it.
                                                     float dmg_rot_y = CActFlyManager.m_fly_data[i].rot_y;
-                                                    if ((int)attack_hit_data.huki_rot_type == 1)
+                                                    if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                     {
                                                         dmg_rot_y = hit_rot;
                                                     }
@@ -1240,7 +1240,7 @@ public partial class ActMainCore : MonoBehaviour
                                                             //ダメージ処理呼ぶよ！
                                                             ACT_DAMAGE_TYPE dmg_type = ACT_DAMAGE_TYPE.NORMAL;
                                                             float dmg_rot_y = CActFlyManager.m_fly_data[i].rot_y;
-                                                            if ((int)attack_hit_data.huki_rot_type == 1)
+                                                            if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                             {
                                                                 dmg_rot_y = hit_rot;
                                                             }
@@ -1307,7 +1307,7 @@ public partial class ActMainCore : MonoBehaviour
                                                         // while the other branches start from the stored
                                                         // yaw.
                                                         float dmg_rot_y = rot_y;
-                                                        if ((int)attack_hit_data.huki_rot_type == 1)
+                                                        if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                         {
                                                             dmg_rot_y = hit_rot;
                                                         }
@@ -1347,7 +1347,7 @@ public partial class ActMainCore : MonoBehaviour
                                     }
                                 }
                             }
-                            else if ((int)attack_hit_data.hit_target == 4)
+                            else if (attack_hit_data.hit_target == ACT_HIT_TGT.MYSELF)
                             {
                                 //自分
                                 int attack_p = ActDef.m_self_id;
@@ -1368,7 +1368,7 @@ public partial class ActMainCore : MonoBehaviour
                                             ACT_DAMAGE_TYPE dmg_type = ACT_DAMAGE_TYPE.NORMAL;
                                             bool hinshi_flag = false;
                                             float dmg_rot_y = CActFlyManager.m_fly_data[i].rot_y;
-                                            if ((int)attack_hit_data.huki_rot_type == 1)
+                                            if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                             {
                                                 dmg_rot_y = hit_rot;
                                             }
@@ -1404,7 +1404,7 @@ public partial class ActMainCore : MonoBehaviour
                                     }
                                 }
                             }
-                            else if ((int)attack_hit_data.hit_target == 1)
+                            else if (attack_hit_data.hit_target == ACT_HIT_TGT.MIKATA)
                             {
                                 //プレイヤーに当てる場合
                                 for (int e = 0; e < 6; e++)
@@ -1428,7 +1428,7 @@ public partial class ActMainCore : MonoBehaviour
                                                     ACT_DAMAGE_TYPE dmg_type = ACT_DAMAGE_TYPE.NORMAL;
                                                     bool hinshi_flag = false;
                                                     float dmg_rot_y = CActFlyManager.m_fly_data[i].rot_y;
-                                                    if ((int)attack_hit_data.huki_rot_type == 1)
+                                                    if (attack_hit_data.huki_rot_type == ACT_HUKI_MUKI_TYPE.CIRCLE)
                                                     {
                                                         dmg_rot_y = hit_rot;
                                                     }

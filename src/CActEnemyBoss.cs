@@ -436,7 +436,7 @@ public class CActEnemyBoss : CActCharaBase
 	//ステータス異常変化をゲームとして実行する
 	public void ExeStatusChange(int calc_pl_idx){
 		for(int i=0;i<CActCharaBase.ACT_STATUS_COUNT_MAX;i++){
-			if((int)m_status_change[i].id != 0){
+			if(m_status_change[i].id != ACT_STATUS_CHANGE.NONE){
 				ActStatusChangeData st_data = GetActStatusChangeData(m_status_change[i].id);
 
 				if(st_data.time == 0 || m_status_change[i].time > 0){
@@ -987,7 +987,7 @@ public class CActEnemyBoss : CActCharaBase
 		mot_state_data = GetActMotionEnemyBossData_state((ACT_MOTION_ENB_STATE)m_motion_state);
 		int add_se_frame = -1;
 		for(int j=0;j<CActCharaBase.ACT_ATTACK_JOB_SET_COUNT_MAX;j++){
-			if((int)mot_state_data.at_job_id[j] != 0){
+			if(mot_state_data.at_job_id[j] != ACT_ATTACK_ENB_JOB.NONE){
 				ActAttackEnbJobData job_data = GetActAttackEnbJobData(mot_state_data.at_job_id[j]);
 				ActAttackData atk_data = GetActAttackEnemyBossData(job_data.attack_id[m_job]);
 				int now_count = m_model.GetMotionFrame();
@@ -1135,7 +1135,7 @@ public class CActEnemyBoss : CActCharaBase
 			return (ACT_ATTACK_ENB)0;
 		}
 		ActMotionEnemyBossData state_data = GetActMotionEnemyBossData_state((ACT_MOTION_ENB_STATE)m_motion_state);
-		if((int)(state_data.at_job_id[no]) != 0){
+		if(state_data.at_job_id[no] != ACT_ATTACK_ENB_JOB.NONE){
 			ActAttackEnbJobData job_data = GetActAttackEnbJobData(state_data.at_job_id[no]);
 			if((int)(job_data.attack_id[m_job]) != 0){
 				return job_data.attack_id[m_job];
@@ -1781,7 +1781,7 @@ public class CActEnemyBoss : CActCharaBase
 			int[] mot_effect = new int[(int)ACT_EFFECT.MAX];
 			ActMotionEnemyBossData mot_data = GetActMotionEnemyBossData_state((ACT_MOTION_ENB_STATE)s);
 			for(int j=0;j<CActCharaBase.ACT_ATTACK_JOB_SET_COUNT_MAX;j++){
-				if((int)mot_data.at_job_id[j] == 0){
+				if(mot_data.at_job_id[j] == ACT_ATTACK_ENB_JOB.NONE){
 					continue;
 				}
 				ActAttackEnbJobData job_data = GetActAttackEnbJobData(mot_data.at_job_id[j]);

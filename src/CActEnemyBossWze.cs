@@ -79,7 +79,7 @@ public class CActEnemyBossWze : CActEnemyBoss
 				// A new attack is only chosen while the current motion has priority 2 or lower and
 				// no attack request is pending (type -1).
 				ActMotionEnemyBossState state = CActCharaBase.GetActMotionEnemyBossState((ACT_MOTION_ENB_STATE)m_motion_state);
-				if ((int)state.prio <= 2)
+				if (state.prio <= ACT_PRIO_EN.LEVEL_3)
 				{
 					if (m_mani_attack_req.type == -1)
 					{

@@ -383,7 +383,7 @@ public class CActPlayer : CActCharaBase
 			return;
 		}
 		for( int i = 0; i < pl_data.passive.Length && i < CActCharaBase.ACT_PASSIVE_COUNT_MAX; i++ ){
-			if( (int)pl_data.passive[i].status != 0 ){
+			if( pl_data.passive[i].status != ACT_STATUS_CHANGE.NONE ){
 				SetStatusChange( pl_data.passive[i].status, ACT_CHARA_TYPE.PLAYER, 1f, false, 0f );
 			}
 		}
@@ -447,7 +447,7 @@ public class CActPlayer : CActCharaBase
 	public void ExeStatusChange()
 	{
 		for( int i = 0; i < CActCharaBase.ACT_STATUS_COUNT_MAX; i++ ){
-			if( (int)m_status_change[i].id != 0 ){
+			if( m_status_change[i].id != ACT_STATUS_CHANGE.NONE ){
 				ActStatusChangeData st_data = GetActStatusChangeData( m_status_change[i].id );
 				if( st_data.time == 0 || m_status_change[i].time > 0 ){
 					if( m_status_change[i].wait_time > 0f ){
@@ -970,7 +970,7 @@ public class CActPlayer : CActCharaBase
 			return (ACT_ATTACK_PL)0;
 		}
 		ActMotionPlayerData state_data = GetActMotionPlayerData_state( (ACT_MOTION_PL_STATE)m_motion_state );
-		if( (int)state_data.at_job_id[no] != 0 ){
+		if( state_data.at_job_id[no] != ACT_ATTACK_PL_JOB.NONE ){
 			ActAttackPlJobData job_data = GetActAttackPlJobData( state_data.at_job_id[no] );
 			return job_data.attack_id[m_job, 0];
 		}
@@ -1796,7 +1796,7 @@ public class CActPlayer : CActCharaBase
 			int[] use_effect = new int[(int)ACT_EFFECT.MAX];
 			ActMotionPlayerData mot_data = GetActMotionPlayerData_state( mot_states[m] );
 			for( int j = 0; j < CActCharaBase.ACT_ATTACK_JOB_SET_COUNT_MAX; j++ ){
-				if( (int)mot_data.at_job_id[j] == 0 ){
+				if( mot_data.at_job_id[j] == ACT_ATTACK_PL_JOB.NONE ){
 					continue;
 				}
 				ActAttackPlJobData job_data = GetActAttackPlJobData( mot_data.at_job_id[j] );
