@@ -3951,14 +3951,14 @@ public abstract class CActCharaBase
 				m_damage_pl[i].timer--;
 			}
 		}
-		for(int i=0;i<40;i++){
+		for(int i=0;i<ActDef.ACT_ENEMY_MAX;i++){
 			//フレーム数カウントはモーションの速さに依存
 			if(m_damage_en[i].timer > 0){
 				m_damage_en[i].timer--;
 			}
 		}
 		
-		for(int i=0;i<5;i++){
+		for(int i=0;i<ActDef.ACT_ENEMY_BOSS_MAX;i++){
 			//フレーム数カウントはモーションの速さに依存
 			if(m_damage_enb[i].timer > 0){
 				m_damage_enb[i].timer--;

@@ -60,7 +60,7 @@ public class CActEnemyBoss : CActCharaBase
 		m_ai_act_no = 0;
 		m_ai_act_end = 0;
 		m_ai_stop = false;
-		m_ikari = new int[6];
+		m_ikari = new int[ActDef.ACT_PLAYER_MAX];
 		m_ikari_kyori_timer = 0f;
 		m_hp_state = ACT_AI_HP.OK;
 		m_shoukan_timer = 0f;
@@ -68,7 +68,7 @@ public class CActEnemyBoss : CActCharaBase
 
 		m_mani_attack_req = new ActManipulateAttack();
 		m_sync_attack_state = ACT_SYNC_ATTACK_STATE.NONE;
-		m_sync_attack_ok = new int[6];
+		m_sync_attack_ok = new int[ActDef.ACT_PLAYER_MAX];
 		m_tgt_player_yoyaku = -1;
 
 		EndAiEx();
@@ -138,7 +138,7 @@ public class CActEnemyBoss : CActCharaBase
 		m_hp_state = ACT_AI_HP.OK;
 		m_shoukan_timer = 0f;
 		m_shoukan_idx = 0;
-		for(int i=0;i<6;i++){
+		for(int i=0;i<ActDef.ACT_PLAYER_MAX;i++){
 			m_ikari[i] = 0;
 			m_sync_attack_ok[i] = 0;
 		}
@@ -162,7 +162,7 @@ public class CActEnemyBoss : CActCharaBase
 		ActMotionEnemyBossData mot_state_data = GetActMotionEnemyBossData_state((ACT_MOTION_ENB_STATE)m_motion_state);
 		m_model.SetMotion(mot_state_data.mot_id[m_job]);
 
-		for(int i=0;i<10;i++){
+		for(int i=0;i<ActDef.ACT_BUKI_MAX;i++){
 			if(m_buki_model_obj[i] != null){
 				m_buki_model_obj[i].SetActive(false);
 			}
@@ -194,7 +194,7 @@ public class CActEnemyBoss : CActCharaBase
 		m_hp = m_param.hp;
 
 		//属性情報を初期化
-		for(int i=0;i<10;i++){
+		for(int i=0;i<(int)ACT_ST_PARAM.MAX;i++){
 			m_slot_data.st_param.durability[i] = ai_data.st_durability[i];
 			m_slot_data.st_param.recover[i] = ai_data.st_recover[i];
 			m_slot_data.st_param.time[i] = ai_data.st_time[i];
@@ -202,7 +202,7 @@ public class CActEnemyBoss : CActCharaBase
 		}
 		m_slot_data.st_param.attack[(int)ACT_ST_PARAM.STAGGER] = ai_data.add_yoroke_atk;
 
-		for(int i=0;i<4;i++){
+		for(int i=0;i<(int)ACT_ATTRIBUTE.MAX;i++){
 			m_slot_data.attribute.add_val[i] = 0;
 			m_slot_data.attribute.week_val[i] = ai_data.attribute_week[i];
 		}
@@ -264,7 +264,7 @@ public class CActEnemyBoss : CActCharaBase
 	//ターゲットプレイヤーインデックス取得(生存している一番初めのプレイヤーキャラ)
 	public int CalcTgtPlayerIdx(){
 		int out_pl_idx = -1;
-		for(int i=0;i<6;i++){
+		for(int i=0;i<ActDef.ACT_PLAYER_MAX;i++){
 			if(ActMainCore.m_player[i] != null && ActMainCore.m_player[i].IsCalc() && ActMainCore.m_game_over[i] == 0){
 				out_pl_idx = i;
 				break;
@@ -361,7 +361,7 @@ public class CActEnemyBoss : CActCharaBase
 				m_sync_attack_play = true;
 			}else if(m_sync_attack_play || m_next_motion_state != m_sync_attack_mot){
 				if(IsSyncAttackOwner()){
-					for(int i=0;i<6;i++){
+					for(int i=0;i<ActDef.ACT_PLAYER_MAX;i++){
 						m_sync_attack_ok[i] = 0;
 					}
 					m_sync_attack_ok[ActDef.m_self_id] = 1;
@@ -408,7 +408,7 @@ public class CActEnemyBoss : CActCharaBase
 
 	//戦っている全プレイヤーの通知がそろったか
 	public bool IsSyncAttackOkAll(){
-		for(int i=0;i<6;i++){
+		for(int i=0;i<ActDef.ACT_PLAYER_MAX;i++){
 			if(ActMainCore.m_player[i] != null && ActMainCore.m_player[i].IsCalc() && !ActDef.IsPlayerDefenseIdx(i) && ActMainCore.m_setudan_end[i] == 0){
 				if(m_sync_attack_ok[i] == 0){
 					return false;
@@ -831,7 +831,7 @@ public class CActEnemyBoss : CActCharaBase
 			return;	//ロック型の距離データに怒り値は無い
 		}
 		ActAiKyoriMoveSetData move_set = GetActAiKyoriMoveSetData((ACT_ENB_AI_MOVE)ai_data.kyori_ai_id);
-		for(int i=0;i<6;i++){
+		for(int i=0;i<ActDef.ACT_PLAYER_MAX;i++){
 			if(ActMainCore.m_player[i] != null && ActMainCore.m_player[i].IsCalc() && ActDef.IsPlayerDefenseIdx(i) == false){
 				float vec_x = (ActMainCore.m_player[i].m_model.m_vec_pos.x - m_model.m_vec_pos.x);
 				float vec_z = (ActMainCore.m_player[i].m_model.m_vec_pos.z - m_model.m_vec_pos.z);
@@ -912,7 +912,7 @@ public class CActEnemyBoss : CActCharaBase
 			}
 
 			//全プレイヤーの準備完了を待つ(自分は準備できている)
-			for(int i=0;i<6;i++){
+			for(int i=0;i<ActDef.ACT_PLAYER_MAX;i++){
 				m_sync_attack_ok[i] = 0;
 			}
 			m_sync_attack_ok[ActDef.m_self_id] = 1;
@@ -1303,8 +1303,8 @@ public class CActEnemyBoss : CActCharaBase
 		CalcDamagePoint(ref send_param.damage_type , ref send_param.damage , ref send_param.damage_rand , at_data , df_data);
 
 		//状態異常
-		byte[] st_param = new byte[10];
-		for(int i=0;i<10;i++){
+		byte[] st_param = new byte[(int)ACT_ST_PARAM.MAX];
+		for(int i=0;i<(int)ACT_ST_PARAM.MAX;i++){
 			st_param[i] = CalcStParam((ACT_ST_PARAM)i , CActCharaBase.CalcAttackStParamVal(m_chara_type , (ACT_ST_PARAM)i , send_param.damage_chara_type , send_param.damage_chara_idx , hit_data) , send_param.s_armor , false);
 		}
 		send_param.st_param_stagger = st_param[(int)ACT_ST_PARAM.STAGGER];
@@ -1390,7 +1390,7 @@ public class CActEnemyBoss : CActCharaBase
 				if(IsCalc()){
 					int out_a = -1;
 					int out_b = 0;
-					for(int i=0;i<6;i++){
+					for(int i=0;i<ActDef.ACT_PLAYER_MAX;i++){
 						if(ActMainCore.m_player[i] != null && ActMainCore.m_player[i].IsCalc() && m_tgt_player_id != i){
 							//怒り値大きいやつ or 見つかってなかったら一個目
 							if(out_b <= m_ikari[i] || out_a == -1){
@@ -1470,7 +1470,7 @@ public class CActEnemyBoss : CActCharaBase
 
 	//攻撃同期の受信(送ってきたプレイヤーの準備完了)
 	public void Event_ATTACK_BOSS_SYNC(ActEventBase ev_base , ActEvent_ATTACK_BOSS_SYNC data){
-		if(ev_base.send_player_id >= 0 && ev_base.send_player_id < 6 && data.attack_uniq == m_attack_uniq){
+		if(ev_base.send_player_id >= 0 && ev_base.send_player_id < ActDef.ACT_PLAYER_MAX && data.attack_uniq == m_attack_uniq){
 			m_sync_attack_ok[ev_base.send_player_id] = 1;
 		}
 	}
@@ -1482,24 +1482,24 @@ public class CActEnemyBoss : CActCharaBase
 	}
 	//送ってきたプレイヤーの演出完了
 	public void Event_ATTACK_BOSS_SYNC_END_OK(ActEventBase ev_base , ActEvent_ATTACK_BOSS_SYNC_END_OK data){
-		if(ev_base.send_player_id >= 0 && ev_base.send_player_id < 6){
+		if(ev_base.send_player_id >= 0 && ev_base.send_player_id < ActDef.ACT_PLAYER_MAX){
 			m_sync_attack_ok[ev_base.send_player_id] = 1;
 		}
 	}
 	public void Event_ATTACK_BOSS_SKIP(ActEventBase ev_base , ActEvent_ATTACK_BOSS_SKIP data){
-		if(data.player_idx >= 0 && data.player_idx < 6){
+		if(data.player_idx >= 0 && data.player_idx < ActDef.ACT_PLAYER_MAX){
 			m_sync_attack_ok[data.player_idx] = 1;
 		}
 	}
 	public void Event_ATTACK_BOSS_CHECK(ActEventBase ev_base , ActEvent_ATTACK_BOSS_CHECK data){
-		if(data.player_idx >= 0 && data.player_idx < 6 && data.attack_uniq == m_attack_uniq){
+		if(data.player_idx >= 0 && data.player_idx < ActDef.ACT_PLAYER_MAX && data.attack_uniq == m_attack_uniq){
 			m_sync_attack_ok[data.player_idx] = 1;
 		}
 	}
 
 	//ボスAIイベント受信
 	public void Event_EN_AI(ActEvent_EN_AI data){
-		if(data.think_player_id < 0 || data.think_player_id >= 6){
+		if(data.think_player_id < 0 || data.think_player_id >= ActDef.ACT_PLAYER_MAX){
 			return;
 		}
 		m_ai_think_timer = data.ai_think_timer;
@@ -1515,13 +1515,13 @@ public class CActEnemyBoss : CActCharaBase
 
 	//ターゲット変更
 	public void Event_CHANGE_TGT(ActEvent_CHANGE_TGT data){
-		if(IsCalc() && data.player_idx >= 0 && data.player_idx < 6){
+		if(IsCalc() && data.player_idx >= 0 && data.player_idx < ActDef.ACT_PLAYER_MAX){
 			m_tgt_player_id = data.player_idx;
 		}
 	}
 	//攻撃リクエスト中ならその後にターゲットを変える
 	public void Event_CHANGE_TGT_YOYAKU(ActEvent_CHANGE_TGT_YOYAKU data){
-		if(IsCalc() && data.player_idx >= 0 && data.player_idx < 6){
+		if(IsCalc() && data.player_idx >= 0 && data.player_idx < ActDef.ACT_PLAYER_MAX){
 			if(m_sync_attack_state == ACT_SYNC_ATTACK_STATE.NONE){
 				m_tgt_player_id = data.player_idx;
 			}else{
@@ -1532,13 +1532,13 @@ public class CActEnemyBoss : CActCharaBase
 
 	//怒りイベント受信
 	public void Event_IKARI(ActEvent_IKARI data){
-		if(IsCalc() && data.player_idx >= 0 && data.player_idx < 6){
+		if(IsCalc() && data.player_idx >= 0 && data.player_idx < ActDef.ACT_PLAYER_MAX){
 			m_ikari[data.player_idx] += data.ikari;
 
 			//怒り計算する
 			int tgt_player = -1;
 			int tgt_ikari = 0;
-			for(int i=0;i<6;i++){
+			for(int i=0;i<ActDef.ACT_PLAYER_MAX;i++){
 				if(ActMainCore.m_player[i] != null && ActMainCore.m_player[i].IsCalc()){
 					if(tgt_ikari <= m_ikari[i] || tgt_player == -1){
 						tgt_ikari = m_ikari[i];
@@ -1573,7 +1573,7 @@ public class CActEnemyBoss : CActCharaBase
 
 	//ダメージ受信
 	public void Event_DAMAGE_BOSS(ActEventBase ev_base , ActEvent_DAMAGE_BOSS ev_data){
-		if(ev_data.damage_chara_type == ACT_CHARA_TYPE.PLAYER && ev_data.damage_chara_idx >= 6){
+		if(ev_data.damage_chara_type == ACT_CHARA_TYPE.PLAYER && ev_data.damage_chara_idx >= ActDef.ACT_PLAYER_MAX){
 			return;
 		}
 		ActAttackData state_data = GetActAttackData(ev_data.damage_chara_type , ev_data.attack_char_id);
@@ -1638,7 +1638,7 @@ public class CActEnemyBoss : CActCharaBase
 		EndStatusChangeType(ACT_ST_SPECIAL.SLEEP);
 		m_st_change_time[(int)ACT_ST_SPECIAL.SLEEP] = 0;
 
-		byte[] st_param_info = new byte[10];
+		byte[] st_param_info = new byte[(int)ACT_ST_PARAM.MAX];
 		st_param_info[(int)ACT_ST_PARAM.STAGGER] = ev_data.st_param_stagger;
 		st_param_info[(int)ACT_ST_PARAM.POISON] = ev_data.st_param_poison;
 		st_param_info[(int)ACT_ST_PARAM.FLINCH] = ev_data.st_param_flinch;
@@ -1650,7 +1650,7 @@ public class CActEnemyBoss : CActCharaBase
 		st_param_info[(int)ACT_ST_PARAM.KB] = ev_data.st_param_kb;
 		st_param_info[(int)ACT_ST_PARAM.CURSE] = ev_data.st_param_curse;
 		if(m_hp > 0){
-			for(int i=0;i<10;i++){
+			for(int i=0;i<(int)ACT_ST_PARAM.MAX;i++){
 				int st_val = CActCharaBase.CalcAttackStParamVal(m_chara_type , (ACT_ST_PARAM)i , ev_data.damage_chara_type , ev_data.damage_chara_idx , hit_data);
 				if(st_param_info[i] == 1){
 					SetStParam((ACT_ST_PARAM)i , (ACT_ST_PARAM)i , st_val);	//状態異常発生
@@ -1703,7 +1703,7 @@ public class CActEnemyBoss : CActCharaBase
 		m_model.m_mdl.SetActive(false);
 		m_model_shadow.m_renderer.enabled = false;
 		m_shadow_off = true;
-		for(int i=0;i<10;i++){
+		for(int i=0;i<ActDef.ACT_BUKI_MAX;i++){
 			if(m_buki_model_obj[i] != null){
 				m_buki_model_obj[i].SetActive(false);
 			}

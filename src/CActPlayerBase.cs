@@ -254,10 +254,10 @@ public class CActPlayer : CActCharaBase
 			load_param.skill_use_sp[i] = pl_data.skill_sp[i];
 			load_param.skill_cool_down[i] = 0;
 		}
-		for( int i = 0; i < 10; i++ ){
+		for( int i = 0; i < (int)ACT_ST_PARAM.MAX; i++ ){
 			load_param.slot_data.st_param.durability[i] = def_data.st_durability[i];
 		}
-		for( int i = 0; i < 4; i++ ){
+		for( int i = 0; i < (int)ACT_ATTRIBUTE.MAX; i++ ){
 			load_param.slot_data.attribute.week_val[i] = def_data.attribute_week[i];
 		}
 	}
@@ -1449,8 +1449,8 @@ public class CActPlayer : CActCharaBase
 
 		//ガード中は状態異常にならない
 		bool no_st = send_param.guard_type != ACT_GUARD_FLAG.OFF;
-		byte[] st_param = new byte[10];
-		for( int i = 0; i < 10; i++ ){
+		byte[] st_param = new byte[(int)ACT_ST_PARAM.MAX];
+		for( int i = 0; i < (int)ACT_ST_PARAM.MAX; i++ ){
 			st_param[i] = CalcStParam( (ACT_ST_PARAM)i, CActCharaBase.CalcAttackStParamVal( m_chara_type, (ACT_ST_PARAM)i, chara_type, ch_idx, hit_data ), send_param.s_armor, no_st );
 		}
 		send_param.st_param_stagger = st_param[(int)ACT_ST_PARAM.STAGGER];
@@ -1575,7 +1575,7 @@ public class CActPlayer : CActCharaBase
 			}
 		}
 
-		byte[] st_param_info = new byte[10];
+		byte[] st_param_info = new byte[(int)ACT_ST_PARAM.MAX];
 		st_param_info[(int)ACT_ST_PARAM.STAGGER] = ev_data.st_param_stagger;
 		st_param_info[(int)ACT_ST_PARAM.POISON] = ev_data.st_param_poison;
 		st_param_info[(int)ACT_ST_PARAM.FLINCH] = ev_data.st_param_flinch;
@@ -1588,7 +1588,7 @@ public class CActPlayer : CActCharaBase
 		st_param_info[(int)ACT_ST_PARAM.CURSE] = ev_data.st_param_curse;
 		bool set_flag = false;
 		if( m_hp > 0 ){
-			for( int i = 0; i < 10; i++ ){
+			for( int i = 0; i < (int)ACT_ST_PARAM.MAX; i++ ){
 				int st_val = CActCharaBase.CalcAttackStParamVal( m_chara_type, (ACT_ST_PARAM)i, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data );
 				if( st_param_info[i] == 1 ){
 					set_flag = true;
@@ -1708,7 +1708,7 @@ public class CActPlayer : CActCharaBase
 		m_model.m_renderer.ForEach( t => { t.enabled = flag; } );
 		m_model_shadow.m_renderer.enabled = flag;
 		m_shadow_off = !flag;
-		for( int i = 0; i < 10; i++ ){
+		for( int i = 0; i < ActDef.ACT_BUKI_MAX; i++ ){
 			if( m_buki_model_obj[i] != null ){
 				m_buki_model_obj[i].SetActive( flag );
 			}
@@ -1718,7 +1718,7 @@ public class CActPlayer : CActCharaBase
 	// 考えるプレイヤーの変更
 	public void Event_CHANGE_TGT(ActEvent_CHANGE_TGT data)
 	{
-		if( data.player_idx >= 0 && data.player_idx < 6 ){
+		if( data.player_idx >= 0 && data.player_idx < ActDef.ACT_PLAYER_MAX ){
 			m_think_player_id = data.player_idx;
 			m_no_event_timer = 0;
 		}
@@ -1757,7 +1757,7 @@ public class CActPlayer : CActCharaBase
 		if( skill_data.combo_tgt == ACT_TGT.MYSELF ){
 			SetStatusChange( skill_data.combo_status_change, ACT_CHARA_TYPE.PLAYER, 1f, false, 0f );
 		}else if( skill_data.combo_tgt == ACT_TGT.MIKATA_ALL ){
-			for( int i = 0; i < 6; i++ ){
+			for( int i = 0; i < ActDef.ACT_PLAYER_MAX; i++ ){
 				if( ActMainCore.m_player[i] != null && ActMainCore.m_player[i].IsCalc_live() ){
 					ActMainCore.m_player[i].SetStatusChange( skill_data.combo_status_change, ACT_CHARA_TYPE.PLAYER, 1f, false, 0f );
 				}
