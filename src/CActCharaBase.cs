@@ -3973,8 +3973,7 @@ public abstract class CActCharaBase
 			return 0;
 		}
 		float rate = ((float)m_hp/(float)m_param.hp);
-		int hp_frame = (int)(rate*ActDef.ACT_HUNDRED);
-		return hp_frame;
+		return (int)(rate*ActDef.ACT_HUNDRED);
 	}
 
 	//ターゲットから指定距離手前の位置を取得
