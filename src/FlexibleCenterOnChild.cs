@@ -76,7 +76,7 @@ public class FlexibleCenterOnChild : MonoBehaviour
 		center = dpt.parent.TransformPoint(center);
 
 		// Offset this value by the momentum
-		Vector3 corner = center - dragPanel.currentMomentum * (dragPanel.momentumAmount * 0.1f);
+		Vector3 offsetCenter = center - dragPanel.currentMomentum * (dragPanel.momentumAmount * 0.1f);
 		dragPanel.currentMomentum = Vector3.zero;
 
 		Vector3 sd = Vector3.zero;
@@ -85,7 +85,7 @@ public class FlexibleCenterOnChild : MonoBehaviour
 		// Once the aim point is more than limit (at least 0.01) away from the current item, prefer
 		// the child nearest along that direction of travel.
 		if (centeredObject != null) {
-			Vector3 diff = corner - centeredObject.transform.position;
+			Vector3 diff = offsetCenter - centeredObject.transform.position;
 			if (diff.magnitude > Mathf.Max(limit, 0.01f)) {
 				sd = diff.normalized;
 				sdmode = true;
@@ -101,7 +101,7 @@ public class FlexibleCenterOnChild : MonoBehaviour
 		for (int i = 0, imax = trans.childCount; i < imax; ++i)
 		{
 			Transform t = trans.GetChild(i);
-			Vector3 diff = t.position - corner;
+			Vector3 diff = t.position - offsetCenter;
 
 			float dist = Vector3.SqrMagnitude(diff);
 
