@@ -34,12 +34,12 @@ public class CModel
 		// must match its table's order; a stray value throws IndexOutOfRangeException.
 		string model_name = CActModelName.s_act_model_name_tbl[(int)mdl_id];
 
-        GameObject bandage = ResourceLoader.Load(model_name) as GameObject;
+        GameObject prefab = ResourceLoader.Load(model_name) as GameObject;
 
 		// If the resource is missing, nothing is created and m_mdl, m_renderer and the bone slots
 		// stay null; Init and Exec will then throw.
-		if(bandage != null){
-			m_mdl = GameObject.Instantiate(bandage) as GameObject;
+		if(prefab != null){
+			m_mdl = GameObject.Instantiate(prefab) as GameObject;
 			m_mdl.transform.position = Vector3.zero;
 	        m_mdl.transform.rotation = Quaternion.identity;
 
@@ -69,7 +69,7 @@ public class CModel
 					}
 				}
 			}
-			bandage = null;
+			prefab = null;
 		}
 	}
 
@@ -80,10 +80,10 @@ public class CModel
 	{
 		string model_name = CActModelName.s_act_model_name_tbl[(int)mdl_id];
 
-        GameObject bandage = ResourceLoader.Load(model_name) as GameObject;
+        GameObject prefab = ResourceLoader.Load(model_name) as GameObject;
 
-		if(bandage != null){
-			m_mdl = GameObject.Instantiate(bandage) as GameObject;
+		if(prefab != null){
+			m_mdl = GameObject.Instantiate(prefab) as GameObject;
 			m_mdl.transform.position = Vector3.zero;
 	        m_mdl.transform.rotation = Quaternion.identity;
 
@@ -114,7 +114,7 @@ public class CModel
 					}
 				}
 			}
-			bandage = null;
+			prefab = null;
 		}
 	}
 

@@ -103,10 +103,10 @@ public class CModelMotion
 	{
 		string model_name = CActModelName.s_act_model_name_tbl[(int)mdl_id];
         
-		GameObject bandage = ResourceLoader.Load(model_name) as GameObject;
+		GameObject prefab = ResourceLoader.Load(model_name) as GameObject;
 
-	    if(bandage != null){
-			m_mdl = GameObject.Instantiate(bandage) as GameObject;
+	    if(prefab != null){
+			m_mdl = GameObject.Instantiate(prefab) as GameObject;
 	        m_mdl.transform.position = Vector3.zero;
 	        m_mdl.transform.rotation = Quaternion.identity;
 			// Models are parented under the main game object, which must already exist.
@@ -190,7 +190,7 @@ public class CModelMotion
 				m_color_time          = blurtable.m_ColorTime;
 			}
 
-			bandage = null;
+			prefab = null;
 	   }
 	}
 
