@@ -1015,8 +1015,8 @@ public static class CardUtils
             return null;
 
         // No null check is made on the loaded object, unlike the other entry points.
-        var curtain = SceneManager.LoadAdditive("mobile_suit_detail_window");
-        var view = curtain.GetComponent<MobileSuitDetailWindow>();
+        var go = SceneManager.LoadAdditive("mobile_suit_detail_window");
+        var view = go.GetComponent<MobileSuitDetailWindow>();
         // The callbacks are passed straight through. Null ones hide their buttons, as the
         // parameter notes say.
         view.Initialize(ms_list, start,
@@ -1086,8 +1086,8 @@ public static class CardUtils
             return null;
 
         // The pilot window receives the caller's callbacks without wrapping.
-        var curtain = SceneManager.LoadAdditive("pilot_detail_window");
-        var view = curtain.GetComponent<PilotDetailWindow>();
+        var go = SceneManager.LoadAdditive("pilot_detail_window");
+        var view = go.GetComponent<PilotDetailWindow>();
         view.Initialize(pl_list, start,
                         closed_action, delete_action, lock_action,
                         draw_action, store_action, compose_action,
@@ -1155,8 +1155,8 @@ public static class CardUtils
             return null;
 
         // The support window receives the caller's callbacks without wrapping.
-        var curtain = SceneManager.LoadAdditive("supporter_detail_window");
-        var view = curtain.GetComponent<SupporterDetailWindow>();
+        var go = SceneManager.LoadAdditive("supporter_detail_window");
+        var view = go.GetComponent<SupporterDetailWindow>();
         view.Initialize(sp_list, start,
                         closed_action, delete_action, lock_action,
                         draw_action, store_action, compose_action,
