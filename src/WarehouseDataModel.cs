@@ -143,11 +143,11 @@ public class WarehouseDataModel : ConnectBase
 				// entry is lost. A card with no matching uid gives a null match and an index of
 				// -1, which throws.
 				var temp = mobilesuitList[dst];
-				var next = System.Array.Find(mobilesuitList, t => t.uid == card.uniq_id);
-				var when = System.Array.IndexOf(mobilesuitList, next);
+				var match = System.Array.Find(mobilesuitList, t => t.uid == card.uniq_id);
+				var matchIndex = System.Array.IndexOf(mobilesuitList, match);
 
-				mobilesuitList[dst] = next;
-				mobilesuitList[when] = temp;
+				mobilesuitList[dst] = match;
+				mobilesuitList[matchIndex] = temp;
 				++dst;
 			}
 		}
@@ -169,11 +169,11 @@ public class WarehouseDataModel : ConnectBase
 					continue;
 
 				var temp = pilotList[dst];
-				var next = System.Array.Find(pilotList, t => t.uid == card.uniq_id);
-				var when = System.Array.IndexOf(pilotList, next);
+				var match = System.Array.Find(pilotList, t => t.uid == card.uniq_id);
+				var matchIndex = System.Array.IndexOf(pilotList, match);
 
-				pilotList[dst] = next;
-				pilotList[when] = temp;
+				pilotList[dst] = match;
+				pilotList[matchIndex] = temp;
 				++dst;
 			}
 		}
@@ -195,11 +195,11 @@ public class WarehouseDataModel : ConnectBase
 					continue;
 
 				var temp = supporterList[dst];
-				var next = System.Array.Find(supporterList, t => t.uid == card.uniq_id);
-				var when = System.Array.IndexOf(supporterList, next);
+				var match = System.Array.Find(supporterList, t => t.uid == card.uniq_id);
+				var matchIndex = System.Array.IndexOf(supporterList, match);
 
-				supporterList[dst] = next;
-				supporterList[when] = temp;
+				supporterList[dst] = match;
+				supporterList[matchIndex] = temp;
 				++dst;
 			}
 		}
