@@ -10,7 +10,7 @@ public class ServerWebAccessInitializer : MonoBehaviour
 
 		for (int serverType = 0; serverType < 2; serverType++)
 		{
-			var generic = new GameObject("webaccess_manager_" + (SERVER_TYPE)serverType);
+			var manager = new GameObject("webaccess_manager_" + (SERVER_TYPE)serverType);
 
 			var manager_config = new ServerWebAccessManager.ConfigParam();
 			var access_config = new ServerWebAccessControl.ConfigParam();
@@ -32,10 +32,10 @@ public class ServerWebAccessInitializer : MonoBehaviour
 			}
 			}
 
-			var access = generic.AddComponent<ServerWebAccessControl>().Init((SERVER_TYPE)serverType, access_config);
-			generic.AddComponent<ServerWebAccessManager>().Init((SERVER_TYPE)serverType, access, manager_config);
+			var access = manager.AddComponent<ServerWebAccessControl>().Init((SERVER_TYPE)serverType, access_config);
+			manager.AddComponent<ServerWebAccessManager>().Init((SERVER_TYPE)serverType, access, manager_config);
 
-			generic.transform.parent = facade.transform;
+			manager.transform.parent = facade.transform;
 		}
 		
 		Destroy(gameObject);
