@@ -29,8 +29,8 @@ public class MailNew : SingletonBase<MailNew> {
 			//UI処理を有効化
 			UIManager.BeginGroup("mail_child");
 			
-			MailNew rename = UIManager.Instantiate("Assets/Resources/Prefabs/Mail/ui_mail_new.prefab" , "ui").GetComponent<MailNew>();
-			rename.Init(subject , user_name);
+			MailNew mailNew = UIManager.Instantiate("Assets/Resources/Prefabs/Mail/ui_mail_new.prefab" , "ui").GetComponent<MailNew>();
+			mailNew.Init(subject , user_name);
 			
 			//UI処理を無効化
 			UIManager.EndGroup();
