@@ -45,7 +45,7 @@ public class FieldmapDialogConfirmReinforce : MonoBehaviour
 		// the arrival text stays the same from frame to frame.
 		m_Text_DeployTimespan.text = TimeUtil.Time2String(this.UnitPredict.needTm, TimeUtil.TIME_TYPE.HHMMSS);
 		
-		float fruit = FieldUtil.GetFleetMoveSpeedUpPercent();
+		float speedUpPercent = FieldUtil.GetFleetMoveSpeedUpPercent();
 		
 		// The bonus label is always hidden here; the speed-up percentage fetched above does not
 		// affect anything shown.

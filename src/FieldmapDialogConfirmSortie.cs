@@ -104,7 +104,7 @@ public class FieldmapDialogConfirmSortie : MonoBehaviour
 
 		m_Text_DeployTimespan.text = TimeUtil.Time2String(this.UnitPredict.needTm, TimeUtil.TIME_TYPE.HHMMSS);
 		
-		float fruit = FieldUtil.GetFleetMoveSpeedUpPercent();
+		float speedUpPercent = FieldUtil.GetFleetMoveSpeedUpPercent();
 		
 		m_Text_DeployTimespanBonus.gameObject.SetActive(false);
 
