@@ -2481,34 +2481,34 @@ public class ActUIScript : MonoBehaviour
 	// ステータスのクラス名上で取得してそれに対応するIDを返す.
 	//------------------------------------------
 	string GetStatusIconType(ACT_ST_ICON_TYPE type) {
-		string statement = string.Empty;
+		string sprite_name = string.Empty;
 		switch(type)
 		{
 			// 攻撃力UP・DOWN 書換.
 		case ACT_ST_ICON_TYPE.AT_UP:
-			statement = "spr_icon_status_atkup";
+			sprite_name = "spr_icon_status_atkup";
 			break;
 			// 防御力UP・DOWN 書換.
 		case ACT_ST_ICON_TYPE.DF_UP:
-			statement = "spr_icon_status_defup";
+			sprite_name = "spr_icon_status_defup";
 			break;
 			// 機動力UP・DOWN 書換.
 		case ACT_ST_ICON_TYPE.MV_UP:
-			statement = "spr_icon_status_speedup";
+			sprite_name = "spr_icon_status_speedup";
 			break;
 			// 移動不可 書換.
 		case ACT_ST_ICON_TYPE.STOP:
-			statement = "spr_icon_status_stun";
+			sprite_name = "spr_icon_status_stun";
 			break;
 			// スタン 書換.
 		case ACT_ST_ICON_TYPE.STUN:
-			statement = "spr_icon_status_stun";
+			sprite_name = "spr_icon_status_stun";
 			break;
 		default:
 			ActDef.DEBUG_BREAK();
 			break;
 		}
-		return statement;
+		return sprite_name;
 	}
 	//------------------------------------------
 	// 機体番号プレートセット.
