@@ -3652,8 +3652,8 @@ public abstract class CActCharaBase
     /// from behind.
     /// </summary>
     public ACT_FB_TYPE GetFrontBackType(float my_rot_y, float hukitobi_rot_y) {
-        float keep = CalcKakudoGap(my_rot_y, hukitobi_rot_y);
-        if (keep < 90f && keep > -90f) {
+        float kakudo_gap = CalcKakudoGap(my_rot_y, hukitobi_rot_y);
+        if (kakudo_gap < 90f && kakudo_gap > -90f) {
             return ACT_FB_TYPE.BACK;
         } else {
             return ACT_FB_TYPE.FRONT;
