@@ -89,11 +89,11 @@ public class BattleSceneDirector : MonoBehaviour
 				}
 				else if (action is BattleSceneScript.ActionWaitSecond)
 				{
-					BattleSceneScript.ActionWaitSecond implement = action as BattleSceneScript.ActionWaitSecond;
+					BattleSceneScript.ActionWaitSecond waitSecond = action as BattleSceneScript.ActionWaitSecond;
 					float elapsedTime = 0.0f;
 					// Time is scaled by the playback rate, so at rate 2 a wait of 1 second ends
 					// after about 0.5 real seconds; a rate of 0 never ends the wait.
-					while (elapsedTime < implement.Second)
+					while (elapsedTime < waitSecond.Second)
 					{
 						yield return null;
 						elapsedTime += Time.deltaTime * m_PlaybackRate;
