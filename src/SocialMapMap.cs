@@ -1562,17 +1562,17 @@ public class SocialMapMap : MonoBehaviour
     
     private void jumpMapAction(int userId)
     {
-        var hoge = m_OtherColonyList.Find(t => t.User.user_id == userId);
-        if (hoge == null)
+        var colony = m_OtherColonyList.Find(t => t.User.user_id == userId);
+        if (colony == null)
         {
-            hoge = m_MyColony;
+            colony = m_MyColony;
         }
 
-        if (hoge != null)
+        if (colony != null)
         {
             // Centring on a colony puts the map offset at minus its position times the zoom;
             // unlike a drag, this position is not clamped.
-            Vector3 position = -hoge.transform.localPosition * m_MapScale;
+            Vector3 position = -colony.transform.localPosition * m_MapScale;
             m_ColonyMapCenterRootTransform.localPosition = position;
             updateRadarCursorPosition(position);
             Accelerator(Vector2.zero);
@@ -1584,7 +1584,7 @@ public class SocialMapMap : MonoBehaviour
 
             };
 
-            window.Initialize(m_DataModel, hoge.User, onClose, true);
+            window.Initialize(m_DataModel, colony.User, onClose, true);
         }
     }
     private void jumpHomeAction(int id)
