@@ -573,8 +573,8 @@ public class ColonyBldgSignBalloon : ColonyBldgSign
 		float val = tile.product_mat.base_value;
 		// product_value is stored times 1000 per hour; multiplying by 1/3600 gives a rate per
 		// second. For example 3 600 000 gives 1 unit per second.
-		float divergence = (float)tile.product_mat.product_value * 0.001f;
-		float speed = divergence * 0.00027777778f;
+		float perHour = (float)tile.product_mat.product_value * 0.001f;
+		float speed = perHour * 0.00027777778f;
 
 		// The growth is counted from base_tm, while the zero check above uses begin_tm. The result
 		// is capped at the level capacity.
