@@ -756,11 +756,11 @@ public class FieldDef
                 }
                 // One point is gained per interval since the base time, capped at 300. For
                 // example, msEnergy 100 with an interval of 60s after 600s gives 110.
-                float bias = ( TimeManager.CurrentTime - msEnergyBaseTm ) / msEnergyUpSec;
+                float gain = ( TimeManager.CurrentTime - msEnergyBaseTm ) / msEnergyUpSec;
                 // The gain is clamped at 0 so that a base time in the future, such as from clock
                 // skew, never lowers the stored value.
-                if( 0.0f > bias ) bias = 0.0f;
-                return Mathf.Min( Mathf.FloorToInt( msEnergy + bias ), 300 );
+                if( 0.0f > gain ) gain = 0.0f;
+                return Mathf.Min( Mathf.FloorToInt( msEnergy + gain ), 300 );
             }
         }
 
@@ -774,9 +774,9 @@ public class FieldDef
                 }
                 // This uses the same regeneration rule as CurrentMSEnergy: one point per interval,
                 // floored, and capped at 300.
-                float bias = ( TimeManager.CurrentTime - pilotStaminaBaseTm ) / pilotStaminaUpSec;
-                if( 0.0f > bias ) bias = 0.0f;
-                return Mathf.Min( Mathf.FloorToInt( pilotStamina + bias ), 300 );
+                float gain = ( TimeManager.CurrentTime - pilotStaminaBaseTm ) / pilotStaminaUpSec;
+                if( 0.0f > gain ) gain = 0.0f;
+                return Mathf.Min( Mathf.FloorToInt( pilotStamina + gain ), 300 );
             }
         }
     }
