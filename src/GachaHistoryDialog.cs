@@ -17,12 +17,12 @@ public class GachaHistoryDialog : ModalDialog
 		UIManager.BeginGroup(groupName);
 		// Both aux roots are created inside the same group as the panel so they are torn down
 		// together with it.
-		AuxRoot2d component = UIManager.InstantiateRoot("Assets/Resources/Prefabs/Gacha/aux0_root_2d.prefab").GetComponent<AuxRoot2d>();
+		AuxRoot2d aux = UIManager.InstantiateRoot("Assets/Resources/Prefabs/Gacha/aux0_root_2d.prefab").GetComponent<AuxRoot2d>();
 		UIManager.InstantiateRoot("Assets/Resources/Prefabs/Gacha/aux1_root_2d.prefab");
-		GameObject uIObject = UIManager.GetUIObject("aux1_root_2d/camera/indicator/arrow_u");
-		GameObject uIObject2 = UIManager.GetUIObject("aux1_root_2d/camera/indicator/arrow_d");
+		GameObject arrowUp = UIManager.GetUIObject("aux1_root_2d/camera/indicator/arrow_u");
+		GameObject arrowDown = UIManager.GetUIObject("aux1_root_2d/camera/indicator/arrow_d");
 		gachaHistoryDialog = UIManager.InstantiatePanel("Assets/Resources/Prefabs/Gacha/gacha_history.prefab", layer).GetComponent<GachaHistoryDialog>();
-		gachaHistoryDialog.Setup(onUpdatePage, component, uIObject, uIObject2, start);
+		gachaHistoryDialog.Setup(onUpdatePage, aux, arrowUp, arrowDown, start);
 		gachaHistoryDialog.OpenSelf(groupName, null);
 		UIManager.EndGroup();
 		return gachaHistoryDialog;
@@ -34,9 +34,9 @@ public class GachaHistoryDialog : ModalDialog
 		// are set up against the live window.
 		Window.OpenedDelegate += delegate(WindowBase window)
 		{
-			NGUIScrollCamera component = aux.GetComponent<NGUIScrollCamera>();
-			component.ScrollFirstSignObject = up;
-			component.ScrollLastSignObject = down;
+			NGUIScrollCamera scrollCamera = aux.GetComponent<NGUIScrollCamera>();
+			scrollCamera.ScrollFirstSignObject = up;
+			scrollCamera.ScrollLastSignObject = down;
 			// Closing hides the up and down arrows, which live on a separate root that closing
 			// this panel does not hide.
 			onClose = delegate
@@ -45,7 +45,7 @@ public class GachaHistoryDialog : ModalDialog
 				down.SetActive(false);
 			};
 			scrollPage.onUpdatePage = onUpdatePage;
-			scrollPage.Setup(aux, component, start);
+			scrollPage.Setup(aux, scrollCamera, start);
 		};
 	}
 }
