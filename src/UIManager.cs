@@ -592,10 +592,10 @@ public class UIManager : SingletonBase<UIManager>
 		}
 		if (layer != null)
 		{
-			int l = LayerMask.NameToLayer(layer);
-			if (l >= 0)
+			int layerIndex = LayerMask.NameToLayer(layer);
+			if (layerIndex >= 0)
 			{
-				NGUITools.SetLayer(go, l);
+				NGUITools.SetLayer(go, layerIndex);
 			}
 		}
 		if (depth != 0)
