@@ -361,17 +361,17 @@ public class UnitComposeView : CardBrowserView
 		SlideOutUnitBrowser(0);
 	}
 
-	private void SetupTab(UICheckbox tab, int type, Func<Pager> pager)
+	private void SetupTab(UICheckbox tab, int type, Func<Pager> getPager)
 	{
 		tab.onStateChange = (state) => {
 			if (!state) {
 				return;
 			}
-			Pager p = pager();
-			SetCurrentPager(p);
+			Pager pager = getPager();
+			SetCurrentPager(pager);
 			// A pager is filled the first time its tab is shown.
-			if (p.NowPage < 0 && this.onInitPager != null) {
-				this.onInitPager(p);
+			if (pager.NowPage < 0 && this.onInitPager != null) {
+				this.onInitPager(pager);
 			}
 			if (this.onChecked != null) {
 				this.onChecked(type);
