@@ -4,5 +4,5 @@
 /// </summary>
 public enum RelatedStatus
 {
-	RESTING = GameDef.BATTLE_AREA_TYPE_SPACE,
+	SPACE = GameDef.BATTLE_AREA_TYPE_SPACE,
 }

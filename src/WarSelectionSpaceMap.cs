@@ -26,8 +26,8 @@ public class WarSelectionSpaceMap : WarSelectionMapBase {
     public override void Initialize(WarAreaDataModel dataModel, Vector2 screenSize) {
         // The map is 2200 by 1280; the trailing 1 is passed as given.
         InitializeCore(dataModel, SPACE_SIZE_X, SPACE_SIZE_Y, screenSize, 1);
-        // Every area starts with the resting siege status.
-        SetAreaSiege((int)RelatedStatus.RESTING);
+        // Every area takes its siege status from the space area type's siege list.
+        SetAreaSiege((int)RelatedStatus.SPACE);
     }
 
     protected override GameObject GetBattleAreaButton(int viewId) {
