@@ -83,7 +83,7 @@ public class ColonyAreaManager : SingletonBase<ColonyAreaManager>
 							break;
 
 						SSvItem needItem = item.items[i];
-						SSvItem addItem = PlayerContext.GetItem((int)WebNativeTrading.Kind.OTHER, needItem.id);
+						SSvItem addItem = PlayerContext.GetItem((int)WebNativeTrading.Kind.CONSUME, needItem.id);
 				
 						if(addItem != null)
 						{

@@ -9,6 +9,6 @@ public class WebNativeTrading
 	/// </summary>
 	public enum Kind
 	{
-		OTHER = GameDef.ITEM_CATEGORY_CONSUME,
+		CONSUME = GameDef.ITEM_CATEGORY_CONSUME,
 	}
 }
