@@ -19,6 +19,6 @@ public static class CellState
 
 	// The states a cell drops to once its detail has been seen: a new quest loses its new mark,
 	// a first clear becomes a plain clear.
-	public const int RAIN = NORMAL;
+	public const int VIEWED = NORMAL;
 	public const int CLEARED = CLEAR;
 }

@@ -346,7 +346,7 @@ public class QuestTreeMapController : SingletonBase<QuestTreeMapController> {
 				// State changes on close use the flags captured at tap time, not the current cell
 				// values, which the server calls above may have changed.
 				if (isNew && isArrival) {
-					cellBeavhiour.ChangeCellState(CellState.RAIN);
+					cellBeavhiour.ChangeCellState(CellState.VIEWED);
 				}
 
 				if (isNewClearIcon && isArrival) {
