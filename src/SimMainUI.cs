@@ -3279,7 +3279,7 @@ public class SimMainUI : SingletonBase<SimMainUI>
 				t = SystemFunction.Instantiate("Assets/Resources/Prefabs/Sim/btn_01_revive.prefab", root).transform;
 				evt = new UIEventListener.VoidDelegate(OnClickNewsRevive);
 				break;
-			case (int)NewsCategory.ACT_CP_OVER:
+			case (int)NewsCategory.FALL:
 				t = SystemFunction.Instantiate("Assets/Resources/Prefabs/Sim/btn_02_fall.prefab", root).transform;
 				evt = new UIEventListener.VoidDelegate(OnClickNewsFall);
 				break;
@@ -3287,7 +3287,7 @@ public class SimMainUI : SingletonBase<SimMainUI>
 				t = SystemFunction.Instantiate("Assets/Resources/Prefabs/Sim/btn_03_mail.prefab", root).transform;
 				evt = new UIEventListener.VoidDelegate(OnClickNewsMail);
 				break;
-			case (int)NewsCategory.RANKING_CONFIRM:
+			case (int)NewsCategory.PRESENT:
 				t = SystemFunction.Instantiate("Assets/Resources/Prefabs/Sim/btn_04_present.prefab", root).transform;
 				evt = new UIEventListener.VoidDelegate(OnClickNewsPresent);
 				break;
@@ -3301,7 +3301,7 @@ public class SimMainUI : SingletonBase<SimMainUI>
 				t = SystemFunction.Instantiate("Assets/Resources/Prefabs/Sim/btn_05_alliance.prefab", root).transform;
 				evt = new UIEventListener.VoidDelegate(OnClickNewsAlliance);
 				break;
-			case (int)NewsCategory.LEVELUP_UNIT_1ST:
+			case (int)NewsCategory.BBS:
 				t = SystemFunction.Instantiate("Assets/Resources/Prefabs/Sim/btn_06_bbs.prefab", root).transform;
 				evt = new UIEventListener.VoidDelegate(OnClickNewsBbs);
 				break;
