@@ -515,11 +515,11 @@ public class CActPlayerSelf : CActPlayer {
 
 			ActPlayerSkillData skill_data = skill_data_list[(int)skill_type];
 			ActionButton action_button = (ActionButton)((int)ActionButton.SKILL_A + (int)skill_type);
-			ActionPlControlHugaType huga_button = (ActionPlControlHugaType)((int)ActionPlControlHugaType.SKILL_A + (int)skill_type);
+			ActionPlControlHugaType mani_button = (ActionPlControlHugaType)((int)ActionPlControlHugaType.SKILL_A + (int)skill_type);
 
 			if (skill_type != 5)
 			{
-				ExecKeyAttackButton(ref p_mani_attack, skill_data.loop, (int)action_button, (int)huga_button);
+				ExecKeyAttackButton(ref p_mani_attack, skill_data.loop, (int)action_button, (int)mani_button);
 			}
 		}
 
