@@ -1951,15 +1951,15 @@ public class CActEnemy : CActCharaBase
 				if(m_model.m_skin_renderer != null){
 				
 					if(mot_buki_data.self_flag[m_job] == 1){
-						foreach(Renderer recess in m_model.m_skin_renderer){
-							if(recess.enabled == false){
-								recess.enabled = true;
+						foreach(Renderer rend in m_model.m_skin_renderer){
+							if(rend.enabled == false){
+								rend.enabled = true;
 							}
 						}
 					}else{
-						foreach(Renderer recess in m_model.m_skin_renderer){
-							if(recess.enabled == true){
-								recess.enabled = false;
+						foreach(Renderer rend in m_model.m_skin_renderer){
+							if(rend.enabled == true){
+								rend.enabled = false;
 							}
 						}
 					}
@@ -1968,15 +1968,15 @@ public class CActEnemy : CActCharaBase
 				if(m_model.m_mesh_renderer != null){
 				
 					if(mot_buki_data.self_flag[m_job] == 1){
-						foreach(Renderer recess in m_model.m_mesh_renderer){
-							if(recess.enabled == false){
-								recess.enabled = true;
+						foreach(Renderer rend in m_model.m_mesh_renderer){
+							if(rend.enabled == false){
+								rend.enabled = true;
 							}
 						}
 					}else{
-						foreach(Renderer recess in m_model.m_mesh_renderer){
-							if(recess.enabled == true){
-								recess.enabled = false;
+						foreach(Renderer rend in m_model.m_mesh_renderer){
+							if(rend.enabled == true){
+								rend.enabled = false;
 							}
 						}
 					}
