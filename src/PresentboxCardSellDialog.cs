@@ -39,8 +39,8 @@ public class PresentboxCardSellDialog : ModalDialog
 		PresentboxCardSellDialog presentboxCardSellDialog = null;
 		string groupName = ModalDialog.GetGroupName();
 		UIManager.BeginGroup(groupName);
-		GameObject original = UIManager.Instantiate("Assets/Resources/Prefabs/Inventory/Presentbox/sell_dialog.prefab", layer);
-		presentboxCardSellDialog = original.GetComponent<PresentboxCardSellDialog>();
+		GameObject go = UIManager.Instantiate("Assets/Resources/Prefabs/Inventory/Presentbox/sell_dialog.prefab", layer);
+		presentboxCardSellDialog = go.GetComponent<PresentboxCardSellDialog>();
 		presentboxCardSellDialog.Setup(title, message, cardList);
 		// The cancel listener is handed to the base dialog; OK only disables further input here,
 		// so callers attach their own OK handling afterwards.
