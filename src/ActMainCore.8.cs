@@ -61,20 +61,20 @@ public partial class ActMainCore : MonoBehaviour
             // 状態異常蓄積は攻撃側データから
             ActAttackHitData hit_data = CActCharaBase.GetActAttackHitData(ev_data.damage_chara_type, ev_data.attack_hit_id);
 
-            // underuse is always false here and passed unchanged to every CalcStParam call.
-            bool underuse = false;
+            // bad_st_flag is always false here and passed unchanged to every CalcStParam call.
+            bool bad_st_flag = false;
             // Each status value is the attacker-side amount, looked up with the stage as attacker
             // and index 0, then adjusted by the player's own CalcStParam with armor off.
-            ev_data.st_param_stagger = player.CalcStParam(ACT_ST_PARAM.STAGGER, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.STAGGER, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, underuse);
-            ev_data.st_param_poison = player.CalcStParam(ACT_ST_PARAM.POISON, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.POISON, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, underuse);
-            ev_data.st_param_flinch = player.CalcStParam(ACT_ST_PARAM.FLINCH, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.FLINCH, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, underuse);
-            ev_data.st_param_paralysis = player.CalcStParam(ACT_ST_PARAM.PARALYSIS, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.PARALYSIS, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, underuse);
-            ev_data.st_param_freeze = player.CalcStParam(ACT_ST_PARAM.FREEZE, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.FREEZE, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, underuse);
-            ev_data.st_param_stun = player.CalcStParam(ACT_ST_PARAM.STUN, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.STUN, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, underuse);
-            ev_data.st_param_sleep = player.CalcStParam(ACT_ST_PARAM.SLEEP, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.SLEEP, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, underuse);
-            ev_data.st_param_burn = player.CalcStParam(ACT_ST_PARAM.BURN, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.BURN, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, underuse);
-            ev_data.st_param_kb = player.CalcStParam(ACT_ST_PARAM.KB, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.KB, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, underuse);
-            ev_data.st_param_curse = player.CalcStParam(ACT_ST_PARAM.CURSE, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.CURSE, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, underuse);
+            ev_data.st_param_stagger = player.CalcStParam(ACT_ST_PARAM.STAGGER, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.STAGGER, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, bad_st_flag);
+            ev_data.st_param_poison = player.CalcStParam(ACT_ST_PARAM.POISON, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.POISON, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, bad_st_flag);
+            ev_data.st_param_flinch = player.CalcStParam(ACT_ST_PARAM.FLINCH, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.FLINCH, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, bad_st_flag);
+            ev_data.st_param_paralysis = player.CalcStParam(ACT_ST_PARAM.PARALYSIS, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.PARALYSIS, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, bad_st_flag);
+            ev_data.st_param_freeze = player.CalcStParam(ACT_ST_PARAM.FREEZE, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.FREEZE, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, bad_st_flag);
+            ev_data.st_param_stun = player.CalcStParam(ACT_ST_PARAM.STUN, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.STUN, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, bad_st_flag);
+            ev_data.st_param_sleep = player.CalcStParam(ACT_ST_PARAM.SLEEP, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.SLEEP, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, bad_st_flag);
+            ev_data.st_param_burn = player.CalcStParam(ACT_ST_PARAM.BURN, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.BURN, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, bad_st_flag);
+            ev_data.st_param_kb = player.CalcStParam(ACT_ST_PARAM.KB, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.KB, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, bad_st_flag);
+            ev_data.st_param_curse = player.CalcStParam(ACT_ST_PARAM.CURSE, CActCharaBase.CalcAttackStParamVal(ACT_CHARA_TYPE.PLAYER, ACT_ST_PARAM.CURSE, ev_data.damage_chara_type, ev_data.damage_chara_idx, hit_data), ev_data.s_armor, bad_st_flag);
 
             // The struct must be marshalled into the unmanaged buffer before PushEvent, since the
             // event carries the buffer, not ev_data.
