@@ -390,7 +390,7 @@ public enum ACT_AI_KYORI_TYPE
 //--------------------------------------------
 // 行動系
 
-// The subtype of the HANYOU event (ActEvent_HANYOU.type); the one-member copy in Define_0002_ACT.phet.cs is a repeat.
+// The subtype of the HANYOU event (ActEvent_HANYOU.type); the one-member copy in ActEnemyEventFloorEnums.cs is a repeat.
 public enum ACT_EVENT_HANYOU_TYPE
 {
 	TIMER,
@@ -986,7 +986,7 @@ public enum ACT_SYNC_ATTACK_STATE : sbyte
 	NO_DATA = NONE
 };
 
-// Repeats ACT_IKARI_TGT of Define_0002_ACT.phet.cs, whose TEKI and TEKI_ALL the code uses; the build uses that one.
+// Repeats ACT_IKARI_TGT of ActEnemyEventFloorEnums.cs, whose TEKI and TEKI_ALL the code uses; the build uses that one.
 #if ACT_DUPLICATE_DEFINITIONS
 public enum ACT_IKARI_TGT
 {

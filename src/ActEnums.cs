@@ -12,7 +12,7 @@ public enum ACT_BUKI_CATEGORY {
 	MSL,
 }
 
-// Repeats ACT_EVENT of Define_0002_ACT.phet.cs, whose order matches CActEventMgr.s_act_event_size_tbl; the build uses that one.
+// Repeats ACT_EVENT of ActEnemyEventFloorEnums.cs, whose order matches CActEventMgr.s_act_event_size_tbl; the build uses that one.
 #if ACT_DUPLICATE_DEFINITIONS
 /// <summary>
 /// Event ids carried in ActEventBase.id. The numeric value follows declaration order, so adding a

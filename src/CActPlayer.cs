@@ -2,12 +2,11 @@ using UnityEngine;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Base of the player characters (CActPlayerSelf, CActPlayerFriend in CActPlayer.cs and
+/// Base of the player characters (CActPlayerSelf, CActPlayerFriend in CActPlayerSelf.cs and
 /// CActPlayerDefense). The subclasses build the manipulations (pad input, received events or the
 /// defence AI) and call the steps here in their Exec: ExecManiMove/ExecManiAttack apply the
 /// manipulations, ExecModel drives the model, ExeMotionState moves the motion state on, and the
-/// Exe*/Exec* steps run SP, skills, charge, guard, dash and catch. It lives in this file because
-/// CActPlayer.cs holds the subclasses.
+/// Exe*/Exec* steps run SP, skills, charge, guard, dash and catch.
 /// </summary>
 public class CActPlayer : CActCharaBase
 {

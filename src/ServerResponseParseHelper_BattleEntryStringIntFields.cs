@@ -675,8 +675,8 @@ public partial class ServerResponseParseHelper
     }
 
 #if PARSEBYTE_CORE_REPEAT
-    // Repeat of ParseByte_Core in ServerResponseParseHelper.42.cs (same body), where the ParseByte
-    // family lives; only that copy is built.
+    // Repeat of ParseByte_Core in ServerResponseParseHelper_UnsignedFloatDateFields.cs (same
+    // body), where the ParseByte family lives; only that copy is built.
     private static void ParseByte_Core(object item, string stName, ref byte fieldByte, ref StringBuilder stringBuilder)
     {
         // byte holds only 0 to 255, so a negative value such as "-1" fails, leaves 0 in the field
