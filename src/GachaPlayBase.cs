@@ -36,7 +36,7 @@ public class GachaPlayBase : MonoBehaviour
 		float touchTime = Time.time;
 		this.skipEvent.onClick = (_) => {
 			// イベント呼ばれすぎ対策
-			if(touchTime + 100 * 0.001f < Time.time){
+			if(touchTime + 0.1f < Time.time){
 				this.skipEvent.onClick = null;
 				effects.Stop();
 			}
@@ -56,7 +56,7 @@ public class GachaPlayBase : MonoBehaviour
 		int idx = 0;
 		this.skipEvent.onClick = (_) => {
 			// イベント呼ばれすぎ対策
-			if(touchTime + 100 * 0.001f < Time.time){
+			if(touchTime + 0.1f < Time.time){
 				// Each accepted tap moves to the next card, and the tap on the last card stops the
 				// effect; a single card stops on its first tap.
 				idx++;

@@ -1171,17 +1171,15 @@ public class FeatureJobTests
 	public void QuestDetailFromTheMapOpensWithItsCloseButton()
 	{
 		TestGame.Boot();
-		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 		QuestDetailDialog prefab = Screens.Make<QuestDetailDialog>("quest_detail_dialog");
 		prefab.Window.gameObject.AddComponent<Animation>().AddClip(new AnimationClip(), "window_open");
 		foreach (string button in new[] { "btnGoToDestination", "btnClose", "btnShowMember", "btnReceiveReward", "btnConversation", "btnEmergencyLeave", "btnBottom" })
-			UIEventListener.Get((GameObject)typeof(QuestDetailDialog).GetField(button, own).GetValue(prefab));	// the buttons' listeners
+			UIEventListener.Get(prefab.transform.Find(button).gameObject);	// the buttons' listeners
 		Screens.Set(prefab, "closeEvent", null);	// hidden in the inspector: the prefab holds none
 		Engine.AddPrefab("Prefabs/Quest/quest_detail_dialog", prefab.gameObject);
 		try {
 			QuestDetailDialog dialog = QuestDetailDialog.Open((QuestTreeMapCell)null, null, null);
-			GameObject close = (GameObject)typeof(QuestDetailDialog).GetField("btnClose", own).GetValue(dialog);
-			Assert.Same(close.GetComponent<UIEventListener>(), dialog.closeEvent);
+			Assert.Same(dialog.transform.Find("btnClose").GetComponent<UIEventListener>(), dialog.closeEvent);
 		} finally {
 			Engine.AddPrefab("Prefabs/Quest/quest_detail_dialog", null);
 			UnityEngine.Object.Destroy(prefab.gameObject);
