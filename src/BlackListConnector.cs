@@ -101,7 +101,7 @@ public class BlackListConnector : ConnectBase
 		return this.Request(BlockuserRegistRequest.Create(tgt_name), callback, true);
 	}
 
-	public bool RequestBlockuserDelete(int[] uid_list, Action<bool> responseAction)
+	public bool RequestBlockuserDelete(long[] uid_list, Action<bool> responseAction)
 	{
 		Action<bool, ServerWebResponse> callback = delegate(bool success, ServerWebResponse response)
 			{

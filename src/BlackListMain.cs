@@ -14,7 +14,7 @@ public class BlackListMain : SingletonBase<BlackListMain>
 
 	private static int  m_Page			 = 1;
 
-	private static List<int> m_Selected = new List<int>();
+	private static List<long> m_Selected = new List<long>();
 
 	private Procedure m_Proc;
 
@@ -46,7 +46,7 @@ public class BlackListMain : SingletonBase<BlackListMain>
 		}
 	}
 
-	public static List<int> Selected
+	public static List<long> Selected
 	{
 		get { return m_Selected; }
 	}

@@ -6,11 +6,11 @@ using UnityEngine;
 /// </summary>
 public class BlockuserDeleteRequest : ServerWebRequestFunctions
 {
-	public int[] uid_list;
+	public long[] uid_list;
 	#region Header
 
 	private BlockuserDeleteRequest(
-		int[] uid_list
+		long[] uid_list
 	)
 	{
 		ReqFactoryDelegate = RequestFactory;
@@ -21,7 +21,7 @@ public class BlockuserDeleteRequest : ServerWebRequestFunctions
 
 	#region Factory
 	public static BlockuserDeleteRequest Create(
-		int[] uid_list
+		long[] uid_list
 	)
 	{
 		BlockuserDeleteRequest ret = new BlockuserDeleteRequest(

@@ -974,10 +974,7 @@ public class SSvBlockuserList
 	public long create_dt;	// s64
 	public string name;	// std::string
 	public int user_id;	// u32
-	/// <summary>
-	/// The schema sends s64 but this field is an int, so only values within the int range are held.
-	/// </summary>
-	public int uniq_id;	// s64    // 対象UserのuniqID
+	public long uniq_id;	// s64    // 対象UserのuniqID
 	public SSvBlockuserList() { }
 }
 

@@ -345,12 +345,12 @@ public partial class ServerResponseParseHelper
 
 	static private void ParseStruct_SSvBlockuserList_Core(Dictionary<string, object> dictionary, ref SSvBlockuserList target, ref StringBuilder stringBuilder)
 	{
-		// create_dt is read as a long, unlike the int ids beside it; changing it to ParseInt would
+		// create_dt is read as a long, unlike the int user_id beside it; changing it to ParseInt would
 		// narrow the value.
 		ParseLong(dictionary, "create_dt", ref target.create_dt, ref stringBuilder);
 		ParseString(dictionary, "name", ref target.name, ref stringBuilder);
 		ParseInt(dictionary, "user_id", ref target.user_id, ref stringBuilder);
-		ParseInt(dictionary, "uniq_id", ref target.uniq_id, ref stringBuilder);
+		ParseLong(dictionary, "uniq_id", ref target.uniq_id, ref stringBuilder);
 	}
 	/// <summary>
 	/// The blocked player record is reset before reading, so fields missing from this reply stay at

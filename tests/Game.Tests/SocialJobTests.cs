@@ -244,6 +244,51 @@ public class SocialJobTests : IDisposable
 		}
 	}
 
+	// A blocked player whose unique id is past the 32-bit range, ticked on the block list and
+	// deleted with the confirm dialog's OK, is sent by that whole id.
+	[Fact]
+	public void BlockedPlayerWithALargeUniqueIdIsDeletedByThatId()
+	{
+		using (TestServer server = Serve()) {
+			server.Reply("BlockuserListView.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":1,\"total_num\":1,\"blockuser_list\":[{\"uniq_id\":4294967297,\"user_id\":31,\"name\":\"Kai\",\"create_dt\":1700000000}]}");
+			server.Reply("BlockuserDelete.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":1,\"blockuser_list\":[{\"uniq_id\":9,\"user_id\":32,\"name\":\"Hayato\",\"create_dt\":1700000000}]}");
+			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
+			prefabs["Scenes/black_list"] = Screens.Make<BlackListMain>("black_list");
+			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
+			BlackListTop top = Screens.Make<BlackListTop>("ui_black_list");
+			foreach (string button in new[] { "m_BtnDelete", "m_BackFirst", "m_Back10", "m_Back01", "m_Next01", "m_Next10", "m_NextEnd" }) top.transform.Find(button).gameObject.AddComponent<NGUIWidgetSwitch>();
+			top.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+			BlackListTopItem item = Screens.Make<BlackListTopItem>("item");
+			item.transform.Find("m_BtnName").gameObject.AddComponent<UILabel>();
+			item.gameObject.SetActive(true);
+			Screens.Set(top.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", item.gameObject);
+			prefabs["BlackList/ui_black_list"] = top;
+			ConfirmDialog confirm = Screens.Make<ConfirmDialog>("dialog_confirm");
+			confirm.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			prefabs["System/dialog_confirm"] = confirm;
+			Screens.Give(prefabs);
+			try {
+				Assert.True(SceneManager.ChangeScene("black_list", SceneManager.Type.Object, false));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && BlackListTop.Instance != null));
+				Engine.RunFrames(2);
+				Transform shown = BlackListTop.Instance.transform;
+				Assert.Single(shown.GetComponentsInChildren<BlackListTopItem>()).transform.Find("m_ChkSelect").GetComponent<UICheckbox>().isChecked = true;
+				Screens.Tap(shown.Find("m_BtnDelete"));
+				ConfirmDialog dialog = UIManager.GetUIObject("dialog_confirm").GetComponent<ConfirmDialog>();
+				Assert.True(TestGame.RunUntil(() => !dialog.IsPlaying));
+				Screens.Tap(dialog.transform.Find("m_EventOk"));
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 2));
+				Assert.Equal("BlockuserDelete.do", server.Paths[1]);
+				Assert.Equal(Sent(true, "uid_list", "4294967297"), server.Queries[1]);
+			} finally {
+				Screens.TakeBack(prefabs);
+				UnityEngine.Object.Destroy(item.gameObject);
+				Screens.ToTestLevel();
+				BlackListMain.Connector.BlockuserList = null;
+			}
+		}
+	}
+
 	// The alliance screen entered for the player's own alliance asks for -1 (own); it keeps the
 	// answer, takes its id as the player's and shows it on its top view; the top view's donation
 	// opens the donation window, whose inputs (held amounts clamped) and OK, confirmed, send the
