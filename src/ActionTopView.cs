@@ -461,10 +461,9 @@ public class ActionTopView : MonoBehaviour
 						this.m_SortieEnergy.text = Localization.Localize("ACT_ROOM_SORTIE_ENERGY_VALUE").Replace("[VALUE_01]", this.m_FreeEnergy.ToString()).Replace("[VALUE_02]", this.m_CpEnergy.ToString());
 
 						// それからサーバに通信して値を更新する
-						ConnectManager.Request("action_top_mission" , null);
+						ConnectManager.Request("action_top_mission" , (bool success)=>{
 
-						// The response is read right after the request within the same frame, so a
-						// reply that has not arrived yet skips the refresh.
+						// The response is read once the reply has arrived.
 						ActplayMissionSelectResponse response = ConnectManager.Response<ActplayMissionSelectResponse>();
 						if(response != null){
 
@@ -515,6 +514,7 @@ public class ActionTopView : MonoBehaviour
 							}
 
 						}
+						} , null);
 					}
 				}
 			}

@@ -199,6 +199,47 @@ public class ActionBattleTests
 		}
 	}
 
+	// On the mission screen (ActionTopView, its parts as its prefab gives them) a recovered energy
+	// asks the server for the missions again, and its reply's energy becomes the player's.
+	[Fact]
+	public void EnergyRecoveredOnTheMissionScreenTakesTheServersReply()
+	{
+		TestGame.Boot();
+		Engine.AddLevel("action_top_mission", () => FirstLevel.CreateSceneRoot<SceneTests.RecordingSceneRoot>("action_top_mission"));
+		GameObject manager = new GameObject("action_manager");	// the shared action_manager scene, already there
+		manager.transform.parent = SceneManager.Instance.transform.Find("additive");
+		manager.AddComponent<ActionManager>();
+		ActionTopView view = Screens.Make<ActionTopView>("panel_main");
+		view.transform.Find("m_OrderRankScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
+		SSvWarInfo war = PlayerContext.warInfo;
+		PlayerContext.warInfo = null;	// resources with war info turn the chat on; it is kept off here
+		using (var server = new TestServer())
+		{
+			try
+			{
+				NetworkContext.baseURL = server.Url;
+				PlayerContext.resource = new SSvResourceInfo();
+				const string reply = "{\"res_code\":0,\"mission_list\":[],\"user\":{\"ticket_free\":FREE,\"ticket_cp\":0,\"ticket_max\":5,\"recover_time_cur\":1,\"recover_time_max\":600}}";
+				server.Reply("ActplayMissionSelect.do", reply.Replace("FREE", "1"));
+				Assert.True(SceneManager.ChangeScene("action_top_mission", SceneManager.Type.Level, false));
+				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone));
+				view.gameObject.SetActive(true);
+				view.Initialize(new ActionDataModel(ConnectManager.Response<ActplayMissionSelectResponse>(), view), false, null, null);
+				server.Reply("ActplayMissionSelect.do", reply.Replace("FREE", "4"));
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 2 && PlayerContext.resource != null && PlayerContext.resource.actplay_free == 4));
+			}
+			finally
+			{
+				UnityEngine.Object.Destroy(view.gameObject);
+				UnityEngine.Object.Destroy(manager);
+				Screens.ToTestLevel();
+				PlayerContext.resource = null;
+				PlayerContext.warInfo = war;
+				Engine.RunFrames(1);
+			}
+		}
+	}
+
 	// A failed result request reaches the scene as a failure with no response left to read.
 	[Fact]
 	public void ResultRequestErrorIsReportedAsFailure()
