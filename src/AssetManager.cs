@@ -77,7 +77,8 @@ public class AssetManager
     static void LoadComplete(string path)
     {
         // Runs once the bundle is ready. The bundle is unloaded without its objects, so the loaded
-        // obj stays valid.
+        // obj stays valid; an asset that does not load takes the error path, so a later Load tries
+        // again.
         UnityEngine.Object obj = ResourceLoader.Load(path);
         if (obj != null)
         {
@@ -91,6 +92,10 @@ public class AssetManager
                 }
             }
             AssetBundleData.Unload(path, false);
+        }
+        else
+        {
+            LoadError(path);
         }
     }
 
@@ -117,6 +122,10 @@ public class AssetManager
         }
         if (ResourceLoader.IsAssetBundle(path))
         {
+            // Set even when no download data was found, so a path missing from the bundle list is
+            // not tried again until it is purged; set first, so that a load that ends at once in
+            // its error path leaves it None.
+            info.type = AssetProxy.Type.AssetBundle;
             DownloadData data = ABD.GetDataFullPath(path);
             if (data != null)
             {
@@ -170,9 +179,6 @@ public class AssetManager
                     }, false, false, retry);
                 }
             }
-            // Set even when no download data was found, so a path missing from the bundle list is
-            // not tried again until it is purged.
-            info.type = AssetProxy.Type.AssetBundle;
         }
         else
         {

@@ -65,6 +65,36 @@ public class DownloadTests
 		}
 	}
 
+	// AssetManager.Load (as TextureLoader calls it) of a downloaded asset whose stored file has
+	// gone loads nothing; once the file is downloaded again, the next Load loads it.
+	[Fact]
+	public void AnAssetThatDidNotLoadIsLoadedByALaterLoad()
+	{
+		TestGame.Boot();
+		const string path = "Assets/Application/Texts/Title/notice.txt";
+		Dictionary<string, byte[]> files = new Dictionary<string, byte[]> { { path, Encoding.UTF8.GetBytes("news") } };
+		GameObject holder = new GameObject("proxy");
+		AssetProxy proxy = holder.AddComponent<AssetProxy>();
+		UnityEngine.Object loaded = null;
+		proxy.dlgt = (obj, p) => loaded = obj;
+		using (TestServer server = new TestServer())
+		{
+			try {
+				TestGame.Download(server, files);
+				File.Delete(ABD.GetFileLoadPath() + path);
+				Assert.Same(proxy, AssetManager.Load(path, proxy));
+				Assert.Null(loaded);
+
+				TestGame.Download(server, files);
+				AssetManager.Load(path, proxy);
+				Assert.Equal("news", Assert.IsType<TextAsset>(loaded).text);
+			} finally {
+				UnityEngine.Object.Destroy(holder);
+				AssetManager.Release();
+			}
+		}
+	}
+
 	[Fact]
 	public void AFileFailingItsMd5IsAnErrorAndDownloadMainAsksToRetry()
 	{
