@@ -30,6 +30,7 @@ public class CardSelectorCard : MonoBehaviour
 	/// <summary>
 	/// サイズ.
 	/// </summary>
+	[SerializeField]
 	private Vector2 m_Size = Vector2.one;
 
 	/// <summary>

@@ -240,6 +240,38 @@ public class ActionBattleTests
 		}
 	}
 
+	// A page of the mission reward window's card selector (CardSelectorListItem, two rows of three)
+	// lays its slots out as a grid centred on the page, by the size its slot prefab gives the card
+	// (100x136) and its padding (10).
+	[Fact]
+	public void CardSelectorPageLaysItsSlotsOutByTheCardsSize()
+	{
+		TestGame.Boot();
+		CardSelectorCard slot = Screens.Make<CardSelectorCard>("card_slot");
+		Screens.Set(slot, "m_Size", new Vector2(100f, 136f));
+		Engine.AddPrefab("Prefabs/ActionUI/MissionReward/card_slot", slot.gameObject);
+		GameObject page = new GameObject("list_item");
+		page.SetActive(false);
+		CardSelectorListItem list = page.AddComponent<CardSelectorListItem>();
+		list.m_Rows = 2;
+		list.m_Columns = 3;
+		list.m_Padding = 10;
+		list.m_Path = "ActionUI/MissionReward/card_slot";
+		try
+		{
+			page.SetActive(true);
+			Assert.Equal(new[] { "-110 73", "0 73", "110 73", "-110 -73", "0 -73", "110 -73" },
+				Enumerable.Range(0, list.SlotCount).Select(i => list.GetSlot(i).transform.localPosition).Select(p => p.x + " " + p.y));
+		}
+		finally
+		{
+			Engine.AddPrefab("Prefabs/ActionUI/MissionReward/card_slot", null);
+			UnityEngine.Object.Destroy(page);
+			UnityEngine.Object.Destroy(slot.gameObject);
+			Engine.RunFrames(1);
+		}
+	}
+
 	// A failed result request reaches the scene as a failure with no response left to read.
 	[Fact]
 	public void ResultRequestErrorIsReportedAsFailure()
