@@ -52,16 +52,15 @@ public class UnitStateColored : MonoBehaviour
 
     // 色を変更するときに便利なように保持
     bool m_Assign;
-    int m_State;
+    int m_State = -1;
 
     /// <summary>
     /// マテリアルの色を変える
     /// </summary>
     public void SetColor(bool assign, int state)
     {
-        // Repeated calls with the same state skip the widget lookup; on first use m_Assign is
-        // false and m_State is 0, so an unassigned state-0 call is skipped and the widget keeps
-        // its own colour.
+        // Repeated calls with the same state skip the widget lookup; m_State starts at -1, a state
+        // no unit has, so the first call always sets the colour.
         if (assign == m_Assign && state == m_State)
             return;
 

@@ -360,6 +360,23 @@ public class FeatureJobTests
 		Assert.Equal(mismatch, UnitComposeUtil.IsTypeMismatch(groundType, suit));
 	}
 
+	// A squad row's coloured part (UnitStateColored on its widget) takes the colour of the squad's
+	// state the first time it is set: an unused squad in state 0 shows the unused colour.
+	[Fact]
+	public void UnitStateColourIsSetOnItsFirstUse()
+	{
+		TestGame.Boot();
+		GameObject plate = new GameObject("plate");
+		UISprite widget = plate.AddComponent<UISprite>();
+		UnitStateColored colored = plate.AddComponent<UnitStateColored>();
+		try {
+			colored.SetColor(false, 0);
+			Assert.Equal(Color.gray, widget.color);
+		} finally {
+			UnityEngine.Object.Destroy(plate);
+		}
+	}
+
 	// The card lists sort by the chosen keys in order, each later key breaking the ties
 	// of the one before, and by machine id when no key is chosen.
 	[Theory]
