@@ -87,9 +87,11 @@ public class ColosseumReportDataModel : ConnectBase
 		return Request(EventArenaReportListRequest.Create(EventId, nowPage), (success, response)=>
 		{
 			var data = response as EventArenaReportListResponse;
-			// Runs even on failure, so the response cast may be null and UpdateContext then
-			// dereferences it.
-			UpdateContext(data);
+			// Only a successful response replaces the list; a failed one leaves the model as it was.
+			if(success)
+			{
+				UpdateContext(data);
+			}
 
 			if(del != null)
 			{
@@ -107,7 +109,10 @@ public class ColosseumReportDataModel : ConnectBase
 		return Request(PracticeArenaReportListRequest.Create(nowPage), (success, response)=>
 		{
 			var data = response as PracticeArenaReportListResponse;
-			UpdateContext(data);
+			if(success)
+			{
+				UpdateContext(data);
+			}
 			if(del != null)
 			{
 				del(success);

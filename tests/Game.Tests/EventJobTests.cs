@@ -300,6 +300,30 @@ public class EventJobTests
 		}
 	}
 
+	// A page of the fight reports that the server refuses, on either tab, reaches the report
+	// screen as a failure and leaves the list's event as it was: the duel tab's next page is asked
+	// for that event.
+	[Theory]
+	[InlineData(ColosseumReportController.TabType.Duel, "EventArenaReportList.do")]
+	[InlineData(ColosseumReportController.TabType.Exam, "PracticeArenaReportList.do")]
+	public void RefusedReportPageKeepsTheListsEvent(ColosseumReportController.TabType tab, string refused)
+	{
+		using (TestServer server = Serve()) {
+			server.Reply(refused, "{\"res_code\":3,\"error_msg\":\"busy\"}");
+			ColosseumReportDataModel model = new ColosseumReportDataModel(new EventArenaReportListResponse { event_id = 12, page = 1, page_max = 3 });
+			bool? done = null;
+			Assert.True(model.GetPage(1, tab, ok => done = ok));
+			Assert.True(TestGame.RunUntil(() => done.HasValue));
+			Assert.False(done.Value);
+
+			server.Reply("EventArenaReportList.do", "{\"res_code\":0}");
+			done = null;
+			Assert.True(model.GetPage(1, ColosseumReportController.TabType.Duel, ok => done = ok));
+			Assert.True(TestGame.RunUntil(() => done.HasValue));
+			Assert.Equal(Sent("event_id", "12", "page", "2"), server.Queries[1]);
+		}
+	}
+
 	// The mobile-suit shop (ActionMsPurchaseMain, its scene's root, with its panels as their
 	// prefabs give them) shows the menu it entered on; the right arrow turns the drum to the second
 	// suit, whose stats and price the panel shows; buying it, confirmed, sends its id and shows its
