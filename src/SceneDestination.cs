@@ -223,7 +223,7 @@ public class SceneDestination
 	protected virtual bool DailyField()
 	{
 		// 行動中ならバトルフィールドを呼ぶ
-		if( (CommonDef.IsJoinedFullScaleWar || CommonDef.IsJoinedLimitedWar) )
+		if( CommonDef.IsJoinedDailyWar )
 		{
 			// An argument of -1 is handed to FieldUtil here; its meaning lives there.
 			return Destination("fieldmap", FieldUtil.GetSceneArgs(-1));
@@ -239,10 +239,10 @@ public class SceneDestination
 	protected virtual bool WarField()
 	{
 		// 行動中ならバトルフィールドを呼ぶ
-		if( CommonDef.IsJoinedDailyWar )
+		if( (CommonDef.IsJoinedFullScaleWar || CommonDef.IsJoinedLimitedWar) )
 		{
-			// Only joined daily wars send code 119 to the field map, while code 118 checks the
-			// full-scale and limited wars instead.
+			// Only joined full-scale and limited wars send code 119 to the field map, while code 118
+			// checks the daily war.
 			return Destination("fieldmap", FieldUtil.GetSceneArgs(-1));
 		}
 

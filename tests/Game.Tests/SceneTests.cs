@@ -166,6 +166,23 @@ public class SceneTests
 		if (code == 124) Assert.Equal(SynthesisDataModel.SynthMode.Enhance, change.args["synth_mode"]);
 	}
 
+	// Its war codes open the field map of the war joined: 118 a daily war, 119 a full-scale one.
+	[Theory]
+	[InlineData(118, 1)]
+	[InlineData(119, 0)]
+	public void SceneDestinationWarCodesOpenTheJoinedWarsField(int code, int battleType)
+	{
+		Boot();
+		SSvWarInfo before = PlayerContext.warInfo;
+		PlayerContext.warInfo = new SSvWarInfo { battle_id = 7, battle_type = battleType };
+		try {
+			SceneManager.Scene change = Screens.ChangeOf(() => new SceneDestination().Change(code), "fieldmap", "war_selection");
+			Assert.Equal("fieldmap", change.name);
+		} finally {
+			PlayerContext.warInfo = before;
+		}
+	}
+
 	[Fact]
 	public void BackGoesToTheTopWindowAndThenToTheScene()
 	{
