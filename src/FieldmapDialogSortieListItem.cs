@@ -98,7 +98,7 @@ public class FieldmapDialogSortieListItemBase : MonoBehaviour
 					remainTime = 0;
 				}
 
-				m_TextTime.text = TimeUtil.Time2String(remainTime, TimeUtil.TIME_TYPE.MMSS);
+				m_TextTime.text = TimeUtil.Time2String(remainTime, TimeUtil.TIME_TYPE.HHMMSS);
 			}
 			else
 			{

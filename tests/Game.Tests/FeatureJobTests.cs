@@ -1161,6 +1161,25 @@ public class FeatureJobTests
 		Assert.Equal(row, FieldUtil.FieldID2Row(fieldId));
 	}
 
+	// A sortie list row counts down to the arrival in hours, minutes and seconds.
+	[Fact]
+	public void SortieListRowCountsDownInHours()
+	{
+		TestGame.Boot();
+		FieldmapDialogSortieListItemEnemy row = Screens.Make<FieldmapDialogSortieListItemEnemy>("sortie_item");
+		row.GridFrom = new FieldDef.Grid(1, 2);
+		row.GridTo = new FieldDef.Grid(3, 4);
+		row.ArriveTm = TimeManager.CurrentTime + 3723;
+		row.gameObject.SetActive(true);
+		try {
+			Engine.RunFrames(1);
+			Assert.StartsWith("01:02:0", row.m_TextTime.text);
+		} finally {
+			UnityEngine.Object.Destroy(row.gameObject);
+			Engine.RunFrames(1);
+		}
+	}
+
 	// A fleet takes 120 s a tile at speed 0, shortened by 100/(100+speed) with the
 	// battleship speed bonus (per mille of a percent), and may move only strictly within its
 	// limit plus the limit bonus (5 tiles away: not with 4 + 1, but with 5 + 1).
