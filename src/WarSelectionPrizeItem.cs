@@ -18,13 +18,14 @@ public class WarSelectionPrizeItem : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Fills the views by index, so prizes needs at least as many entries as m_Prizes.
+    /// Fills the views by index; views past the last prize (an empty list's one view) stay as they are.
     /// </summary>
     public void Setup( string title , SSvQuestPrize[] prizes ){
 		m_TxtTitle.text = title;
 		if( m_Prizes == null ) return;
 		int i = 0;
 		foreach( PrizeView item in m_Prizes ) {
+			if( prizes.Length <= i ) break;
 			item.Setup( prizes[i] );
 			i++;
 		}

@@ -1106,6 +1106,46 @@ public class FeatureJobTests
 		}
 	}
 
+	// A rank whose prize list is empty takes the one-prize row, and the list is built to its
+	// end, which unlocks the tabs (the quick battle's prize window, which shares the rows).
+	[Fact]
+	public void PrizeWindowListsARankWithoutPrizes()
+	{
+		TestGame.Boot();
+		BattleQuickPrize window = Screens.Make<BattleQuickPrize>("ui_prize_quick");
+		window.transform.Find("m_Window").gameObject.AddComponent<Animation>().AddClip(new AnimationClip(), "window_open");
+		window.transform.Find("m_Panel").gameObject.AddComponent<UIPanel>();
+		window.transform.Find("m_TrsPresents").gameObject.AddComponent<NGUIGrid>();
+		UICheckbox[] tabs = new UICheckbox[2];
+		for (int i = 0; i < 2; i++) {
+			GameObject tab = new GameObject("tab" + i);
+			tab.transform.parent = window.transform;
+			tab.AddComponent<BoxCollider>();
+			tabs[i] = tab.AddComponent<UICheckbox>();
+		}
+		Screens.Set(window, "m_ChkTab", tabs);
+		WarSelectionPrizeItem category = Screens.Make<WarSelectionPrizeItem>("category"), row = Screens.Make<WarSelectionPrizeItem>("row");
+		PrizeView view = Screens.Make<PrizeView>("prize");
+		view.transform.parent = row.transform;
+		view.gameObject.SetActive(true);
+		Screens.Set(row, "m_Prizes", new[] { view });
+		Screens.Set(window, "m_PrfbCategory", category.gameObject);
+		Screens.Set(window, "m_PrfbItem", new[] { row.gameObject });
+		Engine.AddPrefab("Prefabs/BattleQuick/ui_prize_quick", window.gameObject);
+		try {
+			SSvWarSelectionBattleSchedulePrizeList rank = new SSvWarSelectionBattleSchedulePrizeList { rank_min = 1, rank_max = 1, prize_list = new SSvQuestPrize[0] };
+			Assert.True(BattleQuickPrize.Create("Duel", new[] { new SSvWarSelectionBattleSchedulePrize { category = 0, prize_list = new[] { rank } } }, null));
+			Transform shown = BattleQuickPrize.Instance.transform;
+			Engine.RunFrames(2);
+			Assert.True(shown.Find("tab1").collider.enabled);
+		} finally {
+			if (BattleQuickPrize.Instance != null) UnityEngine.Object.Destroy(BattleQuickPrize.Instance.gameObject);
+			Engine.AddPrefab("Prefabs/BattleQuick/ui_prize_quick", null);
+			foreach (Component part in new Component[] { window, category, row }) UnityEngine.Object.Destroy(part.gameObject);
+			Engine.RunFrames(1);
+		}
+	}
+
 	// The field map loads the area around a grid (its field id, and the report setting); the
 	// reply sets the map's bounds, its fields' owners and names, the player's resources, the
 	// shortcuts and the captain's bonus.
