@@ -95,11 +95,8 @@ public class PerformanceScript : MonoBehaviour
 				m_cProfile.pixelOffset = new Vector2(240.0f, 240.0f);
 			}
 			
-			if(m_cProfile) {
-				// As in the checker, frames reset only while the profile text exists, so the FPS
-				// figure otherwise grows.
-				m_iFrame = 0;
-			}
+			// Frames count from the last refresh, so the FPS figure is the rate over one interval.
+			m_iFrame = 0;
 			
 			m_dLastInterval = time;
 		}
