@@ -154,10 +154,10 @@ public class ActiveParticleAnimation : MonoBehaviour {
 				// GameObject を削除する？
 				if (m_PauseDelete == true) {
 					Destroy(gameObject);
+					
+					// 再生していない
+					m_Playing = false;
 				}
-				
-				// 再生していない
-				m_Playing = false;
 			}
 		}
 	}
