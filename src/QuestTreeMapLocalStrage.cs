@@ -93,14 +93,13 @@ public class QuestTreeMapLocalStrage
 
     static public int GetLastAccessFocusColumn(QuestTreeMapGenre.QuestGenreType genreType, int stageNum)
     {
-        // The key is built before the NONE check, and GetFocusPositionKey throws for NONE, so the
-        // NONE branch below is never reached; keep the check ahead of the key lookup if this is
-        // reordered.
-        string saveKey = GetFocusPositionKey(genreType, stageNum);
+        // NONE is returned early because GetFocusPositionKey throws for it (no focus key in the
+        // table).
         if (genreType == QuestTreeMapGenre.QuestGenreType.NONE)
         {
             return 1;
         }
+        string saveKey = GetFocusPositionKey(genreType, stageNum);
         return SystemFunction.LoadLocalInt(saveKey, 1);
     }
 

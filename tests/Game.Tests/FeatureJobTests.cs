@@ -1285,6 +1285,13 @@ public class FeatureJobTests
 		}
 	}
 
+	// No genre (NONE) has no saved column: the map focuses its first column.
+	[Fact]
+	public void QuestMapFocusesTheFirstColumnForNoGenre()
+	{
+		Assert.Equal(1, QuestTreeMapLocalStrage.GetLastAccessFocusColumn(QuestTreeMapGenre.QuestGenreType.NONE, QuestTreeMapStage.MIN_STAGE_NUM));
+	}
+
 	// Taking a quest's prize sends its id; the reply turns menu features on but never off,
 	// and refreshes the player's quests and resources.
 	[Fact]
