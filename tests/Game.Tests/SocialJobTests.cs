@@ -186,14 +186,16 @@ public class SocialJobTests : IDisposable
 	// The block list, entered, asks for page 1 and, the answer handed to its list, shows it (its
 	// page count, and a row of each blocked player's name and the date blocked); a name typed into
 	// its add dialog is sent with the dialog's OK, and a rejected name closes the dialog and leaves
-	// the list as it was. The screen, its background, list, row and add dialog are put together as
-	// their prefabs would hold them.
+	// the list as it was; a ticked row deleted with the confirm dialog's OK is sent by its player's
+	// whole unique id, past the 32-bit range. The screen, its background, list, row, add dialog and
+	// confirm dialog are put together as their prefabs would hold them.
 	[Fact]
-	public void BlockListIsFetchedOnEntryAndARejectedNameReportsFalse()
+	public void BlockListIsFetchedOnEntryARejectedNameReportsFalseAndATickedPlayerIsDeletedByItsId()
 	{
 		using (TestServer server = Serve()) {
-			server.Reply("BlockuserListView.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3,\"total_num\":21,\"blockuser_list\":[{\"uniq_id\":8,\"user_id\":31,\"name\":\"Kai\",\"create_dt\":1700000000}]}");
+			server.Reply("BlockuserListView.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":3,\"total_num\":21,\"blockuser_list\":[{\"uniq_id\":4294967297,\"user_id\":31,\"name\":\"Kai\",\"create_dt\":1700000000}]}");
 			server.Reply("BlockuserRegist.do", "{\"res_code\":3,\"error_msg\":\"no such user\"}");
+			server.Reply("BlockuserDelete.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":1,\"blockuser_list\":[]}");
 			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
 			prefabs["Scenes/black_list"] = Screens.Make<BlackListMain>("black_list");
 			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
@@ -208,6 +210,9 @@ public class SocialJobTests : IDisposable
 			BlackListAdd add = Screens.Make<BlackListAdd>("ui_black_list_input_name");
 			add.transform.Find("m_Window").gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
 			prefabs["BlackList/ui_black_list_input_name"] = add;
+			ConfirmDialog confirm = Screens.Make<ConfirmDialog>("dialog_confirm");
+			confirm.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
+			prefabs["System/dialog_confirm"] = confirm;
 			Screens.Give(prefabs);
 			try {
 				Assert.True(SceneManager.ChangeScene("black_list", SceneManager.Type.Object, false));
@@ -235,51 +240,15 @@ public class SocialJobTests : IDisposable
 				Assert.Same(list, BlackListMain.Connector.BlockuserList);
 				Assert.Equal("1/3", shown.Find("m_Page").GetComponent<UILabel>().text);
 				Assert.Equal("Kai", Assert.Single(shown.GetComponentsInChildren<BlackListTopItem>()).transform.Find("m_BtnName").GetComponent<UILabel>().text);
-			} finally {
-				Screens.TakeBack(prefabs);
-				UnityEngine.Object.Destroy(item.gameObject);
-				Screens.ToTestLevel();
-				BlackListMain.Connector.BlockuserList = null;
-			}
-		}
-	}
 
-	// A blocked player whose unique id is past the 32-bit range, ticked on the block list and
-	// deleted with the confirm dialog's OK, is sent by that whole id.
-	[Fact]
-	public void BlockedPlayerWithALargeUniqueIdIsDeletedByThatId()
-	{
-		using (TestServer server = Serve()) {
-			server.Reply("BlockuserListView.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":1,\"total_num\":1,\"blockuser_list\":[{\"uniq_id\":4294967297,\"user_id\":31,\"name\":\"Kai\",\"create_dt\":1700000000}]}");
-			server.Reply("BlockuserDelete.do", "{\"res_code\":0,\"cur_page\":1,\"max_page\":1,\"blockuser_list\":[{\"uniq_id\":9,\"user_id\":32,\"name\":\"Hayato\",\"create_dt\":1700000000}]}");
-			Dictionary<string, Component> prefabs = new Dictionary<string, Component>();
-			prefabs["Scenes/black_list"] = Screens.Make<BlackListMain>("black_list");
-			prefabs["Common/bg_common"] = Screens.Make<BgCommon>("bg_common");
-			BlackListTop top = Screens.Make<BlackListTop>("ui_black_list");
-			foreach (string button in new[] { "m_BtnDelete", "m_BackFirst", "m_Back10", "m_Back01", "m_Next01", "m_Next10", "m_NextEnd" }) top.transform.Find(button).gameObject.AddComponent<NGUIWidgetSwitch>();
-			top.transform.Find("m_ScrollPanel/m_ScrollPanel").gameObject.AddComponent<UIDraggablePanel>();
-			BlackListTopItem item = Screens.Make<BlackListTopItem>("item");
-			item.transform.Find("m_BtnName").gameObject.AddComponent<UILabel>();
-			item.gameObject.SetActive(true);
-			Screens.Set(top.transform.Find("m_ScrollPanel").GetComponent<NGUIScrollPanel>(), "m_ItemPrefab", item.gameObject);
-			prefabs["BlackList/ui_black_list"] = top;
-			ConfirmDialog confirm = Screens.Make<ConfirmDialog>("dialog_confirm");
-			confirm.gameObject.AddComponent<UnityEngine.Animation>().AddClip(new AnimationClip(), "window_open");
-			prefabs["System/dialog_confirm"] = confirm;
-			Screens.Give(prefabs);
-			try {
-				Assert.True(SceneManager.ChangeScene("black_list", SceneManager.Type.Object, false));
-				Assert.True(TestGame.RunUntil(() => SceneManager.IsDone && BlackListTop.Instance != null));
-				Engine.RunFrames(2);
-				Transform shown = BlackListTop.Instance.transform;
 				Assert.Single(shown.GetComponentsInChildren<BlackListTopItem>()).transform.Find("m_ChkSelect").GetComponent<UICheckbox>().isChecked = true;
 				Screens.Tap(shown.Find("m_BtnDelete"));
-				ConfirmDialog dialog = UIManager.GetUIObject("dialog_confirm").GetComponent<ConfirmDialog>();
-				Assert.True(TestGame.RunUntil(() => !dialog.IsPlaying));
-				Screens.Tap(dialog.transform.Find("m_EventOk"));
-				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 2));
-				Assert.Equal("BlockuserDelete.do", server.Paths[1]);
-				Assert.Equal(Sent(true, "uid_list", "4294967297"), server.Queries[1]);
+				ConfirmDialog confirmShown = UIManager.GetUIObject("dialog_confirm").GetComponent<ConfirmDialog>();
+				Assert.True(TestGame.RunUntil(() => !confirmShown.IsPlaying));
+				Screens.Tap(confirmShown.transform.Find("m_EventOk"));
+				Assert.True(TestGame.RunUntil(() => server.Paths.Count == 3));
+				Assert.Equal("BlockuserDelete.do", server.Paths[2]);
+				Assert.Equal(Sent(true, "uid_list", "4294967297"), server.Queries[2]);
 			} finally {
 				Screens.TakeBack(prefabs);
 				UnityEngine.Object.Destroy(item.gameObject);
